@@ -1,0 +1,7 @@
+public class PageVO
+{
+	public string ID;
+	public int count;
+	
+	
+}

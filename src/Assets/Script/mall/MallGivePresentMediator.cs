@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+
+namespace AssemblyCSharp
+{
+	public class MallGivePresentMediator:Mediator
+	{
+		public new const string NAME = "MallGivePresentMediator";
+		
+		public MallGivePresentMediator (object viewComponent): base(NAME, viewComponent){
+			
+		}
+		
+		public MallGivePresentWindow view {
+			get {
+				return ViewComponent as MallGivePresentWindow;
+			}
+		}
+		
+		override public IList<string> ListNotificationInterests() {
+			List<string> arr = new List<string>();
+			arr.Add("UpdateMoney");
+			arr.Add("sClickFriendItem");
+			arr.Add("rFindFriendInfo");
+			return arr;
+		}
+		
+		override public void HandleNotification( INotification notification ) {
+			string name = notification.Name;
+            object data = notification.Body;
+			
+			switch ( name ) {
+			case "UpdateMoney":
+				view.setTotalPrice();
+				break;
+			case "sClickFriendItem":
+				view.setTargetName(data);
+				break;
+            case "rFindFriendInfo":
+				view.setTargetName(data);
+                break;
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class TabbedTest2 : MonoBehaviour, ITabbed
+{
+	private Button button;
+	
+	void Start()
+	{
+		createChildren();
+	}
+	
+	protected void createChildren()
+	{
+		this.gameObject.transform.localScale = Vector3.one;
+		
+		button = UICreate.createButton( this.gameObject , "button" , 0 , 0 , 125 , 54 , 22 );
+		button.setLocation( 150 , -100 , -10 );
+		button.setSize( 150 , 30 );
+		button.setText( "list button" );
+	}
+	
+	public void init()
+	{
+	}
+	public void dispose()
+	{
+	}
+	public bool isCreated()
+	{
+		return true;
+	}
+	public string getTitle()
+	{
+		return LanUtil.getValue(110212);
+	}
+	public string getEnglishTitle()
+	{
+		return "tab2";
+	}
+}

@@ -1,0 +1,7 @@
+using AssemblyCSharp;
+
+public class BloodPoolData
+{
+    public int MaxHp;
+    public int currentHp;
+}

@@ -1,0 +1,7 @@
+public class FundInfoVO
+{
+    public int buttonState;
+    public int leftTimes;
+    public int price;
+    public int recharge;
+}

@@ -1,0 +1,12 @@
+using AssemblyCSharp;
+using Proto;
+
+namespace AssemblyCSharp
+{
+	public class DoubleKillVo {
+		public string winNmae;
+		public string loseName;
+		public int count;
+		public DoubleKillVo(){}
+	}
+}

@@ -1,0 +1,4 @@
+internal class FECarData
+{
+	public static long FECar = 0;
+}

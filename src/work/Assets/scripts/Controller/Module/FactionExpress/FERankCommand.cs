@@ -1,0 +1,16 @@
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using AssemblyCSharp;
+
+public class FERankCommand:SimpleCommand
+{
+	private FERankProxy proxy;
+
+	public override void Execute (INotification notification)
+	{
+		if (proxy == null) {
+			proxy = Facade.RetrieveProxy (FERankProxy.NAME) as FERankProxy;
+		}
+
+	}
+}
