@@ -1,0 +1,17 @@
+// Stand-in for Unity's Debug (UnityEngine): log lines on the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { Console.Out.WriteLine("[Log] " + message); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Console.Error.WriteLine("[Warning] " + message); }
+		public static void LogWarning(object message, Object context) { LogWarning(message); }
+		public static void LogError(object message) { Console.Error.WriteLine("[Error] " + message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogException(Exception exception) { Console.Error.WriteLine("[Exception] " + exception); }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+	}
+}

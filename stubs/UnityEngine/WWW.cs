@@ -1,0 +1,46 @@
+// Stand-in for Unity's WWW and AssetBundle (UnityEngine): real http GET through HttpClient in the background,
+// file:// urls and plain paths read real files; bundles and textures are blank placeholders.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient http = new HttpClient();
+		readonly Task<byte[]> download;
+		AssetBundle bundle;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			download = url.StartsWith("http://") || url.StartsWith("https://")
+				? http.GetByteArrayAsync(url)
+				: Task.Run(() => File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url));
+		}
+
+		public string url { get; private set; }
+		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
+		public bool isDone { get { return download.IsCompleted; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public string error
+		{
+			get { return !isDone || download.Status == TaskStatus.RanToCompletion ? null : (download.Exception?.GetBaseException().Message ?? "canceled"); }
+		}
+		public byte[] bytes { get { return isDone && error == null ? download.Result : new byte[0]; } }
+		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+		public Texture2D texture { get { return new Texture2D(2, 2); } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = url }) : null; } }
+		public void Dispose() { }
+	}
+
+	public class AssetBundle : Object
+	{
+		public bool Contains(string name) { return true; }
+		public Object Load(string name) { return new GameObject(name, false); }
+		public Object Load(string name, Type type) { return type == typeof(GameObject) || type == typeof(Object) ? new GameObject(name, false) : null; }
+		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
+	}
+}
