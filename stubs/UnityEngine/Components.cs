@@ -104,6 +104,7 @@ namespace UnityEngine
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
+		public int renderQueue { get; set; } = -1;
 		public Texture mainTexture { get; set; }
 		public Vector2 mainTextureOffset { get; set; }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;

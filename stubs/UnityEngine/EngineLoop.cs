@@ -153,6 +153,7 @@ namespace UnityEngine
 			if (methods.Length == 0) return false;
 			try { Run(target, methods, arg); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+			catch (ArgumentException e) { Debug.LogException(e); }
 			return true;
 		}
 
@@ -164,7 +165,9 @@ namespace UnityEngine
 
 		static object Run(object target, MethodInfo[] methods, object arg)
 		{
-			MethodInfo m = methods.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1)) ?? methods[0];
+			MethodInfo m = arg == null ? methods.FirstOrDefault(x => x.GetParameters().Length == 0)
+				: methods.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(arg));
+			m = m ?? methods[0];
 			ParameterInfo[] ps = m.GetParameters();
 			if (ps.Length == 0) return m.Invoke(target, null);
 			object value = arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null);

@@ -127,8 +127,10 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != null && !engineBases.Contains(t); t = t.BaseType)
 				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly && f.FieldType.IsValueType) continue;
-					f.SetValue(dst, Remap(f.GetValue(src), map));
+					object value = f.GetValue(src);
+					// Unity does not copy what it does not serialize: delegates and dictionaries stay as the new component made them.
+					if ((f.IsInitOnly && f.FieldType.IsValueType) || value is Delegate || value is System.Collections.IDictionary) continue;
+					f.SetValue(dst, Remap(value, map));
 				}
 		}
 
