@@ -43,10 +43,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Cloner.Clone(original, null);
-			Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return copy;
+			return Cloner.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
@@ -72,12 +69,12 @@ namespace UnityEngine
 	{
 		static readonly HashSet<Type> engineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform) };
 
-		public static Object Clone(Object original, Transform parent)
+		public static Object Clone(Object original, Action<Transform> place)
 		{
-			if (original is GameObject go) return CloneTree(go, parent);
+			if (original is GameObject go) return CloneTree(go, place);
 			if (original is Component c)
 			{
-				GameObject copy = CloneTree(c.gameObject, parent);
+				GameObject copy = CloneTree(c.gameObject, place);
 				int index = c.gameObject.components.IndexOf(c);
 				return copy.components[index];
 			}
@@ -86,14 +83,14 @@ namespace UnityEngine
 			return o;
 		}
 
-		static GameObject CloneTree(GameObject original, Transform parent)
+		static GameObject CloneTree(GameObject original, Action<Transform> place)
 		{
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyStructure(original, map);
 			root.name = original.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
-			if (parent != null) root.transform.SetParent(parent, false);
+			place?.Invoke(root.transform);
 			root.ActivateNewTree();
 			return root;
 		}

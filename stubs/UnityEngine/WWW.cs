@@ -41,6 +41,7 @@ namespace UnityEngine
 		public bool Contains(string name) { return true; }
 		public Object Load(string name) { return new GameObject(name, false); }
 		public Object Load(string name, Type type) { return type == typeof(GameObject) || type == typeof(Object) ? new GameObject(name, false) : null; }
+		public Object[] LoadAll() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
 	}
 }
