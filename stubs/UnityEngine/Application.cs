@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application (UnityEngine): level loading (carried out by EngineLoop), platform, data paths
-// (GAME_DATA_DIR, else ./GameData), OpenURL, Quit.
+// (GAME_DATA_DIR, else the folder of the binaries, where the build copies src/Resources), OpenURL, Quit.
 using System;
 using System.IO;
 
@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.Out.WriteLine("[OpenURL] " + url); }
 		public static void Quit() { quitRequested = true; }
 
-		public static string dataPath { get { return Folder(Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "GameData")); } }
+		public static string dataPath { get { return Folder(Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? AppContext.BaseDirectory); } }
 		public static string streamingAssetsPath { get { return dataPath; } }
 		public static string persistentDataPath { get { return Folder(Path.Combine(dataPath, "persistent")); } }
 		static string Folder(string path) { Directory.CreateDirectory(path); return path; }
