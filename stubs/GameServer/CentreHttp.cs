@@ -1,0 +1,76 @@
+// Stand-in for the game's centre http server (server list / session check, notice, pay notify): answers a request
+// for http://host/<path>?r=<r>&... with the bytes of <data>/http/<path>/<r>.txt ("default.txt" when there is no r);
+// an unknown request gets 404. Every request is printed. It holds no game rules.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+
+namespace GameServer
+{
+	public class CentreHttp
+	{
+		readonly string dataDir;
+		TcpListener listener;
+
+		public CentreHttp(string dataDir) { this.dataDir = dataDir; }
+
+		// Listens on 127.0.0.1:port (0 picks a free port) and returns the port.
+		public int Start(int port)
+		{
+			listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			new Thread(Accept) { IsBackground = true }.Start();
+			return ((IPEndPoint)listener.LocalEndpoint).Port;
+		}
+
+		public void Stop() { listener.Stop(); }
+
+		void Accept()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					new Thread(() => Serve(client)) { IsBackground = true }.Start();
+				}
+			}
+			catch (SocketException) { }
+			catch (ObjectDisposedException) { }
+		}
+
+		void Serve(TcpClient client)
+		{
+			using (client)
+			{
+				try
+				{
+					NetworkStream stream = client.GetStream();
+					var reader = new StreamReader(stream, Encoding.Latin1);
+					string[] request = (reader.ReadLine() ?? "").Split(' ');
+					if (request.Length < 2) return;
+					int bodyLength = 0;
+					for (string line; !string.IsNullOrEmpty(line = reader.ReadLine());)
+						if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) bodyLength = int.Parse(line.Substring(15).Trim());
+					reader.Read(new char[bodyLength], 0, bodyLength);
+
+					Uri uri = new Uri("http://host" + request[1]);
+					string r = HttpUtility.ParseQueryString(uri.Query)["r"];
+					string file = Path.Combine(dataDir, "http", Uri.UnescapeDataString(uri.AbsolutePath).Trim('/'), (string.IsNullOrEmpty(r) ? "default" : r) + ".txt");
+					bool found = File.Exists(file);
+					byte[] body = found ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("no file " + file);
+					Console.WriteLine("http: " + request[0] + " " + request[1] + (found ? " -> " : " -> 404, no file ") + file);
+					string head = (found ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found") + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: "
+						+ body.Length + "\r\nConnection: close\r\n\r\n";
+					stream.Write(Encoding.ASCII.GetBytes(head));
+					stream.Write(body);
+				}
+				catch (IOException) { }
+			}
+		}
+	}
+}
