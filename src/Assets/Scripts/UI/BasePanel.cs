@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// 面板基类:Start时调用OnStart创建内容,setData刷新数据,dispose释放
+/// </summary>
+public class BasePanel : MonoBehaviour
+{
+    public int depth;
+
+    private void Start()
+    {
+        OnStart();
+    }
+
+    protected virtual void OnStart()
+    {
+    }
+
+    public virtual void setData(object data)
+    {
+    }
+
+    public virtual void dispose()
+    {
+    }
+}

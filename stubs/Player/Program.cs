@@ -1,0 +1,109 @@
+// Stand-in for Unity's player: builds the first scene, runs the frame loop at about 30 frames a second, builds the
+// scene each Application.LoadLevel asks for (Scenes), and plays what a person types on standard input, between frames:
+//   click <path>        press and release on an active object (a path from a root, or its last parts)
+//   type <path> <text>  types the text into the UIInput on that object, in place of what it held
+//   show                prints the live UI tree: names, label texts, [sprite names]
+//   frames <n>          runs n frames before the next command
+//   quit                ends; so does the end of the input
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static void Main()
+		{
+			var lines = new BlockingCollection<string>();
+			new Thread(() => { for (string l; (l = Console.ReadLine()) != null;) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+			EngineLoop.SceneLoader = Scenes.Load;
+			Scenes.Load(Scenes.First);
+			int wait = 0;
+			while (!Application.quitRequested)
+			{
+				EngineLoop.RunFrame();
+				Thread.Sleep(33);
+				if (wait > 0) { wait--; continue; }
+				if (lines.IsCompleted) break;
+				if (lines.TryTake(out string line)) wait = Run(line.Trim());
+			}
+		}
+
+		// Runs one command; returns the frames to run before the next one.
+		static int Run(string line)
+		{
+			string[] words = line.Split(' ', 2);
+			string rest = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "": return 0;
+				case "click": Click(rest); return 0;
+				case "type": Type(rest); return 0;
+				case "show": foreach (GameObject root in EngineLoop.RootObjects) Show(root.transform, 0); return 0;
+				case "frames": return int.TryParse(rest, out int n) ? n : 0;
+				case "quit": Application.Quit(); return 0;
+			}
+			Console.WriteLine("[player] commands: click <path>, type <path> <text>, show, frames <n>, quit");
+			return 0;
+		}
+
+		static GameObject Find(string path)
+		{
+			GameObject go = EngineLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>())
+				.Select(t => t.gameObject).FirstOrDefault(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path));
+			if (go == null) Console.WriteLine("[player] no active object " + path);
+			return go;
+		}
+
+		static string PathOf(GameObject go)
+		{
+			return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+		}
+
+		// What NGUI's UICamera does for a tap on the object's collider: press, select, release, click.
+		static void Click(string path)
+		{
+			GameObject go = Find(path);
+			if (go == null) return;
+			if (go.GetComponent<Collider>() == null || !go.GetComponent<Collider>().enabled)
+			{
+				Console.WriteLine("[player] " + path + " has no collider to touch");
+				return;
+			}
+			UICamera.hoveredObject = go;
+			UICamera.currentTouch = new UICamera.MouseOrTouch { current = go, pressed = go };
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			UICamera.selectedObject = go;
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			UICamera.currentTouch = null;
+		}
+
+		// Selects the input as a tap would, clears it and types the text key by key (its validator and limits apply).
+		static void Type(string rest)
+		{
+			int split = rest.LastIndexOf(' ');
+			GameObject go = split > 0 ? Find(rest.Substring(0, split)) : null;
+			UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+			if (input == null) { Console.WriteLine("[player] type <path of a UIInput> <text>"); return; }
+			input.isSelected = true;
+			input.value = "";
+			input.Insert(rest.Substring(split + 1));
+		}
+
+		static void Show(Transform t, int depth)
+		{
+			if (!t.gameObject.activeInHierarchy) return;
+			string line = new string(' ', depth * 2) + t.name;
+			UILabel label = t.GetComponent<UILabel>();
+			UISprite sprite = t.GetComponent<UISprite>();
+			if (label != null) line += " \"" + label.text + "\"";
+			if (sprite != null) line += " [" + sprite.spriteName + "]";
+			Console.WriteLine(line);
+			foreach (Transform child in t) Show(child, depth + 1);
+		}
+	}
+}
