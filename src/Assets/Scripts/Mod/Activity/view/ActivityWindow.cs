@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
-using message;
 using UnityEngine;
 
 public class ActivityWindow : Window

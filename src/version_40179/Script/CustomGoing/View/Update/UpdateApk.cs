@@ -4,7 +4,6 @@ using AssemblyCSharp;
 using System.IO;
 using System.Collections;
 using ICSharpCode.SharpZipLib.Zip;
-using message = dataType.MessageBlock.message;
 public class UpdateApk :MonoBehaviour
 {
 	public UISlider progressBar;

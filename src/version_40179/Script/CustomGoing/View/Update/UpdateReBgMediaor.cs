@@ -3,7 +3,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
-using message = dataType.MessageBlock.message;
 namespace AssemblyCSharp
 {
 public class UpdateReBgMediaor:Mediator

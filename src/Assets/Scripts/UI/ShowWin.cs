@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// "menuOpen" 的处理者：按 ModuleParam 的窗口名打开或关闭窗口
+	/// </summary>
+	public class ShowWin : Mediator
+	{
+		public const string NAME = "ShowWin";
+
+		// 窗口名 -> 窗口类，新模块在这里加一行
+		private static readonly Dictionary<string, Type> wins = new Dictionary<string, Type>
+		{
+			{ "Mall", typeof(MallWindow) },
+			{ "auction", typeof(AuctionWindow) },
+			{ "factionShop", typeof(FactionShopWindow) },
+			{ "activity", typeof(ActivityWindow) },
+			{ "packView", typeof(PackViewWindow) },
+			{ "writeMail", typeof(WriteMailPane) },
+			{ "openServerActivity", typeof(OpenSAWindow) },
+			{ "combineServerActivity", typeof(CombineSAWindow) },
+			{ "dailyServerActivity", typeof(DailySAWindow) },
+			{ "festivalServerActivity", typeof(FestivalSAWindow) },
+			{ "SettingWindow", typeof(SettingWindow) },
+		};
+
+		private static ShowWin instance;
+
+		// 已创建的窗口
+		private readonly Dictionary<string, Popup> opened = new Dictionary<string, Popup>();
+
+		// 并排打开时被挤到左边的窗口
+		private Popup coexistMain;
+
+		public static ShowWin getInstance()
+		{
+			if (instance == null)
+				instance = new ShowWin();
+			return instance;
+		}
+
+		private ShowWin() : base(NAME)
+		{
+		}
+
+		public override IList<string> ListNotificationInterests()
+		{
+			return new List<string> { "menuOpen" };
+		}
+
+		public override void HandleNotification(INotification notification)
+		{
+			ModuleParam param = notification.Body as ModuleParam;
+			if (param == null || string.IsNullOrEmpty(param.name))
+				return;
+			if (param.isClose)
+				closeWin(param.name);
+			else
+				openWin(param.name, param.pos);
+		}
+
+		/// <summary>
+		/// 按名字取窗口；create 为真时没有就创建（未打开）
+		/// </summary>
+		public Popup getWin(string name, bool create = true)
+		{
+			Popup win;
+			if (opened.TryGetValue(name, out win) && win != null)
+				return win;
+			Type type;
+			if (!create || !wins.TryGetValue(name, out type))
+				return null;
+			GameObject go = new GameObject(name);
+			win = go.AddComponent(type) as Popup;
+			opened[name] = win;
+			return win;
+		}
+
+		public Popup openWin(string name, MyVector pos = null)
+		{
+			Popup win = getWin(name);
+			if (win == null)
+				return null;
+			if (pos != null)
+				win.setTargetPos(new Vector3(pos.x, pos.y, pos.z));
+			win.show();
+			return win;
+		}
+
+		public void closeWin(string name)
+		{
+			Popup win = getWin(name, false);
+			if (win != null && win.isShow)
+				win.destroy();
+		}
+
+		public void closeAllWin()
+		{
+			foreach (string name in new List<string>(opened.Keys))
+				closeWin(name);
+		}
+
+		/// <summary>
+		/// 在 mainName 窗口旁边打开 coexistName 窗口，主窗口左移让出位置
+		/// </summary>
+		public void showCoexistWins(string mainName, string coexistName, int type)
+		{
+			Popup win = getWin(coexistName);
+			if (win == null)
+				return;
+			PackViewWindow pack = win as PackViewWindow;
+			if (pack != null)
+			{
+				pack.setWindowType(type);
+				win.show();
+			}
+			else
+				win.show(type);
+
+			Popup main = getWin(mainName, false);
+			if (main == null || main.getParent() == null)
+				return;
+			coexistMain = main;
+			TweenPosition.Begin(main.getParent().gameObject, MainWinUtil.showWinTime, new Vector3(-main.w / 2, 0, 0));
+		}
+
+		/// <summary>
+		/// 并排的窗口关闭后，主窗口回到原位
+		/// </summary>
+		public void resetTween()
+		{
+			if (coexistMain != null && coexistMain.getParent() != null)
+				TweenPosition.Begin(coexistMain.getParent().gameObject, MainWinUtil.showWinTime, Vector3.zero);
+			coexistMain = null;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 好友
+/// </summary>
+public class FriendVO
+{
+	public string name;
+}

@@ -1,0 +1,45 @@
+using PureMVC.Patterns;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 游戏的 PureMVC 门面：启动时注册命令、代理和 "menuOpen" 的处理者 ShowWin
+	/// </summary>
+	public class AppFacade : Facade
+	{
+		private static AppFacade instance;
+
+		public static AppFacade getInstance()
+		{
+			if (instance == null)
+			{
+				instance = new AppFacade();
+				instance.startUp();
+			}
+			return instance;
+		}
+
+		private void startUp()
+		{
+			registerProxies();
+			registerCommands();
+			RegisterMediator(ShowWin.getInstance());
+		}
+
+		// 代理：一行一个
+		private void registerProxies()
+		{
+			RegisterProxy(new AuctionProxy());
+			RegisterProxy(new EquipWashProxy());
+		}
+
+		// 命令：通知名 -> 命令，一行一个，按模块分组
+		private void registerCommands()
+		{
+			// 装备洗练
+			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
+			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
+			RegisterCommand("sEquipWashInfo", typeof(EquipWashCommand));
+		}
+	}
+}

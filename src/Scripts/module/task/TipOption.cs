@@ -1,0 +1,7 @@
+/// <summary>
+/// 温馨提示的种类
+/// </summary>
+public enum TipOption
+{
+	Walking,		//寻路中
+}

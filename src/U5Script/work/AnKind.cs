@@ -1,0 +1,10 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 场景里物体的种类
+	/// </summary>
+	public class AnKind
+	{
+		public const int ACTIVITY_THING = 5;	//活动物件（特效）
+	}
+}

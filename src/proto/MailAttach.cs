@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 邮件附件
+	[ProtoContract]
+	public class MailAttach
+	{
+	}
+}

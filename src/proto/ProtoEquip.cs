@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 装备附加信息
+	[ProtoContract]
+	public class ProtoEquip
+	{
+	}
+}

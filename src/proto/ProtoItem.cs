@@ -1,0 +1,18 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 物品
+	[ProtoContract]
+	public class ProtoItem
+	{
+		[ProtoMember(1)]
+		public int id;
+		[ProtoMember(2)]
+		public int index;
+		[ProtoMember(3)]
+		public int amount;
+		[ProtoMember(4)]
+		public int bind;
+	}
+}

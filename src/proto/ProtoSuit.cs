@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 套装
+	[ProtoContract]
+	public class ProtoSuit
+	{
+	}
+}
