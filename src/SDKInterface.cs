@@ -135,7 +135,7 @@ public class SDKInterface : MonoBehaviour
             case SDKPlatformType.easouyyb:
                 string sdkStatus = null;
                 sdkStatus = goldNum+" "+ServerConfig.sign + "_" + ServerConfig.market + "_" + ServerConfig.userID + "_" + System.DateTime.Now.Ticks+" "+money;
-                GetPayType("http://203.0.113.1:8098/DataAnalysis/parameter/sdkStatus", sdkStatus);
+                GetPayType("http://" + ServerConfig.center_server + "/DataAnalysis/parameter/sdkStatus", sdkStatus);
                 break;
             case SDKPlatformType.haodong:
                 Pay(money + " " + serverName + " " + roleData.nickname + " " + ext + "|" + ServerConfig.IMEI + " " + ServerConfig.userID);
@@ -150,7 +150,7 @@ public class SDKInterface : MonoBehaviour
                 Pay("207000010 " + money + " " + ext);
                 break;
             case SDKPlatformType.jh6kw:
-                string getOrderUrl = "http://203.0.113.2/hhsy/api/pay_callback.php?r=6kw&getOrderId=1&extension={0}&money={1}&nums=1&total={2}&uid={3}&productID=207000010&productName=元宝&roleID={4}&roleName={5}&serverID={6}&serverName={7}";
+                string getOrderUrl = "http://" + ServerConfig.center_server + "/hhsy/api/pay_callback.php?r=6kw&getOrderId=1&extension={0}&money={1}&nums=1&total={2}&uid={3}&productID=207000010&productName=元宝&roleID={4}&roleName={5}&serverID={6}&serverName={7}";
                 getOrderUrl = string.Format(getOrderUrl, ext, money, money, ServerConfig.userID.Split('_')[1], roleData.roleId, roleData.nickname, ServerConfig.serverId, serverName);
                 GetOrderId("207000010 " + money + " " + ext, getOrderUrl);
                 break;

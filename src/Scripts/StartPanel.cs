@@ -89,7 +89,7 @@ public class StartPanel : MonoBehaviour {
 			AudioUtil.playBeginClickBtnSound("btn_1");
 			ServerConfig.userID = "";
 			SDKInterface.Login(go.name);
-			string uri = "http://203.0.113.10/game/center/api.php?r=regstat&mac="+SDKInfo.MACAddress+"&type=1&channel="+ServerConfig.channel+"&package="+ServerConfig.market;
+			string uri = "http://"+ServerConfig.center_server+"/game/center/api.php?r=regstat&mac="+SDKInfo.MACAddress+"&type=1&channel="+ServerConfig.channel+"&package="+ServerConfig.market;
 			if (!string.IsNullOrEmpty( ServerConfig.IMEI))
 				uri+="&imei="+ServerConfig.IMEI;
 			WWW www = new WWW(uri);
@@ -107,7 +107,7 @@ public class StartPanel : MonoBehaviour {
                     time = Time.realtimeSinceStartup;
                     ServerConfig.userID = "";
                     SDKInterface.Login();
-                    string uri = "http://203.0.113.10/game/center/api.php?r=regstat&mac="+SDKInfo.MACAddress+"&type=1&channel="+ServerConfig.channel+"&package="+ServerConfig.market;
+                    string uri = "http://"+ServerConfig.center_server+"/game/center/api.php?r=regstat&mac="+SDKInfo.MACAddress+"&type=1&channel="+ServerConfig.channel+"&package="+ServerConfig.market;
                     if (!string.IsNullOrEmpty( ServerConfig.IMEI))
                         uri+="&imei="+ServerConfig.IMEI;
                     WWW www = new WWW(uri);
