@@ -66,6 +66,13 @@ public static class NGUITools
 
 public static class NGUIMath
 {
+	public static Bounds CalculateRelativeWidgetBounds(Transform t)
+	{
+		Vector3 min, max;
+		WidgetBounds(t, t, out min, out max);
+		return new Bounds((min + max) * 0.5f, max - min);
+	}
+
 	// The box around the active widgets under content, in the space of relativeTo; zero when there are none.
 	internal static bool WidgetBounds(Transform relativeTo, Transform content, out Vector3 min, out Vector3 max)
 	{
