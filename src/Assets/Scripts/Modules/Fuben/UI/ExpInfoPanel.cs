@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// 经验副本的信息面板；副本暂停时倒计时停下
+/// </summary>
+public class ExpInfoPanel : MonoBehaviour
+{
+	public static ExpInfoPanel instance;
+	public bool isTimerStop;	//倒计时是否暂停
+
+	public ExpInfoPanel()
+	{
+		instance = this;
+	}
+
+	public void stopTimer()
+	{
+		isTimerStop = true;
+	}
+
+	public void startTimer()
+	{
+		isTimerStop = false;
+	}
+
+	void OnDestroy()
+	{
+		instance = null;
+	}
+}

@@ -1,0 +1,16 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 副本列表窗口，按钮列表切换单人、双人、多人副本
+	/// </summary>
+	public class FuBenListWindow : Window
+	{
+		public static int SelectFuBenId = 0;	//打开时要选中的副本
+		public string currType = "";
+
+		public void setType(string type)
+		{
+			currType = type;
+		}
+	}
+}

@@ -1,0 +1,104 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 副本工具：场景表（scene）里副本场景的 type 说明是哪种副本；sceneId 为 0 时看当前场景
+	/// </summary>
+	public class FuBenUtil
+	{
+		public static int left_relive;		//本层剩余复活次数
+		public static int chapter;			//斩妖副本的章
+		public static int piece;			//斩妖副本的节
+
+		public static bool isMainCity()
+		{
+			return sceneTypeIs("mainCity");
+		}
+
+		public static bool isArea(int sceneId)
+		{
+			return sceneTypeIs("area", sceneId);
+		}
+
+		public static bool isFightingFuBen(int sceneId)
+		{
+			return sceneTypeIs("fightingFuBen", sceneId);
+		}
+
+		public static bool isShenHua()
+		{
+			return sceneTypeIs("shenHua");
+		}
+
+		public static bool isTopWar()
+		{
+			return sceneTypeIs("topWar");
+		}
+
+		public static bool isKillPeople()
+		{
+			return sceneTypeIs("killPeople");
+		}
+
+		public static bool isTowardsWelkin()
+		{
+			return sceneTypeIs("towardsWelkin");
+		}
+
+		public static bool isHunter()
+		{
+			return sceneTypeIs("hunter");
+		}
+
+		public static bool isDragonDen()
+		{
+			return sceneTypeIs("dragonDen");
+		}
+
+		public static bool isCoupleFuben()
+		{
+			return sceneTypeIs("coupleFuben");
+		}
+
+		public static bool isZhuXianFuBen()
+		{
+			return sceneTypeIs("zhuXian");
+		}
+
+		public static bool isZhanYaoFuBen(int sceneId = 0)
+		{
+			return sceneTypeIs("zhanYao", sceneId);
+		}
+
+		public static bool isZhenMoFuben(int sceneId = 0)
+		{
+			return sceneTypeIs("zhenMo", sceneId);
+		}
+
+		public static bool isPeakPromot()
+		{
+			return sceneTypeIs("peakPromot");
+		}
+
+		public static bool isPeakEliminate()
+		{
+			return sceneTypeIs("peakEliminate");
+		}
+
+		public static bool isWorldBoss
+		{
+			get { return sceneTypeIs("worldBoss"); }
+		}
+
+		public static bool isTaiXu
+		{
+			get { return sceneTypeIs("taiXu"); }
+		}
+
+		internal static bool sceneTypeIs(string type, int sceneId = 0)
+		{
+			if (sceneId == 0)
+				sceneId = PlayerData.getInstance().data.sceneId;
+			return JsonUtil.getString(ConfigManager.getInstance().getMiniJson("scene"), sceneId + ".type") == type;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// 主界面：屏幕四角的锚点，主界面的各个面板挂在锚点下
+/// </summary>
+public class MainPanel : MonoBehaviour
+{
+	public static MainPanel instance;
+	public static GameObject topLeft;
+	public static GameObject topRight;
+	public static GameObject bottomLeft;
+	public static bool isShowIconState = true;	//主界面图标是否显示
+
+	void Awake()
+	{
+		instance = this;
+		float x = Screen.width / 2f;
+		float y = Screen.height / 2f;
+		topLeft = createAnchor("topLeft", -x, y);
+		topRight = createAnchor("topRight", x, y);
+		bottomLeft = createAnchor("bottomLeft", -x, -y);
+	}
+
+	private GameObject createAnchor(string name, float x, float y)
+	{
+		GameObject go = UICreate.createGameObject(gameObject, x, y, 0);
+		go.name = name;
+		return go;
+	}
+
+	void OnDestroy()
+	{
+		instance = null;
+	}
+}

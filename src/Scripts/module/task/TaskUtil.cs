@@ -1,0 +1,23 @@
+using AssemblyCSharp;
+
+/// <summary>
+/// 任务工具
+/// </summary>
+public class TaskUtil
+{
+	/// <summary>
+	/// 按任务表（task）填上任务的固定信息：类型、接交 NPC、副本、试炼层数、追踪
+	/// </summary>
+	public static void autoFill(TaskVO task)
+	{
+		object config = ConfigManager.getInstance().getMiniJson("task");
+		string id = task.id.ToString();
+		task.type = JsonUtil.getInt(config, id + ".type");
+		task.acceptNPC = JsonUtil.getInt(config, id + ".accept_npc");
+		task.completeNPC = JsonUtil.getInt(config, id + ".complete_npc");
+		task.trial_lvl = JsonUtil.getInt(config, id + ".trial_lvl");
+		task.fubenID = JsonUtil.getInt(config, id + ".fuben_id");
+		task.isFuben = task.fubenID != 0;
+		task.track_accept = new TaskTrackVO(JsonUtil.getString(config, id + ".track_accept"));
+	}
+}
