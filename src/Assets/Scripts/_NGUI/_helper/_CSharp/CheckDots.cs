@@ -1,0 +1,41 @@
+using UnityEngine;
+
+// 圆点单选框: 圆点图 + 文字, 点击切换选中
+public class CheckDots : MonoBehaviour
+{
+	protected UISprite dot;
+	public UILabel label;
+
+	private string text = "";
+	private bool selected = false;
+
+	void Start()
+	{
+		dot = NGUITools.AddWidget<UISprite>(gameObject);
+		dot.name = "dot";
+		dot.atlas = MyUISettings.atlas;
+		dot.SetDimensions(24, 24);
+		label = UICreate.createLabel(gameObject, text, 18, 0, 100, 30, 20);
+		label.name = "label";
+		BoxCollider collider = NGUITools.AddWidgetCollider(gameObject);
+		collider.size = new Vector3(40 + label.printedSize.x, 30, 0);
+		UIEventListener.Get(gameObject).onClick += delegate(GameObject go)
+		{
+			selected = !selected;
+			changeState();
+		};
+		changeState();
+	}
+
+	public void setText(string txt)
+	{
+		text = txt;
+		if (label != null)
+			label.text = txt;
+	}
+
+	private void changeState()
+	{
+		dot.spriteName = Style.getValue("CheckDots", selected ? "selected" : "normal");
+	}
+}

@@ -1,0 +1,67 @@
+using System.Collections;
+using UnityEngine;
+
+// 网络/本地图片: Url 为图片地址, 加载完成后回调 onLoadComplete
+public class Image : MonoBehaviour
+{
+	public UIEventListener.VoidDelegate onLoadComplete;
+
+	private UITexture texture;
+	private string _url;
+	private int w;
+	private int h;
+
+	private UITexture tex
+	{
+		get
+		{
+			if (texture == null)
+				texture = gameObject.AddComponent<UITexture>();
+			return texture;
+		}
+	}
+
+	public string Url
+	{
+		get { return _url; }
+		set
+		{
+			if (_url == value)
+				return;
+			_url = value;
+			if (!string.IsNullOrEmpty(value))
+				StartCoroutine(load(value));
+		}
+	}
+
+	public Texture MainTexture
+	{
+		get { return tex.mainTexture; }
+	}
+
+	private IEnumerator load(string url)
+	{
+		WWW www = new WWW(url);
+		yield return www;
+		if (url != _url)
+			yield break;
+		// 图片缺失时显示空白图
+		if (www.error != null)
+			Debug.LogWarning("Image load error: " + url + " " + www.error);
+		tex.mainTexture = www.texture;
+		if (onLoadComplete != null)
+			onLoadComplete(gameObject);
+	}
+
+	public void setSize(int w, int h)
+	{
+		this.w = w;
+		this.h = h;
+		tex.SetDimensions(w, h);
+	}
+
+	public void setLocation(float x, float y, float z = 0)
+	{
+		gameObject.transform.localPosition = new Vector3(x, y, z);
+	}
+}

@@ -1,0 +1,2 @@
+// 无参回调
+public delegate void VoidCallback();
