@@ -1,31 +1,28 @@
 using UnityEngine;
 
-// 列表单元: TileList 为每条数据建一个, 先 createChildren 再 setData
+// 列表单元: TileList 为每条数据建一个; Start 时 createChildren, 再 setData
 public class ListCell : NewBieButton
 {
 	public object data;
 
 	private bool isCreated = false;
+	private bool hasData = false;
 
 	void Start()
 	{
-		create();
-	}
-
-	private void create()
-	{
-		if (isCreated)
-			return;
 		isCreated = true;
 		createChildren();
+		if (hasData)
+			setData(data);
 	}
 
 	// TileList 赋数据
 	public void setValue(object v)
 	{
-		create();
 		data = v;
-		setData(v);
+		hasData = true;
+		if (isCreated)
+			setData(v);
 	}
 
 	protected virtual void createChildren()

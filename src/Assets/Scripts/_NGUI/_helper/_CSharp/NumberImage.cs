@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// 图片数字: 每位一张图, 图名为 prefix + 数字, 间隔 numWidth
+public class NumberImage : MonoBehaviour
+{
+	public string prefix = "";
+	public int numWidth = 20;
+	public int _depth = 0;
+
+	private List<UISprite> sprites = new List<UISprite>();
+
+	// symbol 不为空时先放一张 prefix + symbol 的图(如 "+")
+	public void setNum(int num, string symbol = "")
+	{
+		string str = symbol + num;
+		while (sprites.Count < str.Length)
+			sprites.Add(UICreate.createUISprite(gameObject, prefix + "0"));
+		for (int i = 0; i < sprites.Count; i++)
+		{
+			UISprite sp = sprites[i];
+			sp.gameObject.SetActive(i < str.Length);
+			if (i >= str.Length)
+				continue;
+			sp.name = "num" + i;
+			sp.spriteName = prefix + (i < symbol.Length ? symbol : str[i].ToString());
+			sp.MakePixelPerfect();
+			sp.depth = _depth;
+			sp.transform.localPosition = new Vector3(i * numWidth, 0, 0);
+		}
+	}
+}

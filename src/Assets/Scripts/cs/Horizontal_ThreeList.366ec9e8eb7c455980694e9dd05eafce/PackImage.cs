@@ -1,0 +1,179 @@
+using UnityEngine;
+
+// 背包格子里的物品图: 图标(Value.url) + 数量, 可显示格子底图、冷却、锁定遮罩、出售勾选
+public class PackImage : NewBieButton
+{
+	public int cellType;
+	public int index;
+
+	protected UISprite grid;
+	protected UIAtlasSimpleBg icon;
+	protected UILabel countLabel;
+	protected BoxCollider box;
+	private UISprite bindSprite;
+	private UIFilledSprite coolSprite;
+	private UISprite maskSprite;
+	private UISprite saleSprite;
+
+	private IToolVO _value;
+	private int w = 80;
+	private int h = 80;
+	protected int depth = 0;
+
+	void Awake()
+	{
+		grid = UICreate.createUISprite(gameObject, "single_grid");
+		grid.name = "grid";
+		grid.gameObject.SetActive(false);
+		icon = NGUITools.AddChild<UIAtlasSimpleBg>(gameObject);
+		icon.name = "icon";
+		countLabel = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 18);
+		countLabel.name = "count";
+		countLabel.pivot = UIWidget.Pivot.BottomRight;
+		box = gameObject.AddComponent<BoxCollider>();
+		setSize(w, h);
+	}
+
+	public IToolVO Value
+	{
+		get { return _value; }
+		set
+		{
+			_value = value;
+			icon.Url = value != null ? value.url : null;
+			icon.gameObject.SetActive(value != null);
+			if (value != null)
+				index = value.index;
+			showCounts();
+			showBind();
+		}
+	}
+
+	public bool isEmpty
+	{
+		get { return _value == null; }
+	}
+
+	public int counts
+	{
+		get { return _value != null ? _value.counts : 0; }
+		set
+		{
+			if (_value == null)
+				return;
+			_value.counts = value;
+			showCounts();
+		}
+	}
+
+	protected virtual void showCounts()
+	{
+		countLabel.text = _value != null && _value.counts > 1 ? _value.counts.ToString() : "";
+	}
+
+	private void showBind()
+	{
+		bool bind = _value != null && _value.bind == 1;
+		if (bind && bindSprite == null)
+		{
+			bindSprite = UICreate.createUISprite(gameObject, "bind", -w / 2 + 10, h / 2 - 10);
+			bindSprite.depth = depth + 2;
+		}
+		if (bindSprite != null)
+			bindSprite.gameObject.SetActive(bind);
+	}
+
+	public bool ShowSingleGrid
+	{
+		get { return grid.gameObject.activeSelf; }
+		set { grid.gameObject.SetActive(value); }
+	}
+
+	public void setSize(int w, int h)
+	{
+		this.w = w;
+		this.h = h;
+		grid.SetDimensions(w, h);
+		icon.SetDimensions(w, h);
+		countLabel.transform.localPosition = new Vector3(w / 2 - 4, -h / 2 + 4, 0);
+		box.size = new Vector3(w, h, 0);
+	}
+
+	public override int width
+	{
+		get { return w; }
+	}
+
+	public override int height
+	{
+		get { return h; }
+	}
+
+	public void setLocation(float x, float y, float z = 0)
+	{
+		gameObject.transform.localPosition = new Vector3(x, y, z);
+	}
+
+	public void setPackImageDepth(int d)
+	{
+		depth = d;
+		grid.depth = d;
+		icon.depth = d + 1;
+		countLabel.depth = d + 3;
+	}
+
+	// 冷却遮罩, percent 为已过去的百分比
+	public void showCool(int percent, int elapsedTime = 0, int totalTime = 0)
+	{
+		if (coolSprite == null)
+		{
+			coolSprite = NGUITools.AddChild<UIFilledSprite>(gameObject);
+			coolSprite.name = "cool";
+			coolSprite.atlas = MyUISettings.atlas;
+			coolSprite.spriteName = "cooltime";
+			coolSprite.SetDimensions(w, h);
+			coolSprite.depth = depth + 4;
+		}
+		bool cooling = percent >= 0 && percent < 100;
+		coolSprite.gameObject.SetActive(cooling);
+		coolSprite.fillAmount = 1f - percent / 100f;
+	}
+
+	// 不可用物品的遮罩
+	public void initMasktexture()
+	{
+		if (maskSprite != null)
+			return;
+		maskSprite = UICreate.createUISprite(gameObject, "lock");
+		maskSprite.name = "mask";
+		maskSprite.SetDimensions(w, h);
+		maskSprite.depth = depth + 5;
+		maskSprite.gameObject.SetActive(false);
+	}
+
+	public void lockImg(bool isLock)
+	{
+		initMasktexture();
+		maskSprite.gameObject.SetActive(isLock);
+	}
+
+	// 批量出售: isSale 时显示勾选框, selected 为已勾选
+	public void showSaleState(bool isSale, bool selected)
+	{
+		if (saleSprite == null)
+		{
+			saleSprite = UICreate.createUISprite(gameObject, Style.getValue("CheckBox", "upSkin"), w / 2 - 15, h / 2 - 15);
+			saleSprite.name = "sale";
+			saleSprite.depth = depth + 6;
+		}
+		saleSprite.gameObject.SetActive(isSale);
+		saleSprite.spriteName = Style.getValue("CheckBox", selected ? "selectedUpSkin" : "upSkin");
+	}
+
+	public void Clean()
+	{
+		icon.Unload();
+		_value = null;
+		Destroy(gameObject);
+	}
+}
