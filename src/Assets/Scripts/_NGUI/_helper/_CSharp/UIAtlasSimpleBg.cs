@@ -21,6 +21,7 @@ public class UIAtlasSimpleBg : UISprite
 				return;
 			int q = value.IndexOf('?');
 			atlasUrl = q < 0 ? value : value.Substring(0, q);
+			spriteName = q < 0 ? "" : value.Substring(q + 1);
 			LoadManager.getInstance().LoadModuleResource(atlasUrl, onLoaded, value);
 		}
 	}
@@ -29,9 +30,7 @@ public class UIAtlasSimpleBg : UISprite
 	{
 		if (this == null || (string)param.customParam != _url)
 			return;
-		int q = _url.IndexOf('?');
 		atlas = param.uiatlas;
-		spriteName = q < 0 ? "" : _url.Substring(q + 1);
 		if (needPixelPerfect)
 			base.MakePixelPerfect();
 	}
