@@ -10,6 +10,8 @@ public class UIPanel : UIRect
 	float mAlpha = 1f;
 
 	public int depth { get; set; }
+	// Rebuilds draw calls in NGUI; nothing is drawn here.
+	public void Refresh() { }
 	public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 	public RenderQueue renderQueue = RenderQueue.Automatic;
 	public int startingRenderQueue = 3000;

@@ -45,6 +45,9 @@ public class UIWidget : UIRect
 		if (autoResizeBoxCollider) ResizeCollider();
 	}
 
+	// The game's NGUI takes a third number here (VerticalTabbedPane); nothing is drawn, so only the size counts.
+	public void SetDimensions(int w, int h, int z) { SetDimensions(w, h); }
+
 	// Where the pivot sits inside the rectangle: x 0 left .. 1 right, y 0 bottom .. 1 top.
 	internal Vector2 pivotOffset
 	{
