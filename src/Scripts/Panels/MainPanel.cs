@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>
@@ -14,8 +15,8 @@ public class MainPanel : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		float x = Screen.width / 2f;
-		float y = Screen.height / 2f;
+		float x = GlobalVar.fullScreenWidth / 2f;
+		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
