@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 活动状态:活动id -> 活动列表的一项(收到活动列表时记下)
+	/// </summary>
+	public class ActivityUtil
+	{
+		public static Dictionary<int, ActivityListVO> actList = new Dictionary<int, ActivityListVO>();
+		// 活动窗口打开中
+		public static bool isFirstOpen = false;
+	}
+}

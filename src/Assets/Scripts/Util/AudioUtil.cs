@@ -1,0 +1,53 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 界面音效:按设置的音效开关与音量,从一个常驻的AudioSource播放
+	/// </summary>
+	public class AudioUtil
+	{
+		public const string CLICK = "btn_click";
+		public const string TAB_CLICK = "btn_tab";
+
+		private static AudioSource source;
+		// 最后播放的音效
+		public static string lastSound;
+
+		public static void playClickBtnSound()
+		{
+			play(CLICK);
+		}
+
+		// 标签页切换的音效
+		public static void biaoqianClickBtnSound()
+		{
+			play(TAB_CLICK);
+		}
+
+		// 登录前界面的按钮音效
+		public static void playBeginClickBtnSound(string name)
+		{
+			play(name);
+		}
+
+		public static void setAllMute(bool mute)
+		{
+			AudioListener.volume = mute ? 0 : 1;
+		}
+
+		private static void play(string name)
+		{
+			SettingVO setting = SettingData.getInstance().VoData;
+			if (!setting.IsSound_Effect || AudioListener.volume == 0) return;
+			if (source == null)
+			{
+				GameObject go = new GameObject("AudioUtil");
+				Object.DontDestroyOnLoad(go);
+				source = go.AddComponent<AudioSource>();
+			}
+			source.volume = setting.Effect_Volume;
+			lastSound = name;
+		}
+	}
+}

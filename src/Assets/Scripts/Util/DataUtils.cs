@@ -1,0 +1,87 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// 界面层级对象(UI Root (2D)/Camera/Anchor下的主界面层、窗口层)与小工具
+/// </summary>
+public class DataUtils
+{
+	public const string ANCHOR = "UI Root (2D)/Camera/Anchor";
+
+	// UI摄像机
+	public static GameObject TopCamera
+	{
+		get { return getAnchorUIGo.transform.parent.gameObject; }
+	}
+
+	public static GameObject getAnchorUIGo
+	{
+		get
+		{
+			GameObject go = GameObject.Find(ANCHOR);
+			if (go != null) return go;
+			foreach (string name in ANCHOR.Split('/'))
+				go = child(go, name);
+			return go;
+		}
+	}
+
+	// 主界面层
+	public static GameObject getMainUIGo
+	{
+		get { return child(getAnchorUIGo, "mainUI"); }
+	}
+
+	// 窗口层
+	public static GameObject getWindowUIGo
+	{
+		get { return child(getAnchorUIGo, "windowUI"); }
+	}
+
+	// 主界面底部中间
+	public static GameObject getBottomMiddleGo
+	{
+		get { return child(getMainUIGo, "bottomMiddle"); }
+	}
+
+	// 任务追踪的指引箭头,没有时为null
+	public static GameObject getTaskTraceArrawGo
+	{
+		get
+		{
+			Transform t = getMainUIGo.transform.Find("taskTraceArraw");
+			return t == null ? null : t.gameObject;
+		}
+	}
+
+	private static GameObject child(GameObject parent, string name)
+	{
+		Transform t = parent == null ? null : parent.transform.Find(name);
+		if (t != null) return t.gameObject;
+		if (parent == null && GameObject.Find(name) != null) return GameObject.Find(name);
+		GameObject go = new GameObject(name);
+		if (parent != null)
+		{
+			go.layer = parent.layer;
+			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+			go.transform.localScale = Vector3.one;
+		}
+		return go;
+	}
+
+	public static string UrlEncode(string str)
+	{
+		return Uri.EscapeDataString(str ?? "");
+	}
+
+	public static float absFloat(float value)
+	{
+		return Math.Abs(value);
+	}
+
+	public static int absInt(int value)
+	{
+		return Math.Abs(value);
+	}
+}

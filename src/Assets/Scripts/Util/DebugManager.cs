@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 调试日志
+	/// </summary>
+	public class DebugManager
+	{
+		public static void Log(string msg)
+		{
+			Debug.Log(msg);
+		}
+
+		public static void LogError(string msg)
+		{
+			Debug.LogError(msg);
+		}
+	}
+}

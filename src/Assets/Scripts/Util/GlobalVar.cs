@@ -1,0 +1,52 @@
+using System;
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 全局对象与屏幕缩放
+	/// </summary>
+	public class GlobalVar
+	{
+		public static UserPlayer player;
+		public static GameWorld gameWorld;
+		public static GameMap map;
+
+		// 挂机中
+		public static bool hooking = false;
+		// 剧情中
+		public static bool isDramaing = false;
+
+		// UI根的缩放:屏幕像素/界面单位
+		public static float scaleRatio = 1f;
+
+		// 当前时间(秒)
+		public static int cur_tick
+		{
+			get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+		}
+
+		// 屏幕的界面单位尺寸
+		public static float fullScreenWidth
+		{
+			get { return Screen.width / scaleRatio; }
+		}
+
+		public static float fullScreenHeight
+		{
+			get { return Screen.height / scaleRatio; }
+		}
+
+		// 窗口(按1136x640设计)放进屏幕的缩放
+		public static float winScale
+		{
+			get { return MainWinUtil.calWinScale(1136, 640, false, fullScreenWidth, fullScreenHeight); }
+		}
+
+		// 全屏窗口铺满屏幕的缩放
+		public static float fullScreenWinScale
+		{
+			get { return MainWinUtil.calWinScale(1136, 640, true, fullScreenWidth, fullScreenHeight); }
+		}
+	}
+}

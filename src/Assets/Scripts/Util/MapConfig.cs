@@ -1,0 +1,14 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 当前地图
+	/// </summary>
+	public class MapConfig
+	{
+		// 当前场景id
+		public static string currSceneId
+		{
+			get { return PlayerData.getInstance().data.sceneId.ToString(); }
+		}
+	}
+}

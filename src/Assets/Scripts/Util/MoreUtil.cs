@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+
+/// <summary>
+/// 按物品id从物品配置(PackConfig)生成物品VO;装备生成EquipVO
+/// </summary>
+public class MoreUtil
+{
+	private static Dictionary<string, ToolVO> templates = new Dictionary<string, ToolVO>();
+
+	/// <summary>
+	/// 新的物品VO
+	/// </summary>
+	public static ToolVO PackVo(string id)
+	{
+		Dictionary<string, object> config = PackConfig.getConfig();
+		if (JsonUtil.getMiniObject(config, id + ".part") != null)
+		{
+			EquipVO equip = new EquipVO();
+			return equip.getInstanceEquipVo(equip, id);
+		}
+		ToolVO vo = new ToolVO();
+		vo.id = id;
+		vo.name = JsonUtil.getString(config, id + ".name");
+		vo.des = JsonUtil.getString(config, id + ".des");
+		vo.color = JsonUtil.getInt(config, id + ".color");
+		vo.use_lvl = JsonUtil.getInt(config, id + ".use_lvl");
+		vo.type = JsonUtil.getInt(config, id + ".type");
+		vo.goldPrice = JsonUtil.getInt(config, id + ".goldPrice");
+		vo.sysPrice = JsonUtil.getInt(config, id + ".sysPrice");
+		vo.outputDes = JsonUtil.getString(config, id + ".outputDes") ?? "";
+		if (JsonUtil.getMiniObject(config, id + ".overlap") != null)
+			vo.overlap = JsonUtil.getInt(config, id + ".overlap");
+		vo.url = UrlManager.ModuleAtlasPath("toolIcon", id, "uiatlas");
+		return vo;
+	}
+
+	/// <summary>
+	/// 物品的配置属性(同一id共用一个VO,只读)
+	/// </summary>
+	public static ToolVO getVoById(string id)
+	{
+		ToolVO vo;
+		if (!templates.TryGetValue(id, out vo))
+		{
+			vo = PackVo(id);
+			templates[id] = vo;
+		}
+		return vo;
+	}
+}

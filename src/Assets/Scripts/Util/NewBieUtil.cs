@@ -1,0 +1,98 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 新手引导:当前引导的功能、指向的按钮,点中按钮后回调
+	/// </summary>
+	public class NewBieUtil
+	{
+		// 正在引导的功能,空为没有引导
+		public static string curGuideFun = "";
+		// 引导使用的物品
+		public static string curGuideThingID = "";
+		// 引导中点中按钮后的回调
+		public static VoidCallback callBack;
+		// 出副本后继续引导的回调
+		public static VoidCallback callBackAfterFuben;
+		// 窗口能否关闭
+		public static bool isCanOperationWin = true;
+		// 最后打开的窗口的关闭按钮
+		public static Button closeBtn;
+
+		private static INewBieButton guideTarget;
+		private static VoidCallback guideCallBack;
+
+		/// <summary>
+		/// 是否在引导(name不为空时:是否在引导这个功能)
+		/// </summary>
+		public static bool IsGuiding(string name = "")
+		{
+			return !string.IsNullOrEmpty(curGuideFun) && (string.IsNullOrEmpty(name) || curGuideFun == name);
+		}
+
+		/// <summary>
+		/// 引导指向按钮,按钮被点中时回调
+		/// </summary>
+		public static void ShowGuiding(INewBieButton target, VoidCallback callBack = null, int type = 0, float delay = 0)
+		{
+			clearTarget();
+			guideTarget = target;
+			guideCallBack = callBack;
+			UIEventListener.Get(target.owner).onClick += onTargetClick;
+		}
+
+		private static void onTargetClick(GameObject go)
+		{
+			VoidCallback cb = guideCallBack;
+			clearTarget();
+			if (cb != null) cb();
+		}
+
+		private static void clearTarget()
+		{
+			if (guideTarget != null && guideTarget.owner != null)
+				UIEventListener.Get(guideTarget.owner).onClick -= onTargetClick;
+			guideTarget = null;
+			guideCallBack = null;
+		}
+
+		/// <summary>
+		/// 引导结束
+		/// </summary>
+		public static void GuideOver()
+		{
+			clearTarget();
+			curGuideFun = "";
+			curGuideThingID = "";
+			isCanOperationWin = true;
+		}
+
+		/// <summary>
+		/// 引导关闭当前窗口
+		/// </summary>
+		public static void GuideCloseWindow()
+		{
+			if (closeBtn != null)
+			{
+				isCanOperationWin = true;
+				ShowGuiding(closeBtn, callBack);
+			}
+		}
+
+		/// <summary>
+		/// 出副本后继续引导
+		/// </summary>
+		public static void CheckNewbieAfterFuben()
+		{
+			VoidCallback cb = callBackAfterFuben;
+			callBackAfterFuben = null;
+			if (cb != null) cb();
+		}
+
+		public static void closeAllWin()
+		{
+			PopupUtil.closeAllWin();
+		}
+	}
+}

@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 弹出窗口的打开与关闭:每个窗口放在自己的UIPanel容器里,每次打开容器深度取新的最大值
+/// </summary>
+public class PopupUtil
+{
+	// 最后分配的深度
+	public static int z = 15;
+	// 打开中的窗口数
+	public static int openNum = 0;
+
+	private static List<GameObject> opened = new List<GameObject>();
+	// 窗口 -> 它的容器
+	private static Dictionary<GameObject, GameObject> boxes = new Dictionary<GameObject, GameObject>();
+
+	public static int getNewDepth()
+	{
+		z += 10;
+		return z;
+	}
+
+	/// <summary>
+	/// 打开窗口:第一次打开时在它原来的父对象(没有时为窗口层)下建它的UIPanel容器
+	/// </summary>
+	public static void show(GameObject go)
+	{
+		GameObject box;
+		if (!boxes.TryGetValue(go, out box) || box == null)
+		{
+			Transform parent = go.transform.parent != null ? go.transform.parent : DataUtils.getWindowUIGo.transform;
+			box = new GameObject(go.name + "Panel");
+			box.layer = parent.gameObject.layer;
+			box.transform.parent = parent;
+			box.transform.localPosition = Vector3.zero;
+			box.transform.localScale = Vector3.one;
+			box.AddComponent<UIPanel>();
+			go.layer = box.layer;
+			go.transform.parent = box.transform;
+			boxes[go] = box;
+		}
+		box.GetComponent<UIPanel>().depth = getNewDepth();
+		box.SetActive(true);
+		go.SetActive(true);
+		opened.Remove(go);
+		opened.Add(go);
+		openNum = opened.Count;
+	}
+
+	/// <summary>
+	/// 关闭窗口:isDispose时销毁容器和窗口,否则隐藏
+	/// </summary>
+	public static void close(GameObject go, bool isDispose)
+	{
+		opened.Remove(go);
+		openNum = opened.Count;
+		GameObject box;
+		if (!boxes.TryGetValue(go, out box) || box == null) box = go;
+		if (isDispose)
+		{
+			boxes.Remove(go);
+			GameObject.Destroy(box);
+		}
+		else
+			box.SetActive(false);
+	}
+
+	/// <summary>
+	/// 关闭所有打开中的窗口
+	/// </summary>
+	public static void closeAllWin()
+	{
+		foreach (GameObject go in opened.ToArray())
+		{
+			Popup popup = go == null ? null : go.GetComponent<Popup>();
+			if (popup != null && popup.isShow) popup.destroy();
+		}
+	}
+
+	/// <summary>
+	/// 打开中的窗口最前面的z再往前一点
+	/// </summary>
+	public static float lastGayZ()
+	{
+		float front = 0;
+		foreach (GameObject go in opened)
+		{
+			if (go != null && go.transform.parent != null)
+				front = Mathf.Min(front, go.transform.parent.localPosition.z);
+		}
+		return front - 1;
+	}
+}

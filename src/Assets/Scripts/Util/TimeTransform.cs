@@ -1,0 +1,61 @@
+using System;
+
+/// <summary>
+/// 秒数、时间戳转成显示的文字
+/// </summary>
+public class TimeTransform
+{
+	private static TimeTransform instance;
+
+	public static TimeTransform getInstance()
+	{
+		if (instance == null)
+			instance = new TimeTransform();
+		return instance;
+	}
+
+	/// <summary>
+	/// 剩余时间:X时Y分(showUnit为假时HH:mm)
+	/// </summary>
+	public string transSeconds3(long seconds, bool showUnit)
+	{
+		seconds = Math.Max(seconds, 0);
+		if (showUnit)
+			return seconds / 3600 + LanUtil.getValue(110366) + seconds / 60 % 60 + LanUtil.getValue(110367);
+		return string.Format("{0:D2}:{1:D2}", seconds / 3600, seconds / 60 % 60);
+	}
+
+	/// <summary>
+	/// mm:ss
+	/// </summary>
+	public string transSeconds5(long seconds)
+	{
+		seconds = Math.Max(seconds, 0);
+		return string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
+	}
+
+	/// <summary>
+	/// HH:mm:ss
+	/// </summary>
+	public string transSeconds6(long seconds)
+	{
+		seconds = Math.Max(seconds, 0);
+		return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+	}
+
+	/// <summary>
+	/// 时间戳(秒)转成yyyy-MM-dd HH:mm
+	/// </summary>
+	public string transSeconds10(long tick)
+	{
+		return transSeconds13(tick, "yyyy-MM-dd HH:mm");
+	}
+
+	/// <summary>
+	/// 时间戳(秒)按format转成本地时间
+	/// </summary>
+	public string transSeconds13(long tick, string format)
+	{
+		return DateTimeOffset.FromUnixTimeSeconds(tick).LocalDateTime.ToString(format);
+	}
+}

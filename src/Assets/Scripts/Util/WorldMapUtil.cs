@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+
+/// <summary>
+/// 寻路与传送的终点;场景配置(ConfigManager "scene")
+/// </summary>
+public class WorldMapUtil
+{
+	// 寻路的终点
+	public static AutoRouteVO endPoint;
+	// 传送的终点
+	public static BaseVo endVo;
+
+	public static Dictionary<string, object> config
+	{
+		get { return ConfigManager.getInstance().getMiniJson("scene") as Dictionary<string, object>; }
+	}
+
+	/// <summary>
+	/// 走向终点
+	/// </summary>
+	public static void moveTo(AutoRouteVO point, bool isExit = false)
+	{
+		endPoint = point;
+		if (GlobalVar.gameWorld != null)
+			GlobalVar.gameWorld.moveTo(point.absolute);
+	}
+
+	/// <summary>
+	/// 传送到endVo
+	/// </summary>
+	public static void transferPlayer()
+	{
+		AppFacade.getInstance().SendNotification("sTransferToSpecialPosition", endVo);
+	}
+}

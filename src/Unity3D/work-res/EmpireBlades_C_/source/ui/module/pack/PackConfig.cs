@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 物品配置(Resources/config/pack.json,物品id -> 属性)与背包常量
+	/// </summary>
+	public class PackConfig
+	{
+		// 背包最大格子数
+		public const int PACK_MAX_CAPACITY = 150;
+		// 背包格子开启冷却的id
+		public const string PACKCELLWAITCD = "packCellWaitCD";
+
+		public static Dictionary<string, object> getConfig()
+		{
+			return ConfigManager.getInstance().getMiniJson("pack") as Dictionary<string, object>;
+		}
+	}
+}

@@ -1,0 +1,88 @@
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// 背包数据:背包序号 -> 格子里的物品
+/// </summary>
+public class PackListUtil
+{
+	private static PackListUtil instance;
+
+	// 装备能否强化/升级(装备id -> 是否可以)
+	public static Dictionary<string, bool> IntensifyDic = new Dictionary<string, bool>();
+	public static Dictionary<string, bool> UpgradeDic = new Dictionary<string, bool>();
+
+	// 已开启的格子数
+	public int packCounts = 0;
+	private SortedDictionary<int, IToolVO> bag = new SortedDictionary<int, IToolVO>();
+
+	public static PackListUtil getInstance()
+	{
+		if (instance == null)
+			instance = new PackListUtil();
+		return instance;
+	}
+
+	public void setData(IToolVO vo)
+	{
+		bag[vo.index] = vo;
+	}
+
+	public void removeData(int index)
+	{
+		bag.Remove(index);
+	}
+
+	public IToolVO getData(int index)
+	{
+		IToolVO vo;
+		return bag.TryGetValue(index, out vo) ? vo : null;
+	}
+
+	/// <summary>
+	/// 按背包序号排好的物品(0..n-1);type为0时全部,否则只要这一类(ToolUtil.getItemPackType)
+	/// </summary>
+	public Hashtable getDataProvides(int type)
+	{
+		Hashtable list = new Hashtable();
+		foreach (IToolVO vo in bag.Values)
+		{
+			if (type == 0 || ToolUtil.getItemPackType(vo.id) == type)
+				list[list.Count] = vo;
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// 背包里第一个这种物品
+	/// </summary>
+	public ToolVO getVoInBag(string id)
+	{
+		foreach (IToolVO vo in bag.Values)
+		{
+			if (vo.id == id) return vo as ToolVO;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// 这种物品在背包里的总数和第一格的位置
+	/// </summary>
+	public PackInfoVO getDragInfoVO(string id)
+	{
+		PackInfoVO info = null;
+		foreach (IToolVO vo in bag.Values)
+		{
+			if (vo.id != id) continue;
+			if (info == null)
+			{
+				info = new PackInfoVO();
+				info.index = vo.index;
+				info.packType = vo.packType;
+				info.bind = vo.bind;
+			}
+			info.counts += vo.counts;
+		}
+		return info;
+	}
+}

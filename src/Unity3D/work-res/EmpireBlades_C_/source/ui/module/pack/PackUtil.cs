@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+using Proto;
+
+/// <summary>
+/// 背包界面的状态与尺寸
+/// </summary>
+public class PackUtil
+{
+	private static PackUtil instance;
+
+	// 物品图标与格子底图的尺寸
+	public static int packImageWidth = 70;
+	public static int packImageHeight = 70;
+	public static int packBgWidth = 78;
+	public static int packBgHeight = 78;
+
+	// 从背包外打开时(使用物品)要打开的仙侣面板页
+	public static bool isPackUse = false;
+	public static int PetPanelIndex = 0;
+
+	// 批量出售:是否在选择中,选中的格子(背包序号 -> 物品)
+	public bool isAllSale = false;
+	public Dictionary<int, IToolVO> allSaleList = new Dictionary<int, IToolVO>();
+	// 正在开启冷却的格子与它的特效
+	public PackCellImage equipCoolDownImage;
+	public bool isEquipeffectShow = false;
+	// 打开背包时的页,-1为默认
+	public int openPackPage = -1;
+	public int initPageIndex = 1;
+	public int packListIndex = 0;
+
+	public static PackUtil getInstance()
+	{
+		if (instance == null)
+			instance = new PackUtil();
+		return instance;
+	}
+
+	/// <summary>
+	/// 服务器发来的装备附加信息记到装备上
+	/// </summary>
+	public static void SetEquipWashInfo(EquipVO vo, ProtoEquip equip)
+	{
+		if (vo == null || equip == null) return;
+		if (vo.washInfo == null) vo.washInfo = new EquipWashInfo();
+	}
+
+	/// <summary>
+	/// 提示背包里新得到的、当前等级能穿的装备
+	/// </summary>
+	public static void popNewEquip()
+	{
+		int lvl = PlayerData.getInstance().data.lvl;
+		foreach (IToolVO item in PackListUtil.getInstance().getDataProvides(0).Values)
+		{
+			EquipVO vo = item as EquipVO;
+			if (vo == null || !vo.isNew || vo.use_lvl > lvl) continue;
+			vo.isNew = false;
+			OperateAlert.getInstance().show(string.Format(LanUtil.getValue("newEquip"), ToolUtil.getItemNameWithColor(vo)));
+		}
+	}
+}
