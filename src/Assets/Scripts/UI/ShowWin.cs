@@ -99,12 +99,6 @@ namespace AssemblyCSharp
 				win.destroy();
 		}
 
-		public void closeAllWin()
-		{
-			foreach (string name in new List<string>(opened.Keys))
-				closeWin(name);
-		}
-
 		/// <summary>
 		/// 在 mainName 窗口旁边打开 coexistName 窗口，主窗口左移让出位置
 		/// </summary>
