@@ -13,8 +13,8 @@ namespace AssemblyCSharp
 		public static void moveCam()
 		{
 			Camera cam = Camera.main;
-			if (cam == null || GlobalVar.player == null) return;
-			Vector3 target = GlobalVar.player.self.transform.position;
+			if (cam == null || GlobalVar.player.avatar == null) return;
+			Vector3 target = GlobalVar.player.avatar.transform.position;
 			target.z = cam.transform.position.z;
 			iTween.MoveTo(cam.gameObject, iTween.Hash("position", target, "time", 1f));
 		}

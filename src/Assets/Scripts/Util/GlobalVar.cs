@@ -8,9 +8,14 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class GlobalVar
 	{
-		public static UserPlayer player;
 		public static GameWorld gameWorld;
 		public static GameMap map;
+
+		// 自己的角色
+		public static RolePlayer player
+		{
+			get { return RolePlayer.getInstance(); }
+		}
 
 		// 挂机中
 		public static bool hooking = false;

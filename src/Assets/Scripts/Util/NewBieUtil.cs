@@ -20,7 +20,7 @@ namespace AssemblyCSharp
 		// 最后打开的窗口的关闭按钮
 		public static Button closeBtn;
 
-		private static INewBieButton guideTarget;
+		private static GameObject guideTarget;
 		private static VoidCallback guideCallBack;
 
 		/// <summary>
@@ -36,10 +36,20 @@ namespace AssemblyCSharp
 		/// </summary>
 		public static void ShowGuiding(INewBieButton target, VoidCallback callBack = null, int type = 0, float delay = 0)
 		{
+			guide(target.owner, callBack);
+		}
+
+		public static void ShowGuiding(UIWidget target, VoidCallback callBack = null, int type = 0, float delay = 0)
+		{
+			guide(target.gameObject, callBack);
+		}
+
+		private static void guide(GameObject target, VoidCallback callBack)
+		{
 			clearTarget();
 			guideTarget = target;
 			guideCallBack = callBack;
-			UIEventListener.Get(target.owner).onClick += onTargetClick;
+			UIEventListener.Get(target).onClick += onTargetClick;
 		}
 
 		private static void onTargetClick(GameObject go)
@@ -51,8 +61,8 @@ namespace AssemblyCSharp
 
 		private static void clearTarget()
 		{
-			if (guideTarget != null && guideTarget.owner != null)
-				UIEventListener.Get(guideTarget.owner).onClick -= onTargetClick;
+			if (guideTarget != null)
+				UIEventListener.Get(guideTarget).onClick -= onTargetClick;
 			guideTarget = null;
 			guideCallBack = null;
 		}

@@ -17,13 +17,21 @@ public class WorldMapUtil
 	}
 
 	/// <summary>
-	/// 走向终点
+	/// 走向终点:终点是物件时走到物件处,到达后做终点的动作
 	/// </summary>
 	public static void moveTo(AutoRouteVO point, bool isExit = false)
 	{
 		endPoint = point;
-		if (GlobalVar.gameWorld != null)
-			GlobalVar.gameWorld.moveTo(point.absolute);
+		ThingPlayer thing = point.thingId != 0 ? ThingUtil.getThingById(point.thingId) : null;
+		if (thing != null)
+		{
+			GlobalVar.player.moveToObject(thing, point.action);
+		}
+		else
+		{
+			GlobalVar.player.targetPoint = point.absolute;
+			GlobalVar.player.actionType = point.action;
+		}
 	}
 
 	/// <summary>

@@ -1,15 +1,12 @@
-using UnityEngine;
-
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// 同屏玩家显示:按性能等级(1全部屏蔽 2显示5个 3显示10个 4显示20个)设置其他玩家的显示优先级
+	/// 同屏玩家显示:性能等级1全部屏蔽 2显示5个 3显示10个 4显示20个
 	/// </summary>
 	public class SettingControl
 	{
 		// 不显示
 		public const int ZERO_PRIORITY = 0;
-		public const int SHOW_PRIORITY = 1;
 
 		private static SettingControl instance;
 
@@ -24,20 +21,15 @@ namespace AssemblyCSharp
 			return instance;
 		}
 
-		public int maxShowUsers
-		{
-			get { return perpormance_level <= 1 ? 0 : perpormance_level == 2 ? 5 : perpormance_level == 3 ? 10 : 20; }
-		}
+		// 同屏显示的其他玩家数,进入视野的玩家按它取显示优先级
+		public int showUsers = 20;
 
+		/// <summary>
+		/// 按性能等级更新同屏显示的其他玩家数
+		/// </summary>
 		public void setUserVisible()
 		{
-			int shown = 0;
-			foreach (UserPlayer user in Object.FindObjectsOfType<UserPlayer>())
-			{
-				if (user == GlobalVar.player) continue;
-				user.setPerformanceVisible(shown < maxShowUsers ? SHOW_PRIORITY : ZERO_PRIORITY);
-				shown++;
-			}
+			showUsers = perpormance_level <= 1 ? 0 : perpormance_level == 2 ? 5 : perpormance_level == 3 ? 10 : 20;
 		}
 	}
 }
