@@ -48,6 +48,7 @@ namespace Player
 			// The game scene: the main HUD and the world (GameLoader).
 			"test | UI Root (2D)/Camera | Camera UICamera",
 			"test | " + Ui + " | UIAnchor",
+			"test | " + Ui + "/MainPanel | MainPanel",
 			"test | GameLoader | GameLoader",
 		};
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// 游戏场景的入口:登录进入游戏后,没有名字的新角色先取名(CreateRolePanel);
+/// 游戏场景的入口:建立游戏世界和主界面右上的图标(TopRightPanel);没有名字的新角色先取名(CreateRolePanel);
 /// 暂停的资源后台下载继续。离开游戏场景(注销、切换账号)前调用preDestroy
 /// </summary>
 public class GameLoader : MonoBehaviour
@@ -23,6 +23,8 @@ public class GameLoader : MonoBehaviour
             facade.RegisterCommand("sGetPlayerRandomName", typeof(CreateRoleCommand));
             facade.RegisterCommand("sChangeRoleName", typeof(CreateRoleCommand));
         }
+        GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
+        new TopRightPanel(MainPanel.topRight);
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))
             CreateRolePanel.getInstance().show();
         UpdateResourceBackground.continueToUpdate(false);

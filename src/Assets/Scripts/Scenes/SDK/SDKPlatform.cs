@@ -27,6 +27,7 @@ public enum SDKPlatformType
   manyou,
   tencent,
   qihoo360,
+  Miui,
 };
 
 public class SDKPlatform

@@ -3,7 +3,6 @@ using System;
 using Proto;
 using AssemblyCSharp;
 using Com.Game.Module;
-using Com.Game.Utils;
 
 public class SettingWindow : Window
 {

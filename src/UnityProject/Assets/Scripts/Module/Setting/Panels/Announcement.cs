@@ -5,7 +5,6 @@ using Proto;
 using UnityEngine;
 using AssemblyCSharp;
 using Com.Game.Module;
-using Com.Game.Utils;
 
 public class Announcement : BasePanel
 {
