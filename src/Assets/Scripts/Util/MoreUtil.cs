@@ -6,8 +6,6 @@ using AssemblyCSharp;
 /// </summary>
 public class MoreUtil
 {
-	private static Dictionary<string, ToolVO> templates = new Dictionary<string, ToolVO>();
-
 	/// <summary>
 	/// 新的物品VO
 	/// </summary>
@@ -36,16 +34,10 @@ public class MoreUtil
 	}
 
 	/// <summary>
-	/// 物品的配置属性(同一id共用一个VO,只读)
+	/// 物品的配置属性
 	/// </summary>
 	public static ToolVO getVoById(string id)
 	{
-		ToolVO vo;
-		if (!templates.TryGetValue(id, out vo))
-		{
-			vo = PackVo(id);
-			templates[id] = vo;
-		}
-		return vo;
+		return PackVo(id);
 	}
 }
