@@ -9,12 +9,24 @@ namespace AssemblyCSharp
 	public class GlobalVar
 	{
 		public static GameWorld gameWorld;
-		public static GameMap map;
+		private static GameMap _map;
 
 		// 自己的角色
 		public static RolePlayer player
 		{
 			get { return RolePlayer.getInstance(); }
+		}
+
+		// 场景地图层,没有时建一个
+		public static GameMap map
+		{
+			get
+			{
+				if (_map == null)
+					_map = new GameObject("GameMap").AddComponent<GameMap>();
+				return _map;
+			}
+			set { _map = value; }
 		}
 
 		// 挂机中
