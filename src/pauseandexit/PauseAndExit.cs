@@ -1,5 +1,4 @@
 using System.Collections;
-using Net;
 using Proto;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using com.game.locale;
-using com.u3d.bases.consts;
-using com.game.module_vip.mediator;
 using Com.Game.Module;
 
 public class IntroduceWindow : Window

@@ -1,7 +1,6 @@
 namespace AssemblyCSharp
 {
     using UnityEngine;
-    using Cross;
 
     public class TaskAndTeamPanel
     {

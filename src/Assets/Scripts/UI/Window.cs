@@ -18,6 +18,10 @@ public class Window:Popup{
     protected GameObject frameGo;
     private UIPanel frameUIpanel;
     protected UILabel titlelabel;
+    private bool isChangeSize;
+    //背景和顶框的另一名字
+    protected UISlicedSprite er { get { return bgSprite; } }
+    protected UISprite casingsTop { get { return titleSprite; } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;
         isModel = false;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using table;
 using AssemblyCSharp;
 
 public class TaskPanel : MonoBehaviour 
@@ -348,7 +347,7 @@ public class TaskPanel : MonoBehaviour
 	
 	private class SortClass : IComparer
 	{
-		int IComparer.Compare(Object a, Object b)
+		int IComparer.Compare(object a, object b)
 		{
 			if((a as TaskVO).trial_lvl != 0 && (b as TaskVO).trial_lvl != 0)
 			{

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using AssemblyCSharp;
 
-using com.game.module.mazecopy;
 
 /**
  * 登陆界面进度条

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using AssemblyCSharp;
-using game.main;
 
 public class ButtonList : MonoBehaviour
 {

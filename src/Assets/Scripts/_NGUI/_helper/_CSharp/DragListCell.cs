@@ -10,13 +10,13 @@ namespace AssemblyCSharp
 		// 碰撞框相对单元原点的中心
 		public Vector2 colliderOffset = Vector2.zero;
 
-		protected BoxCollider collider;
+		protected BoxCollider bgCollider;
 
 		protected override void createChildren()
 		{
-			collider = gameObject.AddComponent<BoxCollider>();
-			collider.center = new Vector3(colliderOffset.x, colliderOffset.y, 0);
-			collider.size = new Vector3(width, height, 0);
+			bgCollider = gameObject.AddComponent<BoxCollider>();
+			bgCollider.center = new Vector3(colliderOffset.x, colliderOffset.y, 0);
+			bgCollider.size = new Vector3(width, height, 0);
 			gameObject.AddComponent<UIDragPanelContents>();
 			UIEventListener.Get(gameObject).onClick += onCellClick;
 		}

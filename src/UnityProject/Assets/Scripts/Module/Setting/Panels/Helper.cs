@@ -4,7 +4,6 @@ using System;
 using Proto;
 using AssemblyCSharp;
 using Com.Game.Module;
-using Com.Game.Utils;
 
 public class Helper : BasePanel
 {
