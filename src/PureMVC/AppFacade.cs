@@ -31,6 +31,10 @@ namespace AssemblyCSharp
 		{
 			RegisterProxy(new AuctionProxy());
 			RegisterProxy(new EquipWashProxy());
+			RegisterProxy(new MallProxy());
+			RegisterProxy(new FactionShopProxy());
+			RegisterProxy(new ActivityProxy());
+			RegisterProxy(new ServingActivityProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -40,6 +44,19 @@ namespace AssemblyCSharp
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashInfo", typeof(EquipWashCommand));
+			// 商城
+			RegisterCommand("sGetMallInfo", typeof(MallCommand));
+			RegisterCommand("sMallBuy", typeof(MallCommand));
+			// 帮派商店
+			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
+			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));
+			// 活动
+			RegisterCommand("sGetActivityListInfo", typeof(ActivityCommand));
+			RegisterCommand("sClickActivity", typeof(ActivityCommand));
+			// 开服/合服/日常/节日活动
+			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
+			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
+			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
 		}
 	}
 }
