@@ -1,4 +1,4 @@
-public class PlayFunPanel : OtherIconPanel
+public class PlayFunPanel : ExpOtherPanel
 {
 	public static string module = "playFunIcon";
 	public static PlayFunPanel instance;
