@@ -1,7 +1,5 @@
-using Skill;
 using AssemblyCSharp;
 using UnityEngine;
-using PCustom;
 
 public class HookPanel : BasePanel
 {

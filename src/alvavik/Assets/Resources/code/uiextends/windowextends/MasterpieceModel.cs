@@ -145,7 +145,7 @@ public class MasterpieceModel : MonoBehaviour
 
         if (masterpiece.GetComponent<TestModel>() == null)
         {
-            if (SDKPlatform.CUR_PLATFORM == SDKPlatformType.None)
+            if (SDKPlatform.CUR_PLATFORM == SDKPlatformType.nosdk)
             {
                 TestModel.get(masterpiece);
             }
