@@ -1,4 +1,6 @@
+using System.Collections;
 using AssemblyCSharp;
+using UnityEngine;
 
 /// <summary>
 /// 移动工具
@@ -11,5 +13,16 @@ public class MoveUtil
 	public static bool canMove()
 	{
 		return GlobalVar.player != null && !GlobalVar.player.isDead && !GlobalVar.player.isJumping && !GlobalVar.isDramaing;
+	}
+
+	/// <summary>
+	/// 从 start 到 end 的路径（像素点，第一个是 start）；没有地图格子数据时直线走
+	/// </summary>
+	public static ArrayList gotoPoint(Vector2 start, Vector2 end)
+	{
+		ArrayList path = new ArrayList();
+		path.Add(start);
+		path.Add(end);
+		return path;
 	}
 }

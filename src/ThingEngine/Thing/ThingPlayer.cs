@@ -7,6 +7,7 @@ public class ThingPlayer
 {
 	protected ThingData _data;
 	protected GameObject _avatar;
+	protected AnimatorControl _animationControl;
 
 	public virtual ThingData data
 	{
@@ -20,6 +21,22 @@ public class ThingPlayer
 	public GameObject avatar
 	{
 		get { return _avatar; }
+	}
+
+	/// <summary>
+	/// 场景里的模型对象（同 avatar），未加载时为 null
+	/// </summary>
+	public GameObject self
+	{
+		get { return _avatar; }
+	}
+
+	/// <summary>
+	/// 模型的动作控制，未加载时为 null
+	/// </summary>
+	public AnimatorControl animationControl
+	{
+		get { return _animationControl; }
 	}
 
 	/// <summary>

@@ -5,6 +5,7 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class AnKind
 	{
+		public const int USER = 1;				//玩家
 		public const int ACTIVITY_THING = 5;	//活动物件（特效）
 	}
 }

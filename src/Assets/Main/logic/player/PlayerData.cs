@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace AssemblyCSharp
 {
 	/// <summary>
@@ -8,6 +10,7 @@ namespace AssemblyCSharp
 		private static PlayerData instance;
 
 		public RoleData data = new RoleData();
+		public Dictionary<int, int> skill_attack_dis = new Dictionary<int, int>();	//技能 id -> 攻击距离
 
 		public static PlayerData getInstance()
 		{

@@ -3,9 +3,9 @@ using UnityEngine;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// 自己操控的角色：位置、寻路、跳跃和死亡状态
+	/// 自己操控的角色：寻路、跳跃和当前技能
 	/// </summary>
-	public class RolePlayer : ThingPlayer
+	public class RolePlayer : UserPlayer
 	{
 		//走到终点后的动作
 		public const int SCENE = 0;			//只走到场景里的点
@@ -16,13 +16,16 @@ namespace AssemblyCSharp
 
 		private static RolePlayer instance;
 
-		public Vector2 _currentPoint;		//当前坐标
 		public Vector2 targetPoint;			//寻路终点
 		public int actionType;				//到终点后的动作
 		public bool isJumping;
-		public bool isDead;
-		public string displayName = "";		//头顶显示的名字
+		public FightControl fight = new FightControl();	//当前技能
 		private bool moving;
+
+		public RolePlayer()
+		{
+			_data = PlayerData.getInstance().data;
+		}
 
 		public static RolePlayer getInstance()
 		{
@@ -63,11 +66,6 @@ namespace AssemblyCSharp
 		{
 			if (!moving)
 				isJumping = false;
-		}
-
-		public void updateDisplayName(string value)
-		{
-			displayName = value;
 		}
 	}
 }

@@ -1,10 +1,8 @@
 using UnityEngine;
-using puremvc.patterns.observer;
 using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using Cross;
 namespace AssemblyCSharp {
 public class UserPlayer : AnimalPlayer {
     public delegate void LoadCallback(); 

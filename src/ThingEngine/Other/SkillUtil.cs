@@ -1,0 +1,21 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// 技能工具。人物技能 id 为 41 + 职业 + 职业 + 类型 + 序号（4 位），普攻是主动技能（类型 1）的第 1 个
+	/// </summary>
+	public class SkillUtil
+	{
+		public static int getBaseSkill(int career)
+		{
+			return 410000000 + career * 1100000 + 10001;
+		}
+
+		/// <summary>
+		/// 是不是普攻
+		/// </summary>
+		public static bool isBase(int skillId)
+		{
+			return skillId == getBaseSkill(skillId / 1000000 % 10);
+		}
+	}
+}
