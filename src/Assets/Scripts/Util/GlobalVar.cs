@@ -31,6 +31,14 @@ namespace AssemblyCSharp
 
 		// 挂机中
 		public static bool hooking = false;
+		// 低于这个帧率时少放特效
+		public const int LESS_FPS = 20;
+
+		// 当前帧率
+		public static int fps
+		{
+			get { return Time.deltaTime > 0 ? Mathf.RoundToInt(1f / Time.deltaTime) : LESS_FPS; }
+		}
 		// 剧情中
 		public static bool isDramaing = false;
 

@@ -19,6 +19,8 @@ namespace AssemblyCSharp
 		public static bool isCanOperationWin = true;
 		// 最后打开的窗口的关闭按钮
 		public static Button closeBtn;
+		// 引导中不显示角色头顶的 vip、增益图标
+		public static bool isIngoreName = false;
 
 		private static GameObject guideTarget;
 		private static VoidCallback guideCallBack;

@@ -1,10 +1,20 @@
 using AssemblyCSharp;
+using UnityEngine;
 
 /// <summary>
-/// 物品显示:品质颜色、带颜色的名字、背包分类
+/// 物品显示:品质颜色、带颜色的名字、背包分类、装备部位
 /// </summary>
 public class ToolUtil
 {
+	// 装备、时装的部位
+	public const int PART_WEAPON = 1;
+	public const int PART_CLOTH = 2;
+	// 称号的部位(主称号)
+	public const int PART_TITLE = 1;
+
+	// 名字颜色 id(98 起) -> 颜色:98 红名、99 黄名
+	public static Color[] nameColor = { Color.red, Color.yellow };
+
 	// 品质(color) -> 颜色:白、绿、蓝、紫、橙、红
 	public static string[] QuasInt = { "ffffff", "ffffff", "00ff00", "00b4ff", "ff00ff", "ff9600", "ff0000" };
 
@@ -19,5 +29,13 @@ public class ToolUtil
 	public static int getItemPackType(string id)
 	{
 		return JsonUtil.getMiniObject(PackConfig.getConfig(), id + ".part") != null ? 1 : 2;
+	}
+
+	/// <summary>
+	/// 是不是时装(物品 id 以 103 开头)
+	/// </summary>
+	public static bool isFashionOrNot(string id)
+	{
+		return id != null && id.StartsWith("103");
 	}
 }

@@ -62,6 +62,7 @@ public enum SDKPlatformType
   leku,
   Vivo,
   WeiUU,
+  PC,
 };
 
 public class SDKPlatform

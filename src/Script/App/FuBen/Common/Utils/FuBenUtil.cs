@@ -84,6 +84,22 @@ namespace AssemblyCSharp
 			return sceneTypeIs("peakEliminate");
 		}
 
+		/// <summary>
+		/// 仙盟运镖中
+		/// </summary>
+		public static bool isInFactionExpress()
+		{
+			return sceneTypeIs("factionExpress");
+		}
+
+		/// <summary>
+		/// 当前场景显示其他玩家（战斗副本里不显示）
+		/// </summary>
+		public static bool canVisible()
+		{
+			return !isFightingFuBen(0);
+		}
+
 		public static bool isWorldBoss
 		{
 			get { return sceneTypeIs("worldBoss"); }
