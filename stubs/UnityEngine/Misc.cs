@@ -72,13 +72,18 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text) { return false; }
 	}
 
-	// Android's Java bridge: there is no Java VM here, so calls do nothing and return defaults.
+	// Android's Java bridge: there is no Java VM here. The activity (UnityPlayer.currentActivity) is the SDK stand-in
+	// (AndroidSdk); other calls do nothing and return defaults.
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
+		readonly string javaName;
+		public AndroidJavaObject(string className, params object[] args) { javaName = className; }
+		public void Call(string methodName, params object[] args) { if (javaName == "currentActivity") AndroidSdk.Call(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName)
+		{
+			return fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T);
+		}
 		public void Dispose() { }
 	}
 
