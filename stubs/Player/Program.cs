@@ -1,7 +1,7 @@
 // Stand-in for Unity's player: builds the first scene, runs the frame loop at about 30 frames a second, builds the
 // scene each Application.LoadLevel asks for (Scenes), and plays what a person types on standard input, between frames:
 //   click <path>        press and release on an active object (a path from a root, or its last parts)
-//   type <path> <text>  types the text into the UIInput on that object, in place of what it held
+//   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held
 //   show                prints the live UI tree: names, label texts, [sprite names]
 //   frames <n>          runs n frames before the next command
 //   quit                ends; so does the end of the input
