@@ -8,6 +8,8 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class AnimalPlayer : ThingPlayer
 	{
+		public const float RUSH_TIME = 0.2f;	//冲锋用时（秒）
+
 		public int actionState;					//当前动作 PlayerActionType
 		public bool isDead;
 		public bool isSwim;						//在水里
@@ -429,7 +431,8 @@ namespace AssemblyCSharp
 			data.px = (int)pos.x;
 			data.py = (int)pos.y;
 			_currentPoint = pos;
-			iTween.MoveTo(root, iTween.Hash("position", new Vector3(pos.x, -pos.y, 0), "islocal", true, "delay", delay, "time", 0.2f, "oncomplete", rushCallBackName));
+			if (root != null)
+				iTween.MoveTo(root, iTween.Hash("position", new Vector3(pos.x, -pos.y, 0), "islocal", true, "delay", delay, "time", RUSH_TIME, "oncomplete", rushCallBackName));
 		}
 
 		public virtual void OnCompleteRushing()
