@@ -1,7 +1,9 @@
 // Stand-in for Unity's WWW and AssetBundle (UnityEngine): real http GET through HttpClient in the background,
-// file:// urls and plain paths read real files; bundles and textures are blank placeholders.
+// file:// urls and plain paths read real files; bundles and textures are blank placeholders. A placeholder bundle file
+// may name, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -32,15 +34,27 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone && error == null ? download.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
-		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = url }) : null; } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = url, components = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) }) : null; } }
 		public void Dispose() { }
 	}
 
 	public class AssetBundle : Object
 	{
+		internal string[] components = new string[0];
 		public bool Contains(string name) { return true; }
-		public Object Load(string name) { return new GameObject(name, false); }
-		public Object Load(string name, Type type) { return type == typeof(GameObject) || type == typeof(Object) ? new GameObject(name, false) : null; }
+		public Object Load(string name) { return Prefab(name); }
+		public Object Load(string name, Type type) { return type == typeof(GameObject) || type == typeof(Object) ? Prefab(name) : null; }
+
+		GameObject Prefab(string name)
+		{
+			GameObject go = new GameObject(name, false);
+			foreach (string c in components)
+			{
+				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(c)).FirstOrDefault(x => x != null);
+				if (t != null) go.AddComponent(t);
+			}
+			return go;
+		}
 		public Object[] LoadAll() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
 	}
