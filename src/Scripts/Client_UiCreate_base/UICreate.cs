@@ -9,6 +9,7 @@ public class UICreate
     private static bool isErrorIcon=false;
 
     public static int[,] moneyIconSize = new int[,] { { 19, 19 }, { 19, 19 }, { 17, 20 }, { 21, 15 } };
+    public class MoneyType { public const int bindCopper = 0, gold = 3; }	// createMoneyLabel 的货币图标
 
     public UICreate()
     {

@@ -9,6 +9,10 @@ namespace AssemblyCSharp
 	{
 		public const string CLICK = "btn_click";
 		public const string TAB_CLICK = "btn_tab";
+		public const string ACCEPT_TASK = "task_accept";
+		public const string FINISH_TASK = "task_finish";
+		// 窗口、剧情里放的语音音量
+		public const float LEVEL_WINDOW = 1f;
 
 		private static AudioSource source;
 		// 最后播放的音效
@@ -23,6 +27,12 @@ namespace AssemblyCSharp
 		public static void biaoqianClickBtnSound()
 		{
 			play(TAB_CLICK);
+		}
+
+		// 接受(finish 为 false)或完成任务的音效
+		public static void playFinishTask(bool finish)
+		{
+			play(finish ? FINISH_TASK : ACCEPT_TASK);
 		}
 
 		// 登录前界面的按钮音效

@@ -17,6 +17,18 @@ public class MoneyConfig
 	public static string[] MONEY_TYPE_ARR = { "", "元宝", "绑定元宝", "铜钱", "绑定铜钱", "声望", "仙盟贡献", "物品" };
 
 	/// <summary>
+	/// 金额文字;checkEnough 时角色的钱不够标红、够标绿。type:3 元宝,4 铜钱(绑定的与不绑定的合计)
+	/// </summary>
+	public static string makeMoneyString(int num, int type, bool checkEnough = false)
+	{
+		if (!checkEnough)
+			return num.ToString();
+		MoneyVO money = PlayerData.getInstance().data.moneyData;
+		int has = type == 3 ? money.gold : money.copper + money.bind_coppper;
+		return FontConfig.makeColorStr(num.ToString(), has >= num ? "00ff00" : "ff0000");
+	}
+
+	/// <summary>
 	/// 角色的这种货币够不够price
 	/// </summary>
 	public static bool isEnoughMoney(int price, int type)

@@ -32,6 +32,20 @@ public class ToolUtil
 	}
 
 	/// <summary>
+	/// 材料文字:带品质色的名字x需要数;type 为 2 时数目写成 背包里有的/需要的;checkEnough 时数目不够标红、够标绿。label 是显示它的标签
+	/// </summary>
+	public static string makeMaterialString(string id, int count, UILabel label, int type = 1, bool checkEnough = false)
+	{
+		label.supportEncoding = true;
+		PackInfoVO info = PackListUtil.getInstance().getDragInfoVO(id);
+		int has = info == null ? 0 : info.counts;
+		string num = type == 2 ? has + "/" + count : count.ToString();
+		if (checkEnough)
+			num = FontConfig.makeColorStr(num, has >= count ? "00ff00" : "ff0000");
+		return getItemNameWithColor(MoreUtil.PackVo(id)) + "x" + num;
+	}
+
+	/// <summary>
 	/// 是不是时装(物品 id 以 103 开头)
 	/// </summary>
 	public static bool isFashionOrNot(string id)

@@ -15,6 +15,8 @@ public class TaskVO
 	public bool isFuben;
 	public int fubenID;
 	public TaskTrackVO track_accept;	//接任务后的追踪
+	public string npcTalkText = "";		//NPC 的对话
+	public TaskAwardVO award = new TaskAwardVO();	//奖励
 
 	public TaskVO(int id, int state)
 	{

@@ -59,11 +59,11 @@ public class UrlManager
 	}
 
 	/// <summary>
-	/// 资源服务器上文件的地址
+	/// 资源服务器(中心服)上文件的地址
 	/// </summary>
 	public static string GetServerFilePath(string path)
 	{
-		return resourceUrl + path.TrimStart('/');
+		return "http://" + AssemblyCSharp.ServerConfig.center_server + "/" + path.TrimStart('/');
 	}
 
 	/// <summary>

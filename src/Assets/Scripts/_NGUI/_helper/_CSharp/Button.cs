@@ -14,6 +14,8 @@ public class Button : NewBieButton
 
 	public UIEventListener.VoidDelegate onClick;
 	public bool isClickSound = true;
+	public bool isCanContinueClick = false;	// 按住不放时连续触发 onClick
+	private float nextClickTime = -1;
 
 	private string text = "";
 	private int w = 125;
@@ -49,6 +51,7 @@ public class Button : NewBieButton
 
 		collider = NGUITools.AddWidgetCollider(gameObject);
 		UIEventListener.Get(gameObject).onClick += onBtnClick;
+		UIEventListener.Get(gameObject).onPress += onBtnPress;
 
 		ImageButtonTest imageButton = gameObject.AddComponent<ImageButtonTest>();
 		imageButton.target = bg;
@@ -64,6 +67,11 @@ public class Button : NewBieButton
 			AudioUtil.playClickBtnSound();
 		if (onClick != null)
 			onClick(go);
+	}
+
+	private void onBtnPress(GameObject go, bool pressed)
+	{
+		nextClickTime = pressed && isCanContinueClick ? Time.realtimeSinceStartup + 0.5f : -1;
 	}
 
 	public string styleName
@@ -258,6 +266,11 @@ public class Button : NewBieButton
 	{
 		if (isChange && bg != null)
 			changeSize();
+		if (nextClickTime >= 0 && Time.realtimeSinceStartup >= nextClickTime)
+		{
+			nextClickTime += 0.2f;
+			onBtnClick(gameObject);
+		}
 	}
 
 	public void Clean()

@@ -1,12 +1,17 @@
 using UnityEngine;
 using AssemblyCSharp;
 
-// 复选框: 方框图 + 文字, 点击切换选中后回调 onClick
+// 复选框: 方框图 + 文字, 点击切换选中后回调 onClick / onSelect / onStateChange; 置灰时不可点
 public class CheckBox : MonoBehaviour
 {
+	public delegate void SelectDelegate(CheckBox box, bool state);
+
 	public string styleName = "CheckBox";
 	public int fontSize = 20;
 	public UIEventListener.VoidDelegate onClick;
+	public SelectDelegate onSelect;
+	public UICheckbox.OnStateChange onStateChange;
+	public VoidCallback callBack;	// 子控件建好后调用
 
 	protected UISprite box;
 	public UILabel label;
@@ -14,6 +19,10 @@ public class CheckBox : MonoBehaviour
 
 	private string text = "";
 	private bool _selected = false;
+	private bool isGray = false;
+	private Color labelColor = Color.white;
+	private int textW = 100;
+	private int textH = 30;
 	private const int boxSize = 30;
 
 	void Start()
@@ -35,14 +44,22 @@ public class CheckBox : MonoBehaviour
 		collider = NGUITools.AddWidgetCollider(gameObject);
 		UIEventListener.Get(gameObject).onClick += onBoxClick;
 		changeState();
+		if (callBack != null)
+			callBack();
 	}
 
 	private void onBoxClick(GameObject go)
 	{
+		if (isGray)
+			return;
 		Selected = !_selected;
 		AudioUtil.playClickBtnSound();
 		if (onClick != null)
 			onClick(go);
+		if (onSelect != null)
+			onSelect(this, _selected);
+		if (onStateChange != null)
+			onStateChange(_selected);
 	}
 
 	public bool Selected
@@ -63,6 +80,35 @@ public class CheckBox : MonoBehaviour
 			changeState();
 	}
 
+	public void SetStyleName(string name)
+	{
+		styleName = name;
+		if (box != null)
+			changeState();
+	}
+
+	public void setLabelColor(Color c)
+	{
+		labelColor = c;
+		if (label != null)
+			changeState();
+	}
+
+	public void SetGray(bool gray)
+	{
+		isGray = gray;
+		if (box != null)
+			changeState();
+	}
+
+	public void SetTextSize(int w, int h)
+	{
+		textW = w;
+		textH = h;
+		if (label != null)
+			changeState();
+	}
+
 	public void setLocation(float x, float y, float z = 0)
 	{
 		gameObject.transform.localPosition = new Vector3(x, y, z);
@@ -73,6 +119,9 @@ public class CheckBox : MonoBehaviour
 		box.spriteName = Style.getValue(styleName, _selected ? "selectedUpSkin" : "upSkin");
 		label.text = text;
 		label.fontSize = fontSize;
+		label.SetDimensions(textW, textH);
+		label.color = isGray ? Color.gray : labelColor;
+		box.color = isGray ? new Color(0, 1, 1, 1) : Color.white;
 		int w = boxSize + 5 + (int)label.printedSize.x;
 		collider.center = new Vector3(w / 2 - boxSize / 2, 0, 0);
 		collider.size = new Vector3(w, boxSize, 0);

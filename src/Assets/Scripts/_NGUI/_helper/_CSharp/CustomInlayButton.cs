@@ -28,6 +28,7 @@ namespace AssemblyCSharp
 		private int h = 50;
 		private int _depth = 0;
 		private bool _selected = false;
+		private bool _enable = true;
 		private bool _isHasTips = false;
 		private bool _isPlay = false;
 		private float countDownEnd = -1;
@@ -55,6 +56,8 @@ namespace AssemblyCSharp
 
 		private void onIconClick(GameObject go)
 		{
+			if (!_enable)
+				return;
 			if (isChangeState)
 				Selected = !_selected;
 			if (_onClick != null)
@@ -63,7 +66,7 @@ namespace AssemblyCSharp
 
 		private void onIconPress(GameObject go, bool press)
 		{
-			if (!isChangeState && clickName != "")
+			if (_enable && !isChangeState && clickName != "")
 				showSprite(press ? clickName : normalName);
 		}
 
@@ -106,6 +109,15 @@ namespace AssemblyCSharp
 				getBg().setUIAtlas(atlasOf(spriteName), spriteName);
 			else
 				getBg().Url = UrlManager.ModuleAtlasPath(atlasName, spriteName, "uiatlas");
+		}
+
+		// 禁用时显示禁用图(没有时置灰),不响应点击
+		public void setEnable(bool enable)
+		{
+			_enable = enable;
+			bool noDisable = string.IsNullOrEmpty(disableName);
+			showSprite(enable || noDisable ? normalName : disableName);
+			getBg().color = enable || !noDisable ? Color.white : Color.gray;
 		}
 
 		public void showNormalState()

@@ -34,6 +34,11 @@ public class ListCell : NewBieButton
 		data = v;
 	}
 
+	// 选中/取消选中: 子类显示自己的选中框
+	public virtual void selected(bool b)
+	{
+	}
+
 	public virtual void clean()
 	{
 	}

@@ -26,6 +26,17 @@ public class MoneyLabel : MonoBehaviour
 		label.text = txt;
 	}
 
+	public void setDepth(int d)
+	{
+		icon.depth = d;
+		label.depth = d;
+	}
+
+	public void setLabelEffct(UILabel.Effect effect)
+	{
+		label.effectStyle = effect;
+	}
+
 	public void setLocation(float x, float y, float z = 0)
 	{
 		gameObject.transform.localPosition = new Vector3(x, y, z);

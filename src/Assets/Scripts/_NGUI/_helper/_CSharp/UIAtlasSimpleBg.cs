@@ -48,6 +48,11 @@ public class UIAtlasSimpleBg : UISprite
 		this.spriteName = spriteName;
 	}
 
+	public void setGray(bool gray)
+	{
+		color = gray ? Color.gray : Color.white;
+	}
+
 	public void setDepth(int d)
 	{
 		depth = d;

@@ -93,6 +93,14 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
+		/// 个人运镖中
+		/// </summary>
+		public static bool isInSelfDelivery()
+		{
+			return sceneTypeIs("selfDelivery");
+		}
+
+		/// <summary>
 		/// 当前场景显示其他玩家（战斗副本里不显示）
 		/// </summary>
 		public static bool canVisible()
