@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using AssemblyCSharp;
 using GameServer;
@@ -68,10 +69,12 @@ namespace Game.Tests.Support
 			for (int i = 0; i < n; i++) EngineLoop.RunFrame();
 		}
 
-		static string ShippedData()
+		// Found above the binaries, or above this source file when the binaries are built elsewhere (--artifacts-path).
+		static string ShippedData([CallerFilePath] string source = "")
 		{
-			for (string dir = AppContext.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
-				if (File.Exists(Path.Combine(dir, "Game.slnx"))) return Path.Combine(dir, "stubs", "GameServer", "data");
+			foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
+				for (string dir = start; !string.IsNullOrEmpty(dir); dir = Path.GetDirectoryName(dir))
+					if (File.Exists(Path.Combine(dir, "Game.slnx"))) return Path.Combine(dir, "stubs", "GameServer", "data");
 			throw new DirectoryNotFoundException("stubs/GameServer/data");
 		}
 
