@@ -32,10 +32,15 @@ public class DataUtils
 		}
 	}
 
-	// 主界面层
+	// 主界面层(一个UIPanel,直接挂在它下面的窗口取它的深度)
 	public static GameObject getMainUIGo
 	{
-		get { return child(getAnchorUIGo, "mainUI"); }
+		get
+		{
+			GameObject go = child(getAnchorUIGo, "mainUI");
+			if (go.GetComponent<UIPanel>() == null) go.AddComponent<UIPanel>();
+			return go;
+		}
 	}
 
 	// 窗口层

@@ -22,7 +22,7 @@ public class PopupUtil
 	}
 
 	/// <summary>
-	/// 打开窗口:第一次打开时在它原来的父对象(没有时为窗口层)下建它的UIPanel容器
+	/// 打开窗口:第一次打开时在它原来的父对象(没有时为窗口层)下建它的UIPanel容器(带模态遮罩的BoxCollider)
 	/// </summary>
 	public static void show(GameObject go)
 	{
@@ -36,6 +36,8 @@ public class PopupUtil
 			box.transform.localPosition = Vector3.zero;
 			box.transform.localScale = Vector3.one;
 			box.AddComponent<UIPanel>();
+			// 模态遮罩:挡住窗口下面的点击,窗口可关掉或改大小
+			box.AddComponent<BoxCollider>().size = new Vector3(Screen.width, Screen.height, 0);
 			go.layer = box.layer;
 			go.transform.parent = box.transform;
 			boxes[go] = box;

@@ -36,7 +36,7 @@ namespace AssemblyCSharp
 		public bool isShowTenPlayer = false;
 		public bool isShowTwentyPlayer = true;
 
-		public bool IsOpenAnnouncement = true;
+		public bool IsOpenAnnouncement = false;
 		public bool isAnnounceFlash = false;
 	}
 }
