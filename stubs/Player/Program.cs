@@ -33,7 +33,7 @@ namespace Player
 		}
 
 		// Runs one command; returns the frames to run before the next one.
-		static int Run(string line)
+		public static int Run(string line)
 		{
 			string[] words = line.Split(' ', 2);
 			string rest = words.Length > 1 ? words[1].Trim() : "";
