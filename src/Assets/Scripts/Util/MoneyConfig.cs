@@ -5,16 +5,12 @@ using AssemblyCSharp;
 /// </summary>
 public class MoneyConfig
 {
-	public const int GOLD = 1;
-	public const int BIND_GOLD = 2;
-	public const int COPPER = 3;
-	public const int BIND_COPPER = 4;
-	public const int REPUTATION = 5;
-	public const int FACTION_MONEY = 6;
-	public const int PACKAGE_ITME = 7;
+	// 货币类型与图标 money_<类型> 一致: 0 绑定铜钱, 1 铜钱, 2 绑定元宝, 3 元宝; 仙盟商店的兑换方式另有 4 仙盟贡献, 5 物品
+	public const int FACTION_MONEY = 4;
+	public const int PACKAGE_ITME = 5;
 
 	// 货币类型 -> 名字
-	public static string[] MONEY_TYPE_ARR = { "", "元宝", "绑定元宝", "铜钱", "绑定铜钱", "声望", "仙盟贡献", "物品" };
+	public static string[] MONEY_TYPE_ARR = { "绑定铜钱", "铜钱", "绑定元宝", "元宝", "仙盟贡献", "物品" };
 
 	/// <summary>
 	/// 金额文字;checkEnough 时角色的钱不够标红、够标绿。type:3 元宝,4 铜钱(绑定的与不绑定的合计)
@@ -36,10 +32,10 @@ public class MoneyConfig
 		MoneyVO money = PlayerData.getInstance().data.moneyData;
 		switch (type)
 		{
-			case GOLD: return money.gold >= price;
-			case BIND_GOLD: return money.bind_gold >= price;
-			case COPPER: return money.copper >= price;
-			case BIND_COPPER: return money.bind_coppper >= price;
+			case 0: return money.bind_coppper >= price;
+			case 1: return money.copper >= price;
+			case 2: return money.bind_gold >= price;
+			case 3: return money.gold >= price;
 			default: return false;
 		}
 	}
