@@ -54,7 +54,8 @@ public class UISpriteData
 
 public class UIAtlas : MonoBehaviour
 {
-	public Material spriteMaterial;
+	// A placeholder atlas carries a blank material (no texture), as a loaded atlas always has one.
+	public Material spriteMaterial = new Material((Shader)null);
 	public List<UISpriteData> spriteList = new List<UISpriteData>();
 
 	public Texture texture { get { return spriteMaterial != null ? spriteMaterial.mainTexture : null; } }

@@ -15,6 +15,7 @@ namespace Game.Tests.Core
 		{
 			servers.Connect();
 			PlayerData.getInstance().data.lvl = 5;
+			PlayerData.getInstance().data.sceneId = 10100;
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TopRightPanel(MainPanel.topRight);
 		}
