@@ -31,6 +31,7 @@ public class FactionShopProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() == 0)
 		{
 			Proto50100640 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100640)) as Proto50100640;
+			FactionUtil.currentDonate = msg.contribution;
 			Hashtable data = new Hashtable();
 			data["type"] = msg.type;
 			data["currentContri"] = msg.contribution;

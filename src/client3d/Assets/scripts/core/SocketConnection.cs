@@ -78,12 +78,12 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 帧循环线程:派发已收到的整包
+		/// 帧循环线程:派发这一帧开始时已收到的整包(派发中发出的请求,回包下一帧再派发)
 		/// </summary>
 		internal void dispatch()
 		{
 			ByteCode bc;
-			while (received.TryDequeue(out bc))
+			for (int n = received.Count; n > 0 && received.TryDequeue(out bc); n--)
 				MsgUtil.dispatch(bc);
 		}
 

@@ -33,8 +33,13 @@ public class ServingActivityProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() == 0)
 		{
 			Proto51400009 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto51400009)) as Proto51400009;
-			if (getWindow() != null)
-				getWindow().setActivityButtonsInfo(msg);
+			ServingActivityBaseWindow win = getWindow();
+			if (win != null)
+			{
+				// 窗口建好后先隐藏,活动列表到了才显示
+				win.gameObject.SetActive(true);
+				win.setActivityButtonsInfo(msg);
+			}
 		}
 	}
 
