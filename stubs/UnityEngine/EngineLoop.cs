@@ -34,6 +34,8 @@ namespace UnityEngine
 
 		public static void RunFrame()
 		{
+			// input delivered between frames (player, tests) belongs to the frame that ended: its Destroy calls land first
+			RunDestroyQueue();
 			Time.Advance();
 			Behaviour[] list = behaviours.ToArray();
 			foreach (Behaviour b in list)

@@ -27,6 +27,13 @@ public class PackCellImage : PackImage
 		}
 	}
 
+	// 容器先给底图类型再给序号:序号变了,锁也跟着变
+	public override int index
+	{
+		get { return base.index; }
+		set { base.index = value; bgType = _bgType; }
+	}
+
 	public void showUnuseEffect(bool show)
 	{
 		unuseEffect = show;

@@ -4,7 +4,7 @@ using UnityEngine;
 public class PackImage : NewBieButton
 {
 	public int cellType;
-	public int index;
+	public virtual int index { get; set; }
 
 	protected UISprite grid;
 	protected UIAtlasSimpleBg icon;

@@ -25,10 +25,12 @@ namespace AssemblyCSharp
 		private Type cellType = typeof(ListCell);
 		private int frameCount = 0;
 
+		// 开始时告知列表已建好, 再排一次(排好后回调 onReposition)
 		void Start()
 		{
 			if (onStart != null)
 				onStart();
+			reposition();
 		}
 
 		public void setCell<T>() where T : ListCell
