@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using AssemblyCSharp;
+using Game.Tests.Support;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using Xunit;
+
+namespace Game.Tests.Core
+{
+	[Collection("Engine")]
+	public class WriteMailTests : IDisposable
+	{
+		// Hears "sSendMail", where the window hands the mail on: the mail area's command and proxy are not in the build yet.
+		sealed class MailArea : Mediator
+		{
+			public readonly List<MailInfoVO> sent = new List<MailInfoVO>();
+			public MailArea() : base("MailAreaInTest") { }
+			public override IList<string> ListNotificationInterests() { return new List<string> { "sSendMail" }; }
+			public override void HandleNotification(INotification notification) { sent.Add(notification.Body as MailInfoVO); }
+		}
+
+		readonly GameServers servers = new GameServers();
+		readonly MailArea mail = new MailArea();
+
+		public WriteMailTests()
+		{
+			AppFacade.getInstance().RegisterMediator(mail);
+		}
+
+		public void Dispose()
+		{
+			AppFacade.getInstance().RemoveMediator(mail.MediatorName);
+			servers.Dispose();
+		}
+
+		// what the player's "type" does: select the input, clear it, type key by key
+		static void Type(string path, string text)
+		{
+			UIInput input = Taps.Find(path).GetComponent<UIInput>();
+			input.isSelected = true;
+			input.value = "";
+			input.Insert(text);
+		}
+
+		static void OpenAndWrite(string receiver)
+		{
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("writeMail"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("writeMail/content/titleInput/UILabel") == "无标题"));
+			if (receiver != "") Type("writeMail/content/sendNameInput", receiver);
+			Type("writeMail/content/contentInput", "明天一起打副本");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("writeMail/schemeBtn3/label") == "发送"));
+			Taps.Click("writeMail/schemeBtn3");
+		}
+
+		[Fact]
+		public void MailGoesToTheMailAreaAndItsSuccessClosesTheWindow()
+		{
+			OpenAndWrite("张三");
+			MailInfoVO sent = Assert.Single(mail.sent);
+			Assert.Equal("张三", sent.role_name);
+			Assert.Equal("无标题", sent.mail_title);
+			Assert.Equal("明天一起打副本", sent.mail_content);
+
+			AppFacade.getInstance().SendNotification("rSendMail", 1);
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]邮件发送成功[-]"));
+			GameServers.RunFrames(2);
+			Assert.Null(Taps.Find("writeMail"));
+		}
+
+		[Fact]
+		public void EmptyReceiverSendsNothing()
+		{
+			OpenAndWrite("");
+			GameServers.RunFrames(5);
+			Assert.Empty(mail.sent);
+			Assert.NotNull(Taps.Find("writeMail"));
+		}
+
+		[Fact]
+		public void FailureSaysSoAndLetsTheMailBeSentAgain()
+		{
+			OpenAndWrite("张三");
+			AppFacade.getInstance().SendNotification("rSendMail", 0);
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]邮件发送失败[-]"));
+			Taps.Click("writeMail/schemeBtn3");
+			Assert.Equal(2, mail.sent.Count);
+		}
+	}
+}
