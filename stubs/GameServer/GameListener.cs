@@ -43,6 +43,7 @@ namespace GameServer
 			}
 			catch (SocketException) { }
 			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }	// stopped before this thread began to accept
 		}
 
 		void Serve(TcpClient client)

@@ -23,7 +23,8 @@ namespace Game.Tests.Core
 
 		static string Texts(string path)
 		{
-			return string.Join("|", Taps.Find(path).GetComponentsInChildren<UILabel>().Select(l => l.text));
+			GameObject go = Taps.Find(path);
+			return go == null ? "" : string.Join("|", go.GetComponentsInChildren<UILabel>().Select(l => l.text));
 		}
 
 		static void Open(string name)
@@ -58,6 +59,20 @@ namespace Game.Tests.Core
 			Taps.ClickText("领取", "openServerActivity/content/manyLinePanel");
 			Assert.True(GameServers.RunUntil(() => Texts("openServerActivity/content/manyLinePanel/dragList/panel/list/item0") == "等级达到30级|已领取|5"));
 			Assert.Null(Taps.Find("openServerActivity/dragList/panel/list/item0/tipsSprite"));
+		}
+		// an activity's kind picks the panel that shows it: one reward, one row of rewards, a collection of materials
+		[Theory]
+		[InlineData(1017, "今日已完成[ffb400]0[-]次")]
+		[InlineData(1014, "等级达到30级")]
+		[InlineData(1032, "5/[ff0000]0[-]")]
+		public void ActivityKindPicksItsPanel(int kind, string shown)
+		{
+			servers.Reply(11400007, "[{\"id\": 51400007, \"body\": {\"1\": {\"1\": 1, \"2\": " + kind + ", \"5\": \"收集材料兑换奖励\", \"6\": 1767225600, \"7\": 1798761600, \"9\": 1780000000, \"12\": 1, \"13\": [{\"1\": 1, \"2\": 0, \"3\": [110010001, 1, 5], \"4\": [{\"1\": 110020001, \"3\": 1, \"4\": 1}], \"5\": \"等级达到30级\", \"7\": 3, \"8\": 1}]}}}]");
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("openServerActivity"));
+			Assert.True(GameServers.RunUntil(() => Texts("openServerActivity/content").Contains("收集材料兑换奖励")));
+			GameServers.RunFrames(5);
+			Assert.Contains(shown, Texts("openServerActivity/content").Split('|'));
+			Assert.Null(Taps.Find("openServerActivity/content/manyLinePanel"));
 		}
 	}
 }

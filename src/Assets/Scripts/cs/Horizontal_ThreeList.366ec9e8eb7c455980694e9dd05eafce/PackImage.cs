@@ -6,10 +6,16 @@ public class PackImage : NewBieButton
 	public int cellType;
 	public virtual int index { get; set; }
 
-	protected UISprite grid;
-	protected UIAtlasSimpleBg icon;
-	protected UILabel countLabel;
-	protected BoxCollider box;
+	private UISprite gridSprite;
+	private UIAtlasSimpleBg iconBg;
+	private UILabel countText;
+	private BoxCollider boxCollider;
+
+	// 子对象第一次用到时建: 放在未激活的父对象下时, Awake 要等到激活
+	protected UISprite grid { get { build(); return gridSprite; } }
+	protected UIAtlasSimpleBg icon { get { build(); return iconBg; } }
+	protected UILabel countLabel { get { build(); return countText; } }
+	protected BoxCollider box { get { build(); return boxCollider; } }
 	private UISprite bindSprite;
 	private UIFilledSprite coolSprite;
 	private UISprite maskSprite;
@@ -22,15 +28,22 @@ public class PackImage : NewBieButton
 
 	void Awake()
 	{
-		grid = UICreate.createUISprite(gameObject, "single_grid");
-		grid.name = "grid";
-		grid.gameObject.SetActive(false);
-		icon = NGUITools.AddChild<UIAtlasSimpleBg>(gameObject);
-		icon.name = "icon";
-		countLabel = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 18);
-		countLabel.name = "count";
-		countLabel.pivot = UIWidget.Pivot.BottomRight;
-		box = gameObject.AddComponent<BoxCollider>();
+		build();
+	}
+
+	private void build()
+	{
+		if (gridSprite != null)
+			return;
+		gridSprite = UICreate.createUISprite(gameObject, "single_grid");
+		gridSprite.name = "grid";
+		gridSprite.gameObject.SetActive(false);
+		iconBg = NGUITools.AddChild<UIAtlasSimpleBg>(gameObject);
+		iconBg.name = "icon";
+		countText = UICreate.createLabel(gameObject, "", 0, 0, 100, 30, 18);
+		countText.name = "count";
+		countText.pivot = UIWidget.Pivot.BottomRight;
+		boxCollider = gameObject.AddComponent<BoxCollider>();
 		setSize(w, h);
 	}
 

@@ -54,15 +54,17 @@ public class PackListUtil
 	}
 
 	/// <summary>
-	/// 背包里第一个这种物品
+	/// 这种物品(配置里的名字、价格等),counts 为背包里的总数,没有时为0
 	/// </summary>
 	public ToolVO getVoInBag(string id)
 	{
-		foreach (IToolVO vo in bag.Values)
+		ToolVO vo = MoreUtil.PackVo(id);
+		vo.counts = 0;
+		foreach (IToolVO t in bag.Values)
 		{
-			if (vo.id == id) return vo as ToolVO;
+			if (t.id == id) vo.counts += t.counts;
 		}
-		return null;
+		return vo;
 	}
 
 	/// <summary>
