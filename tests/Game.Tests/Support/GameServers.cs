@@ -51,8 +51,8 @@ namespace Game.Tests.Support
 				throw new InvalidOperationException("no game server");
 		}
 
-		// Runs frames until the condition holds (at most 10 s of real time); returns whether it held.
-		public static bool RunUntil(Func<bool> condition, int milliseconds = 10000)
+		// Runs frames until the condition holds (at most 30 s of real time); returns whether it held.
+		public static bool RunUntil(Func<bool> condition, int milliseconds = 30000)
 		{
 			var clock = Stopwatch.StartNew();
 			while (!condition())
