@@ -25,7 +25,9 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
-		public bool isDone { get { return download.IsCompleted; } }
+		// As in Unity, a download is never done in the frame that asked for it, even a file read that is.
+		readonly int askedInFrame = Time.frameCount;
+		public bool isDone { get { return download.IsCompleted && Time.frameCount > askedInFrame; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error
 		{

@@ -53,10 +53,10 @@ namespace Game.Tests.Start
 		public void SignInPickServerNameRoleReachesTheHudAndItsIconOpensAWindow()
 		{
 			Scenes.Load(Scenes.First);
-			Await(() => Shown("btnStart")?.GetComponent<UISprite>().spriteName == "start_btn", "the login button");
-			// StartPanel takes a sign-in only after its first 5 real seconds.
-			Await(() => Time.realtimeSinceStartup > 5.2f, "5 s");
-			Program.Run("click StartPanel/btnStart");
+			// StartPanel takes a sign-in only after its first 5 real seconds; past them it signs in by itself at start.
+			Await(() => Shown("startBoard") != null
+				|| Shown("btnStart")?.GetComponent<UISprite>().spriteName == "start_btn" && Time.realtimeSinceStartup > 5.2f, "the login button");
+			if (Shown("startBoard") == null) Program.Run("click StartPanel/btnStart");
 			Await(() => Shown("startBoard") != null, "the server list");
 			Program.Run("click startBoard/gameObject");
 			Await(() => Shown("roleNameInput") != null && RoleName() == "云中客", "the random name");

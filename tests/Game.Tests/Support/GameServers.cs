@@ -59,7 +59,7 @@ namespace Game.Tests.Support
 			{
 				if (clock.ElapsedMilliseconds > milliseconds) return false;
 				EngineLoop.RunFrame();
-				Thread.Sleep(2);
+				Thread.Sleep(33);
 			}
 			return true;
 		}
