@@ -4,47 +4,17 @@
 // Every request is printed. It holds no game rules.
 using System;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Web;
 
 namespace GameServer
 {
-	public class CentreHttp
+	public class CentreHttp : LoopbackListener
 	{
-		readonly string dataDir;
-		TcpListener listener;
+		public CentreHttp(string dataDir) : base(dataDir) { }
 
-		public CentreHttp(string dataDir) { this.dataDir = dataDir; }
-
-		// Listens on 127.0.0.1:port (0 picks a free port) and returns the port.
-		public int Start(int port)
-		{
-			listener = new TcpListener(IPAddress.Loopback, port);
-			listener.Start();
-			new Thread(Accept) { IsBackground = true }.Start();
-			return ((IPEndPoint)listener.LocalEndpoint).Port;
-		}
-
-		public void Stop() { listener.Stop(); }
-
-		void Accept()
-		{
-			try
-			{
-				while (true)
-				{
-					TcpClient client = listener.AcceptTcpClient();
-					new Thread(() => Serve(client)) { IsBackground = true }.Start();
-				}
-			}
-			catch (SocketException) { }
-			catch (ObjectDisposedException) { }
-		}
-
-		void Serve(TcpClient client)
+		protected override void Serve(TcpClient client)
 		{
 			using (client)
 			{

@@ -6,47 +6,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
-using System.Threading;
 
 namespace GameServer
 {
-	public class GameListener
+	public class GameListener : LoopbackListener
 	{
-		readonly string dataDir;
-		TcpListener listener;
+		public GameListener(string dataDir) : base(dataDir) { }
 
-		public GameListener(string dataDir) { this.dataDir = dataDir; }
-
-		// Listens on 127.0.0.1:port (0 picks a free port) and returns the port.
-		public int Start(int port)
-		{
-			listener = new TcpListener(IPAddress.Loopback, port);
-			listener.Start();
-			new Thread(Accept) { IsBackground = true }.Start();
-			return ((IPEndPoint)listener.LocalEndpoint).Port;
-		}
-
-		public void Stop() { listener.Stop(); }
-
-		void Accept()
-		{
-			try
-			{
-				while (true)
-				{
-					TcpClient client = listener.AcceptTcpClient();
-					new Thread(() => Serve(client)) { IsBackground = true }.Start();
-				}
-			}
-			catch (SocketException) { }
-			catch (ObjectDisposedException) { }
-			catch (InvalidOperationException) { }	// stopped before this thread began to accept
-		}
-
-		void Serve(TcpClient client)
+		protected override void Serve(TcpClient client)
 		{
 			Console.WriteLine("game: client connected");
 			using (client)

@@ -21,12 +21,6 @@ public class EventDispatcher
 		if (!list.Contains(callback)) list.Add(callback);
 	}
 
-	public void removeEventListener(string type, EventCallback callback)
-	{
-		List<EventCallback> list;
-		if (listeners.TryGetValue(type, out list)) list.Remove(callback);
-	}
-
 	public void dispatchEvent(UIEvent evt)
 	{
 		List<EventCallback> list;

@@ -1,26 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// AI 副本的信息面板；副本暂停时倒计时停下
+/// AI 副本的信息面板
 /// </summary>
-public class AIFubenInfoPanel : MonoBehaviour
+public class AIFubenInfoPanel : FubenInfoPanel
 {
 	public static AIFubenInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public AIFubenInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
-	}
-
-	public void startTimer()
-	{
-		isTimerStop = false;
 	}
 
 	void OnDestroy()

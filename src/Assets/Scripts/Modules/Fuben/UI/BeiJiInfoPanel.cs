@@ -1,26 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// BeiJi 副本的信息面板；副本暂停时倒计时停下
+/// BeiJi 副本的信息面板
 /// </summary>
-public class BeiJiInfoPanel : MonoBehaviour
+public class BeiJiInfoPanel : FubenInfoPanel
 {
 	public static BeiJiInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public BeiJiInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
-	}
-
-	public void startTimer()
-	{
-		isTimerStop = false;
 	}
 
 	void OnDestroy()

@@ -1,21 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// 情侣副本的信息面板；副本暂停时倒计时停下
+/// 情侣副本的信息面板
 /// </summary>
-public class CoupleInfoPanel : MonoBehaviour
+public class CoupleInfoPanel : FubenInfoPanel
 {
 	public static CoupleInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public CoupleInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
 	}
 
 	void OnDestroy()

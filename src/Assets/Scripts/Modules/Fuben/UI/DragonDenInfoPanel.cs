@@ -1,21 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// 龙穴副本的信息面板；副本暂停时倒计时停下
+/// 龙穴副本的信息面板
 /// </summary>
-public class DragonDenInfoPanel : MonoBehaviour
+public class DragonDenInfoPanel : FubenInfoPanel
 {
 	public static DragonDenInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public DragonDenInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
 	}
 
 	void OnDestroy()

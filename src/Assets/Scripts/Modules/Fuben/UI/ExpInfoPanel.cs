@@ -1,26 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// 经验副本的信息面板；副本暂停时倒计时停下
+/// 经验副本的信息面板
 /// </summary>
-public class ExpInfoPanel : MonoBehaviour
+public class ExpInfoPanel : FubenInfoPanel
 {
 	public static ExpInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public ExpInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
-	}
-
-	public void startTimer()
-	{
-		isTimerStop = false;
 	}
 
 	void OnDestroy()

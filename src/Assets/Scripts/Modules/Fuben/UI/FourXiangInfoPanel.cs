@@ -1,21 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// 四象副本的信息面板；副本暂停时倒计时停下
+/// 四象副本的信息面板
 /// </summary>
-public class FourXiangInfoPanel : MonoBehaviour
+public class FourXiangInfoPanel : FubenInfoPanel
 {
 	public static FourXiangInfoPanel instance;
-	public bool isTimerStop;	//倒计时是否暂停
 
 	public FourXiangInfoPanel()
 	{
 		instance = this;
-	}
-
-	public void stopTimer()
-	{
-		isTimerStop = true;
 	}
 
 	void OnDestroy()

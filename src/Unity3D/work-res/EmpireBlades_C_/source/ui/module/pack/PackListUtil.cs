@@ -28,11 +28,6 @@ public class PackListUtil
 		bag[vo.index] = vo;
 	}
 
-	public void removeData(int index)
-	{
-		bag.Remove(index);
-	}
-
 	public IToolVO getData(int index)
 	{
 		IToolVO vo;
