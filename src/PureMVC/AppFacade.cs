@@ -35,6 +35,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new TalismanUpgradeProxy());
+			RegisterProxy(new TalismanSoulProxy());
+			RegisterProxy(new MasterpieceProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -57,6 +60,19 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 法宝升级
+			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sUpgradeTalisman", typeof(TalismanUpgradeCommand));
+			// 法宝器魂(佩戴/卸下两个法宝窗口共用)
+			RegisterCommand("sGetTalismanSoulInfo", typeof(TalismanSoulCommand));
+			RegisterCommand("sActivityTalismanSoul", typeof(TalismanSoulCommand));
+			RegisterCommand("sSoulTalisman", typeof(TalismanSoulCommand));
+			RegisterCommand("sChangeTalisman", typeof(TalismanSoulCommand));
+			// 仙器
+			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
+			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
+			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
 		}
 	}
 }

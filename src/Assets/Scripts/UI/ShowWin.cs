@@ -27,6 +27,9 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "TalismanUpgrade", typeof(TalismanUpgradeWindow) },
+			{ "TalismanSoul", typeof(TalismanSoulWindow) },
+			{ "Masterpiece", typeof(MasterpieceWindow) },
 		};
 
 		private static ShowWin instance;

@@ -23,8 +23,8 @@ namespace AssemblyCSharp
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
-		public static bool isOpenTalisman = false;
-		public static bool isOpenMasterpiece = false;
+		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔里的图标)
+		public static bool isOpenMasterpiece = true;
 		public static bool isOpenArtifact = false;
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
@@ -43,6 +43,17 @@ namespace AssemblyCSharp
 		private static List<string> iconPanels = new List<string>();
 		// OpenFunction设定的开放状态
 		private static Dictionary<string, bool> openedFunctions = new Dictionary<string, bool>();
+
+		// 屏幕的界面单位尺寸
+		public static float fullScreenWidth
+		{
+			get { return GlobalVar.fullScreenWidth; }
+		}
+
+		public static float fullScreenHeight
+		{
+			get { return GlobalVar.fullScreenHeight; }
+		}
 
 		public static Dictionary<string, object> GetModuleConfig()
 		{

@@ -46,6 +46,14 @@ public class ToolUtil
 	}
 
 	/// <summary>
+	/// 背包里这种材料够不够 count 个
+	/// </summary>
+	public static bool isEnoughMaterial(string id, int count)
+	{
+		return PackListUtil.getInstance().getVoInBag(id).counts >= count;
+	}
+
+	/// <summary>
 	/// 是不是时装(物品 id 以 103 开头)
 	/// </summary>
 	public static bool isFashionOrNot(string id)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using AssemblyCSharp;
 
 public class TalismanPromotePanel : BasePanel
 {

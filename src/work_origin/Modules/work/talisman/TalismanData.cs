@@ -63,6 +63,26 @@ public class TalismanData
 		}
 	}
 
+	//协议里的法宝转成界面数据 isUpgrade:强化 else升品
+	public static TalismanVo ToVo(Proto.ProtoTalisman p, bool isUpgrade)
+	{
+		TalismanVo vo = new TalismanVo();
+		vo.id = p.id;
+		vo.activityState = p.state;
+		vo.rankLvl = p.rank_lvl;
+		vo.rankGrade = p.rank_grade;
+		vo.rankStar = p.rank_star;
+		vo.rankValue = p.rank_value;
+		vo.qualityLvl = p.quality_lvl;
+		vo.qualityGrade = p.quality_grade;
+		vo.qualityStar = p.quality_star;
+		vo.qualityValue = p.quality_value;
+		vo.skillId = JsonUtil.getInt(getConfig(), p.id + ".skillId");
+		vo.skillLvl = p.skill_lvl;
+		vo.isUpgrade = isUpgrade;
+		return vo;
+	}
+
 	//计算法符战力
 	public static int GetForceWithTalisman(TalismanVo data)
 	{

@@ -74,6 +74,12 @@ public class Button : NewBieButton
 		nextClickTime = pressed && isCanContinueClick ? Time.realtimeSinceStartup + 0.5f : -1;
 	}
 
+	// 停止按住时的连续触发(如弹出了确认框)
+	public void StopContinueClick()
+	{
+		nextClickTime = -1;
+	}
+
 	public string styleName
 	{
 		get { return _styleName; }

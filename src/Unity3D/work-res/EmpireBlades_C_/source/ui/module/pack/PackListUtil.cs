@@ -63,6 +63,16 @@ public class PackListUtil
 	}
 
 	/// <summary>
+	/// 银币不足部分要花的元宝(1元宝补1000银币),绑定银币与银币都算
+	/// </summary>
+	public static int GetLackCopperGold(int copper)
+	{
+		AssemblyCSharp.MoneyVO money = AssemblyCSharp.PlayerData.getInstance().data.moneyData;
+		int lack = copper - money.bind_coppper - money.copper;
+		return lack > 0 ? UnityEngine.Mathf.CeilToInt(lack / 1000f) : 0;
+	}
+
+	/// <summary>
 	/// 这种物品在背包里的总数和第一格的位置
 	/// </summary>
 	public PackInfoVO getDragInfoVO(string id)
