@@ -6,5 +6,11 @@ namespace Proto
 	[ProtoContract]
 	public class MailAttach
 	{
+		[ProtoMember(1)]
+		public int mail_index;
+		[ProtoMember(2)]
+		public int pack_index;
+		[ProtoMember(3)]
+		public int pack_amount;
 	}
 }

@@ -29,6 +29,7 @@ namespace AssemblyCSharp
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
 		public static bool isOpenRank = false;
+		public static bool isOpenMail = true;		// 玩家之间写信、回信
 
 		// 当前与上一个经验栏窗口
 		public static string windowName = "";

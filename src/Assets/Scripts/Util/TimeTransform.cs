@@ -26,6 +26,17 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 剩余时间:X天Y时,不足一天时X时Y分
+	/// </summary>
+	public string transTimeLeft(long seconds)
+	{
+		seconds = Math.Max(seconds, 0);
+		if (seconds >= 86400)
+			return seconds / 86400 + LanUtil.getValue(110365) + seconds / 3600 % 24 + LanUtil.getValue(110366);
+		return transSeconds3(seconds, true);
+	}
+
+	/// <summary>
 	/// mm:ss
 	/// </summary>
 	public string transSeconds5(long seconds)
@@ -57,5 +68,13 @@ public class TimeTransform
 	public string transSeconds13(long tick, string format)
 	{
 		return DateTimeOffset.FromUnixTimeSeconds(tick).LocalDateTime.ToString(format);
+	}
+
+	/// <summary>
+	/// 时间戳(秒)的文字转成yyyy-MM-dd HH:mm
+	/// </summary>
+	public static string GetNoralTime(string tick)
+	{
+		return getInstance().transSeconds10(long.Parse(tick));
 	}
 }
