@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 	{
 		private TcpClient client;
 		private NetworkStream stream;
-		private ConcurrentQueue<ByteCode> received = new ConcurrentQueue<ByteCode>();
+		private ConcurrentQueue<KeyValuePair<int, ByteCode>> received = new ConcurrentQueue<KeyValuePair<int, ByteCode>>();	//收到时的帧号,整包
 
 		public bool connect(string ip, int port)
 		{
@@ -82,9 +82,9 @@ namespace AssemblyCSharp
 		/// </summary>
 		internal void dispatch()
 		{
-			ByteCode bc;
-			for (int n = received.Count; n > 0 && received.TryDequeue(out bc); n--)
-				MsgUtil.dispatch(bc);
+			KeyValuePair<int, ByteCode> p;
+			while (received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
+				MsgUtil.dispatch(p.Value);
 		}
 
 		//后台线程:读到连接关闭为止
@@ -112,7 +112,7 @@ namespace AssemblyCSharp
 						Array.Copy(p, 0, bc.getHead(), 0, 8);
 						Array.Copy(p, 8, bc.getBody(), 0, p.Length - 8);
 						if (c == client)
-							received.Enqueue(bc);
+							received.Enqueue(new KeyValuePair<int, ByteCode>(Time.frameCount, bc));
 					}
 				}
 			}
