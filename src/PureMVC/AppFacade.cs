@@ -33,6 +33,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new EquipWashProxy());
 			RegisterProxy(new MallProxy());
 			RegisterProxy(new FactionShopProxy());
+			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 		}
@@ -47,6 +48,31 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			// 仙盟
+			RegisterCommand("sHasFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionList", typeof(FactionCommand));
+			RegisterCommand("sJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCancelJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCreateFaction", typeof(FactionCommand));
+			RegisterCommand("sMyFactionInfo", typeof(FactionCommand));
+			RegisterCommand("sMemberManager", typeof(FactionCommand));
+			RegisterCommand("sFactionLog", typeof(FactionCommand));
+			RegisterCommand("sFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sAcceptFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sRejectFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sFactionAccept", typeof(FactionCommand));
+			RegisterCommand("sfactionPostMan", typeof(FactionCommand));
+			RegisterCommand("sfactionChangeToLeager", typeof(FactionCommand));
+			RegisterCommand("sLeaveFaction", typeof(FactionCommand));
+			RegisterCommand("sExitFaction", typeof(FactionCommand));
+			RegisterCommand("sEditFactionIntro", typeof(FactionCommand));
+			RegisterCommand("sRecruitFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionDonate", typeof(FactionCommand));
+			RegisterCommand("sDonateLeft", typeof(FactionCommand));
+			RegisterCommand("sFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sLearnFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sCrystal_FactionList", typeof(FactionCommand));
+			RegisterCommand("sEnterOtherFaction", typeof(FactionCommand));
 			// 帮派商店
 			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
 			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));

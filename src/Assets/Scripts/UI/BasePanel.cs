@@ -16,6 +16,11 @@ public class BasePanel : MonoBehaviour
     {
     }
 
+    public void setLocation(float x, float y, float z)
+    {
+        transform.localPosition = new Vector3(x, y, z);
+    }
+
     public virtual void setData(object data)
     {
     }

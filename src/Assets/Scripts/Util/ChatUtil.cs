@@ -17,6 +17,14 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
+		/// 是否全是数字
+		/// </summary>
+		public static bool checkStringIsNum(string text)
+		{
+			return Regex.IsMatch(text ?? "", "^[0-9]+$");
+		}
+
+		/// <summary>
 		/// 去掉NGUI的颜色标记[rrggbb]、[-]
 		/// </summary>
 		public static string filterColor(string text)

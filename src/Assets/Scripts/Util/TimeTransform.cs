@@ -15,6 +15,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒)转成MM-dd HH:mm
+	/// </summary>
+	public string transSeconds2(long tick)
+	{
+		return transSeconds13(tick, "MM-dd HH:mm");
+	}
+
+	/// <summary>
 	/// 剩余时间:X时Y分(showUnit为假时HH:mm)
 	/// </summary>
 	public string transSeconds3(long seconds, bool showUnit)

@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using Com.Game.Module;
-using Com.Game.Utils;
-using Com.Game.Data;
-using Com.Game.Manager;
-using Com.Game.Module.Faction;
-using Com.Game.Module.Item;
-using com.game.consts;
-using Com.Game.Vo;
 
 namespace AssemblyCSharp
 {

@@ -26,6 +26,7 @@ public class Button : NewBieButton
 	private Color effectColor = new Color32(15, 67, 94, 255);
 	private int _spaceX = 4;
 	private float labelZ = -0.1f;
+	private float colliderZ;
 	private int _depth = 0;
 	private bool _enable = true;
 	private bool _selected = false;
@@ -176,6 +177,13 @@ public class Button : NewBieButton
 		gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 
+	// 碰撞框的z (挡在同位置的其他碰撞框前面)
+	public void setColloderZ(float z)
+	{
+		colliderZ = z;
+		isChange = true;
+	}
+
 	public void setText(string txt)
 	{
 		text = txt;
@@ -257,7 +265,7 @@ public class Button : NewBieButton
 		label.transform.localPosition = new Vector3(p.x, p.y, labelZ);
 
 		collider.enabled = _enable;
-		collider.center = Vector3.zero;
+		collider.center = new Vector3(0, 0, colliderZ);
 		collider.size = new Vector3(w, h, 0);
 		isChange = false;
 	}

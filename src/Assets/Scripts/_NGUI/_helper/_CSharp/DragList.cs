@@ -19,14 +19,17 @@ namespace AssemblyCSharp
 		public UIEventListener.VoidDelegate onComplete;
 		public PageScrollCallBack pageScrollCallBack;
 		public VoidCallback autoRefreshNextPageCallBack;
+		public VoidCallback autoRefreshLastPageCallBack;
 		public bool isNeedToLoadNextData = false;
+		public bool isNeedToLoadLastData = false;
 		public bool isHorizontalPage = false;
 
 		public int cellHeight;
 		public int cellWidth;
 
 		private int direction;
-		private Vector4 clipRange;
+		private Vector4 _clipRange;
+		private GameObject refreshTip;
 		private int pageLines = 1;
 		private int currPage = 1;
 		private GameObject bar;
@@ -86,6 +89,48 @@ namespace AssemblyCSharp
 				onComplete(gameObject);
 		}
 
+		// 裁剪区域 (x, y 中心, z, w 宽高)
+		public Vector4 clipRange
+		{
+			get { return _clipRange; }
+			set
+			{
+				_clipRange = value;
+				if (uiPanel != null)
+					uiPanel.baseClipRegion = value;
+			}
+		}
+
+		// 拖动的面板 (其 gameObject 可弹回原位)
+		public UIDraggablePanel myDragScrollList
+		{
+			get { return uiDPanel; }
+		}
+
+		// 能否拖动
+		public void dragable(bool v)
+		{
+			uiDPanel.enabled = v;
+		}
+
+		// 拖到头尾加载上/下一页时的"加载中"提示的位置
+		public void setAutoRefreshPos(float x, float y)
+		{
+			if (refreshTip == null)
+			{
+				refreshTip = UICreate.createLabel(gameObject, LanUtil.getValue(3), 0, 0, 200, 30, 20).gameObject;
+				refreshTip.name = "refreshTip";
+				refreshTip.SetActive(false);
+			}
+			refreshTip.transform.localPosition = new Vector3(x, y, 0);
+		}
+
+		private void showRefreshTip(bool v)
+		{
+			if (refreshTip != null)
+				refreshTip.SetActive(v);
+		}
+
 		public TileList getTileList
 		{
 			get { return list; }
@@ -118,6 +163,7 @@ namespace AssemblyCSharp
 		public void setListData(List<object> data)
 		{
 			resetPosition();
+			showRefreshTip(false);
 			list.setListData(data);
 			currPage = 1;
 			updatePageDots();
@@ -127,6 +173,7 @@ namespace AssemblyCSharp
 
 		public void addNewData(List<object> data)
 		{
+			showRefreshTip(false);
 			list.addListData(data);
 			updatePageDots();
 		}
@@ -191,8 +238,13 @@ namespace AssemblyCSharp
 				float total = lines * (direction == Horizontal ? cellHeight : cellWidth);
 				float view = direction == Horizontal ? clipRange.w : clipRange.z;
 				if (scrolled + view >= total)
+				{
+					showRefreshTip(true);
 					autoRefreshNextPageCallBack();
+				}
 			}
+			if (isNeedToLoadLastData && autoRefreshLastPageCallBack != null && scrolled < 0)
+				autoRefreshLastPageCallBack();
 		}
 
 		// 翻到第 page 页 (从 1 起)
@@ -274,6 +326,7 @@ namespace AssemblyCSharp
 			onComplete = null;
 			pageScrollCallBack = null;
 			autoRefreshNextPageCallBack = null;
+			autoRefreshLastPageCallBack = null;
 		}
 	}
 }

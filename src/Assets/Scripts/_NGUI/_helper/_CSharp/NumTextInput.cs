@@ -2,10 +2,13 @@ using UnityEngine;
 
 namespace AssemblyCSharp
 {
-	// 数字输入框: 点击打开 NumberCountWindow 输入数量(不超过上限), 确定后回调 confirmCallBack
+	// 数字输入框: 点击打开 NumberCountWindow 输入数量(不超过上限), 确定后回调 confirmCallBack; 建好后回调 onComplete
 	public class NumTextInput : MonoBehaviour
 	{
+		public delegate void Complete();
+
 		public VoidCallback confirmCallBack;
+		public Complete onComplete;
 		public UILabel numTxt;
 
 		private UISprite bg;
@@ -30,10 +33,16 @@ namespace AssemblyCSharp
 
 			box = gameObject.AddComponent<BoxCollider>();
 			setSize(w, h);
-			UIEventListener.Get(gameObject).onClick = onInputClick;
+			UIEventListener.Get(gameObject).onClick = numClick;
 		}
 
-		private void onInputClick(GameObject go)
+		void Start()
+		{
+			if (onComplete != null)
+				onComplete();
+		}
+
+		public void numClick(GameObject go)
 		{
 			NumberCountWindow.show(onInput);
 		}

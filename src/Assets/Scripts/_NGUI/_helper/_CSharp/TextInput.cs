@@ -97,7 +97,7 @@ public class TextInput : MonoBehaviour
 		this.h = h;
 		isChange = true;
 	}
-	public void setLocation(int x, int y, int z = 0)
+	public void setLocation(float x, float y, float z = 0)
 	{
 		this.gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
