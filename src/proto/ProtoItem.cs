@@ -14,5 +14,7 @@ namespace Proto
 		public int amount;
 		[ProtoMember(4)]
 		public int bind;
+		[ProtoMember(5)]
+		public ProtoEquip equipment;	//装备的附加属性
 	}
 }

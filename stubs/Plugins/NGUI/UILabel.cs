@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline, OutlineNoBlackEffect, DropShadow }
+	public enum Effect { None, Shadow, Outline, OutlineNoBlackEffect, DropShadow, Outline8 }
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 	public enum Crispness { Never, OnDesktop, Always }
 

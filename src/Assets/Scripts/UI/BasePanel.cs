@@ -16,6 +16,16 @@ public class BasePanel : MonoBehaviour
     {
     }
 
+    private void Update()
+    {
+        onFrame();
+    }
+
+    // 每帧调用
+    public virtual void onFrame()
+    {
+    }
+
     public virtual void setData(object data)
     {
     }

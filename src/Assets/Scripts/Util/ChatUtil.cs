@@ -7,6 +7,8 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class ChatUtil
 	{
+		public static bool isHorn = false;	//用喇叭发言
+
 		/// <summary>
 		/// 输入框的输入检查:超过maxChars个字时不再接受(返回0)
 		/// </summary>

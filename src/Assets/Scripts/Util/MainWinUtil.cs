@@ -29,6 +29,8 @@ namespace AssemblyCSharp
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
 		public static bool isOpenRank = false;
+		public static bool isOpenStrength = false;	//好友体力
+		public static bool isOpenMail = false;
 
 		// 当前与上一个经验栏窗口
 		public static string windowName = "";

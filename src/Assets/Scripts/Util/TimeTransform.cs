@@ -52,6 +52,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒,文字)转成yyyy-MM-dd HH:mm
+	/// </summary>
+	public static string GetNoralTime(string tick)
+	{
+		return getInstance().transSeconds10(long.Parse(tick));
+	}
+
+	/// <summary>
 	/// 时间戳(秒)按format转成本地时间
 	/// </summary>
 	public string transSeconds13(long tick, string format)

@@ -8,6 +8,7 @@ namespace AssemblyCSharp
 		public int gender;
 		public int serverId;
 		public MoneyVO moneyData = new MoneyVO();
+		public FriendListVO friendList = new FriendListVO();	//好友与黑名单
 		public float damage;		//伤害加成率
 		public float reduction;		//伤害减免率
 	}

@@ -1,4 +1,3 @@
-using com.u3d.bases.display.character;
 using UnityEngine;
 namespace AssemblyCSharp
 {

@@ -1,10 +1,11 @@
 using UnityEngine;
 
-// 圆点单选框: 圆点图 + 文字, 点击切换选中
+// 圆点单选框: 圆点图 + 文字, 点击切换选中后回调 onClick
 public class CheckDots : MonoBehaviour
 {
 	protected UISprite dot;
 	public UILabel label;
+	public UIEventListener.VoidDelegate onClick;
 
 	private string text = "";
 	private bool selected = false;
@@ -23,8 +24,21 @@ public class CheckDots : MonoBehaviour
 		{
 			selected = !selected;
 			changeState();
+			if (onClick != null)
+				onClick(go);
 		};
 		changeState();
+	}
+
+	public bool Selected
+	{
+		get { return selected; }
+		set
+		{
+			selected = value;
+			if (dot != null)
+				changeState();
+		}
 	}
 
 	public void setText(string txt)

@@ -1,9 +1,7 @@
 using UnityEngine;
-using SimpleFramework;
 using System.Collections;
 using System.Collections.Generic;
 using Proto;
-using Cmd;
 using AssemblyCSharp;
 using System;
 using System.Linq;

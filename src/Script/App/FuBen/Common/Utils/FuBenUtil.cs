@@ -101,6 +101,14 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
+		/// 普通场景(主城或没有特殊类型的场景)
+		/// </summary>
+		public static bool isNormalScene()
+		{
+			return isMainCity() || sceneTypeIs("");
+		}
+
+		/// <summary>
 		/// 当前场景显示其他玩家（战斗副本里不显示）
 		/// </summary>
 		public static bool canVisible()

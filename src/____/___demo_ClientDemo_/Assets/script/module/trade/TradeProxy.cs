@@ -220,7 +220,7 @@ public class TradeProxy : Proxy {
         }
         public ToolVO getVoFromProtoItem(ProtoItem item)
         {
-            switch (ToolUtil.getType(item.id.ToString()))
+            switch (ToolUtil.getItemPackType(item.id.ToString()))
             {
                 case 1:
                     EquipVO vo = MoreUtil.PackVo(item.id.ToString()) as EquipVO;

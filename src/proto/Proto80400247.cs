@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace Proto
+{
+	// 推送:对方的交易栏(取回后)
+	[ProtoContract]
+	public class Proto80400247
+	{
+		[ProtoMember(1)]
+		public List<ProtoItem> item_list = new List<ProtoItem>();
+	}
+}
