@@ -15,6 +15,6 @@ namespace Proto
 		[ProtoMember(4)]
 		public int bind;
 		[ProtoMember(5)]
-		public ProtoEquip equipment;	//装备的附加属性
+		public ProtoEquip equipment;
 	}
 }
