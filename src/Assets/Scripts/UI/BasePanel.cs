@@ -16,6 +16,16 @@ public class BasePanel : MonoBehaviour
     {
     }
 
+    private void Update()
+    {
+        onFrame();
+    }
+
+    // 每帧调用
+    public virtual void onFrame()
+    {
+    }
+
     public void setLocation(float x, float y, float z)
     {
         transform.localPosition = new Vector3(x, y, z);
