@@ -11,6 +11,7 @@ public class MainPanel : MonoBehaviour
 	public static GameObject topRight;
 	public static GameObject bottomLeft;
 	public static bool isShowIconState = true;	//主界面图标是否显示
+	public BuffPanel buffPanel;					//左上的增益图标
 
 	void Awake()
 	{
@@ -20,6 +21,7 @@ public class MainPanel : MonoBehaviour
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
+		buffPanel = new BuffPanel(topLeft);
 	}
 
 	private GameObject createAnchor(string name, float x, float y)

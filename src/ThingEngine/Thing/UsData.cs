@@ -8,6 +8,7 @@ using Proto;
 public class UsData : AnData
 {
 	public int career;
+	public int gender;
 	public int vipType;
 	public int sceneId;
 	public int space_id;

@@ -38,4 +38,10 @@ public class BasePanel : MonoBehaviour
     public virtual void dispose()
     {
     }
+
+    // 面板内容的高度
+    public virtual int getHeight()
+    {
+        return 0;
+    }
 }

@@ -187,9 +187,9 @@ public class Window:Popup{
     public void setWidgetsAreStatic(bool isSta) {
     }
 
-    public void setSize(int w, int h) {
-        this.w = w;
-        this.h = h;
+    public void setSize(float w, float h) {
+        this.w = (int)w;
+        this.h = (int)h;
         if (bgSprite != null)
             changeSize();
         else {

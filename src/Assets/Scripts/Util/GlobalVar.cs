@@ -29,6 +29,16 @@ namespace AssemblyCSharp
 			set { _map = value; }
 		}
 
+		// 主界面
+		public static MainPanel mainPanel
+		{
+			get { return MainPanel.instance; }
+		}
+
+		// 冷却与物品锁定的管理
+		public static CoolManager coolManager = new CoolManager();
+		public static ToolLockManager toolLockManager = new ToolLockManager();
+
 		// 挂机中
 		public static bool hooking = false;
 		// 低于这个帧率时少放特效

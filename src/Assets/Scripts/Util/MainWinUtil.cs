@@ -23,6 +23,7 @@ namespace AssemblyCSharp
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
+		public static bool isOpenMallGift = false;
 		public static bool isOpenTalisman = false;
 		public static bool isOpenMasterpiece = false;
 		public static bool isOpenArtifact = false;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 
 /// <summary>
-/// 按物品id从物品配置(PackConfig)生成物品VO;装备生成EquipVO
+/// 按物品id从物品配置(PackConfig)生成物品VO;装备生成EquipVO,其余为道具(PropsVO)
 /// </summary>
 public class MoreUtil
 {
@@ -17,7 +17,7 @@ public class MoreUtil
 			EquipVO equip = new EquipVO();
 			return equip.getInstanceEquipVo(equip, id);
 		}
-		ToolVO vo = new ToolVO();
+		PropsVO vo = new PropsVO();
 		vo.id = id;
 		vo.name = JsonUtil.getString(config, id + ".name");
 		vo.des = JsonUtil.getString(config, id + ".des");
@@ -29,6 +29,8 @@ public class MoreUtil
 		vo.outputDes = JsonUtil.getString(config, id + ".outputDes") ?? "";
 		if (JsonUtil.getMiniObject(config, id + ".overlap") != null)
 			vo.overlap = JsonUtil.getInt(config, id + ".overlap");
+		vo.batchUse = JsonUtil.getInt(config, id + ".batchUse") == 1;
+		vo.unUse = JsonUtil.getInt(config, id + ".unUse");
 		vo.url = UrlManager.ModuleAtlasPath("toolIcon", id, "uiatlas");
 		return vo;
 	}

@@ -9,8 +9,17 @@ namespace AssemblyCSharp
 	{
 		// 正在引导的功能,空为没有引导
 		public static string curGuideFun = "";
-		// 引导使用的物品
-		public static string curGuideThingID = "";
+		// 引导使用的物品,null为没有
+		public static string curGuideThingID = null;
+		// 引导进行到的步骤
+		public static int curGuideStep = 0;
+		// 引导卸下的装备
+		public static string equipOffId;
+		// 新得到、弹出使用提示(NewBieEquip)的物品,与打开着的提示
+		public static System.Collections.Generic.List<string> newToolId = new System.Collections.Generic.List<string>();
+		public static System.Collections.Generic.List<NewBieEquip> instanceList = new System.Collections.Generic.List<NewBieEquip>();
+		// 直接使用提示中的物品
+		public static string curDirectUseThingID = "";
 		// 引导中点中按钮后的回调
 		public static VoidCallback callBack;
 		// 出副本后继续引导的回调
@@ -76,7 +85,7 @@ namespace AssemblyCSharp
 		{
 			clearTarget();
 			curGuideFun = "";
-			curGuideThingID = "";
+			curGuideThingID = null;
 			isCanOperationWin = true;
 		}
 

@@ -63,6 +63,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 增益倒计时:mm:ss
+	/// </summary>
+	public string transSeconds12(long seconds)
+	{
+		return transSeconds5(seconds);
+	}
+
+	/// <summary>
 	/// 时间戳(秒)转成yyyy-MM-dd HH:mm
 	/// </summary>
 	public string transSeconds10(long tick)

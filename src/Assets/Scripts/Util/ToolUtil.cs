@@ -18,6 +18,17 @@ public class ToolUtil
 	// 品质(color) -> 颜色:白、绿、蓝、紫、橙、红
 	public static string[] QuasInt = { "ffffff", "ffffff", "00ff00", "00b4ff", "ff00ff", "ff9600", "ff0000" };
 
+	// 职业 -> 名字(0 为通用)
+	public static string[] career = { "通用", "战士", "法师", "射手" };
+	// 部位 -> 名字
+	public static string[] partLabel = { "", "武器", "衣服", "头盔", "项链", "戒指", "腰带", "护手", "鞋子", "护符", "护腿", "时装", "翅膀" };
+	// 品质 -> 名字
+	public static string[] colorStr = { "白", "白", "绿", "蓝", "紫", "橙", "红" };
+	// 套装属性类型 -> 属性字段
+	public static string[] proType = { "attack", "defence", "health" };
+	// 绑定状态 -> 说明:0 未绑定 1 绑定 2 不可交易
+	public static string[] BIND_TYPE_ARR = { "未绑定", "已绑定", "绑定(不可交易)" };
+
 	public static string getItemNameWithColor(ToolVO vo)
 	{
 		return FontConfig.makeColorStr(vo.name, QuasInt[vo.color]);
@@ -43,6 +54,52 @@ public class ToolUtil
 		if (checkEnough)
 			num = FontConfig.makeColorStr(num, has >= count ? "00ff00" : "ff0000");
 		return getItemNameWithColor(MoreUtil.PackVo(id)) + "x" + num;
+	}
+
+	/// <summary>
+	/// 装备名:带品质色,强化过的带 +强化等级
+	/// </summary>
+	public static string getEquipItemName(EquipVO vo)
+	{
+		string name = vo.intensifyLevel > 0 ? vo.name + " +" + vo.intensifyLevel : vo.name;
+		return FontConfig.makeColorStr(name, QuasInt[vo.color]);
+	}
+
+	/// <summary>
+	/// 装备(配置)的部位、职业
+	/// </summary>
+	public static int getEquipsPart(string id)
+	{
+		return JsonUtil.getInt(PackConfig.getConfig(), id + ".part");
+	}
+
+	public static int getEquipCareer(string id)
+	{
+		return JsonUtil.getInt(PackConfig.getConfig(), id + ".career");
+	}
+
+	/// <summary>
+	/// 时装是衣服(部位2)还是武器
+	/// </summary>
+	public static bool getCloseORweaponByID(string id)
+	{
+		return getEquipsPart(id) == PART_CLOTH;
+	}
+
+	/// <summary>
+	/// 是不是坐骑装备(物品 id 以 105 开头)
+	/// </summary>
+	public static bool isMountEquip(string id)
+	{
+		return id != null && id.StartsWith("105");
+	}
+
+	/// <summary>
+	/// 能否存入军团仓库:装备(不含时装、坐骑装备)
+	/// </summary>
+	public static bool canPutInFactionWarehouse(string id)
+	{
+		return getItemPackType(id) == 1 && !isFashionOrNot(id) && !isMountEquip(id);
 	}
 
 	/// <summary>

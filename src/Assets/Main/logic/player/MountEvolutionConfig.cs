@@ -18,6 +18,12 @@ public class MountEvolutionConfig
 		return ConfigManager.getInstance().getMiniJson("petEvolution") as Dictionary<string, object>;
 	}
 
+	// 宠物技能配置:技能、各技能格的开启等级、技能书
+	public static Dictionary<string, object> getSkillConfig()
+	{
+		return ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
+	}
+
 	public static Dictionary<string, object> getGrowUpConfig()
 	{
 		return ConfigManager.getInstance().getMiniJson("petGrowUp") as Dictionary<string, object>;

@@ -5,7 +5,6 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class RoleData : UsData
 	{
-		public int gender;
 		public int serverId;
 		public MoneyVO moneyData = new MoneyVO();
 		public FriendListVO friendList = new FriendListVO();	//好友与黑名单

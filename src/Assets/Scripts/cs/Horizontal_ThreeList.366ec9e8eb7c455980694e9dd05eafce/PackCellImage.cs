@@ -34,6 +34,18 @@ public class PackCellImage : PackImage
 		set { base.index = value; bgType = _bgType; }
 	}
 
+	// 点未开启的格子:问开启到这一格的花费(背包窗口据此提示开启)
+	protected override void OnClick()
+	{
+		if (_bgType != 2 || index < PackListUtil.getInstance().packCounts)
+			return;
+		System.Collections.Hashtable data = new System.Collections.Hashtable();
+		data["packType"] = 2;
+		data["index"] = index;
+		data["fromClick"] = true;
+		AssemblyCSharp.AppFacade.getInstance().SendNotification("sGetPackCellOpenInfo", data);
+	}
+
 	public void showUnuseEffect(bool show)
 	{
 		unuseEffect = show;

@@ -4,6 +4,15 @@ using UnityEngine;
 public class PackImage : NewBieButton
 {
 	public int cellType;
+	// 点击是否打开物品详情(can_click 同)
+	public bool enable = true;
+	public bool can_click
+	{
+		get { return enable; }
+		set { enable = value; }
+	}
+	// 没有物品时也显示格子
+	public bool showWhatever = false;
 	public virtual int index { get; set; }
 
 	private UISprite gridSprite;
@@ -58,7 +67,7 @@ public class PackImage : NewBieButton
 			if (value != null)
 				index = value.index;
 			showCounts();
-			showBind();
+			updateBind();
 		}
 	}
 
@@ -84,9 +93,17 @@ public class PackImage : NewBieButton
 		countLabel.text = _value != null && _value.counts > 1 ? _value.counts.ToString() : "";
 	}
 
-	private void showBind()
+	// 是否显示绑定标记
+	public bool showBind
 	{
-		bool bind = _value != null && _value.bind == 1;
+		get { return _showBind; }
+		set { _showBind = value; updateBind(); }
+	}
+	private bool _showBind = true;
+
+	private void updateBind()
+	{
+		bool bind = _showBind && _value != null && _value.bind == 1;
 		if (bind && bindSprite == null)
 		{
 			bindSprite = UICreate.createUISprite(gameObject, "bind", -w / 2 + 10, h / 2 - 10);
@@ -164,6 +181,11 @@ public class PackImage : NewBieButton
 		maskSprite.gameObject.SetActive(false);
 	}
 
+	public void LockTool(bool isLock)
+	{
+		lockImg(isLock);
+	}
+
 	public void lockImg(bool isLock)
 	{
 		initMasktexture();
@@ -181,6 +203,17 @@ public class PackImage : NewBieButton
 		}
 		saleSprite.gameObject.SetActive(isSale);
 		saleSprite.spriteName = Style.getValue("CheckBox", selected ? "selectedUpSkin" : "upSkin");
+	}
+
+	// 点物品:有 onClick 时交给它,否则按格子类型打开物品详情
+	public UIEventListener.VoidDelegate onClick;
+
+	protected virtual void OnClick()
+	{
+		if (onClick != null)
+			onClick(gameObject);
+		else if (enable && _value != null)
+			ItemDetailUtil.openDetail(cellType, _value as ToolVO);
 	}
 
 	public void Clean()

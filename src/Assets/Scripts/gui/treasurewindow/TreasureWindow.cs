@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using Proto;
-using Welrovo.Util;
-using Welrovo.Game;
 using AssemblyCSharp;
 
 public class TreasureWindow : Window

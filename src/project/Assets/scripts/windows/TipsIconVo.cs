@@ -7,6 +7,9 @@ using AssemblyCSharp;
 public class TipsIconVo
 {
 	public static Dictionary<int, int> tipsStatue = new Dictionary<int, int>();
+	// 新功能(新开背包格子)的提示id,与提示的开启状态
+	public const int FUNCTIONTIP = 1001;
+	public const int IS_OPEN = 1;
 
 	/// <summary>
 	/// 模块名对应的提示id，没有返回 0

@@ -101,10 +101,10 @@ namespace AssemblyCSharp
 			}
 		}
 
-		// 拖动的面板 (其 gameObject 可弹回原位)
-		public UIDraggablePanel myDragScrollList
+		// 拖动的面板的物体 (可弹回原位、可隐藏)
+		public GameObject myDragScrollList
 		{
-			get { return uiDPanel; }
+			get { return uiDPanel.gameObject; }
 		}
 
 		// 能否拖动

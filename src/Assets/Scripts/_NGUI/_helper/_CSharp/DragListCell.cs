@@ -11,13 +11,15 @@ namespace AssemblyCSharp
 		public Vector2 colliderOffset = Vector2.zero;
 
 		protected BoxCollider bgCollider;
+		// 拖动单元时带动的列表
+		protected UIDragPanelContents dragPanelCon;
 
 		protected override void createChildren()
 		{
 			bgCollider = gameObject.AddComponent<BoxCollider>();
 			bgCollider.center = new Vector3(colliderOffset.x, colliderOffset.y, 0);
 			bgCollider.size = new Vector3(width, height, 0);
-			gameObject.AddComponent<UIDragPanelContents>();
+			dragPanelCon = gameObject.AddComponent<UIDragPanelContents>();
 			UIEventListener.Get(gameObject).onClick += onCellClick;
 		}
 

@@ -5,6 +5,9 @@ using UnityEngine;
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
+	// 点击图片;enable 为真时可点
+	public UIEventListener.VoidDelegate onClick;
+	private bool _enable;
 
 	private UITexture texture;
 	private string _url;
@@ -51,6 +54,24 @@ public class Image : MonoBehaviour
 		tex.mainTexture = www.texture;
 		if (onLoadComplete != null)
 			onLoadComplete(gameObject);
+	}
+
+	public bool enable
+	{
+		get { return _enable; }
+		set
+		{
+			_enable = value;
+			BoxCollider box = gameObject.GetComponent<BoxCollider>() ?? gameObject.AddComponent<BoxCollider>();
+			box.size = new Vector3(w, h, 0);
+			box.enabled = value;
+		}
+	}
+
+	void OnClick()
+	{
+		if (_enable && onClick != null)
+			onClick(gameObject);
 	}
 
 	public void setSize(int w, int h)

@@ -95,10 +95,10 @@ public class ScrollContainer : MonoBehaviour
 			content.depth = d;
 	}
 
-	public void setSize(int w, int h)
+	public void setSize(float w, float h)
 	{
-		this.w = w;
-		this.h = h;
+		this.w = (int)w;
+		this.h = (int)h;
 		if (content != null)
 		{
 			content.baseClipRegion = new Vector4(w / 2, -h / 2, w, h);

@@ -22,6 +22,31 @@ public class ToolImage : PackImage
 			countLabel.text = "";
 	}
 
+	// 数量标签是否显示(同 showItemCount)
+	public bool isCountLabelShow
+	{
+		get { return showItemCount; }
+		set { showItemCount = value; }
+	}
+
+	// 图标不跟格子尺寸走(自定义大小的图)
+	public bool usePackSize = true;
+
+	// 图标的颜色
+	public Color color
+	{
+		get { return icon.color; }
+		set { icon.color = value; }
+	}
+
+	/// <summary>
+	/// 数量显示为 背包里有的/需要的,不够时标红
+	/// </summary>
+	public void SetNeedCount(int has, int need)
+	{
+		countLabel.text = FontConfig.makeColorStr(has + "/" + need, has >= need ? "00ff00" : "ff0000");
+	}
+
 	public void setDepth(int d)
 	{
 		setPackImageDepth(d);

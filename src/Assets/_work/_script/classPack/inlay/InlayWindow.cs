@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using XEngineActor;
 using AssemblyCSharp;
 
 public class InlayWindow:Window

@@ -6,6 +6,9 @@ using System.Collections.Generic;
 public class UpdateVO
 {
 	public string type;
+	// 背包类型与更新的格子数
+	public int source;
+	public int count;
 	public List<PackUpdateVO> uList = new List<PackUpdateVO>();
 
 	public UpdateVO(string type = null)

@@ -1,8 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 
-using Welrovo.Util;
-using Welrovo.Game;
 
 using Proto;
 

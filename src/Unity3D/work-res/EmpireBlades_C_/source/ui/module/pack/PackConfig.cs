@@ -9,6 +9,8 @@ namespace AssemblyCSharp
 	{
 		// 背包最大格子数
 		public const int PACK_MAX_CAPACITY = 150;
+		// 背包里人物装备格子的类型(物品详情:强化、卸下、炫耀)
+		public const int MODELTYPE = 8;
 		// 背包格子开启冷却的id
 		public const string PACKCELLWAITCD = "packCellWaitCD";
 

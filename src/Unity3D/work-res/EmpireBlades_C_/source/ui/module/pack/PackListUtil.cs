@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// 背包数据:背包序号 -> 格子里的物品
@@ -28,16 +29,67 @@ public class PackListUtil
 		bag[vo.index] = vo;
 	}
 
-	public IToolVO getData(int index)
+	/// <summary>
+	/// 整个背包:开启的格子数与每格的物品
+	/// </summary>
+	public void setDataProvides(int packCounts, List<PackUpdateVO> list)
+	{
+		this.packCounts = packCounts;
+		bag.Clear();
+		foreach (PackUpdateVO u in list)
+			setData(toVo(u));
+	}
+
+	/// <summary>
+	/// 格子变化:ADD 新增或数量变化(同一物品只改数量和绑定),DEL 清空这一格
+	/// </summary>
+	public void update(UpdateVO vo)
+	{
+		foreach (PackUpdateVO u in vo.uList)
+		{
+			IToolVO old = getData(u.index);
+			if (vo.type == UpdateConfig.DEL)
+				bag.Remove(u.index);
+			else if (old != null && old.id == u.id)
+			{
+				old.counts = u.count;
+				old.bind = u.bind;
+			}
+			else
+				setData(toVo(u));
+		}
+	}
+
+	/// <summary>
+	/// 格子里的物品:配置里的属性加上格子的位置、数量、绑定
+	/// </summary>
+	public static ToolVO toVo(PackUpdateVO u)
+	{
+		ToolVO vo = MoreUtil.PackVo(u.id);
+		vo.packType = u.packType;
+		vo.index = u.index;
+		vo.counts = u.count;
+		vo.bind = u.bind;
+		vo.isNew = u.new_tag == 1;
+		return vo;
+	}
+
+	// 开启的格子都有物品了
+	public bool isFull()
+	{
+		return bag.Count >= packCounts;
+	}
+
+	public ToolVO getData(int index)
 	{
 		IToolVO vo;
-		return bag.TryGetValue(index, out vo) ? vo : null;
+		return bag.TryGetValue(index, out vo) ? vo as ToolVO : null;
 	}
 
 	/// <summary>
 	/// 按背包序号排好的物品(0..n-1);type为0时全部,否则只要这一类(ToolUtil.getItemPackType)
 	/// </summary>
-	public Hashtable getDataProvides(int type)
+	public Hashtable getDataProvides(int type = 0)
 	{
 		Hashtable list = new Hashtable();
 		foreach (IToolVO vo in bag.Values)

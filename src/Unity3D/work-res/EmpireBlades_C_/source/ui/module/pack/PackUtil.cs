@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
@@ -29,12 +30,37 @@ public class PackUtil
 	public int openPackPage = -1;
 	public int initPageIndex = 1;
 	public int packListIndex = 0;
+	// 背包窗口的格子列表
+	public PackListContainer packListContainer;
 
 	public static PackUtil getInstance()
 	{
 		if (instance == null)
 			instance = new PackUtil();
 		return instance;
+	}
+
+	/// <summary>
+	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),其余(含穿装备)直接使用一个
+	/// </summary>
+	public void useThing(ToolVO vo)
+	{
+		if (vo.batchUse && vo.counts > 1)
+			ToolUseWindow.getInstance().showWindow(vo);
+		else
+			useThingSendServer(vo, 1);
+	}
+
+	/// <summary>
+	/// 使用背包里这一格的物品count个
+	/// </summary>
+	public void useThingSendServer(ToolVO vo, int count)
+	{
+		Hashtable data = new Hashtable();
+		data["packType"] = vo.packType;
+		data["index"] = vo.index;
+		data["count"] = count;
+		AppFacade.getInstance().SendNotification("sUsePackItem", data);
 	}
 
 	/// <summary>

@@ -11,6 +11,8 @@ public class ToolVO:ToolBaseVO
 	public int vipType;
 	public List<object> proList;			//效果
 	public string shortDes;					//自定义描述
+	public string tooltip;					//提示类型(ToolTipType)
+	public Proto.ProtoSuit suitInfo;		//套装信息
 	public int goldPrice = 0;				//回收价格
 	public int sysPrice = 0;				//系统售价 0为不可出售
 	public int sellMoneyType = 0;			//int	1:金币 2:绑元 3:游戏币 5:声望

@@ -1,0 +1,7 @@
+/// <summary>
+/// 宠物技能融合时拖入的技能
+/// </summary>
+public class PetSkillFuseVO
+{
+	public Proto.ProtoBeastSkill skill;
+}

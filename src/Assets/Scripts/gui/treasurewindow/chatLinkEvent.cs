@@ -1,0 +1,19 @@
+using UnityEngine;
+using AssemblyCSharp;
+
+/// <summary>
+/// 文字里的物品链接([url=物品id]):点中链接打开这件物品的详情
+/// </summary>
+public class chatLinkEvent : MonoBehaviour
+{
+	public GameObject parent;
+
+	void OnClick()
+	{
+		UILabel label = (parent != null ? parent : gameObject).GetComponent<UILabel>();
+		string url = label.GetUrlAtPosition(UICamera.lastHit.point);
+		int id;
+		if (url != null && int.TryParse(url, out id))
+			ItemDetailUtil.openDetail(12, MoreUtil.getVoById(url));
+	}
+}

@@ -1,0 +1,16 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 使用背包物品
+	[ProtoContract]
+	public class Proto10100305
+	{
+		[ProtoMember(1)]
+		public int pack_type;
+		[ProtoMember(2)]
+		public int index;
+		[ProtoMember(3)]
+		public int count;
+	}
+}
