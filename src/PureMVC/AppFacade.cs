@@ -35,6 +35,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new MailProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -57,6 +58,13 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 邮件
+			RegisterCommand("sMailList", typeof(MailCommand));
+			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
+			RegisterCommand("sSubmitAttachment", typeof(MailCommand));
+			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
+			RegisterCommand("sDeleteMail", typeof(MailCommand));
+			RegisterCommand("sSendMail", typeof(MailCommand));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's player: builds the first scene, runs the frame loop at about 30 frames a second, builds the
 // scene each Application.LoadLevel asks for (Scenes), and plays what a person types on standard input, between frames:
 //   click <path>        press and release on an active object (a path from a root, or its last parts)
+//   drag <path> <dx> <dy>  presses on an active object, drags by (dx, dy) and releases
 //   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held
 //   show                prints the live UI tree: names, label texts, [sprite names]
 //   frames <n>          runs n frames before the next command
@@ -41,12 +42,13 @@ namespace Player
 			{
 				case "": return 0;
 				case "click": Click(rest); return 0;
+				case "drag": Drag(rest); return 0;
 				case "type": Type(rest); return 0;
 				case "show": foreach (GameObject root in EngineLoop.RootObjects) Show(root.transform, 0); return 0;
 				case "frames": return int.TryParse(rest, out int n) ? n : 0;
 				case "quit": Application.Quit(); return 0;
 			}
-			Console.WriteLine("[player] commands: click <path>, type <path> <text>, show, frames <n>, quit");
+			Console.WriteLine("[player] commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, show, frames <n>, quit");
 			return 0;
 		}
 
@@ -79,6 +81,20 @@ namespace Player
 			UICamera.selectedObject = go;
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			UICamera.currentTouch = null;
+		}
+
+		// What UICamera does for a touch that moves by (dx, dy) before it ends: press, drag, release (no click).
+		static void Drag(string rest)
+		{
+			string[] w = rest.Split(' ');
+			GameObject go = w.Length == 3 ? Find(w[0]) : null;
+			if (go == null || !float.TryParse(w[1], out float dx) || !float.TryParse(w[2], out float dy)) { Console.WriteLine("[player] drag <path> <dx> <dy>"); return; }
+			var delta = new Vector2(dx, dy);
+			UICamera.currentTouch = new UICamera.MouseOrTouch { current = go, pressed = go, delta = delta, totalDelta = delta };
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			UICamera.currentTouch = null;
 		}
 

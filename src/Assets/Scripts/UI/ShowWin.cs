@@ -22,6 +22,7 @@ namespace AssemblyCSharp
 			{ "activity", typeof(ActivityWindow) },
 			{ "packView", typeof(PackViewWindow) },
 			{ "writeMail", typeof(WriteMailPane) },
+			{ "mail", typeof(MailWindow) },
 			{ "openServerActivity", typeof(OpenSAWindow) },
 			{ "combineServerActivity", typeof(CombineSAWindow) },
 			{ "dailyServerActivity", typeof(DailySAWindow) },

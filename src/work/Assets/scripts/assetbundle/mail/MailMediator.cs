@@ -47,24 +47,24 @@ public class MailMediator : Mediator {
                 break;
             case "rDeleteMail":
             case "rMailList":
-                refreashData();
+                refreashData(body is int ? (int)body : 0);
                 break;
         }
     }
 
-    private void refreashData() {
+    private void refreashData(int mailNumber = 0) {
         switch (MailDataCenter.currentTabName) {
             case "all":
-                this.getView().addNewMessage(MailDataCenter.allMail);
+                this.getView().addNewMessage(MailDataCenter.allMail, mailNumber);
                 break;
             case "haveRead":
-                this.getView().addNewMessage(MailDataCenter.haveRead);
+                this.getView().addNewMessage(MailDataCenter.haveRead, mailNumber);
                 break;
             case "unRead":
-                this.getView().addNewMessage(MailDataCenter.noRead);
+                this.getView().addNewMessage(MailDataCenter.noRead, mailNumber);
                 break;
             default:
-                this.getView().addNewMessage(MailDataCenter.allMail);
+                this.getView().addNewMessage(MailDataCenter.allMail, mailNumber);
                 break;
         }
     }
