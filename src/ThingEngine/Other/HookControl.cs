@@ -11,6 +11,7 @@ namespace AssemblyCSharp
 
 		public bool isPause;				// 挂机暂停中(手动操作)
 		public bool IsCanPickUp = true;		// 挂机时自动拾取掉落
+		public int minProtectedTime;		// 掉落物保护时间里最早的时刻（秒），-1 为有新掉落待查
 
 		public static HookControl Instance
 		{

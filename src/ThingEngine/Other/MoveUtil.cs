@@ -12,7 +12,7 @@ public class MoveUtil
 	/// </summary>
 	public static bool canMove()
 	{
-		return GlobalVar.player != null && !GlobalVar.player.isDead && !GlobalVar.player.isJumping && !GlobalVar.isDramaing;
+		return GlobalVar.player != null && !GlobalVar.player.isDead && !GlobalVar.player.isJumping && !GlobalVar.isDramaing && DramaControl.getInstance().canMove;
 	}
 
 	/// <summary>

@@ -1,3 +1,6 @@
+using System.Collections;
+using Proto;
+
 namespace AssemblyCSharp
 {
 	/// <summary>
@@ -6,6 +9,27 @@ namespace AssemblyCSharp
 	public class PlayerConnect
 	{
 		public const int COLLECT_INTERRUPT = 10200106;	//采集被打断
+
+		/// <summary>
+		/// 复活：reliveType 1 回复活点 2 原地（itemId 为复活道具，0 为不用道具） 4 仙冢里复活
+		/// </summary>
+		public static void sPlayerRevive(Hashtable hash)
+		{
+			Proto10200107 msg = new Proto10200107();
+			msg.relive_type = (int)hash["reliveType"];
+			msg.item_id = (int)hash["itemId"];
+			ConnectionManager.getConnection("default").sendMsg<Proto10200107>(msg);
+		}
+
+		/// <summary>
+		/// 拾取掉落物 id
+		/// </summary>
+		public static void pickUp(long id)
+		{
+			Proto10200108 msg = new Proto10200108();
+			msg.id = id;
+			ConnectionManager.getConnection("default").sendMsg<Proto10200108>(msg);
+		}
 
 		public static void sCollectInterrupt()
 		{

@@ -19,7 +19,6 @@ namespace AssemblyCSharp
 		protected GameObject root;				//场景里的根对象，模型挂在它下面
 		protected string model_src;				//资源包里的模型名
 		protected LoadParam loadParam;			//已加载的模型资源
-		protected bool isLoading;
 		protected bool isInitComplete;			//模型已加载并装好
 		protected UILabel titleText;			//头顶名字
 		protected GameObject shadow;
@@ -44,12 +43,12 @@ namespace AssemblyCSharp
 			get { return _data as AnData; }
 		}
 
-		public Vector2 currentPoint
+		public override Vector2 currentPoint
 		{
 			get { return _currentPoint; }
 		}
 
-		public virtual int direction
+		public override int direction
 		{
 			get { return data.dir; }
 			set
@@ -60,7 +59,7 @@ namespace AssemblyCSharp
 			}
 		}
 
-		public virtual bool selected
+		public override bool selected
 		{
 			get { return _selected; }
 			set { _selected = value; }
@@ -299,7 +298,7 @@ namespace AssemblyCSharp
 		{
 		}
 
-		public virtual void shieldMonsterName(bool isVisible)
+		public override void shieldMonsterName(bool isVisible)
 		{
 		}
 
@@ -332,7 +331,7 @@ namespace AssemblyCSharp
 				root.SetActive(false);
 		}
 
-		protected virtual void onEnterView()
+		protected override void onEnterView()
 		{
 			if (root != null)
 				root.SetActive(true);
@@ -395,7 +394,7 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 每帧向下一个点走一步，走完路径就停下
 		/// </summary>
-		protected void frameScript()
+		public override void frameScript()
 		{
 			if (walkingPath.Count == 0)
 			{
@@ -468,6 +467,15 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 放技能：朝向目标，播攻击动作；特效在动画的攻击帧（OnAttack）播
 		/// </summary>
+		/// <summary>
+		/// 被攻击：已死时倒下
+		/// </summary>
+		public virtual void attacked(AttackVO vo)
+		{
+			if (isDead)
+				forceUpdate((int)PlayerActionType.Dead, 1, true);
+		}
+
 		public virtual void attack(AttackVO vo)
 		{
 			anData.attacking = vo;

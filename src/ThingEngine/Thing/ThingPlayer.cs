@@ -8,6 +8,7 @@ public class ThingPlayer
 	protected ThingData _data;
 	protected GameObject _avatar;
 	protected AnimatorControl _animationControl;
+	protected bool isLoading;		//模型加载中
 
 	public virtual ThingData data
 	{
@@ -37,6 +38,54 @@ public class ThingPlayer
 	public AnimatorControl animationControl
 	{
 		get { return _animationControl; }
+	}
+
+	/// <summary>
+	/// 朝向 Direction2D
+	/// </summary>
+	public virtual int direction
+	{
+		get { return _data.dir; }
+		set { _data.dir = value; }
+	}
+
+	/// <summary>
+	/// 被选为目标
+	/// </summary>
+	public virtual bool selected { get; set; }
+
+	protected static void Destroy(Object obj)
+	{
+		Object.Destroy(obj);
+	}
+
+	/// <summary>
+	/// 所在的点（像素）
+	/// </summary>
+	public virtual Vector2 currentPoint
+	{
+		get { return new Vector2(_data.px, _data.py); }
+	}
+
+	/// <summary>
+	/// 每帧的动作（行走、拾取等）
+	/// </summary>
+	public virtual void frameScript()
+	{
+	}
+
+	/// <summary>
+	/// 屏蔽/显示头上的名字
+	/// </summary>
+	public virtual void shieldMonsterName(bool isVisible)
+	{
+	}
+
+	/// <summary>
+	/// 进入视野：显示模型（没有时加载）
+	/// </summary>
+	protected virtual void onEnterView()
+	{
 	}
 
 	/// <summary>

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +11,7 @@ public class ThingUtil
 	private static Dictionary<string, ThingPlayer> thingDic = new Dictionary<string, ThingPlayer>();
 
 	public static bool isWatchStatue = false;	//是否在观战
+	public static ArrayList filterList;			//剧情中只显示这些 id 的物件，null 为都显示
 
 	/// <summary>
 	/// 场景里的所有物件，id -> 物件
@@ -34,6 +37,29 @@ public class ThingUtil
 			return;
 		thingDic.Remove(id.ToString());
 		thing.dispose();
+	}
+
+	public static void remove(ThingPlayer thing)
+	{
+		removeThing(thing.data.roleId);
+	}
+
+	/// <summary>
+	/// 活物 an 进入场景（加载模型，站到它的点）
+	/// </summary>
+	public static AnimalPlayer addAnimal(AnData an)
+	{
+		AnimalPlayer thing = new AnimalPlayer();
+		thing.data = an;
+		add(thing);
+		thing.initBody();
+		thing.setTitlePoint(an.px, an.py);
+		return thing;
+	}
+
+	public static UserPlayer getUserPlayerById(long id)
+	{
+		return getThingById(id) as UserPlayer;
 	}
 
 	public static ThingPlayer getThingById(long id)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 
-using SDKClientLink;
 public class BossBasePanel : MonoBehaviour, ITabbed
 {
 	

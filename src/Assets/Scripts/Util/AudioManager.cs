@@ -24,6 +24,18 @@ namespace AssemblyCSharp
 			source.volume = level * setting.Volume;
 		}
 
+		/// <summary>
+		/// 放音效 name（loop 为真时循环到停下），音量为设置里的音效音量；音效关着时不放
+		/// </summary>
+		public static void play(string name, bool loop = false)
+		{
+			SettingVO setting = SettingData.getInstance().VoData;
+			if (!setting.IsSound_Effect || string.IsNullOrEmpty(name)) return;
+			AudioSource source = get(name);
+			source.loop = loop;
+			source.volume = setting.Effect_Volume;
+		}
+
 		public static void stop(string name)
 		{
 			AudioSource source;

@@ -46,6 +46,17 @@ namespace AssemblyCSharp
 		// OpenFunction设定的开放状态
 		private static Dictionary<string, bool> openedFunctions = new Dictionary<string, bool>();
 
+		// 屏幕的界面单位尺寸
+		public static float fullScreenWidth
+		{
+			get { return GlobalVar.fullScreenWidth; }
+		}
+
+		public static float fullScreenHeight
+		{
+			get { return GlobalVar.fullScreenHeight; }
+		}
+
 		public static Dictionary<string, object> GetModuleConfig()
 		{
 			return ConfigManager.getInstance().getMiniJson("module") as Dictionary<string, object>;

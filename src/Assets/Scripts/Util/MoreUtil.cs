@@ -36,6 +36,12 @@ public class MoreUtil
 	/// <summary>
 	/// 物品的配置属性
 	/// </summary>
+	// 道具的 VO（同 PackVo）
+	public static ToolVO props(string id)
+	{
+		return PackVo(id);
+	}
+
 	public static ToolVO getVoById(string id)
 	{
 		return PackVo(id);

@@ -95,6 +95,23 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 出副本后继续引导
 		/// </summary>
+		/// <summary>
+		/// 副本后引导升级技能：技能窗口按 "upgradeSkill" 接着引导
+		/// </summary>
+		public static void GuideUpgradeSkill()
+		{
+			curGuideFun = "upgradeSkill";
+		}
+
+		/// <summary>
+		/// 剧情副本后接着新手引导：任务栏两秒后接着做任务
+		/// </summary>
+		public static void ContinueGuide()
+		{
+			if (TaskPanel.instance != null)
+				TaskPanel.instance.startDelay(2);
+		}
+
 		public static void CheckNewbieAfterFuben()
 		{
 			VoidCallback cb = callBackAfterFuben;

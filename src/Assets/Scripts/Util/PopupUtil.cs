@@ -15,6 +15,14 @@ public class PopupUtil
 	// 窗口 -> 它的容器
 	private static Dictionary<GameObject, GameObject> boxes = new Dictionary<GameObject, GameObject>();
 
+	// 下一个窗口后面半透明遮罩的不透明度（不绘制，只记下）
+	public static float transparentBgAlpha = 0.5f;
+
+	public static void SetTransparentBgAlpha(float alpha)
+	{
+		transparentBgAlpha = alpha;
+	}
+
 	public static int getNewDepth()
 	{
 		z += 10;

@@ -24,6 +24,23 @@ public class ToolUtil
 	}
 
 	/// <summary>
+	/// 品质(color)的颜色
+	/// </summary>
+	public static Color getPropsColor(int color)
+	{
+		int rgb = System.Convert.ToInt32(QuasInt[Mathf.Clamp(color, 0, QuasInt.Length - 1)], 16);
+		return new Color32((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb, 255);
+	}
+
+	/// <summary>
+	/// 掉落物拾取时的样子(物品配置 pickUpType):0、1 为污染物(没有闪光特效)
+	/// </summary>
+	public static int GetItemPickUpType(string id)
+	{
+		return JsonUtil.getInt(PackConfig.getConfig(), id + ".pickUpType");
+	}
+
+	/// <summary>
 	/// 物品在背包的分类:1装备 2其他
 	/// </summary>
 	public static int getItemPackType(string id)

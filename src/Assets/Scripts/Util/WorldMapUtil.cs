@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
+using UnityEngine;
 
 /// <summary>
 /// 寻路与传送的终点;场景配置(ConfigManager "scene")
@@ -29,9 +30,34 @@ public class WorldMapUtil
 		}
 		else
 		{
-			GlobalVar.player.targetPoint = point.absolute;
-			GlobalVar.player.actionType = point.action;
+			GlobalVar.player.moveToObject(point.absolute, point.action);
 		}
+	}
+
+	/// <summary>
+	/// 走向场景里的点（出口点时走到后出场景）
+	/// </summary>
+	public static void move(BaseVo vo)
+	{
+		AutoRouteVO route = new AutoRouteVO();
+		route.action = RolePlayer.SCENE;
+		route.sceneId = vo.sceneId;
+		route.absolute = new Vector2(vo.posX, vo.posY);
+		moveTo(route, vo.isExit);
+	}
+
+	/// <summary>
+	/// 当前场景通往 sceneId 的出口（场景配置的 exits.<sceneId>）
+	/// </summary>
+	public static BaseVo getSpecialExitPoint(int sceneId)
+	{
+		int current = PlayerData.getInstance().data.sceneId;
+		BaseVo vo = new BaseVo();
+		vo.sceneId = current;
+		vo.posX = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posX");
+		vo.posY = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posY");
+		vo.isExit = true;
+		return vo;
 	}
 
 	/// <summary>

@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using System.Linq;
 using System;
 using Proto;
-using Games.GlobeDefine;
 using AssemblyCSharp;
 
 public class FubenBuyWindow : Window {

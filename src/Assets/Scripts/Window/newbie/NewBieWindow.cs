@@ -6,6 +6,7 @@ using UnityEngine;
 public class NewBieWindow : MonoBehaviour
 {
 	public static bool isShow = false;	//是否正在显示
+	public static int z = 0;				//引导窗口的 z
 
 	void OnEnable()
 	{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
 using Proto;
-using Cross;
 using PureMVC.Interfaces;
 
 namespace AssemblyCSharp

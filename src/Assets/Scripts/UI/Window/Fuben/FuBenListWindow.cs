@@ -7,6 +7,7 @@ namespace AssemblyCSharp
 	{
 		public static int SelectFuBenId = 0;	//打开时要选中的副本
 		public string currType = "";
+		public static System.Collections.Generic.Dictionary<string, object> addSelectData;	//要买次数的副本（副本配置加 left_buy_times）
 
 		public void setType(string type)
 		{

@@ -200,6 +200,17 @@ public class Button : NewBieButton
 		isChange = true;
 	}
 
+	// 背景图(置灰时不是白色)
+	public UISlicedSprite GetBackground()
+	{
+		return bg;
+	}
+
+	public void setColliderSize(int w, int h)
+	{
+		collider.size = new Vector3(w, h, 0);
+	}
+
 	public void SetBtnGray(bool gray)
 	{
 		isGray = gray;

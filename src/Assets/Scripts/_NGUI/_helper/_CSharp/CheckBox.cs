@@ -62,6 +62,12 @@ public class CheckBox : MonoBehaviour
 			onStateChange(_selected);
 	}
 
+	// 方框, box 的另一个名字
+	public UISprite bg
+	{
+		get { return box; }
+	}
+
 	public bool Selected
 	{
 		get { return _selected; }

@@ -5,18 +5,20 @@ using UnityEngine;
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
+	public UIEventListener.VoidDelegate onClick;
 
 	private UITexture texture;
 	private string _url;
 	private int w;
 	private int h;
+	private BoxCollider collider;
 
 	private UITexture tex
 	{
 		get
 		{
 			if (texture == null)
-				texture = gameObject.AddComponent<UITexture>();
+				texture = NGUITools.AddWidget<UITexture>(gameObject);
 			return texture;
 		}
 	}
@@ -63,5 +65,42 @@ public class Image : MonoBehaviour
 	public void setLocation(float x, float y, float z = 0)
 	{
 		gameObject.transform.localPosition = new Vector3(x, y, z);
+	}
+
+	public void setDepth(int d)
+	{
+		tex.depth = d;
+	}
+
+	public void setPivot(UIWidget.Pivot pivot)
+	{
+		tex.pivot = pivot;
+	}
+
+	// 可点击: 有碰撞框, 点中时回调 onClick
+	public bool enable
+	{
+		get { return collider != null && collider.enabled; }
+		set
+		{
+			if (collider == null)
+			{
+				collider = gameObject.AddComponent<BoxCollider>();
+				collider.size = new Vector3(w, h, 0);
+				UIEventListener.Get(gameObject).onClick += onImageClick;
+			}
+			collider.enabled = value;
+		}
+	}
+
+	private void onImageClick(GameObject go)
+	{
+		if (onClick != null)
+			onClick(go);
+	}
+
+	public void dispose()
+	{
+		Destroy(gameObject);
 	}
 }

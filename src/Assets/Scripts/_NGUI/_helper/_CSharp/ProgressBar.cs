@@ -15,8 +15,8 @@ public class ProgressBar : MonoBehaviour
 
 	private int w = 100;
 	private int h = 20;
-	private int max = 100;
-	private int value = 0;
+	private long max = 100;
+	private long value = 0;
 	private string text = "";
 	private int depth = 0;
 	private bool isChange = true;
@@ -64,13 +64,13 @@ public class ProgressBar : MonoBehaviour
 		gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 
-	public void setMax(int max)
+	public void setMax(long max)
 	{
 		this.max = max;
 		isChange = true;
 	}
 
-	public void setValue(int value)
+	public void setValue(long value)
 	{
 		this.value = value;
 		isChange = true;

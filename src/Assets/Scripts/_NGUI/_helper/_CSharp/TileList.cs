@@ -1,11 +1,12 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace AssemblyCSharp
 {
 	// 网格列表: 每条数据一个 ListCell, 按行(或按列)排布
-	public class TileList : MonoBehaviour
+	public class TileList : BaseTileList<ListCell>
 	{
 		public List<ListCell> cellList = new List<ListCell>();
 		public List<object> items = new List<object>();
@@ -43,9 +44,13 @@ namespace AssemblyCSharp
 			gameObject.transform.localPosition = new Vector3(x, y, 0);
 		}
 
-		public void setListData(List<object> list)
+		public void setListData(IList list)
 		{
-			items = list != null ? new List<object>(list) : new List<object>();
+			items = new List<object>();
+			if (list != null)
+				foreach (object o in list)
+					items.Add(o);
+			selectedCells.Clear();
 			while (cellList.Count > items.Count)
 			{
 				ListCell cell = cellList[cellList.Count - 1];
@@ -87,6 +92,26 @@ namespace AssemblyCSharp
 				(cell as DragListCell).colliderOffset = colliderOffset;
 			cellList.Add(cell);
 			cell.setValue(items[i]);
+			if (selectedRule == RuleType.MULTI)
+			{
+				BoxCollider box = go.AddComponent<BoxCollider>();
+				box.center = new Vector3(cellWidth / 2, -cellHeight / 2, 0);
+				box.size = new Vector3(cellWidth, cellHeight, 0);
+				UIEventListener.Get(go).onClick += onCellSelect;
+			}
+		}
+
+		// 多选: 点单元切换选中, 最多选 maxSelectCount 个
+		private void onCellSelect(GameObject go)
+		{
+			ListCell cell = go.GetComponent<ListCell>();
+			if (selectedCells.Remove(cell))
+				cell.selected(false);
+			else if (selectedCells.Count < maxSelectCount)
+			{
+				selectedCells.Add(cell);
+				cell.selected(true);
+			}
 		}
 
 		public Vector3 getPosition(int i)

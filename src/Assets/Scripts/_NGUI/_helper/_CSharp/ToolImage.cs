@@ -22,6 +22,31 @@ public class ToolImage : PackImage
 			countLabel.text = "";
 	}
 
+	// showItemCount 的另一个名字
+	public bool isCountLabelShow
+	{
+		get { return showItemCount; }
+		set { showItemCount = value; }
+	}
+
+	// 格子底图, ShowSingleGrid 的另一个名字
+	public bool isBgImageShow
+	{
+		get { return ShowSingleGrid; }
+		set { ShowSingleGrid = value; }
+	}
+
+	// 直接给图标地址(不是物品时)
+	public string Url
+	{
+		get { return icon.Url; }
+		set
+		{
+			icon.Url = value;
+			icon.gameObject.SetActive(value != null);
+		}
+	}
+
 	public void setDepth(int d)
 	{
 		setPackImageDepth(d);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Patterns;
 
-using Games.GlobeDefine;
 using Proto;
 
 

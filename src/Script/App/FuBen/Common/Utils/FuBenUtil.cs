@@ -8,6 +8,40 @@ namespace AssemblyCSharp
 		public static int left_relive;		//本层剩余复活次数
 		public static int chapter;			//斩妖副本的章
 		public static int piece;			//斩妖副本的节
+		public static bool isfail;			//本次副本已失败
+
+		/// <summary>
+		/// 副本场景的 id 以 2 开头
+		/// </summary>
+		public static bool isFuben()
+		{
+			return PlayerData.getInstance().data.sceneId / 10000 == 2;
+		}
+
+		public static bool isGongBoss()
+		{
+			return sceneTypeIs("gongBoss");
+		}
+
+		public static bool isBeastIsland()
+		{
+			return sceneTypeIs("beastIsland");
+		}
+
+		public static bool isBeiJiFuBen(int sceneId)
+		{
+			return sceneTypeIs("beiJi", sceneId);
+		}
+
+		public static bool isShushan()
+		{
+			return sceneTypeIs("shushan");
+		}
+
+		public static bool isXianzhong()
+		{
+			return sceneTypeIs("xianzhong");
+		}
 
 		public static bool isMainCity()
 		{

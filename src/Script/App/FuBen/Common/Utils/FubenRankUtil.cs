@@ -1,5 +1,4 @@
 using Proto;
-using Games.GlobeDefine;
 using UnityEngine;
 
 namespace AssemblyCSharp

@@ -11,6 +11,8 @@ namespace AssemblyCSharp
 		public const int PACK_MAX_CAPACITY = 150;
 		// 背包格子开启冷却的id
 		public const string PACKCELLWAITCD = "packCellWaitCD";
+		// 一格物品最多叠放的数量
+		public static int CELL_MAX_COUNTS = 999;
 
 		public static Dictionary<string, object> getConfig()
 		{

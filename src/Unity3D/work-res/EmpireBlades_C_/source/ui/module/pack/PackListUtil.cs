@@ -51,6 +51,21 @@ public class PackListUtil
 	/// <summary>
 	/// 这种物品(配置里的名字、价格等),counts 为背包里的总数,没有时为0
 	/// </summary>
+	/// <summary>
+	/// 背包放得下一件 id：有空格子，或有没叠满的同种物品
+	/// </summary>
+	public bool canPutInto(string id)
+	{
+		if (bag.Count < packCounts)
+			return true;
+		foreach (IToolVO t in bag.Values)
+		{
+			if (t.id == id && t.counts < AssemblyCSharp.PackConfig.CELL_MAX_COUNTS)
+				return true;
+		}
+		return false;
+	}
+
 	public ToolVO getVoInBag(string id)
 	{
 		ToolVO vo = MoreUtil.PackVo(id);
