@@ -7,6 +7,8 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class ChatUtil
 	{
+		public static bool isHorn = false;	//用喇叭发言
+
 		/// <summary>
 		/// 输入框的输入检查:超过maxChars个字时不再接受(返回0)
 		/// </summary>
@@ -14,6 +16,14 @@ namespace AssemblyCSharp
 		{
 			if (maxChars > 0 && text != null && text.Length >= maxChars) return (char)0;
 			return nextChar;
+		}
+
+		/// <summary>
+		/// 是否全是数字
+		/// </summary>
+		public static bool checkStringIsNum(string text)
+		{
+			return Regex.IsMatch(text ?? "", "^[0-9]+$");
 		}
 
 		/// <summary>
