@@ -22,7 +22,7 @@ public class ToolImage : PackImage
 			countLabel.text = "";
 	}
 
-	// 数量标签是否显示(同 showItemCount)
+	// showItemCount 的另一个名字
 	public bool isCountLabelShow
 	{
 		get { return showItemCount; }
@@ -45,6 +45,24 @@ public class ToolImage : PackImage
 	public void SetNeedCount(int has, int need)
 	{
 		countLabel.text = FontConfig.makeColorStr(has + "/" + need, has >= need ? "00ff00" : "ff0000");
+	}
+
+	// 格子底图, ShowSingleGrid 的另一个名字
+	public bool isBgImageShow
+	{
+		get { return ShowSingleGrid; }
+		set { ShowSingleGrid = value; }
+	}
+
+	// 直接给图标地址(不是物品时)
+	public string Url
+	{
+		get { return icon.Url; }
+		set
+		{
+			icon.Url = value;
+			icon.gameObject.SetActive(value != null);
+		}
 	}
 
 	public void setDepth(int d)

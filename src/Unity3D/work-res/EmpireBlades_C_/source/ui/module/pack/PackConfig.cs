@@ -13,6 +13,8 @@ namespace AssemblyCSharp
 		public const int MODELTYPE = 8;
 		// 背包格子开启冷却的id
 		public const string PACKCELLWAITCD = "packCellWaitCD";
+		// 一格物品最多叠放的数量
+		public static int CELL_MAX_COUNTS = 999;
 
 		public static Dictionary<string, object> getConfig()
 		{
