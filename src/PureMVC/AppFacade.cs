@@ -37,11 +37,35 @@ namespace AssemblyCSharp
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 			RegisterProxy(new MailProxy());
+			RegisterProxy(new PackProxy());
+			RegisterProxy(new WarehouseProxy());
+			RegisterProxy(new TreasureProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
 		private void registerCommands()
 		{
+			// 背包
+			RegisterCommand("sGetPackInfo", typeof(PackCommand));
+			RegisterCommand("sGetPackCellOpenInfo", typeof(PackCommand));
+			RegisterCommand("sOpenPackCell", typeof(PackCommand));
+			RegisterCommand("sPackSort", typeof(PackCommand));
+			RegisterCommand("sUsePackItem", typeof(PackCommand));
+			RegisterCommand("sSellItem", typeof(PackCommand));
+			RegisterCommand("sDropPackItem", typeof(PackCommand));
+			// 仓库
+			RegisterCommand("sWarehouseInfo", typeof(WarehouseCommand));
+			RegisterCommand("sPutInWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宝箱
+			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
+			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
+			RegisterCommand("sDrawOnce", typeof(TreasureCommand));
+			RegisterCommand("sFreeDraw", typeof(TreasureCommand));
+			RegisterCommand("sDrawTenTimes", typeof(TreasureCommand));
+			RegisterCommand("sDrawFiftyTimes", typeof(TreasureCommand));
 			// 装备洗练
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
