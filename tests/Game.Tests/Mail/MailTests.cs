@@ -88,6 +88,21 @@ namespace Game.Tests.Mail
 			Assert.NotNull(Taps.Find("itemPage1/Normal"));
 		}
 
+		// the tabs keep the unread or the read mails, on fewer pages
+		[Fact]
+		public void TabsShowTheUnreadOrTheReadMails()
+		{
+			Open();
+			Taps.ClickText("未读", "tabContent");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("mail3") == null));
+			Assert.Equal("李四", Taps.Text("mail2/sendName"));
+			Taps.ClickText("已读", "tabContent");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("mail2") == null));
+			Assert.Equal("标题：谢谢帮忙", Taps.Text("mail1/titleLab"));
+			GameServers.RunFrames(1);
+			Assert.Null(Taps.Find("itemPage2"));
+		}
+
 		[Fact]
 		public void NewMailPushFetchesTheListAndTheMarkCountsTheMailsWaiting()
 		{
