@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// 游戏世界：场景和场景里的物件
@@ -6,6 +7,14 @@ using UnityEngine;
 public class GameWorld : MonoBehaviour
 {
 	public static bool isMapClick = false;	//是否点了地图寻路
+
+	/// <summary>
+	/// 自己走到场景里的点
+	/// </summary>
+	public void moveTo(Vector2 pos)
+	{
+		GlobalVar.player.moveToObject(pos, RolePlayer.SCENE);
+	}
 
 	/// <summary>
 	/// 离开游戏场景时销毁世界

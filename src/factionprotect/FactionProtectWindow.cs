@@ -148,7 +148,7 @@ public class FactionProtectWindow : Window {
 	}
 	
 	private void addDetail(GameObject gameobject) {
-		descLabel=UICreate.createLabel(scontainer.content,"label",0,0,100,30,20);
+		descLabel=UICreate.createLabel(scontainer.content.gameObject,"label",0,0,100,30,20);
 		descLabel.depth=1;
 		descLabel.name="descLabel";
 		descLabel.text=(FactionUtil.config["factionProtectTips"]).ToString();

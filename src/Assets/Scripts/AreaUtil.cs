@@ -7,6 +7,12 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class AreaUtil
 	{
+		public static bool isWin = false;		//上一场是否胜利
+		public static int addnima = -1;			//结算加的元宝，-1 不显示
+		public static int addExp = -1;			//结算加的经验，-1 不显示
+		public static int resultRank = -1;		//结算后的排名，-1 不显示
+		public static int rankChange = -1;		//排名变化，-1 不显示
+
 		/// <summary>
 		/// 进入竞技场后镜头移到自己身上
 		/// </summary>

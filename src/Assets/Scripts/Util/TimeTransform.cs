@@ -45,6 +45,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 不足两位时前面补0
+	/// </summary>
+	public string secondFill(long n)
+	{
+		return n.ToString("D2");
+	}
+
+	/// <summary>
 	/// mm:ss
 	/// </summary>
 	public string transSeconds5(long seconds)

@@ -28,6 +28,8 @@ public class ToolUtil
 	public static string[] proType = { "attack", "defence", "health" };
 	// 绑定状态 -> 说明:0 未绑定 1 绑定 2 不可交易
 	public static string[] BIND_TYPE_ARR = { "未绑定", "已绑定", "绑定(不可交易)" };
+	// 货币类型 -> 名字
+	public static string[] Money = MoneyConfig.MONEY_TYPE_ARR;
 
 	public static string getItemNameWithColor(ToolVO vo)
 	{

@@ -11,6 +11,8 @@ public class WorldMapUtil
 	public static AutoRouteVO endPoint;
 	// 传送的终点
 	public static BaseVo endVo;
+	// 小地图图片的大小
+	public static Vector2 miniMap = Vector2.zero;
 
 	public static Dictionary<string, object> config
 	{
@@ -58,6 +60,18 @@ public class WorldMapUtil
 		vo.posY = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posY");
 		vo.isExit = true;
 		return vo;
+	}
+
+	/// <summary>
+	/// 场景里的点在小地图上的位置(origin:小地图左上角)
+	/// </summary>
+	public static Vector2 getSmallMapPointByWorldPoint(Vector2 point, Vector2 origin, int sceneId)
+	{
+		float w = JsonUtil.getInt(config, sceneId + ".size.width");
+		float h = JsonUtil.getInt(config, sceneId + ".size.height");
+		if (w <= 0 || h <= 0)
+			return origin;
+		return new Vector2(origin.x + point.x * miniMap.x / w, origin.y - point.y * miniMap.y / h);
 	}
 
 	/// <summary>

@@ -10,5 +10,7 @@ namespace AssemblyCSharp
 		public static Dictionary<int, ActivityListVO> actList = new Dictionary<int, ActivityListVO>();
 		// 活动窗口打开中
 		public static bool isFirstOpen = false;
+		// 个人运镖在双倍时段
+		public static bool isSelfDouble = false;
 	}
 }

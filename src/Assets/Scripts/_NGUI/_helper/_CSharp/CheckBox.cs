@@ -24,6 +24,7 @@ public class CheckBox : MonoBehaviour
 	private int textW = 100;
 	private int textH = 30;
 	private const int boxSize = 30;
+	private int depth = 0;
 
 	void Start()
 	{
@@ -37,9 +38,11 @@ public class CheckBox : MonoBehaviour
 		box.atlas = MyUISettings.atlas;
 		box.SetDimensions(boxSize, boxSize);
 		box.transform.localPosition = Vector3.zero;
+		box.depth = depth;
 
 		label = UICreate.createLabel(gameObject, text, boxSize / 2 + 5, 0, 100, 30, fontSize);
 		label.name = "label";
+		label.depth = depth + 1;
 
 		collider = NGUITools.AddWidgetCollider(gameObject);
 		UIEventListener.Get(gameObject).onClick += onBoxClick;
@@ -118,6 +121,16 @@ public class CheckBox : MonoBehaviour
 	public void setLocation(float x, float y, float z = 0)
 	{
 		gameObject.transform.localPosition = new Vector3(x, y, z);
+	}
+
+	public void setDepth(int d)
+	{
+		depth = d;
+		if (box != null)
+		{
+			box.depth = d;
+			label.depth = d + 1;
+		}
 	}
 
 	private void changeState()

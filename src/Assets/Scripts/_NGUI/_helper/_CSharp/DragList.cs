@@ -189,6 +189,15 @@ namespace AssemblyCSharp
 			uiPanel.clipOffset = Vector2.zero;
 		}
 
+		// 滚到列表的 v 处(0 开头, 1 末尾)
+		public void setBarValue(float v)
+		{
+			int lines = list.maxPerLine > 0 ? (list.items.Count + list.maxPerLine - 1) / list.maxPerLine : 0;
+			float total = lines * (direction == Horizontal ? cellHeight : cellWidth);
+			float d = Mathf.Max(0, total - (direction == Horizontal ? clipRange.w : clipRange.z)) * v;
+			uiPanel.transform.localPosition = direction == Horizontal ? new Vector3(0, d, 0) : new Vector3(-d, 0, 0);
+		}
+
 		public void setBarVisible(bool v)
 		{
 			bar.SetActive(v);

@@ -68,6 +68,11 @@ public class UIAtlasSimpleBg : UISprite
 		transform.localScale = new Vector3(x, y, z);
 	}
 
+	public int h
+	{
+		get { return height; }
+	}
+
 	public void setSize(int w, int h)
 	{
 		SetDimensions(w, h);

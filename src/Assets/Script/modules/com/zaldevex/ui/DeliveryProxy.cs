@@ -124,7 +124,7 @@ public class DeliveryProxy : Proxy
 		if(player != null)
 		{
 			Proto10400118 proto = new Proto10400118();
-			proto.scene_id = GlobalVar.player.data.scene_id;
+			proto.scene_id = GlobalVar.player.usData.sceneId;
 			proto.pixel_x = player.data.px;
 			proto.pixel_y = player.data.py;
 			con.sendMsg(proto);

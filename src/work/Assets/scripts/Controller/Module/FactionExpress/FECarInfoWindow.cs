@@ -1,4 +1,5 @@
 using System;
+using Object = System.Object;
 using UnityEngine;
 using AssemblyCSharp;
 using System.Collections.Generic;
