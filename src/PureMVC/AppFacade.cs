@@ -33,16 +33,42 @@ namespace AssemblyCSharp
 			RegisterProxy(new EquipWashProxy());
 			RegisterProxy(new MallProxy());
 			RegisterProxy(new FactionShopProxy());
+			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 			RegisterProxy(new TalismanUpgradeProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
+			RegisterProxy(new MailProxy());
+			RegisterProxy(new PackProxy());
+			RegisterProxy(new WarehouseProxy());
+			RegisterProxy(new TreasureProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
 		private void registerCommands()
 		{
+			// 背包
+			RegisterCommand("sGetPackInfo", typeof(PackCommand));
+			RegisterCommand("sGetPackCellOpenInfo", typeof(PackCommand));
+			RegisterCommand("sOpenPackCell", typeof(PackCommand));
+			RegisterCommand("sPackSort", typeof(PackCommand));
+			RegisterCommand("sUsePackItem", typeof(PackCommand));
+			RegisterCommand("sSellItem", typeof(PackCommand));
+			RegisterCommand("sDropPackItem", typeof(PackCommand));
+			// 仓库
+			RegisterCommand("sWarehouseInfo", typeof(WarehouseCommand));
+			RegisterCommand("sPutInWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宝箱
+			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
+			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
+			RegisterCommand("sDrawOnce", typeof(TreasureCommand));
+			RegisterCommand("sFreeDraw", typeof(TreasureCommand));
+			RegisterCommand("sDrawTenTimes", typeof(TreasureCommand));
+			RegisterCommand("sDrawFiftyTimes", typeof(TreasureCommand));
 			// 装备洗练
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
@@ -50,6 +76,31 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			// 仙盟
+			RegisterCommand("sHasFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionList", typeof(FactionCommand));
+			RegisterCommand("sJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCancelJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCreateFaction", typeof(FactionCommand));
+			RegisterCommand("sMyFactionInfo", typeof(FactionCommand));
+			RegisterCommand("sMemberManager", typeof(FactionCommand));
+			RegisterCommand("sFactionLog", typeof(FactionCommand));
+			RegisterCommand("sFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sAcceptFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sRejectFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sFactionAccept", typeof(FactionCommand));
+			RegisterCommand("sfactionPostMan", typeof(FactionCommand));
+			RegisterCommand("sfactionChangeToLeager", typeof(FactionCommand));
+			RegisterCommand("sLeaveFaction", typeof(FactionCommand));
+			RegisterCommand("sExitFaction", typeof(FactionCommand));
+			RegisterCommand("sEditFactionIntro", typeof(FactionCommand));
+			RegisterCommand("sRecruitFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionDonate", typeof(FactionCommand));
+			RegisterCommand("sDonateLeft", typeof(FactionCommand));
+			RegisterCommand("sFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sLearnFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sCrystal_FactionList", typeof(FactionCommand));
+			RegisterCommand("sEnterOtherFaction", typeof(FactionCommand));
 			// 帮派商店
 			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
 			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));
@@ -73,6 +124,13 @@ namespace AssemblyCSharp
 			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
 			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
 			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
+			// 邮件
+			RegisterCommand("sMailList", typeof(MailCommand));
+			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
+			RegisterCommand("sSubmitAttachment", typeof(MailCommand));
+			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
+			RegisterCommand("sDeleteMail", typeof(MailCommand));
+			RegisterCommand("sSendMail", typeof(MailCommand));
 		}
 	}
 }

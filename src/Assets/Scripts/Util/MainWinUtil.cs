@@ -23,12 +23,14 @@ namespace AssemblyCSharp
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
-		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔里的图标)
+		public static bool isOpenMallGift = false;
+		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔、玩法面板里的图标)
 		public static bool isOpenMasterpiece = true;
 		public static bool isOpenArtifact = false;
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
 		public static bool isOpenRank = false;
+		public static bool isOpenStrength = false;	//好友体力
 		public static bool isOpenMail = true;		// 玩家之间写信、回信
 
 		// 当前与上一个经验栏窗口

@@ -9,8 +9,17 @@ namespace AssemblyCSharp
 	{
 		// 正在引导的功能,空为没有引导
 		public static string curGuideFun = "";
-		// 引导使用的物品
-		public static string curGuideThingID = "";
+		// 引导使用的物品,null为没有
+		public static string curGuideThingID = null;
+		// 引导进行到的步骤
+		public static int curGuideStep = 0;
+		// 引导卸下的装备
+		public static string equipOffId;
+		// 新得到、弹出使用提示(NewBieEquip)的物品,与打开着的提示
+		public static System.Collections.Generic.List<string> newToolId = new System.Collections.Generic.List<string>();
+		public static System.Collections.Generic.List<NewBieEquip> instanceList = new System.Collections.Generic.List<NewBieEquip>();
+		// 直接使用提示中的物品
+		public static string curDirectUseThingID = "";
 		// 引导中点中按钮后的回调
 		public static VoidCallback callBack;
 		// 出副本后继续引导的回调
@@ -76,7 +85,7 @@ namespace AssemblyCSharp
 		{
 			clearTarget();
 			curGuideFun = "";
-			curGuideThingID = "";
+			curGuideThingID = null;
 			isCanOperationWin = true;
 		}
 
@@ -95,6 +104,23 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 出副本后继续引导
 		/// </summary>
+		/// <summary>
+		/// 副本后引导升级技能：技能窗口按 "upgradeSkill" 接着引导
+		/// </summary>
+		public static void GuideUpgradeSkill()
+		{
+			curGuideFun = "upgradeSkill";
+		}
+
+		/// <summary>
+		/// 剧情副本后接着新手引导：任务栏两秒后接着做任务
+		/// </summary>
+		public static void ContinueGuide()
+		{
+			if (TaskPanel.instance != null)
+				TaskPanel.instance.startDelay(2);
+		}
+
 		public static void CheckNewbieAfterFuben()
 		{
 			VoidCallback cb = callBackAfterFuben;
