@@ -81,6 +81,8 @@ public class FactionWindow : Window
         mainPanel.gameObject.SetActive(true);
         mainPanel.name = "mainPanel";
         FactionUtil.dragListDepth = getParentDepth();
+        yield return null;  // 等主面板和它的页建好再要仙盟信息
+        yield return null;
         AppFacade.getInstance().SendNotification("sMyFactionInfo");
 		
 		if (NewBieUtil.IsGuiding()) {
