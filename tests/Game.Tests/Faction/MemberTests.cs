@@ -66,6 +66,19 @@ namespace Game.Tests.Faction
 			Assert.Null(Taps.Find("FactionMenu"));
 		}
 
+		// An assistant's menu has neither posts nor the hand-over.
+		[Fact]
+		public void AssistantsMenuHasNoPostsNorHandOver()
+		{
+			servers.Reply(10100606, "[{\"id\": 50100606, \"body\": {\"1\": 7, \"2\": \"逍遥阁\", \"3\": 2, \"4\": 30, \"8\": \"Hero01\", \"9\": 3}}]");
+			OpenMembers();
+			Assert.Null(Taps.Find(List + "item1/manBtn"));
+			Manage("item2");
+			Assert.Null(Taps.Find(Menu + "upBtn"));
+			Assert.Null(Taps.Find(Menu + "changeToLeager"));
+			Assert.NotNull(Taps.Find(Menu + "leaveBtn"));
+		}
+
 		// Asking a member to leave, after the confirmation, refreshes the list without him.
 		[Fact]
 		public void LeaderAsksAMemberToLeave()

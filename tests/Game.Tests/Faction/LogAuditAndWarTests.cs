@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests.Faction
 {
 	[Collection("Engine")]
-	public class LogAndAuditTests : FactionServers
+	public class LogAuditAndWarTests : FactionServers
 	{
 		const string Audit = Main + "tabbed/contents/FactionAudit/";
 		const string Applicants = Audit + "dragList/panel/list/";
@@ -29,6 +29,20 @@ namespace Game.Tests.Faction
 			Assert.Equal("Hero01创建了仙盟", Taps.Text(list + "item0/titleLabel"));
 			Assert.Equal("碧瑶加入了仙盟", Taps.Text(list + "item1/titleLabel"));
 			Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(1700003600).LocalDateTime.ToString("MM-dd HH:mm"), Taps.Text(list + "item1/timeLabel"));
+		}
+
+		// The war tab tells of the hegemony from the config; its button opens the hegemony ranking.
+		[Fact]
+		public void WarTabTellsOfTheHegemony()
+		{
+			const string war = Main + "tabbed/contents/FactionWar/";
+			OpenFaction();
+			OpenTab("仙盟战", war + "hegemonyRankBtn/label");
+			Assert.Equal(FactionUtil.config["factionHegeDesc"].ToString(), Taps.Text(war + "hegeDesc"));
+			Assert.Equal("仙盟争霸", Taps.Text(war + "defaultBoard7/gameObject"));
+			GameServers.RunFrames(2);
+			Taps.Click(war + "hegemonyRankBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("FactionHegemontRankWindow") != null));
 		}
 
 		// The audit tab lists the applications; accepting one asks for the list again.
