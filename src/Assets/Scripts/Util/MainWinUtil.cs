@@ -23,6 +23,7 @@ namespace AssemblyCSharp
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
+		public static bool isOpenMallGift = false;
 		public static bool isOpenTalisman = false;
 		public static bool isOpenMasterpiece = false;
 		public static bool isOpenArtifact = false;
@@ -45,6 +46,17 @@ namespace AssemblyCSharp
 		private static List<string> iconPanels = new List<string>();
 		// OpenFunction设定的开放状态
 		private static Dictionary<string, bool> openedFunctions = new Dictionary<string, bool>();
+
+		// 屏幕的界面单位尺寸
+		public static float fullScreenWidth
+		{
+			get { return GlobalVar.fullScreenWidth; }
+		}
+
+		public static float fullScreenHeight
+		{
+			get { return GlobalVar.fullScreenHeight; }
+		}
 
 		public static Dictionary<string, object> GetModuleConfig()
 		{

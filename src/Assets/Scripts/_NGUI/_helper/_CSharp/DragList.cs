@@ -101,10 +101,10 @@ namespace AssemblyCSharp
 			}
 		}
 
-		// 拖动的面板 (其 gameObject 可弹回原位)
-		public UIDraggablePanel myDragScrollList
+		// 拖动的面板的物体 (可弹回原位、可隐藏)
+		public GameObject myDragScrollList
 		{
-			get { return uiDPanel; }
+			get { return uiDPanel.gameObject; }
 		}
 
 		// 能否拖动
@@ -187,6 +187,15 @@ namespace AssemblyCSharp
 		{
 			uiPanel.transform.localPosition = Vector3.zero;
 			uiPanel.clipOffset = Vector2.zero;
+		}
+
+		// 滚到列表的 v 处(0 开头, 1 末尾)
+		public void setBarValue(float v)
+		{
+			int lines = list.maxPerLine > 0 ? (list.items.Count + list.maxPerLine - 1) / list.maxPerLine : 0;
+			float total = lines * (direction == Horizontal ? cellHeight : cellWidth);
+			float d = Mathf.Max(0, total - (direction == Horizontal ? clipRange.w : clipRange.z)) * v;
+			uiPanel.transform.localPosition = direction == Horizontal ? new Vector3(0, d, 0) : new Vector3(-d, 0, 0);
 		}
 
 		public void setBarVisible(bool v)
