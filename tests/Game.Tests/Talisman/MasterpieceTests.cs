@@ -19,6 +19,7 @@ namespace Game.Tests.Talisman
 			AppFacade.getInstance().RegisterProxy(new MasterpieceProxy());
 			PlayerData.getInstance().data.lvl = 10;
 			PlayerData.getInstance().data.sceneId = 10100;
+			PlayerData.getInstance().data.moneyData = new MoneyVO();	// no copper: the gold asked covers it too
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TopRightPanel(MainPanel.topRight);
 		}

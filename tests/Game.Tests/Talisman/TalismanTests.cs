@@ -22,6 +22,7 @@ namespace Game.Tests.Talisman
 			AppFacade.getInstance().RegisterProxy(new TalismanSoulProxy());
 			PlayerData.getInstance().data.lvl = 10;
 			PlayerData.getInstance().data.sceneId = 10100;
+			PlayerData.getInstance().data.moneyData = new MoneyVO();	// no copper: the gold asked covers it too
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TopRightPanel(MainPanel.topRight);
 		}
