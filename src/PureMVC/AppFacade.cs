@@ -36,6 +36,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new FuBenProxy());
+			RegisterProxy(new FuBenTeamProxy());
+			RegisterProxy(new MagicTowerProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -83,6 +86,40 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 副本
+			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
+			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sTurnCard", typeof(FuBenCommand));
+			RegisterCommand("sFubenList", typeof(FuBenCommand));
+			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
+			RegisterCommand("sFubenZhanyao", typeof(FuBenCommand));
+			RegisterCommand("sZhayaoAwardInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sFubenAddTimes", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenStrength", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStart", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
+			// 组队副本
+			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenSwitch", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInto", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenPrepare", typeof(FuBenTeamCommand));
+			RegisterCommand("sExitTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamerCloseWindow", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruit", typeof(FuBenTeamCommand));
+			RegisterCommand("sInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sApplyToTeam", typeof(FuBenTeamCommand));
+			// 镇魔塔
+			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
+			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
 		}
 	}
 }

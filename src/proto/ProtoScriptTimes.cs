@@ -10,5 +10,7 @@ namespace Proto
 		public int script_sort;
 		[ProtoMember(2)]
 		public int left_times;
+		[ProtoMember(3)]
+		public int left_buy_times;
 	}
 }

@@ -33,6 +33,10 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "fuBenTeam", typeof(FuBenTeamWindow) },
+			{ "fuBenRecruitAvatar", typeof(RecruitAvatarWindow) },
+			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
+			{ "MagicTower", typeof(MagicTowerWindow) },
 		};
 
 		private static ShowWin instance;

@@ -29,7 +29,7 @@ public class MagicTowerWindow : Window
 		btnRight = UICreate.createButton(content, ">", 460, -40, 50, 50, 22);
 		btnRight.name = "btnRight";
 		btnRight.onClick = onRight;
-		btnTeam = UICreate.createButton(content, LanUtil.getValue("102606"), 250, -300, 128, 54, 22);
+		btnTeam = UICreate.createButton(content, "组队挑战", 250, -300, 128, 54, 22);
 		btnTeam.name = "btnTeam";
 		btnTeam.onClick = onTeam;
 

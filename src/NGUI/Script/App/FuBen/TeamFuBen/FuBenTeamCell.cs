@@ -24,6 +24,7 @@ namespace AssemblyCSharp
 
         private UIAtlas atlas;
         private TeamMemVo myData;
+        private ProtoFBUseTimes leftTimes;
         protected override void createChildren()
         {
 
@@ -85,6 +86,8 @@ namespace AssemblyCSharp
 
             if (isSetValue)
                 setData(objData);
+            if (leftTimes != null)
+                setLeftTimes(leftTimes);
         }
 
         private bool isSetValue = false;
@@ -192,6 +195,7 @@ namespace AssemblyCSharp
         /// </summary>
         public void setLeftTimes(Proto.ProtoFBUseTimes data)
         {
+            leftTimes = data;
             if(lblTime != null)
                 lblTime.text = string.Format(LanUtil.getValue("102609"), data.use_times, 1);
 
