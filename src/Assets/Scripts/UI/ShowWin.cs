@@ -37,6 +37,7 @@ namespace AssemblyCSharp
 			{ "fuBenRecruitAvatar", typeof(RecruitAvatarWindow) },
 			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
 			{ "MagicTower", typeof(MagicTowerWindow) },
+			{ "fuBenList", typeof(FuBenListWindow) },
 		};
 
 		private static ShowWin instance;
