@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new MailProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -120,6 +121,13 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// 邮件
+			RegisterCommand("sMailList", typeof(MailCommand));
+			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
+			RegisterCommand("sSubmitAttachment", typeof(MailCommand));
+			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
+			RegisterCommand("sDeleteMail", typeof(MailCommand));
+			RegisterCommand("sSendMail", typeof(MailCommand));
 		}
 	}
 }
