@@ -101,6 +101,8 @@ namespace AssemblyCSharp
 			RegisterCommand("sBuyFubenStrength", typeof(FuBenCommand));
 			RegisterCommand("sDramaFubenStart", typeof(FuBenCommand));
 			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
+			RegisterCommand("sFubenReveiveInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenBuyUse", typeof(FuBenCommand));
 			// 组队副本
 			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));

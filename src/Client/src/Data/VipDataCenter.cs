@@ -4,7 +4,7 @@ using AssemblyCSharp;
 using Proto;
 public class VipDataCenter
 {
-    public static VipInfoVO vipInfo;
+    public static VipInfoVO vipInfo = new VipInfoVO();
     
     /// <summary>
     /// 当前使用的豪侠类型

@@ -49,6 +49,12 @@ public class FuBenCommand : SimpleCommand
 		case "sBuyFubenStrength":
 			proxy.sBuyFubenStrength((int)b);
 			break;
+		case "sFubenReveiveInfo":
+			proxy.sFubenReveiveInfo((int)b);
+			break;
+		case "sFubenBuyUse":
+			proxy.sFubenBuyUse((int)b);
+			break;
 		case "sDramaFubenStart":
 			proxy.sDramaFubenStart((int)b);
 			break;

@@ -44,6 +44,11 @@ public class FuBenProxy : Proxy
 		MsgUtil.addEventListener("50400908", rFubenAddTimes);
 		MsgUtil.addEventListener("50400911", rBuyFubenTime);
 		MsgUtil.addEventListener("50400914", rDramaFubenStep);
+		MsgUtil.addEventListener("50400916", rFubenReveiveInfo);
+		MsgUtil.addEventListener("80200107", rPlayerDead);
+		MsgUtil.addEventListener("50200107", rPlayerRevive);
+		MsgUtil.addEventListener("80401102", rKilled);
+		MsgUtil.addEventListener("80400232", rDeadDrop);
 	}
 
 	private static T body<T>(object evt) where T : class
@@ -299,6 +304,68 @@ public class FuBenProxy : Proxy
 			fuben["left_buy_times"] = msg.left_buy_times;
 		}
 		SendNotification("rFubenList", list);
+	}
+	#endregion
+
+	#region 死亡与复活
+	// 角色死亡：副本里用副本的死亡窗口（可原地复活），别处回复活点
+	private void rPlayerDead(object evt)
+	{
+		Proto80200107 msg = body<Proto80200107>(evt);
+		GlobalVar.player.isDead = true;
+		if (FuBenUtil.isFuben())
+			PlayerDeadWindow3.getInstance().showWindow(msg.relive_time, msg.relive_type);
+		else
+			PlayerDeadWindow.getInstance().showWindow(msg.relive_time);
+	}
+
+	private void rPlayerRevive(object evt)
+	{
+		if (!ok(evt))
+			return;
+		GlobalVar.player.isDead = false;
+		if (PlayerDeadWindow.instance != null)
+			PlayerDeadWindow.instance.destroy();
+		if (PlayerDeadWindow3.instance != null)
+			PlayerDeadWindow3.instance.destroy();
+	}
+
+	private void rKilled(object evt)
+	{
+		Proto80401102 msg = body<Proto80401102>(evt);
+		if (PlayerDeadWindow3.instance != null)
+			PlayerDeadWindow3.instance.setKilledData(msg);
+		else
+			PlayerDeadWindow3.killedData = msg;
+	}
+
+	private void rDeadDrop(object evt)
+	{
+		Proto80400232 msg = body<Proto80400232>(evt);
+		if (PlayerDeadWindow3.instance != null)
+			PlayerDeadWindow3.instance.setDropData(msg);
+		else
+			PlayerDeadWindow3.dropData = msg;
+	}
+
+	public void sFubenReveiveInfo(int type)
+	{
+		Proto10400916 msg = new Proto10400916();
+		msg.type = type;
+		con.sendMsg<Proto10400916>(msg);
+	}
+
+	private void rFubenReveiveInfo(object evt)
+	{
+		if (ok(evt) && PlayerDeadWindow3.instance != null)
+			PlayerDeadWindow3.instance.setData(body<Proto50400916>(evt));
+	}
+
+	public void sFubenBuyUse(int type)
+	{
+		Proto10400907 msg = new Proto10400907();
+		msg.type = type;
+		con.sendMsg<Proto10400907>(msg);
 	}
 	#endregion
 

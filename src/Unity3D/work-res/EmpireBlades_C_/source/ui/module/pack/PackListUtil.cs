@@ -147,6 +147,6 @@ public class PackListUtil
 			}
 			info.counts += vo.counts;
 		}
-		return info;
+		return info ?? new PackInfoVO();	// 没有时数量为 0，调用处都直接读 counts
 	}
 }
