@@ -241,7 +241,7 @@ public class FuBenProxy : Proxy
 		string items = "";
 		foreach (ProtoItem item in body<Proto50400905>(evt).item_list)
 			items += ToolUtil.getItemNameWithColor(MoreUtil.PackVo(item.id.ToString())) + "×" + item.amount + " ";
-		OperateAlert.getInstance().show(LanUtil.getValue("108034") + items.Trim());
+		OperateAlert.getInstance().show("扫荡获得：" + items.Trim());
 	}
 	#endregion
 
