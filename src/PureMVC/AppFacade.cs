@@ -37,6 +37,11 @@ namespace AssemblyCSharp
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 			RegisterProxy(new MailProxy());
+			RegisterProxy(new FECarProxy());
+			RegisterProxy(new FERankProxy());
+			RegisterProxy(new FactionProtectProxy());
+			RegisterProxy(new FactionFightingProxy());
+			RegisterProxy(new DeliveryProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -91,6 +96,27 @@ namespace AssemblyCSharp
 			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
 			RegisterCommand("sDeleteMail", typeof(MailCommand));
 			RegisterCommand("sSendMail", typeof(MailCommand));
+			// 阵营商车
+			RegisterCommand("s_FEChooseCar", typeof(FECarCommand));
+			RegisterCommand("s_FECarInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPositionInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPosition", typeof(FECarCommand));
+			RegisterCommand("s_FERankInfo", typeof(FERankCommand));
+			// 仙盟守护
+			RegisterCommand("sFactionProtectWinInfo", typeof(FactionProtectCommand));
+			RegisterCommand("sOpenFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sEnterFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sFactionProtectRank", typeof(FactionProtectCommand));
+			// 天地宝库
+			RegisterCommand("sOpenFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sCloseFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sRegisterFactionFighting", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingPlayerList", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingAward", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingState", typeof(FactionFightingCommand));
+			// 个人运镖
+			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
+			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
 		}
 	}
 }

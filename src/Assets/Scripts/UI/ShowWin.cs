@@ -34,6 +34,13 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "FECarInfoWindow", typeof(FECarInfoWindow) },
+			{ "factionExpressCarWindow", typeof(FECarWindow) },
+			{ "factionExpressRankWindow", typeof(FERankWindow) },
+			{ "factionProtect", typeof(FactionProtectWindow) },
+			{ "factionProtectRank", typeof(FactionProtectRank) },
+			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
+			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 		};
 
 		private static ShowWin instance;

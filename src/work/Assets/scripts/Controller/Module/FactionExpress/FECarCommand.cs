@@ -22,6 +22,11 @@ public class FECarCommand : SimpleCommand
 		case "s_FECarPositionInfo":
 			proxy.sFactionExpressCarInfo ();
 			break;
+		case "s_FECarPosition":
+			FactionExpressUtil.ClickRankRoad = true;
+			FactionExpressUtil.factionName = PlayerData.getInstance ().data.factionVo.name;
+			proxy.sFactionExpressCarInfo ();
+			break;
 		case "s_FactionExpressEnter":
 			proxy.SFactionExpressEnter ();
 			break;

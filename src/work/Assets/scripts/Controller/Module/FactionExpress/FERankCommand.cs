@@ -11,6 +11,9 @@ public class FERankCommand:SimpleCommand
 		if (proxy == null) {
 			proxy = Facade.RetrieveProxy (FERankProxy.NAME) as FERankProxy;
 		}
+		if (notification.Name == "s_FERankInfo") {
+			proxy.sFERankInfo ((int)notification.Body);
+		}
 
 	}
 }
