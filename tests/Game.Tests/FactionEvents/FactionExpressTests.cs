@@ -1,0 +1,102 @@
+using System;
+using AssemblyCSharp;
+using Game.Tests.Support;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.FactionEvents
+{
+	[Collection("Engine")]
+	public class FactionExpressTests : IDisposable
+	{
+		const string Win = "FECarInfoWindow/content/";
+		const string List = Win + "dragList/panel/list/";
+		readonly GameServers servers = new GameServers();
+
+		public FactionExpressTests()
+		{
+			servers.Connect();
+			// the reset took the proxies' reply listeners: register them again, as at start-up
+			AppFacade.getInstance().RegisterProxy(new FECarProxy());
+			AppFacade.getInstance().RegisterProxy(new FERankProxy());
+			PlayerData.getInstance().data.factionVo = new FactionVo { name = "逍遥阁" };
+			FactionExpressUtil.currPage = 1;
+		}
+
+		public void Dispose()
+		{
+			PopupUtil.closeAllWin();
+			servers.Dispose();
+		}
+
+		// the faction hall's express icon opens the info window, which asks the rank's first page
+		static void Open()
+		{
+			GameObject tab = new GameObject("hall");
+			tab.transform.parent = DataUtils.getWindowUIGo.transform;
+			tab.AddComponent<HallPanel>();
+			GameServers.RunFrames(3);
+			Taps.Click("hall/factionExpress");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(List + "item2/nameLabel") == "天音寺"));
+		}
+
+		// The info list: rank, faction, resources, the own faction in green, and the time left of the running activity.
+		[Fact]
+		public void ExpressIconListsTheFactionsByResources()
+		{
+			Open();
+			Assert.Equal("剩余时间：20:00", Taps.Text(Win + "TimeLal"));
+			Assert.Equal("1", Taps.Text(List + "item0/hangLabel"));
+			Assert.Equal("青云门", Taps.Text(List + "item0/nameLabel"));
+			Assert.Equal("8600", Taps.Text(List + "item0/pointLabel"));
+			Assert.Equal(Color.green, Taps.Find(List + "item1/nameLabel").GetComponent<UILabel>().color);
+			Assert.Equal(Color.white, Taps.Find(List + "item0/nameLabel").GetComponent<UILabel>().color);
+		}
+
+		// A drag past the end asks the next page and adds it; past the last page it only tells so.
+		[Fact]
+		public void DragAddsTheNextPageUntilTheLast()
+		{
+			Open();
+			servers.Reply(10400322, "[{\"id\": 50400322, \"body\": {\"1\": 2, \"2\": 2, \"3\": 1200, \"4\": [{\"1\": 4, \"2\": \"鬼王宗\", \"3\": 900}]}}]");
+			Player.Program.Run("drag " + List + "item7 0 300");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(List + "item8/nameLabel") == "鬼王宗"));
+			Player.Program.Run("drag " + List + "item8 0 300");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]没有找到符合条件的物品[-]"));
+		}
+
+		// Before the activity opens the window shows its opening times from the config.
+		[Fact]
+		public void ClosedActivityShowsItsOpeningTimes()
+		{
+			servers.Reply(10400322, "[{\"id\": 50400322, \"body\": {\"1\": 1, \"2\": 1, \"3\": 0, \"4\": [{\"1\": 1, \"2\": \"青云门\", \"3\": 0}]}}]");
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FECarInfoWindow"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "TimeLal") == "活动未开启，开启时间：19:00-19:30\n21:00-21:30\n"));
+		}
+
+		// The rank the server pushes when the activity ends opens the rank window: rank, faction, score, award.
+		[Fact]
+		public void EndRankPushOpensTheRankWindow()
+		{
+			servers.Reply(10400322, "[{\"id\": 50400322, \"body\": {\"1\": 1, \"2\": 1}}, {\"id\": 80400365, \"body\": {\"1\": ["
+				+ "{\"1\": 1, \"2\": \"青云门\", \"5\": 8600, \"6\": 3000}, {\"1\": 2, \"2\": \"逍遥阁\", \"5\": 7400, \"6\": 2000}]}}]");
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("FECarInfoWindow"));
+			const string Rank = "factionExpressRankWindow/content/FERankRooView/dragList/panel/list/";
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Rank + "item1/NameLabel") == "逍遥阁"));
+			Assert.Equal("1", Taps.Text(Rank + "item0/IndexLabel"));
+			Assert.Equal("8600", Taps.Text(Rank + "item0/ScoreLabel"));
+			Assert.Equal("3000", Taps.Text(Rank + "item0/AwardLabel"));
+		}
+
+		// The find button walks the player to the own faction's car, at the position the server gives.
+		[Fact]
+		public void FindWalksToTheOwnFactionsCar()
+		{
+			GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
+			Open();
+			Taps.ClickText("寻找商车", "FECarInfoWindow");
+			Assert.True(GameServers.RunUntil(() => GlobalVar.player.targetPoint == new Vector2(3200, 5400)));
+			Assert.False(FactionExpressUtil.ClickRankRoad);
+		}
+	}
+}
