@@ -45,6 +45,13 @@ namespace AssemblyCSharp
 			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
 			{ "MagicTower", typeof(MagicTowerWindow) },
 			{ "fuBenList", typeof(FuBenListWindow) },
+			{ "FECarInfoWindow", typeof(FECarInfoWindow) },
+			{ "factionExpressCarWindow", typeof(FECarWindow) },
+			{ "factionExpressRankWindow", typeof(FERankWindow) },
+			{ "factionProtect", typeof(FactionProtectWindow) },
+			{ "factionProtectRank", typeof(FactionProtectRank) },
+			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
+			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 		};
 
 		private static ShowWin instance;
