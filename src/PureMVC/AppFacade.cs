@@ -39,7 +39,15 @@ namespace AssemblyCSharp
 			RegisterProxy(new TalismanUpgradeProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
+			RegisterProxy(new FuBenProxy());
+			RegisterProxy(new FuBenTeamProxy());
+			RegisterProxy(new MagicTowerProxy());
 			RegisterProxy(new MailProxy());
+			RegisterProxy(new FECarProxy());
+			RegisterProxy(new FERankProxy());
+			RegisterProxy(new FactionProtectProxy());
+			RegisterProxy(new FactionFightingProxy());
+			RegisterProxy(new DeliveryProxy());
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
@@ -124,6 +132,42 @@ namespace AssemblyCSharp
 			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
 			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
 			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
+			// 副本
+			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
+			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sTurnCard", typeof(FuBenCommand));
+			RegisterCommand("sFubenList", typeof(FuBenCommand));
+			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
+			RegisterCommand("sFubenZhanyao", typeof(FuBenCommand));
+			RegisterCommand("sZhayaoAwardInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sFubenAddTimes", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenStrength", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStart", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
+			RegisterCommand("sFubenReveiveInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenBuyUse", typeof(FuBenCommand));
+			// 组队副本
+			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenSwitch", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInto", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenPrepare", typeof(FuBenTeamCommand));
+			RegisterCommand("sExitTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamerCloseWindow", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruit", typeof(FuBenTeamCommand));
+			RegisterCommand("sInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sApplyToTeam", typeof(FuBenTeamCommand));
+			// 镇魔塔
+			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
+			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
@@ -131,6 +175,27 @@ namespace AssemblyCSharp
 			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
 			RegisterCommand("sDeleteMail", typeof(MailCommand));
 			RegisterCommand("sSendMail", typeof(MailCommand));
+			// 阵营商车
+			RegisterCommand("s_FEChooseCar", typeof(FECarCommand));
+			RegisterCommand("s_FECarInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPositionInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPosition", typeof(FECarCommand));
+			RegisterCommand("s_FERankInfo", typeof(FERankCommand));
+			// 仙盟守护
+			RegisterCommand("sFactionProtectWinInfo", typeof(FactionProtectCommand));
+			RegisterCommand("sOpenFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sEnterFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sFactionProtectRank", typeof(FactionProtectCommand));
+			// 天地宝库
+			RegisterCommand("sOpenFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sCloseFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sRegisterFactionFighting", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingPlayerList", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingAward", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingState", typeof(FactionFightingCommand));
+			// 个人运镖
+			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
+			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
 		}
 	}
 }

@@ -43,6 +43,18 @@ namespace AssemblyCSharp
 			{ "TalismanUpgrade", typeof(TalismanUpgradeWindow) },
 			{ "TalismanSoul", typeof(TalismanSoulWindow) },
 			{ "Masterpiece", typeof(MasterpieceWindow) },
+			{ "fuBenTeam", typeof(FuBenTeamWindow) },
+			{ "fuBenRecruitAvatar", typeof(RecruitAvatarWindow) },
+			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
+			{ "MagicTower", typeof(MagicTowerWindow) },
+			{ "fuBenList", typeof(FuBenListWindow) },
+			{ "FECarInfoWindow", typeof(FECarInfoWindow) },
+			{ "factionExpressCarWindow", typeof(FECarWindow) },
+			{ "factionExpressRankWindow", typeof(FERankWindow) },
+			{ "factionProtect", typeof(FactionProtectWindow) },
+			{ "factionProtectRank", typeof(FactionProtectRank) },
+			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
+			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 		};
 
 		private static ShowWin instance;
