@@ -100,6 +100,18 @@ namespace Game.Tests.Pack
 			Assert.True(GameServers.RunUntil(() => Taps.Find("NormalItem") == null));
 		}
 
+		// A keepsake (as the marriage panel opens it) shows its three attributes instead of the item's text.
+		[Fact]
+		public void ItemDetailOfAKeepsakeShowsItsAttributes()
+		{
+			ItemDetailUtil.openDetail(12, new KeepsakeVO("120", "45", "30", MoreUtil.PackVo("110020001")));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("NormalItem/defence") == "防御：120"));
+			Assert.Equal("韧性：45", Taps.Text("NormalItem/tenacity"));
+			Assert.Equal("闪避：30", Taps.Text("NormalItem/dodge"));
+			Assert.Equal("定情信物，夫妻共同持有", Taps.Text("NormalItem/itemDesText"));
+			Assert.Null(Taps.Find("itemDetail/onUseBtn"));
+		}
+
 		[Fact]
 		public void ItemDetailOfEquipmentOffersToWearIt()
 		{

@@ -3,5 +3,4 @@
 /// </summary>
 public class PetSkillFuseVO
 {
-	public Proto.ProtoBeastSkill skill;
 }

@@ -159,7 +159,8 @@ public class PackProxy : Proxy
 		}
 	}
 
-	private static List<PackUpdateVO> toUpdateList(int packType, List<ProtoItem> items)
+	// 服务器的物品 -> 格子更新(仓库也用)
+	public static List<PackUpdateVO> toUpdateList(int packType, List<ProtoItem> items)
 	{
 		List<PackUpdateVO> list = new List<PackUpdateVO>();
 		foreach (ProtoItem item in items)
@@ -167,7 +168,7 @@ public class PackProxy : Proxy
 		return list;
 	}
 
-	private static PackUpdateVO toUpdateVO(int packType, ProtoItem item)
+	public static PackUpdateVO toUpdateVO(int packType, ProtoItem item)
 	{
 		return new PackUpdateVO(packType, item.index, item.id.ToString(), item.amount, item.bind);
 	}

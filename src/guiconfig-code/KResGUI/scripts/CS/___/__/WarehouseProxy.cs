@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 using PureMVC.Patterns;
@@ -31,7 +30,7 @@ public class WarehouseProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() != 0)
 			return;
 		Proto50100311 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100311)) as Proto50100311;
-		WarehouseUtil.setItems(msg.open_count, toUpdateList(msg.item_list));
+		WarehouseUtil.setItems(msg.open_count, PackProxy.toUpdateList(PACK_TYPE, msg.item_list));
 		SendNotification("rWarehouseInfo");
 	}
 
@@ -59,7 +58,7 @@ public class WarehouseProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() != 0)
 			return;
 		Proto50100314 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100314)) as Proto50100314;
-		WarehouseUtil.setItems(msg.open_count, toUpdateList(msg.item_list));
+		WarehouseUtil.setItems(msg.open_count, PackProxy.toUpdateList(PACK_TYPE, msg.item_list));
 		SendNotification("rWarehouseInfo");
 	}
 
@@ -90,16 +89,8 @@ public class WarehouseProxy : Proxy
 			if (u.action == 2)
 				WarehouseUtil.items.Remove(u.item.index);
 			else
-				WarehouseUtil.items[u.item.index] = PackListUtil.toVo(new PackUpdateVO(PACK_TYPE, u.item.index, u.item.id.ToString(), u.item.amount, u.item.bind));
+				WarehouseUtil.items[u.item.index] = PackListUtil.toVo(PackProxy.toUpdateVO(PACK_TYPE, u.item));
 		}
 		SendNotification("rWarehouseInfo");
-	}
-
-	private static List<PackUpdateVO> toUpdateList(List<ProtoItem> items)
-	{
-		List<PackUpdateVO> list = new List<PackUpdateVO>();
-		foreach (ProtoItem item in items)
-			list.Add(new PackUpdateVO(PACK_TYPE, item.index, item.id.ToString(), item.amount, item.bind));
-		return list;
 	}
 }
