@@ -19,7 +19,7 @@ public class BattleMode
 
 	public void ShowNewbie()
 	{
-		OperateAlert.getInstance().show(LanUtil.getValue("110468"));
+		OperateAlert.getInstance().show("战斗模式已开启");
 		VoidCallback cb = NewBieUtil.callBack;
 		if (cb != null)
 			cb();
