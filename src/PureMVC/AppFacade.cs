@@ -35,6 +35,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new PeakVSProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -57,6 +58,30 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 巅峰之战
+			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
+			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCreateTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakJoinTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakRequestList", typeof(PeakVSCommand));
+			RegisterCommand("rPeakResponseRequest", typeof(PeakVSCommand));
+			RegisterCommand("sPeakKickedTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakAssignTeamer", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDivisionInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakResponseInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDissolutionTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakExitTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakWorthRank", typeof(PeakVSCommand));
+			RegisterCommand("sPeakVsSchemeList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyRecord", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBidList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBid", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyBidInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCombatResult", typeof(PeakVSCommand));
 		}
 	}
 }

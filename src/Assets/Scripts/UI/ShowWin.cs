@@ -27,6 +27,18 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			//TMP{ "peakVS", typeof(PeakVSWindow) },
+			{ "peakVsCreateTeam", typeof(PeakCreateTeamWindow) },
+			//TMP{ "peakVsJoinTeam", typeof(PeakJoinTeamWindow) },
+			{ "peakVsRequest", typeof(PeakVsRequestWindow) },
+			{ "peakVsTeamInfo", typeof(PeakVsTeamInfoWindow) },
+			//TMP{ "peakVsRecord", typeof(PeakVsRecordWindow) },
+			//TMP{ "peakVsRank", typeof(PeakVsRankWindow) },
+			{ "peakVsMyBid", typeof(PeakVsMyBidWindow) },
+			{ "peakVsBid", typeof(PeakBidWindow) },
+			{ "peakVsState", typeof(PeakVsStateWindow) },
+			{ "peakVsResult", typeof(PeakVsResultWindow) },
+			{ "peakVsCombat", typeof(PeakVsCombatWindow) },
 		};
 
 		private static ShowWin instance;

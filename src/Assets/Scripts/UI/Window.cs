@@ -22,6 +22,8 @@ public class Window:Popup{
     //背景和顶框的另一名字
     protected UISlicedSprite er { get { return bgSprite; } }
     protected UISprite casingsTop { get { return titleSprite; } }
+    protected UISlicedSprite dragPanel { get { return bgSprite; } }
+    protected UISlicedSprite bgCollider { get { return bgSprite; } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;
         isModel = false;

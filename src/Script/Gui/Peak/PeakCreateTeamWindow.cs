@@ -20,7 +20,7 @@ public class PeakCreateTeamWindow : Window
     {
         this.setSize(485, 315);
         this.setBGStyle("cellbg1");
-        this.gameObject.GetComponent<UIPanel>().depth = -1;
+        this.gameObject.AddComponent<UIPanel>().depth = -1;
         //底板
         UICreate.creategroupSprite(content, "defaultBaseboard7", 242, -104, 458, 183, 1, 2);
         //标题

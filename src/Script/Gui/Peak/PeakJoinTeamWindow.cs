@@ -20,7 +20,7 @@ public class PeakJoinTeamWindow : Window
     private void initUI()
     {
         this.setSize(689, 449);
-        this.gameObject.GetComponent<UIPanel>().depth = -1;
+        this.gameObject.AddComponent<UIPanel>().depth = -1;
         this.setBGStyle("cellbg1");
 
         //大图片底板

@@ -34,7 +34,7 @@ public class PeakMemberResultCell : MonoBehaviour
         }
         else
         {
-            teamIcon = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (PeakVSData.combatResultData.win_team_icon + 1), "uiatlas"), 0, 0, 1, 1);
+            teamIcon = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (PeakVSData.combatResultData.loss_team_icon + 1), "uiatlas"), 0, 0, 1, 1);
             teamIcon.depth = 2;
             lblName = UICreate.createNormalLabel(this.gameObject, "战队:" + PeakVSData.combatResultData.loss_team_name, 55, 44, 200, 30, 20);
             lblBattle = UICreate.createNormalLabel(this.gameObject, "平均战力:" + PeakVSData.combatResultData.loss_team_force, 55, 20, 200, 30, 20);

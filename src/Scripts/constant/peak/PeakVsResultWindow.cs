@@ -127,7 +127,7 @@ public class PeakVsResultWindow : Window {
 
 	public override void destroy ()
 	{
-		LoadManager.getInstance().RemoveResourceNow(UrlManager.ModelPath("peakVS", "uiatlas"));
+		LoadManager.getInstance().removeResource(UrlManager.ModelPath("peakVS", "uiatlas"));
 		base.destroy ();
 		PeakVSData.result = 0;
 		PeakVSData.combatResultData = null;

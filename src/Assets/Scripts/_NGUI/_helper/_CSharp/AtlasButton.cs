@@ -23,6 +23,13 @@ public class AtlasButton : MonoBehaviour
 		set { getBg().Url = value; }
 	}
 
+	// 点击回调
+	public UIEventListener.VoidDelegate onClick
+	{
+		get { return UIEventListener.Get(gameObject).onClick; }
+		set { UIEventListener.Get(gameObject).onClick = value; }
+	}
+
 	public void setSize(int w, int h)
 	{
 		getBg().SetDimensions(w, h);

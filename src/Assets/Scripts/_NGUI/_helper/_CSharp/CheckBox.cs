@@ -21,6 +21,7 @@ public class CheckBox : MonoBehaviour
 	private bool _selected = false;
 	private bool isGray = false;
 	private Color labelColor = Color.white;
+	private UILabel.Effect? labelEffect;		// 没设时用文字的默认效果
 	private int textW = 100;
 	private int textH = 30;
 	private const int boxSize = 30;
@@ -94,6 +95,13 @@ public class CheckBox : MonoBehaviour
 			changeState();
 	}
 
+	public void setLabelEffect(UILabel.Effect effect)
+	{
+		labelEffect = effect;
+		if (label != null)
+			changeState();
+	}
+
 	public void SetGray(bool gray)
 	{
 		isGray = gray;
@@ -121,6 +129,8 @@ public class CheckBox : MonoBehaviour
 		label.fontSize = fontSize;
 		label.SetDimensions(textW, textH);
 		label.color = isGray ? Color.gray : labelColor;
+		if (labelEffect.HasValue)
+			label.effectStyle = labelEffect.Value;
 		box.color = isGray ? new Color(0, 1, 1, 1) : Color.white;
 		int w = boxSize + 5 + (int)label.printedSize.x;
 		collider.center = new Vector3(w / 2 - boxSize / 2, 0, 0);

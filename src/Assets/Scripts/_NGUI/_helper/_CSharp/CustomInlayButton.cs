@@ -147,6 +147,7 @@ namespace AssemblyCSharp
 		public int depth
 		{
 			get { return _depth; }
+			set { setDepth(value); }
 		}
 
 		public void setDepth(int d)

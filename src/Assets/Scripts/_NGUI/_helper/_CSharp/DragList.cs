@@ -110,6 +110,13 @@ namespace AssemblyCSharp
 			list.colliderOffset = new Vector2(x, y);
 		}
 
+		// 换可视区域
+		public void updateClipRange(Vector4 range)
+		{
+			clipRange = range;
+			uiPanel.baseClipRegion = range;
+		}
+
 		public void setLocation(float x, float y, float z = 0)
 		{
 			gameObject.transform.localPosition = new Vector3(x, y, z);

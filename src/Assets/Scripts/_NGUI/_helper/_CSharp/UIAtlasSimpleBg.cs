@@ -68,6 +68,11 @@ public class UIAtlasSimpleBg : UISprite
 		SetDimensions(w, h);
 	}
 
+	public void SetLocScale(float x, float y, float z)
+	{
+		transform.localScale = new Vector3(x, y, z);
+	}
+
 	public void setPivot(UIWidget.Pivot p)
 	{
 		pivot = p;

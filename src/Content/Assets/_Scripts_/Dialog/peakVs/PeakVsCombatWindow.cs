@@ -99,7 +99,7 @@ public class PeakVsCombatWindow : Window {
     }
 
     public override void destroy() {
-        LoadManager.getInstance().RemoveResourceNow(UrlManager.ModelPath("peakVS", "uiatlas"));
+        LoadManager.getInstance().removeResource(UrlManager.ModelPath("peakVS", "uiatlas"));
         base.destroy();
         PeakVSData.pairData = null;
     }

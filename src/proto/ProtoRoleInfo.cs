@@ -1,0 +1,18 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	// 我的战队队员
+	[ProtoContract]
+	public class ProtoRoleInfo
+	{
+		[ProtoMember(1)]
+		public long role_id;
+		[ProtoMember(2)]
+		public string role_name;
+		[ProtoMember(3)]
+		public int role_level;
+		[ProtoMember(4)]
+		public int role_force;			//战力
+	}
+}
