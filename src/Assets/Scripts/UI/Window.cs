@@ -24,6 +24,8 @@ public class Window:Popup{
     protected UISprite casingsTop { get { return titleSprite; } }
     protected UISlicedSprite dragPanel { get { return bgSprite; } }
     protected UISlicedSprite bgCollider { get { return bgSprite; } }
+    protected UISlicedSprite background { get { return bgSprite; } }
+    protected UILabel et { get { return titlelabel; } set { titlelabel = value; } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;
         isModel = false;

@@ -29,6 +29,8 @@ namespace AssemblyCSharp
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
 		public static bool isOpenRank = false;
+		public static bool isOpenStrength = false;	//好友体力
+		public static bool isOpenMail = true;		// 玩家之间写信、回信
 
 		// 当前与上一个经验栏窗口
 		public static string windowName = "";
@@ -43,6 +45,17 @@ namespace AssemblyCSharp
 		private static List<string> iconPanels = new List<string>();
 		// OpenFunction设定的开放状态
 		private static Dictionary<string, bool> openedFunctions = new Dictionary<string, bool>();
+
+		// 屏幕的界面单位尺寸
+		public static float fullScreenWidth
+		{
+			get { return GlobalVar.fullScreenWidth; }
+		}
+
+		public static float fullScreenHeight
+		{
+			get { return GlobalVar.fullScreenHeight; }
+		}
 
 		public static Dictionary<string, object> GetModuleConfig()
 		{

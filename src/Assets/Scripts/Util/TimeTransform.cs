@@ -15,6 +15,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒)转成MM-dd HH:mm
+	/// </summary>
+	public string transSeconds2(long tick)
+	{
+		return transSeconds13(tick, "MM-dd HH:mm");
+	}
+
+	/// <summary>
 	/// 剩余时间:X时Y分(showUnit为假时HH:mm)
 	/// </summary>
 	public string transSeconds3(long seconds, bool showUnit)
@@ -23,6 +31,17 @@ public class TimeTransform
 		if (showUnit)
 			return seconds / 3600 + LanUtil.getValue(110366) + seconds / 60 % 60 + LanUtil.getValue(110367);
 		return string.Format("{0:D2}:{1:D2}", seconds / 3600, seconds / 60 % 60);
+	}
+
+	/// <summary>
+	/// 剩余时间:X天Y时,不足一天时X时Y分
+	/// </summary>
+	public string transTimeLeft(long seconds)
+	{
+		seconds = Math.Max(seconds, 0);
+		if (seconds >= 86400)
+			return seconds / 86400 + LanUtil.getValue(110365) + seconds / 3600 % 24 + LanUtil.getValue(110366);
+		return transSeconds3(seconds, true);
 	}
 
 	/// <summary>
@@ -57,5 +76,13 @@ public class TimeTransform
 	public string transSeconds13(long tick, string format)
 	{
 		return DateTimeOffset.FromUnixTimeSeconds(tick).LocalDateTime.ToString(format);
+	}
+
+	/// <summary>
+	/// 时间戳(秒)的文字转成yyyy-MM-dd HH:mm
+	/// </summary>
+	public static string GetNoralTime(string tick)
+	{
+		return getInstance().transSeconds10(long.Parse(tick));
 	}
 }
