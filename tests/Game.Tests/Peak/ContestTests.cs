@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
 using Xunit;
@@ -9,6 +10,44 @@ namespace Game.Tests.Peak
 	public class ContestTests : PeakTest
 	{
 		const string Bid = "peakVsBid/content";
+		const string Main = "peakVS/content";
+
+		[Fact]
+		public void OtherTeamsListAndOneIsLookedInto()
+		{
+			OpenFromHud();
+			Tap("其他战队", Main);
+			Assert.True(Shows("list/item1", "问鼎"));
+			Assert.True(Shows("list/item0", "双线1服"));
+			Tap("查看", "list/item0");
+			Assert.True(Shows("peakVsTeamInfo/content", "战队名称:凌云阁"));
+			Assert.True(Shows("peakVsTeamInfo/content", "名称:云中君"));
+			Assert.True(Shows("peakVsTeamInfo/content", "名称:寒霜"));
+		}
+
+		[Fact]
+		public void SchemeListsTheMatchesAFinishedOneShowsItsGamesAnOpenOneTakesBids()
+		{
+			Heard heard = Hear("sPeakTeamInfo", "sPeakBidList", "sPeakCombatResult");
+			OpenFromHud();
+			Tap("晋级赛程", Main);
+			Assert.True(Shows(Main + "/scheme/scheme0", "比赛结束"));
+			Assert.True(Shows(Main + "/scheme/scheme1", "逐鹿"));
+			Tap("查看", Main + "/scheme/scheme0");
+			Assert.True(Shows("peakVsState/content", "问鼎"));
+			Assert.True(Shows("list/item0", "比赛结束"));
+			Assert.True(Shows("list/item1", "第3局"));		// the last game first
+			UILabel[] second = Taps.Find("list/item2").GetComponentsInChildren<UILabel>();
+			Assert.Equal(new[] { "第2局", "负", "胜" }, second.Select(l => l.text));
+			Assert.Equal(new List<object> { 4, 2001L, 2002L }, heard.list[0].Body);
+
+			PopupUtil.closeAllWin();
+			OpenFromHud();
+			Tap("晋级赛程", Main);
+			Tap("竞猜", Main + "/scheme/scheme1");
+			Assert.True(Shows(Bid, "100000"));
+			Assert.Equal(new object[] { 2003L, 2004L, 4 }, heard.list.Skip(1).Select(n => n.Body));
+		}
 
 		// The bid window for the 4-team round between 凌云阁 and 问鼎: each side fills from its team's details.
 		void OpenBid()
@@ -55,7 +94,8 @@ namespace Game.Tests.Peak
 		[Fact]
 		public void MyBidsShowEachRoundsBidAndItsOutcome()
 		{
-			Open("peakVsMyBid");
+			OpenFromHud();
+			Tap("我的下注", Main);
 			Assert.True(Shows("list/item0", "下注【凌云阁】50000铜钱,获得50000铜钱"));
 			Assert.True(Shows("list/item1", "下注【问鼎】10000铜钱,损失10000铜钱"));
 			Assert.True(Shows("list/item2", "4强赛"));
@@ -63,17 +103,13 @@ namespace Game.Tests.Peak
 		}
 
 		[Fact]
-		public void CombatResultShowsTheTeamsAndEachGamesWinnerLastFirst()
+		public void RecordOfAKnockedOutTeamSaysSoAndNamesTheFinal()
 		{
-			Open("peakVsState");
-			facade.SendNotification("sPeakCombatResult", new List<object> { 4, 2001L, 2002L });
-			Assert.True(Shows("peakVsState/content", "凌云阁"));
-			Assert.True(Shows("peakVsState/content", "问鼎"));
-			Assert.True(Shows("list/item0", "4强"));
-			Assert.True(Shows("list/item0", "比赛结束"));
-			Assert.True(Shows("list/item1", "第3局"));
-			UILabel[] second = Taps.Find("list/item2").GetComponentsInChildren<UILabel>();
-			Assert.Equal(new[] { "第2局", "负", "胜" }, new[] { second[0].text, second[1].text, second[2].text });
+			servers.Reply(10101520, "[{\"id\": 50101520, \"body\": {\"1\": 1, \"2\": [{\"1\": 2, \"2\": \"凌云阁\", \"3\": 0, \"4\": 2, \"5\": 2}]}}]");
+			Open("peakVsRecord");
+			Assert.True(Shows("list/item0", "冠军赛"));
+			Assert.True(Shows("list/item0", "0:2"));
+			Assert.True(Shows("peakVsRecord/content", "您的战队已被淘汰"));
 		}
 	}
 }

@@ -49,6 +49,14 @@ namespace Game.Tests.Peak
 			return heard;
 		}
 
+		// The contest's icon on the main HUD opens its window (level 30: icons above the player's level stay off).
+		protected void OpenFromHud()
+		{
+			PlayerData.getInstance().data.lvl = 30;
+			new TopRightPanel(MainPanel.topRight);
+			Taps.Click("activityIconPanel/100000044");
+		}
+
 		protected void Open(string window)
 		{
 			facade.SendNotification("menuOpen", new ModuleParam(window));
@@ -73,11 +81,19 @@ namespace Game.Tests.Peak
 		// Whether a label under the object of the path shows the text (waiting for it up to 30 s).
 		protected static bool Shows(string under, string text)
 		{
-			return GameServers.RunUntil(() =>
-			{
-				GameObject root = Taps.Find(under);
-				return root != null && root.GetComponentsInChildren<UILabel>().Any(l => l.gameObject.activeInHierarchy && l.text == text);
-			});
+			return GameServers.RunUntil(() => Has(under, text));
+		}
+
+		// Whether the text has left (waiting for it up to 30 s).
+		protected static bool Gone(string under, string text)
+		{
+			return GameServers.RunUntil(() => !Has(under, text));
+		}
+
+		static bool Has(string under, string text)
+		{
+			GameObject root = Taps.Find(under);
+			return root != null && root.GetComponentsInChildren<UILabel>().Any(l => l.gameObject.activeInHierarchy && l.text == text);
 		}
 	}
 }

@@ -20,21 +20,35 @@ namespace Game.Tests.Peak
 		}
 
 		[Fact]
-		public void EnteringShowsTheMatchDialogAndTheEliminationState()
+		public void EnteringFromMyTeamShowsTheMatchDialogTheEliminationStateAndMyRecord()
 		{
-			PeakVSData.isEnroll = true;
-			PlayerData.getInstance().data.sceneId = 70101;
-			facade.SendNotification("sPeakEnter");		// the shipped replies: entered, the elimination state, the match
+			// signed up, the signing up over: the team's button enters the scene; the shipped replies push the state and the match
+			servers.Reply(10101501, "[{\"id\": 50101501, \"body\": {\"1\": 1, \"2\": \"天下第一\", \"5\": 100001, \"6\": 1, \"7\": 0, \"11\": [{\"1\": 100001, \"2\": \"Hero01\"}]}}]");
+			OpenFromHud();
+			Assert.True(Shows("peakVS/content/myTeam", "进入场景"));
+			PlayerData.getInstance().data.sceneId = 70101;		// where the server moves the team
+			Tap("进入场景", "peakVS/content/myTeam");
 			Assert.True(Shows("peakVsCombat/content", "战队名称:问鼎"));
 			Assert.True(Shows("peakVsCombat/content", "名称:Hero01"));
 			Assert.True(Shows("peakVsCombat/content", "名称:霸刀"));
 			Assert.True(Shows("peakVsCombat/content", "对战战队匹配成功，进入战斗倒计时：[ff0000]9s[-]"));
+			Assert.Null(Taps.Find("peakVS/content"));
 			Assert.True(Shows(Eliminate, "巅峰之战·淘汰赛"));
 			Assert.True(Shows(Eliminate, "输3场即被淘汰"));
 			Assert.True(Shows(Eliminate, "已输场次1/3"));
 			Assert.True(Shows(Eliminate, "剩余战队:24"));
 			Assert.True(Shows(Eliminate, "下轮匹配倒计时:00:29"));
-			Assert.True(Shows("topRight/100000044", "[b]淘汰赛[/b]"));
+
+			Tap("我的战绩", Eliminate);
+			Assert.True(Shows("list/item0", "淘汰赛第1轮"));
+			Assert.True(Shows("list/item0", "2:1"));
+			Assert.True(Shows("list/item1", "负"));
+			Assert.True(Shows("list/item2", "16强赛"));
+			Assert.True(Shows("list/item2", "进行中..."));
+			Assert.DoesNotContain(Taps.Find("peakVsRecord/content").GetComponentsInChildren<UILabel>(), l => l.text == "您的战队已被淘汰");
+
+			Tap("[b]淘汰赛[/b]", "topRight");
+			Assert.True(Shows("peakVS/content/myTeam", "天下第一"));
 		}
 
 		[Fact]
@@ -44,7 +58,8 @@ namespace Game.Tests.Peak
 			Enter(70101, "{\"id\": 80101506, \"body\": {\"1\": 3, \"2\": 3, \"3\": 12}}");
 			Assert.True(Shows(Eliminate, "您的战队已被淘汰"));
 			PlayerData.getInstance().data.sceneId = 10100;
-			Assert.True(GameServers.RunUntil(() => Taps.Find(Eliminate).transform.childCount == 0 && Taps.Find("topRight/100000044") == null));
+			Assert.True(Gone(Eliminate, "巅峰之战·淘汰赛"));
+			Assert.Null(Taps.Find("topRight/100000044"));
 
 			PeakVSData.isEnroll = false;
 			Enter(70101, "{\"id\": 80101506, \"body\": {\"1\": 3, \"2\": 0, \"3\": 12}}");
@@ -62,7 +77,7 @@ namespace Game.Tests.Peak
 			Assert.True(Shows(Promot, left));
 			Assert.True(Shows("topRight/100000045", "[b]晋级赛[/b]"));
 			PlayerData.getInstance().data.sceneId = 10100;
-			Assert.True(GameServers.RunUntil(() => Taps.Find(Promot).transform.childCount == 0));
+			Assert.True(Gone(Promot, "巅峰之战·晋级赛"));
 		}
 
 		[Fact]

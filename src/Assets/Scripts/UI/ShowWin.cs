@@ -40,7 +40,6 @@ namespace AssemblyCSharp
 			{ "peakVsRequest", typeof(PeakVsRequestWindow) },
 			{ "peakVsTeamInfo", typeof(PeakVsTeamInfoWindow) },
 			{ "peakVsRecord", typeof(PeakVsRecordWindow) },
-			//TMP{ "peakVsRank", typeof(PeakVsRankWindow) },
 			{ "peakVsMyBid", typeof(PeakVsMyBidWindow) },
 			{ "peakVsBid", typeof(PeakBidWindow) },
 			{ "peakVsState", typeof(PeakVsStateWindow) },

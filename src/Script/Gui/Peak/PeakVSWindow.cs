@@ -21,6 +21,11 @@ public class PeakVSWindow : Window
         initUI();
         mediator = new PeakVSMediator(this);
         AppFacade.getInstance().RegisterMediator(mediator);
+        Invoke("requestMyTeam", 0);     //面板在下一帧才建好内容，之后再取战队信息
+    }
+
+    private void requestMyTeam()
+    {
         AppFacade.getInstance().SendNotification("sPeakMyTeamInfo");
     }
 
