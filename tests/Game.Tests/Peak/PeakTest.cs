@@ -32,6 +32,7 @@ namespace Game.Tests.Peak
 			MsgUtil.removeAllEventListener();
 			facade.RegisterProxy(new PeakVSProxy());
 			PlayerData.getInstance().data.roleId = 100001;
+			PlayerData.getInstance().data.sceneId = 10100;
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 		}
 
