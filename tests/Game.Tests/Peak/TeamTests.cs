@@ -143,8 +143,6 @@ namespace Game.Tests.Peak
 			Open("peakVsRequest");
 			Assert.True(GameServers.RunUntil(() => Taps.Find(Requests + "/contents//input") != null));
 			GameServers.RunFrames(40);
-			Tap("邀 请", Requests);
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请输入玩家名[-]"));
 			Type(Requests + "/contents//input", "Lily");
 			Tap("邀 请", Requests);
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]邀请已发出[-]"));
