@@ -51,6 +51,13 @@ namespace AssemblyCSharp
 			{ "peakVsState", typeof(PeakVsStateWindow) },
 			{ "peakVsResult", typeof(PeakVsResultWindow) },
 			{ "peakVsCombat", typeof(PeakVsCombatWindow) },
+			{ "FECarInfoWindow", typeof(FECarInfoWindow) },
+			{ "factionExpressCarWindow", typeof(FECarWindow) },
+			{ "factionExpressRankWindow", typeof(FERankWindow) },
+			{ "factionProtect", typeof(FactionProtectWindow) },
+			{ "factionProtectRank", typeof(FactionProtectRank) },
+			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
+			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 		};
 
 		private static ShowWin instance;
