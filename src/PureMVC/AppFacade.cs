@@ -37,6 +37,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 			RegisterProxy(new PeakVSProxy());
+			RegisterProxy(new FuBenProxy());
+			RegisterProxy(new FuBenTeamProxy());
+			RegisterProxy(new MagicTowerProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -138,6 +141,42 @@ namespace AssemblyCSharp
 			RegisterCommand("sPeakBid", typeof(PeakVSCommand));
 			RegisterCommand("sPeakMyBidInfo", typeof(PeakVSCommand));
 			RegisterCommand("sPeakCombatResult", typeof(PeakVSCommand));
+			// 副本
+			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
+			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sTurnCard", typeof(FuBenCommand));
+			RegisterCommand("sFubenList", typeof(FuBenCommand));
+			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
+			RegisterCommand("sFubenZhanyao", typeof(FuBenCommand));
+			RegisterCommand("sZhayaoAwardInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sFubenAddTimes", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenStrength", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStart", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
+			RegisterCommand("sFubenReveiveInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenBuyUse", typeof(FuBenCommand));
+			// 组队副本
+			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenSwitch", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInto", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenPrepare", typeof(FuBenTeamCommand));
+			RegisterCommand("sExitTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamerCloseWindow", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruit", typeof(FuBenTeamCommand));
+			RegisterCommand("sInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sApplyToTeam", typeof(FuBenTeamCommand));
+			// 镇魔塔
+			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
+			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
