@@ -36,7 +36,6 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
-			RegisterProxy(new TalismanUpgradeProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());

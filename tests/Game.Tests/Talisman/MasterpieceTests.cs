@@ -62,11 +62,18 @@ namespace Game.Tests.Talisman
 			Assert.Equal("0/1000", Taps.Text(Panel + "myprogressbar/label"));
 		}
 
-		// The shown look can be worn once reached; a look of a later stage is shown but cannot be worn.
+		// The shown look can be worn once reached (a refusal, by error code, leaves it off); a look of a later stage
+		// is shown but cannot be worn.
 		[Fact]
 		public void WearingTheShownLookAndBrowsingLaterOnes()
 		{
 			Open();
+			servers.Reply(11401709, "[{\"id\": 51401709, \"error\": 2, \"body\": {\"1\": 2}}]");
+			Taps.Click(Model + "mybutton");
+			GameServers.RunFrames(20);
+			Assert.Equal("佩戴", Taps.Text(Model + "mybutton/label"));
+
+			servers.Reply(11401709, "[{\"id\": 51401709, \"body\": {\"1\": 2}}]");
 			Taps.Click(Model + "mybutton");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Model + "mybutton/label") == "卸下"));
 

@@ -17,8 +17,7 @@ namespace Game.Tests.Talisman
 		public TalismanTests()
 		{
 			servers.Connect();
-			// the reset took the proxies' reply listeners: register them again, as at start-up
-			AppFacade.getInstance().RegisterProxy(new TalismanUpgradeProxy());
+			// the reset took the proxy's reply listeners: register it again, as at start-up
 			AppFacade.getInstance().RegisterProxy(new TalismanSoulProxy());
 			PlayerData.getInstance().data.lvl = 10;
 			PlayerData.getInstance().data.sceneId = 10100;
@@ -131,7 +130,7 @@ namespace Game.Tests.Talisman
 			GameServers.RunFrames(3);
 			Assert.Equal("材料不足，是否花费22元宝补足？", Taps.Text("NoMoreTipsWindow/content/_txtInfoLabel"));
 
-			servers.Reply(11401503, "[{\"id\": 51401503, \"error\": 3}]");
+			servers.Reply(11401503, "[{\"id\": 51401503, \"error\": 3, \"body\": {\"1\": {\"1\": 1, \"2\": 1, \"3\": 13}}}]");
 			Taps.ClickText("确定", "NoMoreTipsWindow");
 			GameServers.RunFrames(30);
 			Assert.Equal("二阶二星", Taps.Text(Up + Item0 + "qualityLabel"));

@@ -6,7 +6,7 @@ public class TalismanUpgradeCommand : SimpleCommand
     public override void Execute(INotification notification)
     {
         object body = notification.Body;
-        TalismanUpgradeProxy proxy = Facade.RetrieveProxy(TalismanUpgradeProxy.NAME) as TalismanUpgradeProxy;
+        TalismanSoulProxy proxy = Facade.RetrieveProxy(TalismanSoulProxy.NAME) as TalismanSoulProxy;
         switch (notification.Name)
         {
             case "sGetTalismanUpgradeInfo":
