@@ -8,6 +8,12 @@ public class GameWorld : MonoBehaviour
 {
 	public static bool isMapClick = false;	//是否点了地图寻路
 
+	// 看游戏世界的摄像机
+	public static Camera main_camera
+	{
+		get { return Camera.main; }
+	}
+
 	/// <summary>
 	/// 自己走到场景里的点
 	/// </summary>

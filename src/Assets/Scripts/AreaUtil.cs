@@ -12,6 +12,7 @@ namespace AssemblyCSharp
 		public static int addExp = -1;			//结算加的经验，-1 不显示
 		public static int resultRank = -1;		//结算后的排名，-1 不显示
 		public static int rankChange = -1;		//排名变化，-1 不显示
+		public static bool isBeginGame = false;	//这一场已开始(倒计时结束)
 
 		/// <summary>
 		/// 进入竞技场后镜头移到自己身上

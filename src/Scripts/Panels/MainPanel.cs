@@ -10,6 +10,7 @@ public class MainPanel : MonoBehaviour
 	public static GameObject topLeft;
 	public static GameObject topRight;
 	public static GameObject bottomLeft;
+	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
 
@@ -21,7 +22,15 @@ public class MainPanel : MonoBehaviour
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
+		bottomMiddle = DataUtils.getBottomMiddleGo;
+		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);
+	}
+
+	// 右上的图标面板
+	public TopRightPanel topRightP
+	{
+		get { return TopRightPanel.instance; }
 	}
 
 	private GameObject createAnchor(string name, float x, float y)

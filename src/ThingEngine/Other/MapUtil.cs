@@ -37,6 +37,15 @@ public class MapUtil
 	}
 
 	/// <summary>
+	/// 场景用的地图资源号(场景配置的 src,没有时为场景 id)
+	/// </summary>
+	public static int getSceneSrc(int sceneId)
+	{
+		int src = JsonUtil.getInt(ConfigManager.getInstance().getMiniJson("scene"), sceneId + ".src");
+		return src != 0 ? src : sceneId;
+	}
+
+	/// <summary>
 	/// 场景里的 NPC（场景配置的 npcs：npc id -> 名字、说明、坐标），没有时为 null
 	/// </summary>
 	public static object getNpcs(int sceneId)

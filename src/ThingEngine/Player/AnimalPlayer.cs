@@ -19,7 +19,6 @@ namespace AssemblyCSharp
 		protected GameObject root;				//场景里的根对象，模型挂在它下面
 		protected string model_src;				//资源包里的模型名
 		protected LoadParam loadParam;			//已加载的模型资源
-		protected bool isInitComplete;			//模型已加载并装好
 		protected UILabel titleText;			//头顶名字
 		protected GameObject shadow;
 		protected BoxCollider boxCollider;
@@ -229,11 +228,11 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 名字挂点
+		/// 头顶名字
 		/// </summary>
-		protected GameObject GetTitle()
+		public override UILabel GetTitle()
 		{
-			return titleText.transform.parent.gameObject;
+			return titleText;
 		}
 
 		/// <summary>
@@ -384,7 +383,7 @@ namespace AssemblyCSharp
 			targetTilePoint = _currentPoint;
 		}
 
-		protected void stopWalking()
+		public void stopWalking()
 		{
 			walkingPath.Clear();
 			targetTilePoint = _currentPoint;

@@ -14,6 +14,7 @@ public class ThingData
 	public string srcCid;		//模型资源名
 	public string modelSrc;		//资源包里的模型名，空时同 srcCid
 	public string material;		//换用的贴图名
+	public string headSrc;		//头像图名(icon/headIcon 下)
 	public int px;
 	public int py;
 	public int dir;				//朝向 Direction2D

@@ -9,6 +9,7 @@ public class ThingPlayer
 	protected GameObject _avatar;
 	protected AnimatorControl _animationControl;
 	protected bool isLoading;		//模型加载中
+	public bool isInitComplete;		//模型已加载并装好
 
 	public virtual ThingData data
 	{
@@ -98,6 +99,14 @@ public class ThingPlayer
 	/// <summary>
 	/// 离开场景：销毁模型
 	/// </summary>
+	/// <summary>
+	/// 头顶名字,没有时为 null
+	/// </summary>
+	public virtual UILabel GetTitle()
+	{
+		return null;
+	}
+
 	public virtual void dispose()
 	{
 		if (_avatar != null)

@@ -23,6 +23,7 @@ public class GameLoader : MonoBehaviour
             facade.RegisterCommand("sGetPlayerRandomName", typeof(CreateRoleCommand));
             facade.RegisterCommand("sChangeRoleName", typeof(CreateRoleCommand));
         }
+        MsgUtil.addEventListener("50100005", rHeart);
         facade.SendNotification("sGetPackInfo", 2);
         GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
         new TopRightPanel(MainPanel.topRight);
@@ -30,6 +31,22 @@ public class GameLoader : MonoBehaviour
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))
             CreateRolePanel.getInstance().show();
         UpdateResourceBackground.continueToUpdate(false);
+    }
+
+    /// <summary>
+    /// 心跳:回复带服务器时间,PingTips 由往返算延迟
+    /// </summary>
+    public void onHeart()
+    {
+        ConnectionManager.getConnection(ConnectionManager.MAIN).sendMsg(new BaseCmd(10100005));
+    }
+
+    private static void rHeart(object bc)
+    {
+        Proto.Proto50100005 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto.Proto50100005)) as Proto.Proto50100005;
+        GlobalVar.server_tick = proto.server_tick;
+        if (PingTips.instance != null)
+            PingTips.instance.onHert();
     }
 
     /// <summary>

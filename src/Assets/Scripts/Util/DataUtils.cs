@@ -43,6 +43,12 @@ public class DataUtils
 		}
 	}
 
+	// 主界面(MainPanel)的对象
+	public static GameObject getMainPanelGo
+	{
+		get { return MainPanel.instance.gameObject; }
+	}
+
 	// 窗口层
 	public static GameObject getWindowUIGo
 	{

@@ -44,13 +44,19 @@ namespace AssemblyCSharp
 		// 低于这个帧率时少放特效
 		public const int LESS_FPS = 20;
 
-		// 当前帧率
+		// 当前帧率:帧率面板(FpsPanel)算出的,没有时按这一帧的时间
+		private static int measuredFps;
 		public static int fps
 		{
-			get { return Time.deltaTime > 0 ? Mathf.RoundToInt(1f / Time.deltaTime) : LESS_FPS; }
+			get { return measuredFps > 0 ? measuredFps : Time.deltaTime > 0 ? Mathf.RoundToInt(1f / Time.deltaTime) : LESS_FPS; }
+			set { measuredFps = value; }
 		}
 		// 剧情中
 		public static bool isDramaing = false;
+		// 服务器时间(秒),心跳回复带来
+		public static int server_tick;
+		// 正在播的全屏特效
+		public static FullscreenEffect fullscreenEffect;
 
 		// UI根的缩放:屏幕像素/界面单位
 		public static float scaleRatio = 1f;

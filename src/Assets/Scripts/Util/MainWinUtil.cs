@@ -11,7 +11,7 @@ namespace AssemblyCSharp
 	{
 		// 窗口缩放动画与主界面图标动画的时间(秒)
 		public const float showWinTime = 0.3f;
-		public const float flashShowTime = 0.3f;
+		public static float flashShowTime = 0.3f;
 		public const float flashHideTime = 0.3f;
 		public const float newIconShowTime = 0.5f;
 
@@ -26,6 +26,7 @@ namespace AssemblyCSharp
 		public static bool isOpenMallGift = false;
 		public static bool isOpenTalisman = false;
 		public static bool isOpenMasterpiece = false;
+		public static bool isOpenSpoor = false;
 		public static bool isOpenArtifact = false;
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;

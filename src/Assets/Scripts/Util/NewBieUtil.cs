@@ -128,6 +128,35 @@ namespace AssemblyCSharp
 			if (cb != null) cb();
 		}
 
+		/// <summary>
+		/// 功能的引导图标名(新手配置 icon.功能名):"图标名_xyz",x 为 1 时图标在右上、y 为 1 时只提示、z 为 1 时不显示名字;没有时为 null
+		/// </summary>
+		public static string GetIconName(string funName)
+		{
+			return JsonUtil.getString(ConfigManager.getInstance().getMiniJson("newbie"), "icon." + funName);
+		}
+
+		/// <summary>
+		/// 正在引导的功能的名字(模块配置的标题)
+		/// </summary>
+		public static string GetGuideModuleName()
+		{
+			return JsonUtil.getString(MainWinUtil.GetModuleConfig(), curGuideFun + ".0");
+		}
+
+		/// <summary>
+		/// 引导到底部图标栏的图标(如背包),isUse 时引导使用物品 thingID
+		/// </summary>
+		public static void GuideToTab(string funName, string iconName, string thingID, bool isUse)
+		{
+			curGuideFun = funName;
+			curGuideThingID = thingID;
+			curDirectUseThingID = isUse ? thingID : "";
+			ExpPanel.getInstance().GetIcon(iconName);
+			AppFacade.getInstance().SendNotification("showExpPanel", 10);
+			ExpPanel.getInstance().ShowNewbie();
+		}
+
 		public static void closeAllWin()
 		{
 			PopupUtil.closeAllWin();

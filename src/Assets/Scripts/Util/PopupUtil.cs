@@ -23,6 +23,28 @@ public class PopupUtil
 		transparentBgAlpha = alpha;
 	}
 
+	private static GameObject transparentBg;
+
+	/// <summary>
+	/// 全屏半透明遮罩(挡住下面的点击),放在深度 depth 的面板上
+	/// </summary>
+	public static void showTransparentBg(int depth, bool isShow)
+	{
+		if (transparentBg == null)
+		{
+			transparentBg = new GameObject("transparentBg");
+			transparentBg.transform.parent = DataUtils.getWindowUIGo.transform;
+			transparentBg.transform.localScale = Vector3.one;
+			transparentBg.AddComponent<UIPanel>();
+			UISprite bg = UICreate.createUISprite(transparentBg, "black_bg");
+			bg.SetDimensions(Screen.width, Screen.height);
+			bg.color = new Color(0, 0, 0, transparentBgAlpha);
+			transparentBg.AddComponent<BoxCollider>().size = new Vector3(Screen.width, Screen.height, 0);
+		}
+		transparentBg.GetComponent<UIPanel>().depth = depth;
+		transparentBg.SetActive(isShow);
+	}
+
 	public static int getNewDepth()
 	{
 		z += 10;

@@ -34,6 +34,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 剩余时间:showUnit 时 X天Y时(不足一天 X时Y分),否则 HH:mm:ss
+	/// </summary>
+	public string transSeconds1(long seconds, bool showUnit)
+	{
+		return showUnit ? transTimeLeft(seconds) : transSeconds6(seconds);
+	}
+
+	/// <summary>
 	/// 剩余时间:X天Y时,不足一天时X时Y分
 	/// </summary>
 	public string transTimeLeft(long seconds)

@@ -12,6 +12,10 @@ public class SDKInfo
 
     private static string macAddress;
 
+    //手机内存总量、可用量(MB),SDK报告
+    public static int TotalMemory;
+    public static int AvailMemory;
+
     public static string MACAddress
     {
         get

@@ -45,6 +45,13 @@ namespace AssemblyCSharp
 			load(url, BUNDLE, complete, customParam, error, progress);
 		}
 
+		// 按类型加载
+		public void Load(LoadFileType type, string url, LoadRequest.DownCompleteDelegate complete)
+		{
+			if (type == LoadFileType.UNITY3D)
+				load(url, BUNDLE, complete, null, null, null);
+		}
+
 		// 模块图集资源包,回调参数带UIAtlas
 		public void LoadModuleResource(string url, LoadRequest.DownCompleteDelegate complete, object customParam = null, LoadRequest.DownErrorDelegate error = null, LoadRequest.ProgressDelegate progress = null, int channel = 2)
 		{

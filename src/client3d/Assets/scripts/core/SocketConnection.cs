@@ -51,6 +51,7 @@ namespace AssemblyCSharp
 			ByteCode bc = new ByteCode(0);
 			BitConverter.GetBytes(MsgUtil.getTypeId(msg)).CopyTo(bc.getHead(), 0);
 			bc.setBody(MsgUtil.serialize(msg));
+			DebugConfig.output(msg, "send", bc.getBody());
 			byte[] packet = new byte[4 + bc.getLength()];
 			BitConverter.GetBytes(bc.getLength()).CopyTo(packet, 0);
 			bc.getHead().CopyTo(packet, 4);
@@ -84,7 +85,10 @@ namespace AssemblyCSharp
 		{
 			ByteCode bc;
 			for (int n = received.Count; n > 0 && received.TryDequeue(out bc); n--)
+			{
+				DebugConfig.output(bc, "recv", bc.getBody());
 				MsgUtil.dispatch(bc);
+			}
 		}
 
 		//后台线程:读到连接关闭为止

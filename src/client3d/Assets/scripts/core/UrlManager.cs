@@ -34,6 +34,22 @@ public class UrlManager
 	}
 
 	/// <summary>
+	/// 地图格子数据(.mpt)的地址,path 如 /maps/s10100/s10100.mpt
+	/// </summary>
+	public static string GetMptPath(string path)
+	{
+		return resourceUrl + path.TrimStart('/');
+	}
+
+	/// <summary>
+	/// 地图图片:maps/folder/file
+	/// </summary>
+	public static string GetMapPath(string folder, string file)
+	{
+		return resourceUrl + "maps/" + folder + "/" + file;
+	}
+
+	/// <summary>
 	/// 本地可写的资源目录
 	/// </summary>
 	public static string ResourcesRootPath(string path)

@@ -12,6 +12,7 @@ public class CheckBox : MonoBehaviour
 	public SelectDelegate onSelect;
 	public UICheckbox.OnStateChange onStateChange;
 	public VoidCallback callBack;	// 子控件建好后调用
+	public string groupName;		// 同一父对象下同组的只能选中一个
 
 	protected UISprite box;
 	public UILabel label;
@@ -55,7 +56,15 @@ public class CheckBox : MonoBehaviour
 	{
 		if (isGray)
 			return;
-		Selected = !_selected;
+		if (groupName != null)
+		{
+			foreach (CheckBox other in transform.parent.GetComponentsInChildren<CheckBox>())
+				if (other != this && other.groupName == groupName)
+					other.Selected = false;
+			Selected = true;
+		}
+		else
+			Selected = !_selected;
 		AudioUtil.playClickBtnSound();
 		if (onClick != null)
 			onClick(go);

@@ -147,6 +147,13 @@ namespace AssemblyCSharp
 		public int depth
 		{
 			get { return _depth; }
+			set { setDepth(value); }
+		}
+
+		// 按钮图所在的图集
+		public UIAtlas atlas
+		{
+			get { return getBg().atlas; }
 		}
 
 		public void setDepth(int d)

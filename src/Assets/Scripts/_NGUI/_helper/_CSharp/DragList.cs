@@ -113,6 +113,12 @@ namespace AssemblyCSharp
 			uiDPanel.enabled = v;
 		}
 
+		// 内容放得下时能否拖动
+		public void SetDragIfFit(bool v)
+		{
+			uiDPanel.disableDragIfFits = !v;
+		}
+
 		// 拖到头尾加载上/下一页时的"加载中"提示的位置
 		public void setAutoRefreshPos(float x, float y)
 		{

@@ -6,11 +6,12 @@ public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
 	public UIEventListener.VoidDelegate onClick;
+	public UIEventListener.BoolDelegate onPress;
 
 	private UITexture texture;
 	private string _url;
-	private int w;
-	private int h;
+	public int w;
+	public int h;
 	private BoxCollider collider;
 
 	private UITexture tex
@@ -88,6 +89,7 @@ public class Image : MonoBehaviour
 				collider = gameObject.AddComponent<BoxCollider>();
 				collider.size = new Vector3(w, h, 0);
 				UIEventListener.Get(gameObject).onClick += onImageClick;
+				UIEventListener.Get(gameObject).onPress += onImagePress;
 			}
 			collider.enabled = value;
 		}
@@ -97,6 +99,12 @@ public class Image : MonoBehaviour
 	{
 		if (onClick != null)
 			onClick(go);
+	}
+
+	private void onImagePress(GameObject go, bool pressed)
+	{
+		if (onPress != null)
+			onPress(go, pressed);
 	}
 
 	public void dispose()

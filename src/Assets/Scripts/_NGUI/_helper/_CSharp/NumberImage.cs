@@ -10,10 +10,10 @@ public class NumberImage : MonoBehaviour
 
 	private List<UISprite> sprites = new List<UISprite>();
 
-	// symbol 不为空时先放一张 prefix + symbol 的图(如 "+")
-	public void setNum(int num, string symbol = "")
+	// symbol 不为空时先放一张 prefix + symbol 的图(如 "+"); showZero 为假时 0 不显示
+	public void setNum(int num, string symbol = "", bool showZero = true)
 	{
-		string str = symbol + num;
+		string str = num == 0 && !showZero ? "" : symbol + num;
 		while (sprites.Count < str.Length)
 			sprites.Add(UICreate.createUISprite(gameObject, prefix + "0"));
 		for (int i = 0; i < sprites.Count; i++)

@@ -4,6 +4,7 @@ using AssemblyCSharp;
 // 模块图集里的一张图: Url = 图集资源包地址?图名, 加载完成后显示
 public class UIAtlasSimpleBg : UISprite
 {
+	public object data;		// 图上挂的数据(点中时取)
 	private string _url;
 	private string atlasUrl;
 	private bool needPixelPerfect = false;

@@ -53,6 +53,17 @@ namespace AssemblyCSharp
 			return sceneTypeIs("area", sceneId);
 		}
 
+		// 在竞技场里
+		public static bool isInArea
+		{
+			get { return isArea(0); }
+		}
+
+		public static bool isNewBieFuBen(int sceneId)
+		{
+			return sceneTypeIs("newBie", sceneId);
+		}
+
 		public static bool isFightingFuBen(int sceneId)
 		{
 			return sceneTypeIs("fightingFuBen", sceneId);

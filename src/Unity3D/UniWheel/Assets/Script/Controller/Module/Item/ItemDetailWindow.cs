@@ -1208,6 +1208,7 @@ public class ItemDetailWindow : Window
     }
     private void onFashionClick(GameObject gameObject)
     {
+        FashionUtil.tipsVo = _data;
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("tipsWindow"));
         destroy();
     }

@@ -75,6 +75,11 @@ public class PackListUtil
 	}
 
 	// 开启的格子都有物品了
+	public IToolVO getVoByPackUpdateVO(PackUpdateVO u)
+	{
+		return toVo(u);
+	}
+
 	public bool isFull()
 	{
 		return bag.Count >= packCounts;
