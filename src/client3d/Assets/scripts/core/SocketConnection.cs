@@ -51,6 +51,7 @@ namespace AssemblyCSharp
 			ByteCode bc = new ByteCode(0);
 			BitConverter.GetBytes(MsgUtil.getTypeId(msg)).CopyTo(bc.getHead(), 0);
 			bc.setBody(MsgUtil.serialize(msg));
+			DebugConfig.output(msg, "send", bc.getBody());
 			byte[] packet = new byte[4 + bc.getLength()];
 			BitConverter.GetBytes(bc.getLength()).CopyTo(packet, 0);
 			bc.getHead().CopyTo(packet, 4);
@@ -84,7 +85,10 @@ namespace AssemblyCSharp
 		{
 			KeyValuePair<int, ByteCode> p;
 			while (received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
+			{
+				DebugConfig.output(p.Value, "recv", p.Value.getBody());
 				MsgUtil.dispatch(p.Value);
+			}
 		}
 
 		//后台线程:读到连接关闭为止

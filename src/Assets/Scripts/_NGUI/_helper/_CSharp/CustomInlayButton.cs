@@ -150,6 +150,12 @@ namespace AssemblyCSharp
 			set { setDepth(value); }
 		}
 
+		// 按钮图所在的图集
+		public UIAtlas atlas
+		{
+			get { return getBg().atlas; }
+		}
+
 		public void setDepth(int d)
 		{
 			_depth = d;
