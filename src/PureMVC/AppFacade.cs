@@ -51,6 +51,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new RankingProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -220,6 +221,9 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 排行榜
+			RegisterCommand("sGetRankList", typeof(RankingCommand));
+			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
 		}
 	}
 }

@@ -94,7 +94,7 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 模型加载完：装上模型、动作、名字、碰撞体和影子，站到所在的点
 		/// </summary>
-		public virtual void loadBodyComplete(LoadParam param)
+		public override void loadBodyComplete(LoadParam param)
 		{
 			loadParam = param;
 			isLoading = false;

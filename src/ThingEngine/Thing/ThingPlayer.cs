@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 /// <summary>
 /// 场景里的物件（玩家、怪物、NPC、特效）：数据和模型
@@ -87,6 +88,21 @@ public class ThingPlayer
 	/// </summary>
 	protected virtual void onEnterView()
 	{
+	}
+
+	/// <summary>
+	/// 模型加载完
+	/// </summary>
+	public virtual void loadBodyComplete(LoadParam param)
+	{
+	}
+
+	/// <summary>
+	/// 能否被攻击
+	/// </summary>
+	public virtual bool CanBeAttacked()
+	{
+		return true;
 	}
 
 	/// <summary>

@@ -15,6 +15,20 @@ public abstract class UIRect : MonoBehaviour
 
 	public AnchorPoint leftAnchor = new AnchorPoint();
 	public AnchorPoint rightAnchor = new AnchorPoint();
+
+	// The nearest UIRect above this one in the hierarchy, as NGUI finds it.
+	public UIRect parent
+	{
+		get
+		{
+			for (Transform t = transform.parent; t != null; t = t.parent)
+			{
+				UIRect r = t.GetComponent<UIRect>();
+				if (r != null) return r;
+			}
+			return null;
+		}
+	}
 }
 
 public class UIWidget : UIRect

@@ -2,7 +2,7 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// 游戏场景的入口:取背包物品,建立游戏世界、主界面右上的图标(TopRightPanel)和左上的任务栏(TaskAndTeamPanel);没有名字的新角色先取名(CreateRolePanel);
+/// 游戏场景的入口:取背包物品,建立游戏世界(自己的角色进入场景,加载模型)、主界面右上的图标(TopRightPanel)和左上的任务栏(TaskAndTeamPanel);没有名字的新角色先取名(CreateRolePanel);
 /// 暂停的资源后台下载继续。离开游戏场景(注销、切换账号)前调用preDestroy
 /// </summary>
 public class GameLoader : MonoBehaviour
@@ -26,6 +26,7 @@ public class GameLoader : MonoBehaviour
         MsgUtil.addEventListener("50100005", rHeart);
         facade.SendNotification("sGetPackInfo", 2);
         GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
+        GlobalVar.player.initBody();
         new TopRightPanel(MainPanel.topRight);
         new TaskAndTeamPanel(MainPanel.topLeft);
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))

@@ -66,6 +66,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "ranking", typeof(RankingWindow) },
 		};
 
 		private static ShowWin instance;

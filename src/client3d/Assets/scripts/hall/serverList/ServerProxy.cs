@@ -65,6 +65,7 @@ public class ServerProxy : MonoBehaviour
         data.nickname = proto.nickname ?? "";
         data.gender = proto.gender;
         data.career = proto.career;
+        data.category = "roles";
         data.lvl = proto.lvl;
         data.sceneId = proto.scene_id;
         ConnectionManager.getConnection(ConnectionManager.MAIN).sendMsg(new BaseCmd(10100004));

@@ -10,7 +10,7 @@ public class OtherCutePanel : MonoBehaviour, ITabbed
 	private List<UISprite> lifeStarList = null;
 	
 	private AssemblyCSharp.DragList petsskilldraglist;
-	private List<PetSkillCell> petskillList;
+	private List<PetSkillCell2> petskillList;
 
 	
 	
