@@ -19,6 +19,14 @@ public class BatterPanel : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// 重置连击面板,isPause 为连击计时是否暂停
+	/// </summary>
+	public void Reset(bool isPause)
+	{
+		IsPause = isPause;
+	}
+
 	void OnDestroy()
 	{
 		instance = null;

@@ -8,6 +8,8 @@ using Proto;
 public class UsData : AnData
 {
 	public int career;
+	public int mp;				//法力
+	public int maxMp;
 	public int gender;
 	public int vipType;
 	public int sceneId;

@@ -95,6 +95,15 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
+		/// 场景坐标换到当前所在的点（如死后镜头跟着队友时）
+		/// </summary>
+		public void updateSceneXY()
+		{
+			data.px = (int)_currentPoint.x;
+			data.py = (int)_currentPoint.y;
+		}
+
+		/// <summary>
 		/// 每帧检查跳跃：停下来就落地
 		/// </summary>
 		public void checkJump()
