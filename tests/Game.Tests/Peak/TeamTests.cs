@@ -64,6 +64,21 @@ namespace Game.Tests.Peak
 			Assert.Equal(new[] { "rPeakMyTeamInfo", sent, "rPeakMyTeamInfo" }, heard.list.Select(n => n.Name));
 		}
 
+		[Theory]
+		[InlineData("踢出战队", "sPeakKickedTeam")]
+		[InlineData("转让队长", "sPeakAssignTeamer")]
+		public void TheLeadersMenuOnAMemberKicksOrHandsOverTheTeam(string item, string sent)
+		{
+			Heard heard = Hear(sent, "rPeakMyTeamInfo");
+			OpenFromHud();
+			Assert.True(Shows(MyTeam, "战力:24000"));
+			Taps.Click(Taps.Find(MyTeam).GetComponentsInChildren<UILabel>().First(l => l.text == "战力:24000").gameObject);
+			Tap(item, "MenuPopUpList");
+			Assert.True(GameServers.RunUntil(() => heard.list.Count == 3));
+			Assert.Equal(100002L, heard.list[1].Body);
+			Assert.Equal("rPeakMyTeamInfo", heard.list[2].Name);
+		}
+
 		[Fact]
 		public void WithoutATeamOneIsCreatedWithIconAndName()
 		{

@@ -18,6 +18,7 @@ public class MenuPopUpList : MonoBehaviour
 
 	private static MenuPopUpList instance;
 	private MenuListVO vo;
+	private int type = -1;
 	private List<Button> buttonList;
 
 	public static MenuPopUpList getInstance()
@@ -36,11 +37,20 @@ public class MenuPopUpList : MonoBehaviour
 	public void showWindow(int type, MenuListVO vo)
 	{
 		this.vo = vo;
-		if (buttonList == null)
+		if (buttonList == null || this.type != type)
 		{
+			if (buttonList != null)
+				foreach (Button b in buttonList) Destroy(b.gameObject);
 			buttonList = new List<Button>();
 			addButton("lookInfoBtn", LanUtil.getValue("100022"));
 			addButton("addFriendBtn", LanUtil.getValue("100020"));
+			//巅峰之战队长对队员
+			if (type == T_PEAK_VS_LEAdER)
+			{
+				addButton("kickBtn", "踢出战队");
+				addButton("assignBtn", "转让队长");
+			}
+			this.type = type;
 		}
 		gameObject.SetActive(true);
 	}
@@ -67,6 +77,12 @@ public class MenuPopUpList : MonoBehaviour
 			break;
 		case "addFriendBtn":
 			FriendUtil.addTo(vo.roleID, FriendUtil.TYPE_GOODFRIEND);
+			break;
+		case "kickBtn":
+			AppFacade.getInstance().SendNotification("sPeakKickedTeam", vo.roleID);
+			break;
+		case "assignBtn":
+			AppFacade.getInstance().SendNotification("sPeakAssignTeamer", vo.roleID);
 			break;
 		}
 		gameObject.SetActive(false);
