@@ -13,6 +13,8 @@ public class MainPanel : MonoBehaviour
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
+	public NpcHeadPanel playerPanel;			//左上自己的头像
+	public NpcHeadPanel npcPanel;				//选中目标的头像
 
 	void Awake()
 	{
@@ -25,6 +27,9 @@ public class MainPanel : MonoBehaviour
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);
+		playerPanel = new NpcHeadPanel(topLeft);
+		npcPanel = new NpcHeadPanel(topLeft);
+		npcPanel.setLocation(260, 0);
 	}
 
 	// 右上的图标面板

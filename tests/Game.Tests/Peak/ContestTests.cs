@@ -92,6 +92,17 @@ namespace Game.Tests.Peak
 		}
 
 		[Fact]
+		public void WorthRankListsTeamsByWorth()
+		{
+			OpenFromHud();
+			Tap("身价排行", Main);
+			Assert.True(Shows("list/item0", "凌云阁"));
+			Assert.True(Shows("list/item0", "880000"));
+			Assert.True(Shows("list/item1", "2"));
+			Assert.True(Shows("list/item1", "29000"));
+		}
+
+		[Fact]
 		public void MyBidsShowEachRoundsBidAndItsOutcome()
 		{
 			OpenFromHud();

@@ -92,5 +92,25 @@ namespace Game.Tests.Peak
 			Assert.True(GameServers.RunUntil(() => Taps.Find("peakVsResult/content") == null));
 			Assert.Null(PeakVSData.combatResultData);
 		}
+
+		[Fact]
+		public void TopBarShowsBothSidesCountsDownToReadyGoAndLeavesWithTheScene()
+		{
+			string me = "{\"1\": 100001, \"2\": \"Hero01\", \"3\": 1, \"4\": 800, \"5\": 1000, \"6\": 300, \"7\": 600}";
+			string foe = "{\"1\": 200021, \"2\": \"霸刀\", \"3\": 2, \"4\": 1000, \"5\": 1000, \"6\": 600, \"7\": 600}";
+			Enter(70102, "{\"id\": 80101502, \"body\": {\"1\": 2004, \"2\": [" + me + "], \"3\": [" + foe + "], \"4\": 3, \"5\": 1}}");
+			Assert.True(Shows("MainPanel", "霸刀"));
+			Assert.True(Shows("MainPanel", "Hero01"));
+			Assert.True(Shows("MainPanel", "80%"));
+			Assert.True(Shows("MainPanel", "50%"));
+			Assert.Equal(2004L, PeakVSData.teamId);
+			Assert.False(GlobalVar.mainPanel.playerPanel.content.activeSelf);
+			Assert.True(GameServers.RunUntil(() => Taps.Find("AreaReadyGo") != null));		// at the last second
+
+			PlayerData.getInstance().data.sceneId = 10100;
+			Assert.True(Gone("MainPanel", "霸刀"));
+			Assert.True(GlobalVar.mainPanel.playerPanel.content.activeSelf);
+			Assert.Equal(260, GlobalVar.mainPanel.npcPanel.content.transform.localPosition.x);
+		}
 	}
 }

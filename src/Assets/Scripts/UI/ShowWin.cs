@@ -49,6 +49,7 @@ namespace AssemblyCSharp
 			{ "peakVsRequest", typeof(PeakVsRequestWindow) },
 			{ "peakVsTeamInfo", typeof(PeakVsTeamInfoWindow) },
 			{ "peakVsRecord", typeof(PeakVsRecordWindow) },
+			{ "peakVsRank", typeof(PeakVsRankWindow) },
 			{ "peakVsMyBid", typeof(PeakVsMyBidWindow) },
 			{ "peakVsBid", typeof(PeakBidWindow) },
 			{ "peakVsState", typeof(PeakVsStateWindow) },

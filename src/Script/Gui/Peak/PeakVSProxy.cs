@@ -38,6 +38,7 @@ public class PeakVSProxy : Proxy
         MsgUtil.addEventListener("50101526", rBidList);
         MsgUtil.addEventListener("50101527", rBid);
         MsgUtil.addEventListener("50101528", rMyBidInfo);
+        MsgUtil.addEventListener("80101502", rFightInfo);
         MsgUtil.addEventListener("80101503", rFightResult);
         MsgUtil.addEventListener("80101506", rEliminateState);
         MsgUtil.addEventListener("80101507", rPromotState);
@@ -318,6 +319,15 @@ public class PeakVSProxy : Proxy
     #endregion
 
     #region 比赛场景推送
+    // 对战双方队员：顶部血条
+    private void rFightInfo(object evt)
+    {
+        Proto80101502 msg = body<Proto80101502>(evt);
+        if (PeakVsTopbar.instance == null)
+            UICreate.create<PeakVsTopbar>(MainPanel.instance.gameObject, 0, GlobalVar.fullScreenHeight / 2 - 45);
+        PeakVsTopbar.instance.setData(msg);
+    }
+
     // 一场战斗结束：结果窗口
     private void rFightResult(object evt)
     {
