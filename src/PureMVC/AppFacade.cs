@@ -35,6 +35,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new FriendProxy());
+			RegisterProxy(new TradeProxy());
+			RegisterProxy(new FeedBackProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -57,6 +60,38 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 好友
+			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
+			RegisterCommand("sBlackInfo", typeof(FriendCommand));
+			RegisterCommand("sFoesInfo", typeof(FriendCommand));
+			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
+			RegisterCommand("sNearInfo", typeof(FriendCommand));
+			RegisterCommand("sFindFriend", typeof(FriendCommand));
+			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
+			RegisterCommand("sDelFriend", typeof(FriendCommand));
+			RegisterCommand("sDelBlack", typeof(FriendCommand));
+			RegisterCommand("sGoToFoe", typeof(FriendCommand));
+			RegisterCommand("sSendPower", typeof(FriendCommand));
+			RegisterCommand("sGetAuto", typeof(FriendCommand));
+			RegisterCommand("sSendAuto", typeof(FriendCommand));
+			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
+			// 交易
+			RegisterCommand("sRequestTrade", typeof(TradeCommand));
+			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
+			RegisterCommand("sPutInTrade", typeof(TradeCommand));
+			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
+			RegisterCommand("sLockTrade", typeof(TradeCommand));
+			RegisterCommand("sApplyTrade", typeof(TradeCommand));
+			RegisterCommand("sCancelTrade", typeof(TradeCommand));
+			// 主界面提示图标
+			RegisterCommand("sShowIcon", typeof(IconCommand));
+			RegisterCommand("sRemoveIcon", typeof(IconCommand));
+			// 客服
+			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
+			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
+			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
+			RegisterCommand("sReadReply", typeof(FeedBackCommand));
+			RegisterCommand("sAssess", typeof(FeedBackCommand));
 		}
 	}
 }

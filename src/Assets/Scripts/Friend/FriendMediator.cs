@@ -31,27 +31,27 @@ public class FriendMediator : Mediator
 		switch (notification.Name)
 		{
 		case "rGoodFriendInfo":
-			view.getPanel<FriendPanel>().setData(body);
-			view.getPanel<FriendManager>().setData(body);
+			view.tabbed.getPanel<FriendPanel>().setData(body);
+			view.tabbed.getPanel<FriendManager>().setData(body);
 			break;
 		case "rBlackInfo":
-			view.getPanel<BlackFriend>().setData(body);
+			view.tabbed.getPanel<BlackFriend>().setData(body);
 			break;
 		case "rFoesInfo":
-			view.getPanel<FoesPanel>().setData(body);
+			view.tabbed.getPanel<FoesPanel>().setData(body);
 			break;
 		case "rPowerInfo":
-			view.getPanel<FriendPanel>().SetPower(body);
+			view.tabbed.getPanel<FriendPanel>().SetPower(body);
 			break;
 		case "rFriendPushInfo":
-			view.getPanel<FindFriend>().setData(body);
+			view.tabbed.getPanel<FindFriend>().setData(body);
 			break;
 		case "rFindFriend":
-			view.getPanel<FindFriend>().setFindFriendData(body);
+			view.tabbed.getPanel<FindFriend>().setFindFriendData(body);
 			break;
 		case "rAddFriendToList":
 			if (FriendUtil.currentWinIndex == FriendUtil.TYPE_FIND_FRIEND_WINDOW && FriendUtil.currentFriendPushInfo != null)
-				view.getPanel<FindFriend>().refreshDataAfterAdd();
+				view.tabbed.getPanel<FindFriend>().refreshDataAfterAdd();
 			break;
 		}
 	}

@@ -11,7 +11,7 @@ public class FriendWindow : Window
 	public FriendItem currentSelect;	//选中的玩家
 
 	private FriendMediator mediator;
-	private TabbedPane tabbed;
+	public TabbedPane tabbed;
 	private ButtonList buttonList;
 
 	public FriendWindow()
@@ -49,15 +49,6 @@ public class FriendWindow : Window
 		tabbed.appendTab<BlackFriend>();
 		tabbed.appendTab<FoesPanel>();
 		tabbed.appendTab<FriendManager>();
-	}
-
-	/// <summary>
-	/// 取一页
-	/// </summary>
-	public T getPanel<T>() where T : Component
-	{
-		GameObject go = tabbed.getPanelByName(typeof(T).Name);
-		return go == null ? null : go.GetComponent<T>();
 	}
 
 	/// <summary>

@@ -27,6 +27,9 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "friend", typeof(FriendWindow) },
+			{ "customService", typeof(CustomServiceWindow) },
+			{ "Trade", typeof(TradeWindow) },
 		};
 
 		private static ShowWin instance;

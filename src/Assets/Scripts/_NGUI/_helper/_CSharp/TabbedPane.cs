@@ -267,6 +267,13 @@ public class TabbedPane : MonoBehaviour
 		return getPanelByIndex(GetTabIndexByName(tabName));
 	}
 
+	// 按页的类型取页
+	public T getPanel<T>() where T : Component
+	{
+		GameObject go = getPanelByName(typeof(T).Name);
+		return go == null ? null : go.GetComponent<T>();
+	}
+
 
 	bool isChange;
 	protected void changeSize()
