@@ -16,7 +16,10 @@ namespace Game.Tests.Social
 		public FriendTests()
 		{
 			servers.Connect();
-			// the reset took the proxy's reply listeners: register it again, as at start-up
+			// the reset took the proxies' reply listeners: register them again, as at start-up (once: a first
+			// start-up here registers its own, and these proxies keep what they asked until the reply)
+			AppFacade.getInstance();
+			MsgUtil.removeAllEventListener();
 			AppFacade.getInstance().RegisterProxy(new FriendProxy());
 			PlayerData.getInstance().data.friendList = new FriendListVO();
 		}

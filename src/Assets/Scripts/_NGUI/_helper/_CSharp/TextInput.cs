@@ -115,6 +115,7 @@ public class TextInput : MonoBehaviour
 	{
 		set
 		{
+			text = value;
 			label.text = value;
 			uiInput.value = value;
 		}

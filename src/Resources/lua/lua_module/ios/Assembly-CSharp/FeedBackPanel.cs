@@ -249,7 +249,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 		if (data == null || Convert.ToInt32 (data ["type"]) <=0) 
 			SetCheckSelect (0);
 		else
-			SetCheckSelect (Convert.ToInt32 (data ["type"]));
+			SetCheckSelect (Convert.ToInt32 (data ["type"]) - 1);
 		titleInput.Value = data ["title"].ToString ();
 		contentInput.Value = data ["content"].ToString ();
 		titleInput.color1 = new Color (0.3529412f, 0.27450982f, 0.2784314f);
