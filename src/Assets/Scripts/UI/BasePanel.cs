@@ -26,11 +26,22 @@ public class BasePanel : MonoBehaviour
     {
     }
 
+    public void setLocation(float x, float y, float z)
+    {
+        transform.localPosition = new Vector3(x, y, z);
+    }
+
     public virtual void setData(object data)
     {
     }
 
     public virtual void dispose()
     {
+    }
+
+    // 面板内容的高度
+    public virtual int getHeight()
+    {
+        return 0;
     }
 }

@@ -15,6 +15,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒)转成MM-dd HH:mm
+	/// </summary>
+	public string transSeconds2(long tick)
+	{
+		return transSeconds13(tick, "MM-dd HH:mm");
+	}
+
+	/// <summary>
 	/// 剩余时间:X时Y分(showUnit为假时HH:mm)
 	/// </summary>
 	public string transSeconds3(long seconds, bool showUnit)
@@ -37,6 +45,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 不足两位时前面补0
+	/// </summary>
+	public string secondFill(long n)
+	{
+		return n.ToString("D2");
+	}
+
+	/// <summary>
 	/// mm:ss
 	/// </summary>
 	public string transSeconds5(long seconds)
@@ -52,6 +68,14 @@ public class TimeTransform
 	{
 		seconds = Math.Max(seconds, 0);
 		return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+	}
+
+	/// <summary>
+	/// 增益倒计时:mm:ss
+	/// </summary>
+	public string transSeconds12(long seconds)
+	{
+		return transSeconds5(seconds);
 	}
 
 	/// <summary>
