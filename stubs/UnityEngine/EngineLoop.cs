@@ -37,15 +37,9 @@ namespace UnityEngine
 			// input delivered between frames (player, tests) belongs to the frame that ended: its Destroy calls land first
 			RunDestroyQueue();
 			Time.Advance();
-			// as in Unity, a behaviour added during another's Start starts in the same frame, before the Updates
-			Behaviour[] list;
-			do
-			{
-				list = behaviours.Where(b => b.live && !b.started && !b.destroyed).ToArray();
-				foreach (Behaviour b in list)
-					if (b.live && !b.started && !b.destroyed) { b.started = true; Magic.Call(b, "Start", null); }
-			} while (list.Length > 0);
-			list = behaviours.ToArray();
+			Behaviour[] list = behaviours.ToArray();
+			foreach (Behaviour b in list)
+				if (b.live && !b.started && !b.destroyed) { b.started = true; Magic.Call(b, "Start", null); }
 			foreach (Behaviour b in list) if (b.live && b.started && !b.destroyed) Magic.Call(b, "FixedUpdate", null);
 			foreach (Behaviour b in list) if (b.live && b.started && !b.destroyed) Magic.Call(b, "Update", null);
 			RunInvokes();

@@ -91,8 +91,8 @@ namespace Game.Tests.Core
 			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "铜钱不足，是否前往获取？"));
 
 			Press("前往", "myAlert");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("Mall/content/ButtonList/content/usual/Background") != null
-				&& Taps.Find("Mall/content/ButtonList/content/usual/Background").GetComponent<UISprite>().spriteName == "buttonListSelected"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("Mall/content/ButtonList/content/usual/Background") != null));
+			Assert.Equal("buttonListSelected", Taps.Find("Mall/content/ButtonList/content/usual/Background").GetComponent<UISprite>().spriteName);
 			Assert.Null(Taps.Find("auction"));
 		}
 

@@ -25,7 +25,11 @@ namespace Game.Tests.Social
 			PlayerData.getInstance().data.lvl = 10;
 		}
 
-		public void Dispose() { servers.Dispose(); }
+		public void Dispose()
+		{
+			OperateAlert.getInstance().Dispose();	// notices still queued would hold back the next test's
+			servers.Dispose();
+		}
 
 		static UIInput Title()
 		{

@@ -24,7 +24,11 @@ namespace Game.Tests.Social
 			PlayerData.getInstance().data.friendList = new FriendListVO();
 		}
 
-		public void Dispose() { servers.Dispose(); }
+		public void Dispose()
+		{
+			OperateAlert.getInstance().Dispose();	// notices still queued would hold back the next test's
+			servers.Dispose();
+		}
 
 		static string Item(string page, int i, string child)
 		{

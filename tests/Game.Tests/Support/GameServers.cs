@@ -35,7 +35,6 @@ namespace Game.Tests.Support
 			ConnectionManager.getManager().getMainConnection().close();
 			game.Stop();
 			centre.Stop();
-			OperateAlert.getInstance().Dispose();	// notices still queued would hold back the next test's
 			EngineLoop.Reset();
 			Directory.Delete(Data, true);
 		}

@@ -13,7 +13,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 	private CheckBox suggestCk;//建议checkbox
 	private CheckBox feedCK;
 	private CheckBox otherCk;//其它CheckBox
-	private List<CheckBox> ckList;//复选数组
+	private List<CheckBox> ckList = new List<CheckBox> ();//复选数组
 	private UISprite backFrame;
 	private UILabel titleLabel;//标题label
 	private TextInput titleInput;//标题文本框
@@ -27,7 +27,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 	void Start () {
 		gameObject.name="FeedBackPanel";
 		transform.localScale=new Vector3(1, 1, 1);
-		ckList = new List<CheckBox> ();
+		if (ckList == null) ckList = new List<CheckBox> ();
 		contactConfig = ConfigManager.getInstance ().getMiniJson("sdkContact") as Dictionary<string,object>;
 	}
 	private void CreateUI(){
