@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new PeakVSProxy());
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
@@ -151,6 +152,30 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 巅峰之战
+			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
+			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCreateTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakJoinTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakRequestList", typeof(PeakVSCommand));
+			RegisterCommand("rPeakResponseRequest", typeof(PeakVSCommand));
+			RegisterCommand("sPeakKickedTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakAssignTeamer", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDivisionInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakResponseInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDissolutionTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakExitTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakWorthRank", typeof(PeakVSCommand));
+			RegisterCommand("sPeakVsSchemeList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyRecord", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBidList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBid", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyBidInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCombatResult", typeof(PeakVSCommand));
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));
