@@ -24,8 +24,8 @@ namespace AssemblyCSharp
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
 		public static bool isOpenMallGift = false;
-		public static bool isOpenTalisman = false;
-		public static bool isOpenMasterpiece = false;
+		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔、玩法面板里的图标)
+		public static bool isOpenMasterpiece = true;
 		public static bool isOpenArtifact = false;
 		public static bool isOpenMountEquip = false;
 		public static bool isOpenDragonDen = false;
