@@ -36,10 +36,6 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
-			RegisterProxy(new FriendProxy());
-			RegisterProxy(new TradeProxy());
-			RegisterProxy(new FeedBackProxy());
-			RegisterProxy(new TalismanUpgradeProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());
@@ -55,6 +51,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new FriendProxy());
+			RegisterProxy(new TradeProxy());
+			RegisterProxy(new FeedBackProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -123,38 +122,6 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
-			// 好友
-			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
-			RegisterCommand("sBlackInfo", typeof(FriendCommand));
-			RegisterCommand("sFoesInfo", typeof(FriendCommand));
-			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
-			RegisterCommand("sNearInfo", typeof(FriendCommand));
-			RegisterCommand("sFindFriend", typeof(FriendCommand));
-			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
-			RegisterCommand("sDelFriend", typeof(FriendCommand));
-			RegisterCommand("sDelBlack", typeof(FriendCommand));
-			RegisterCommand("sGoToFoe", typeof(FriendCommand));
-			RegisterCommand("sSendPower", typeof(FriendCommand));
-			RegisterCommand("sGetAuto", typeof(FriendCommand));
-			RegisterCommand("sSendAuto", typeof(FriendCommand));
-			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
-			// 交易
-			RegisterCommand("sRequestTrade", typeof(TradeCommand));
-			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
-			RegisterCommand("sPutInTrade", typeof(TradeCommand));
-			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
-			RegisterCommand("sLockTrade", typeof(TradeCommand));
-			RegisterCommand("sApplyTrade", typeof(TradeCommand));
-			RegisterCommand("sCancelTrade", typeof(TradeCommand));
-			// 主界面提示图标
-			RegisterCommand("sShowIcon", typeof(IconCommand));
-			RegisterCommand("sRemoveIcon", typeof(IconCommand));
-			// 客服
-			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
-			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
-			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
-			RegisterCommand("sReadReply", typeof(FeedBackCommand));
-			RegisterCommand("sAssess", typeof(FeedBackCommand));
 			// 法宝升级
 			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
 			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
@@ -256,6 +223,38 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 好友
+			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
+			RegisterCommand("sBlackInfo", typeof(FriendCommand));
+			RegisterCommand("sFoesInfo", typeof(FriendCommand));
+			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
+			RegisterCommand("sNearInfo", typeof(FriendCommand));
+			RegisterCommand("sFindFriend", typeof(FriendCommand));
+			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
+			RegisterCommand("sDelFriend", typeof(FriendCommand));
+			RegisterCommand("sDelBlack", typeof(FriendCommand));
+			RegisterCommand("sGoToFoe", typeof(FriendCommand));
+			RegisterCommand("sSendPower", typeof(FriendCommand));
+			RegisterCommand("sGetAuto", typeof(FriendCommand));
+			RegisterCommand("sSendAuto", typeof(FriendCommand));
+			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
+			// 交易
+			RegisterCommand("sRequestTrade", typeof(TradeCommand));
+			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
+			RegisterCommand("sPutInTrade", typeof(TradeCommand));
+			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
+			RegisterCommand("sLockTrade", typeof(TradeCommand));
+			RegisterCommand("sApplyTrade", typeof(TradeCommand));
+			RegisterCommand("sCancelTrade", typeof(TradeCommand));
+			// 主界面提示图标
+			RegisterCommand("sShowIcon", typeof(IconCommand));
+			RegisterCommand("sRemoveIcon", typeof(IconCommand));
+			// 客服
+			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
+			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
+			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
+			RegisterCommand("sReadReply", typeof(FeedBackCommand));
+			RegisterCommand("sAssess", typeof(FeedBackCommand));
 		}
 	}
 }
