@@ -88,6 +88,44 @@ namespace Game.Tests.FactionEvents
 			Assert.Equal("3000", Taps.Text(Rank + "item0/AwardLabel"));
 		}
 
+		// the express NPC's talk offers the cars: its OK opens the car window
+		static void OpenCars()
+		{
+			FECarChooseView.GetInstance().Show();
+			GameServers.RunFrames(2);
+			Taps.ClickText("护送商车", "FECarChooseView");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Cars + "FECarDetailView_2/NameLabel") == "黄金商车"));
+			GameServers.RunFrames(2);
+		}
+
+		const string Cars = "factionExpressCarWindow/content/FECarRootView/";
+
+		// Each car's name, award and cost; the gold one chosen is asked for, the server's car kept and the window closed.
+		[Fact]
+		public void ChosenCarIsAskedForAndKept()
+		{
+			FECarData.FECar = 0;
+			OpenCars();
+			Assert.Equal("奖励：1.5倍资源", Taps.Text(Cars + "FECarDetailView_1/LevelLabel"));
+			Assert.Equal("消耗50元宝", Taps.Text(Cars + "FECarDetailView_2/SelectBox/label"));
+			Taps.Click(Cars + "FECarDetailView_2/SelectBox");
+			Assert.False(Taps.Find(Cars + "FECarDetailView_0/SelectBox").GetComponent<CheckBox>().Selected);
+			Taps.ClickText("开始护送", Cars);
+			Assert.True(GameServers.RunUntil(() => FECarData.FECar == 90007));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("factionExpressCarWindow") == null));
+		}
+
+		// With no car chosen the window says so and stays.
+		[Fact]
+		public void NoCarChosenIsRefused()
+		{
+			OpenCars();
+			Taps.Click(Cars + "FECarDetailView_0/SelectBox");
+			Taps.ClickText("开始护送", Cars);
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请先选择一辆商车[-]"));
+			Assert.NotNull(Taps.Find("factionExpressCarWindow"));
+		}
+
 		// The find button walks the player to the own faction's car, at the position the server gives.
 		[Fact]
 		public void FindWalksToTheOwnFactionsCar()

@@ -196,7 +196,10 @@ public class NpcTalkPopup : Popup
     {
         if (FuBenUtil.isInSelfDelivery())
         {
+            DeliveryNPCTalk.GetInstance().Show();
         }
+        else if (FuBenUtil.isInFactionExpress())
+            FECarChooseView.GetInstance().Show();
     }
 
     void OnSkipClick(GameObject g)
@@ -344,6 +347,7 @@ public class NpcTalkPopup : Popup
         {
             Dictionary<string, object> npcdic = MapUtil.getNpcs(PlayerData.getInstance().data.sceneId) as Dictionary<string, object>;
             SetSingleSpeak(JsonUtil.getString(npcdic, NpcTalkConfig.selectNpcId + ".desc"));
+            AddButton();
         }
         if (instance != null)
 		{
