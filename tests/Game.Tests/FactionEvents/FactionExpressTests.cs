@@ -32,11 +32,7 @@ namespace Game.Tests.FactionEvents
 		// the faction hall's express icon opens the info window, which asks the rank's first page
 		static void Open()
 		{
-			GameObject tab = new GameObject("hall");
-			tab.transform.parent = DataUtils.getWindowUIGo.transform;
-			tab.AddComponent<HallPanel>();
-			GameServers.RunFrames(3);
-			Taps.Click("hall/factionExpress");
+			FactionProtectTests.ClickHallIcon("factionExpress");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(List + "item2/nameLabel") == "天音寺"));
 		}
 

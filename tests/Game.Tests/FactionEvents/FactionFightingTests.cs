@@ -77,7 +77,7 @@ namespace Game.Tests.FactionEvents
 			Enter();
 			Taps.ClickText("报名", "FactionFightingWindow");
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == notice));
-			Assert.Equal("Hero01(逍遥阁)击败了鬼厉(鬼王宗)", Taps.Text(Win + "bgImage1/dragList/panel/list/item0/infoLabel"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "bgImage1/dragList/panel/list/item0/infoLabel") == "Hero01(逍遥阁)击败了鬼厉(鬼王宗)"));
 			Assert.Equal(won, AreaUtil.isWin);
 			Assert.Equal(won ? "areaWin" : "areaLose", Taps.Find("AreaKo/koImage").GetComponent<UISprite>().spriteName);
 		}

@@ -34,14 +34,20 @@ namespace Game.Tests.FactionEvents
 			servers.Reply(10400312, $"[{{\"id\": 50400312, \"body\": {{\"1\": {state}, \"2\": {mode}}}}}]");
 		}
 
-		// the faction hall's guard icon opens the window, which asks the state
-		static void Open(string state)
+		// an icon of the faction hall, as the faction window's tab holds it
+		internal static void ClickHallIcon(string icon)
 		{
 			GameObject tab = new GameObject("hall");
 			tab.transform.parent = DataUtils.getWindowUIGo.transform;
 			tab.AddComponent<HallPanel>();
 			GameServers.RunFrames(3);
-			Taps.Click("hall/factionGuard");
+			Taps.Click("hall/" + icon);
+		}
+
+		// the hall's guard icon opens the window, which asks the state
+		static void Open(string state)
+		{
+			ClickHallIcon("factionGuard");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "stateLabel") == state));
 			GameServers.RunFrames(2);
 		}
