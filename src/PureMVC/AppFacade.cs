@@ -36,6 +36,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new TalismanUpgradeProxy());
+			RegisterProxy(new TalismanSoulProxy());
+			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
@@ -117,6 +120,19 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 法宝升级
+			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sUpgradeTalisman", typeof(TalismanUpgradeCommand));
+			// 法宝器魂(佩戴/卸下两个法宝窗口共用)
+			RegisterCommand("sGetTalismanSoulInfo", typeof(TalismanSoulCommand));
+			RegisterCommand("sActivityTalismanSoul", typeof(TalismanSoulCommand));
+			RegisterCommand("sSoulTalisman", typeof(TalismanSoulCommand));
+			RegisterCommand("sChangeTalisman", typeof(TalismanSoulCommand));
+			// 仙器
+			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
+			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
+			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
 			// 巅峰之战
 			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
 			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
