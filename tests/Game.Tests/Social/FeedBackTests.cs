@@ -70,7 +70,6 @@ namespace Game.Tests.Social
 			Assert.True(GameServers.RunUntil(() => Taps.Text("customService/tabbed/tabContent/myTabbutton/label") == "留言"));
 			Taps.ClickText("客服回复", "customService/tabbed/tabContent");
 			bool ok = GameServers.RunUntil(() => Taps.Text(Reply + "replyLabel") == "已修复，请更新后再试", 3000);
-			if (!ok) DebugDump.All("/tmp/dump_r.txt");
 			Assert.True(ok);
 			Assert.Equal("打副本时总是掉线", Taps.Text(Reply + "contentLabel"));
 			Assert.Equal("BUG", Taps.Text(Reply + "contentType"));
