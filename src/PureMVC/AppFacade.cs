@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new BossProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -152,6 +153,9 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// BOSS
+			RegisterCommand("sBossInfo", typeof(BossCommand));
+			RegisterCommand("sEnterScene", typeof(BossCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));

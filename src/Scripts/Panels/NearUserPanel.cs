@@ -7,6 +7,13 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class NearUserPanel : MonoBehaviour
 	{
+		public static NearUserPanel instance;
+
+		public NearUserPanel()
+		{
+			instance = this;
+		}
+
 		public void setVisible(bool b)
 		{
 			gameObject.SetActive(b);

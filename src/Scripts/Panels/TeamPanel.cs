@@ -7,22 +7,22 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class TeamPanel
 	{
-		private GameObject content;
+		public static GameObject content;		//队伍页（BOSS 信息面板把它挪进自己的页签）
 
 		public TeamPanel(GameObject parent)
 		{
-			this.content = UICreate.createGameObject(parent, 0f, 0f, 0f);
-			this.content.name = "teamPanel";
+			content = UICreate.createGameObject(parent, 0f, 0f, 0f);
+			content.name = "teamPanel";
 		}
 
 		public void setLocation(float x, float y, float z = 0f)
 		{
-			this.content.transform.localPosition = new Vector3(x, y, z);
+			content.transform.localPosition = new Vector3(x, y, z);
 		}
 
 		public void setVisible(bool b)
 		{
-			this.content.SetActive(b);
+			content.SetActive(b);
 		}
 	}
 }

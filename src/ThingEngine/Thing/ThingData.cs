@@ -12,6 +12,7 @@ public class ThingData
 	public string nickname = "";
 	public string category;		//模型资源的类别，如 effects
 	public string srcCid;		//模型资源名
+	public string headSrc;		//头像图名（icon/headIcon 下）
 	public string modelSrc;		//资源包里的模型名，空时同 srcCid
 	public string material;		//换用的贴图名
 	public int px;

@@ -45,6 +45,7 @@ namespace AssemblyCSharp
 			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
 			{ "MagicTower", typeof(MagicTowerWindow) },
 			{ "fuBenList", typeof(FuBenListWindow) },
+			{ "BossMainWindow", typeof(BossMainWindow) },
 			{ "FECarInfoWindow", typeof(FECarInfoWindow) },
 			{ "factionExpressCarWindow", typeof(FECarWindow) },
 			{ "factionExpressRankWindow", typeof(FERankWindow) },

@@ -70,6 +70,14 @@ public class IntensifyUtil
 	}
 
 	/// <summary>
+	/// 装备 id 的套装属性类别在 ToolUtil.proType 里的序号
+	/// </summary>
+	public static int GetPropertyType(string id)
+	{
+		return System.Array.IndexOf(ToolUtil.proType, GetPropertyNameByPart(ToolUtil.getEquipsPart(id)));
+	}
+
+	/// <summary>
 	/// 装备的战力:各项属性之和(攻防取区间中值,生命按十分之一算)
 	/// </summary>
 	public static double GetForce(ToolVO tool)

@@ -63,6 +63,7 @@ public enum SDKPlatformType
   Vivo,
   WeiUU,
   PC,
+  EDITOR_WIN,
 };
 
 public class SDKPlatform

@@ -7,7 +7,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 
 /// <summary>
-/// 副本：进出副本、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
+/// 副本：进出副本（BOSS 之家的信息面板）、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
 /// </summary>
 public class FuBenProxy : Proxy
 {
@@ -89,6 +89,20 @@ public class FuBenProxy : Proxy
 			FubenInfoPanel kin = UnityEngine.Object.FindObjectOfType<FubenInfoPanel>();
 			if (kin != null)
 				UnityEngine.Object.Destroy(kin.gameObject);
+		}
+		// BOSS 之家里任务栏换成 BOSS 信息面板，离开时换回
+		if (FuBenUtil.isBossHome())
+		{
+			if (BossInfoPanel.instance == null)
+				UICreate.create<BossInfoPanel>(DataUtils.getMainUIGo);
+		}
+		else if (BossInfoPanel.instance != null)
+		{
+			BossInfoPanel.instance.GetTask(false);
+			BossInfoPanel.instance.GetPeople(false);
+			BossInfoPanel.instance.GetTeam(false);
+			BossInfoPanel.instance.Clean();
+			UnityEngine.Object.Destroy(BossInfoPanel.instance.gameObject);
 		}
 		SendNotification("rSceneChanged", msg.scene_id);
 	}

@@ -18,6 +18,24 @@ namespace AssemblyCSharp
 			return PlayerData.getInstance().data.sceneId / 10000 == 2;
 		}
 
+		public static bool isInArea
+		{
+			get { return isArea(0); }
+		}
+
+		public static bool isNewBieFuBen(int sceneId)
+		{
+			return sceneTypeIs("newBie", sceneId);
+		}
+
+		/// <summary>
+		/// BOSS 之家（有 BOSS 信息面板的场景）
+		/// </summary>
+		public static bool isBossHome()
+		{
+			return sceneTypeIs("bossHome");
+		}
+
 		public static bool isGongBoss()
 		{
 			return sceneTypeIs("gongBoss");
