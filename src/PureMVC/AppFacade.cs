@@ -40,6 +40,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
 			RegisterProxy(new BossProxy());
+			RegisterProxy(new TreasureMapProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -156,6 +157,8 @@ namespace AssemblyCSharp
 			// BOSS
 			RegisterCommand("sBossInfo", typeof(BossCommand));
 			RegisterCommand("sEnterScene", typeof(BossCommand));
+			// 藏宝图
+			RegisterCommand("sFinishTreasureMap", typeof(TreasureMapCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));

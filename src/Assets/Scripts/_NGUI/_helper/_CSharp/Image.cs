@@ -5,7 +5,19 @@ using UnityEngine;
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
-	public UIEventListener.VoidDelegate onClick;
+	private UIEventListener.VoidDelegate _onClick;
+
+	// 点中时的回调; 给了回调就可点击
+	public UIEventListener.VoidDelegate onClick
+	{
+		get { return _onClick; }
+		set
+		{
+			_onClick = value;
+			if (value != null)
+				enable = true;
+		}
+	}
 
 	private UITexture texture;
 	private string _url;
@@ -60,6 +72,8 @@ public class Image : MonoBehaviour
 		this.w = w;
 		this.h = h;
 		tex.SetDimensions(w, h);
+		if (collider != null)
+			collider.size = new Vector3(w, h, 0);
 	}
 
 	public void setLocation(float x, float y, float z = 0)
@@ -95,8 +109,8 @@ public class Image : MonoBehaviour
 
 	private void onImageClick(GameObject go)
 	{
-		if (onClick != null)
-			onClick(go);
+		if (_onClick != null)
+			_onClick(go);
 	}
 
 	public void dispose()
