@@ -9,6 +9,15 @@ public class GameWorld : MonoBehaviour
 	public static bool isMapClick = false;	//是否点了地图寻路
 
 	/// <summary>
+	/// 自己的角色进入场景（角色模型在 roles 下）
+	/// </summary>
+	void Start()
+	{
+		GlobalVar.player.data.category = "roles";
+		GlobalVar.player.initBody();
+	}
+
+	/// <summary>
 	/// 自己走到场景里的点
 	/// </summary>
 	public void moveTo(Vector2 pos)

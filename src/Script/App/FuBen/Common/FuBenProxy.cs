@@ -43,7 +43,7 @@ public class FuBenProxy : Proxy
 		MsgUtil.addEventListener("50400905", rFubenTime);
 		MsgUtil.addEventListener("50400908", rFubenAddTimes);
 		MsgUtil.addEventListener("50400911", rBuyFubenTime);
-		MsgUtil.addEventListener("50400914", rDramaFubenStep);
+		MsgUtil.addEventListener("80400914", rDramaFubenWave);
 		MsgUtil.addEventListener("50400916", rFubenReveiveInfo);
 		MsgUtil.addEventListener("80200107", rPlayerDead);
 		MsgUtil.addEventListener("50200107", rPlayerRevive);
@@ -403,10 +403,11 @@ public class FuBenProxy : Proxy
 		con.sendMsg<Proto10400914>(msg);
 	}
 
-	private void rDramaFubenStep(object evt)
+	// 打完一波：剧情接着走
+	private void rDramaFubenWave(object evt)
 	{
-		if (ok(evt) && DramaExeFuben2.instance != null)
-			DramaExeFuben2.instance.updateState(body<Proto50400914>(evt).wave);
+		if (DramaExeFuben2.instance != null)
+			DramaExeFuben2.instance.updateState(body<Proto80400914>(evt).wave);
 	}
 	#endregion
 }
