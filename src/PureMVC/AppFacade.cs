@@ -36,6 +36,10 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new TalismanUpgradeProxy());
+			RegisterProxy(new TalismanSoulProxy());
+			RegisterProxy(new MasterpieceProxy());
+			RegisterProxy(new PeakVSProxy());
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
@@ -118,6 +122,43 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 法宝升级
+			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sUpgradeTalisman", typeof(TalismanUpgradeCommand));
+			// 法宝器魂(佩戴/卸下两个法宝窗口共用)
+			RegisterCommand("sGetTalismanSoulInfo", typeof(TalismanSoulCommand));
+			RegisterCommand("sActivityTalismanSoul", typeof(TalismanSoulCommand));
+			RegisterCommand("sSoulTalisman", typeof(TalismanSoulCommand));
+			RegisterCommand("sChangeTalisman", typeof(TalismanSoulCommand));
+			// 仙器
+			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
+			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
+			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
+			// 巅峰之战
+			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
+			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCreateTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakJoinTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakRequestList", typeof(PeakVSCommand));
+			RegisterCommand("rPeakResponseRequest", typeof(PeakVSCommand));
+			RegisterCommand("sPeakKickedTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakAssignTeamer", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDivisionInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakResponseInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDissolutionTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakExitTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakWorthRank", typeof(PeakVSCommand));
+			RegisterCommand("sPeakVsSchemeList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyRecord", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBidList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBid", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyBidInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCombatResult", typeof(PeakVSCommand));
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));

@@ -1,5 +1,5 @@
 /// <summary>
-/// 场景特效物件的数据：没有头像，头像面板不显示它
+/// 场景物件(不是角色)的数据:选中时头像面板不显示它
 /// </summary>
 public class ScData : ThingData
 {

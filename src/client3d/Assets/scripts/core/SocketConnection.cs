@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 	{
 		private TcpClient client;
 		private NetworkStream stream;
-		private ConcurrentQueue<ByteCode> received = new ConcurrentQueue<ByteCode>();
+		private ConcurrentQueue<KeyValuePair<int, ByteCode>> received = new ConcurrentQueue<KeyValuePair<int, ByteCode>>();	//收到时的帧号,整包
 
 		public bool connect(string ip, int port)
 		{
@@ -51,6 +51,7 @@ namespace AssemblyCSharp
 			ByteCode bc = new ByteCode(0);
 			BitConverter.GetBytes(MsgUtil.getTypeId(msg)).CopyTo(bc.getHead(), 0);
 			bc.setBody(MsgUtil.serialize(msg));
+			DebugConfig.output(msg, "send", bc.getBody());
 			byte[] packet = new byte[4 + bc.getLength()];
 			BitConverter.GetBytes(bc.getLength()).CopyTo(packet, 0);
 			bc.getHead().CopyTo(packet, 4);
@@ -82,9 +83,12 @@ namespace AssemblyCSharp
 		/// </summary>
 		internal void dispatch()
 		{
-			ByteCode bc;
-			for (int n = received.Count; n > 0 && received.TryDequeue(out bc); n--)
-				MsgUtil.dispatch(bc);
+			KeyValuePair<int, ByteCode> p;
+			while (received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
+			{
+				DebugConfig.output(p.Value, "recv", p.Value.getBody());
+				MsgUtil.dispatch(p.Value);
+			}
 		}
 
 		//后台线程:读到连接关闭为止
@@ -112,7 +116,7 @@ namespace AssemblyCSharp
 						Array.Copy(p, 0, bc.getHead(), 0, 8);
 						Array.Copy(p, 8, bc.getBody(), 0, p.Length - 8);
 						if (c == client)
-							received.Enqueue(bc);
+							received.Enqueue(new KeyValuePair<int, ByteCode>(Time.frameCount, bc));
 					}
 				}
 			}

@@ -12,6 +12,7 @@ public class CheckBox : MonoBehaviour
 	public SelectDelegate onSelect;
 	public UICheckbox.OnStateChange onStateChange;
 	public VoidCallback callBack;	// 子控件建好后调用
+	public string groupName;		// 同一父对象下同组的只能选中一个
 
 	protected UISprite box;
 	public UILabel label;
@@ -21,6 +22,7 @@ public class CheckBox : MonoBehaviour
 	private bool _selected = false;
 	private bool isGray = false;
 	private Color labelColor = Color.white;
+	private UILabel.Effect? labelEffect;		// 没设时用文字的默认效果
 	private int textW = 100;
 	private int textH = 30;
 	private const int boxSize = 30;
@@ -55,7 +57,15 @@ public class CheckBox : MonoBehaviour
 	{
 		if (isGray)
 			return;
-		Selected = !_selected;
+		if (groupName != null)
+		{
+			foreach (CheckBox other in transform.parent.GetComponentsInChildren<CheckBox>())
+				if (other != this && other.groupName == groupName)
+					other.Selected = false;
+			Selected = true;
+		}
+		else
+			Selected = !_selected;
 		AudioUtil.playClickBtnSound();
 		if (onClick != null)
 			onClick(go);
@@ -103,6 +113,13 @@ public class CheckBox : MonoBehaviour
 			changeState();
 	}
 
+	public void setLabelEffect(UILabel.Effect effect)
+	{
+		labelEffect = effect;
+		if (label != null)
+			changeState();
+	}
+
 	public void SetGray(bool gray)
 	{
 		isGray = gray;
@@ -140,6 +157,8 @@ public class CheckBox : MonoBehaviour
 		label.fontSize = fontSize;
 		label.SetDimensions(textW, textH);
 		label.color = isGray ? Color.gray : labelColor;
+		if (labelEffect.HasValue)
+			label.effectStyle = labelEffect.Value;
 		box.color = isGray ? new Color(0, 1, 1, 1) : Color.white;
 		int w = boxSize + 5 + (int)label.printedSize.x;
 		collider.center = new Vector3(w / 2 - boxSize / 2, 0, 0);

@@ -113,6 +113,12 @@ namespace AssemblyCSharp
 			uiDPanel.enabled = v;
 		}
 
+		// 内容放得下时能否拖动
+		public void SetDragIfFit(bool v)
+		{
+			uiDPanel.disableDragIfFits = !v;
+		}
+
 		// 拖到头尾加载上/下一页时的"加载中"提示的位置
 		public void setAutoRefreshPos(float x, float y)
 		{
@@ -153,6 +159,13 @@ namespace AssemblyCSharp
 			list.cellWidth = cellWidth;
 			list.maxPerLine = maxPerLine;
 			list.colliderOffset = new Vector2(x, y);
+		}
+
+		// 换可视区域
+		public void updateClipRange(Vector4 range)
+		{
+			clipRange = range;
+			uiPanel.baseClipRegion = range;
 		}
 
 		public void setLocation(float x, float y, float z = 0)

@@ -18,11 +18,12 @@ public class Image : MonoBehaviour
 				enable = true;
 		}
 	}
+	public UIEventListener.BoolDelegate onPress;
 
 	private UITexture texture;
 	private string _url;
-	private int w;
-	private int h;
+	public int w;
+	public int h;
 	private BoxCollider collider;
 
 	private UITexture tex
@@ -102,6 +103,7 @@ public class Image : MonoBehaviour
 				collider = gameObject.AddComponent<BoxCollider>();
 				collider.size = new Vector3(w, h, 0);
 				UIEventListener.Get(gameObject).onClick += onImageClick;
+				UIEventListener.Get(gameObject).onPress += onImagePress;
 			}
 			collider.enabled = value;
 		}
@@ -111,6 +113,12 @@ public class Image : MonoBehaviour
 	{
 		if (_onClick != null)
 			_onClick(go);
+	}
+
+	private void onImagePress(GameObject go, bool pressed)
+	{
+		if (onPress != null)
+			onPress(go, pressed);
 	}
 
 	public void dispose()

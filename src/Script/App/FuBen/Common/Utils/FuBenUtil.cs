@@ -18,16 +18,6 @@ namespace AssemblyCSharp
 			return PlayerData.getInstance().data.sceneId / 10000 == 2;
 		}
 
-		public static bool isInArea
-		{
-			get { return isArea(0); }
-		}
-
-		public static bool isNewBieFuBen(int sceneId)
-		{
-			return sceneTypeIs("newBie", sceneId);
-		}
-
 		/// <summary>
 		/// BOSS 之家（有 BOSS 信息面板的场景）
 		/// </summary>
@@ -69,6 +59,17 @@ namespace AssemblyCSharp
 		public static bool isArea(int sceneId)
 		{
 			return sceneTypeIs("area", sceneId);
+		}
+
+		// 在竞技场里
+		public static bool isInArea
+		{
+			get { return isArea(0); }
+		}
+
+		public static bool isNewBieFuBen(int sceneId)
+		{
+			return sceneTypeIs("newBie", sceneId);
 		}
 
 		public static bool isFightingFuBen(int sceneId)
