@@ -186,6 +186,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
 			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamFriend", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));

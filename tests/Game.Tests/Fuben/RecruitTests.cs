@@ -87,5 +87,23 @@ namespace Game.Tests.Fuben
 			Assert.True(GameServers.RunUntil(() => Cell(1, "lblName") == "阿青"));
 			Assert.Null(Taps.Find("myAlert"));
 		}
+	
+
+		// The leader's invite button lists the friends the server gives; one invited joins the team.
+		[Fact]
+		public void InvitedFriendJoinsTheTeam()
+		{
+			FuBenTeamWindow.selectedId = 28110;
+			FuBenTeamWindow.myData = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("fuben"), "28100") as System.Collections.Generic.Dictionary<string, object>;
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("fuBenTeam"));
+			Assert.True(GameServers.RunUntil(() => Cell(1, "lblName") == "青云子" && Shows("fuBenTeam/content", "邀请")));
+			GameServers.RunFrames(2);
+			Taps.ClickText("邀请", "fuBenTeam/content");
+			Assert.True(GameServers.RunUntil(() => Shows("fuBenRecruit", "紫霞") && Shows("fuBenRecruit", "1转10级")));
+			GameServers.RunFrames(2);
+			RecruitListCell first = Taps.Find("fuBenRecruit").GetComponentsInChildren<RecruitListCell>()[0];
+			Taps.Click(first.GetComponentsInChildren<UILabel>().First(l => l.gameObject.activeInHierarchy && l.text == "邀请").transform.parent.gameObject);
+			Assert.True(GameServers.RunUntil(() => Cell(2, "lblName") == "紫霞"));
+		}
 	}
 }

@@ -55,6 +55,7 @@ namespace AssemblyCSharp
 			{ "peakVsResult", typeof(PeakVsResultWindow) },
 			{ "peakVsCombat", typeof(PeakVsCombatWindow) },
 			{ "fuBenTeam", typeof(FuBenTeamWindow) },
+			{ "fuBenRecruit", typeof(FuBenRecruitWindow) },
 			{ "fuBenRecruitAvatar", typeof(RecruitAvatarWindow) },
 			{ "fuBenZhanYao", typeof(FuBenZhanyaoWindow) },
 			{ "MagicTower", typeof(MagicTowerWindow) },

@@ -25,6 +25,7 @@ public class Window:Popup{
     protected UISlicedSprite dragPanel { get { return bgSprite; } }
     protected UISlicedSprite bgCollider { get { return bgSprite; } }
     protected UISlicedSprite background { get { return bgSprite; } }
+    protected UISlicedSprite bg { get { return bgSprite; } }
     protected UILabel et { get { return titlelabel; } set { titlelabel = value; } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;

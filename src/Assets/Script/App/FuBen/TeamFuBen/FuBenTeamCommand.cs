@@ -47,6 +47,9 @@ public class FuBenTeamCommand : SimpleCommand
 		case "sFubenRecruitAll":
 			proxy.sFubenRecruitAll();
 			break;
+		case "sFubenTeamFriend":
+			proxy.sFubenTeamFriend();
+			break;
 		case "sFubenInviteToTeam":
 			proxy.sFubenInviteToTeam(Convert.ToInt64(b));
 			break;

@@ -18,6 +18,7 @@ public class FuBenTeamProxy : Proxy
 		MsgUtil.addEventListener("80100403", rTeamInfo);
 		MsgUtil.addEventListener("80100404", rFubenPrepareUpdate);
 		MsgUtil.addEventListener("80100405", rFubenSwitch);
+		MsgUtil.addEventListener("50100413", rFubenTeamFriend);
 		MsgUtil.addEventListener("50100416", rRecruitNewbie);
 		MsgUtil.addEventListener("80100418", rTeamAsk);
 	}
@@ -127,6 +128,18 @@ public class FuBenTeamProxy : Proxy
 	public void sFubenRecruitAll()
 	{
 		con.sendMsg<BaseCmd>(new BaseCmd(10100412));
+	}
+
+	// 可邀请的好友
+	public void sFubenTeamFriend()
+	{
+		con.sendMsg<BaseCmd>(new BaseCmd(10100413));
+	}
+
+	private void rFubenTeamFriend(object evt)
+	{
+		if (((ByteCode)evt).getErrorCode() == 0)
+			SendNotification("rFubenTeamFriend", body<Proto50100413>(evt).teamers);
 	}
 
 	public void sFubenInviteToTeam(long roleId)
