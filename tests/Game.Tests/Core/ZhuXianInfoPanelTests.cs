@@ -2,13 +2,11 @@ using System;
 using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
-using Proto;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Core
 {
-	// No proxy of the first commit subscribes to 50400903 yet: the test hands the reply to the panel as its fuben proxy would.
 	[Collection("Engine")]
 	public class ZhuXianInfoPanelTests : IDisposable
 	{
@@ -22,7 +20,8 @@ namespace Game.Tests.Core
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TopRightPanel(MainPanel.topRight);
 			panel = UICreate.create<ZhuXianInfoPanel>(DataUtils.getMainUIGo, 0, 0);
-			MsgUtil.addEventListener("50400903", evt => panel.setData((Proto50400903)MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50400903))));
+			// the reset took the fuben proxy's reply listeners: register it again, as at start-up
+			AppFacade.getInstance().RegisterProxy(new FuBenProxy());
 			servers.Reply(10400903, "[{\"id\": 50400903, \"error\": 0, \"body\": {\"3\": 2, \"4\": 90, \"5\": 600, \"6\": 1, \"7\": 3, \"8\": [{\"1\": 3}, {\"1\": 4}]}}]");
 		}
 
