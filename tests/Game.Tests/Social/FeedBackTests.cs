@@ -69,9 +69,7 @@ namespace Game.Tests.Social
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("customService"));
 			Assert.True(GameServers.RunUntil(() => Taps.Text("customService/tabbed/tabContent/myTabbutton/label") == "留言"));
 			Taps.ClickText("客服回复", "customService/tabbed/tabContent");
-			bool ok = GameServers.RunUntil(() => Taps.Text(Reply + "replyLabel") == "已修复，请更新后再试", 3000);
-			if (!ok) DebugDump.All("/tmp/dump_r.txt");
-			Assert.True(ok);
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Reply + "replyLabel") == "已修复，请更新后再试"));
 			Assert.Equal("打副本时总是掉线", Taps.Text(Reply + "contentLabel"));
 			Assert.Equal("BUG", Taps.Text(Reply + "contentType"));
 			Assert.Equal("标题：建议", Taps.Text(Reply + "dragList/panel/list/item1/titleLabel"));
