@@ -42,6 +42,8 @@ namespace AssemblyCSharp
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new BossProxy());
+			RegisterProxy(new TreasureMapProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -186,6 +188,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
 			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamFriend", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
@@ -195,6 +198,11 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// BOSS
+			RegisterCommand("sBossInfo", typeof(BossCommand));
+			RegisterCommand("sEnterScene", typeof(BossCommand));
+			// 藏宝图
+			RegisterCommand("sFinishTreasureMap", typeof(TreasureMapCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
