@@ -42,6 +42,8 @@ namespace AssemblyCSharp
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new BossProxy());
+			RegisterProxy(new TreasureMapProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -52,6 +54,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
 			RegisterProxy(new RankingProxy());
+			RegisterProxy(new FriendProxy());
+			RegisterProxy(new TradeProxy());
+			RegisterProxy(new FeedBackProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -184,6 +189,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
 			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamFriend", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
@@ -193,6 +199,11 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// BOSS
+			RegisterCommand("sBossInfo", typeof(BossCommand));
+			RegisterCommand("sEnterScene", typeof(BossCommand));
+			// 藏宝图
+			RegisterCommand("sFinishTreasureMap", typeof(TreasureMapCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
@@ -224,6 +235,38 @@ namespace AssemblyCSharp
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
+			// 好友
+			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
+			RegisterCommand("sBlackInfo", typeof(FriendCommand));
+			RegisterCommand("sFoesInfo", typeof(FriendCommand));
+			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
+			RegisterCommand("sNearInfo", typeof(FriendCommand));
+			RegisterCommand("sFindFriend", typeof(FriendCommand));
+			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
+			RegisterCommand("sDelFriend", typeof(FriendCommand));
+			RegisterCommand("sDelBlack", typeof(FriendCommand));
+			RegisterCommand("sGoToFoe", typeof(FriendCommand));
+			RegisterCommand("sSendPower", typeof(FriendCommand));
+			RegisterCommand("sGetAuto", typeof(FriendCommand));
+			RegisterCommand("sSendAuto", typeof(FriendCommand));
+			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
+			// 交易
+			RegisterCommand("sRequestTrade", typeof(TradeCommand));
+			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
+			RegisterCommand("sPutInTrade", typeof(TradeCommand));
+			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
+			RegisterCommand("sLockTrade", typeof(TradeCommand));
+			RegisterCommand("sApplyTrade", typeof(TradeCommand));
+			RegisterCommand("sCancelTrade", typeof(TradeCommand));
+			// 主界面提示图标
+			RegisterCommand("sShowIcon", typeof(IconCommand));
+			RegisterCommand("sRemoveIcon", typeof(IconCommand));
+			// 客服
+			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
+			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
+			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
+			RegisterCommand("sReadReply", typeof(FeedBackCommand));
+			RegisterCommand("sAssess", typeof(FeedBackCommand));
 		}
 	}
 }
