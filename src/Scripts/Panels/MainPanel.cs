@@ -9,6 +9,7 @@ public class MainPanel : MonoBehaviour
 	public static MainPanel instance;
 	public static GameObject topLeft;
 	public static GameObject topRight;
+	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
 	public static bool isShowIconState = true;	//主界面图标是否显示
 
@@ -19,6 +20,7 @@ public class MainPanel : MonoBehaviour
 		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
+		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
 	}
 

@@ -29,8 +29,7 @@ public class WorldMapUtil
 		}
 		else
 		{
-			GlobalVar.player.targetPoint = point.absolute;
-			GlobalVar.player.actionType = point.action;
+			GlobalVar.player.moveToObject(point.absolute, point.action);
 		}
 	}
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using AssemblyCSharp;
 
 /// <summary>
-/// 正在播放的剧情(Resources/config/drama.json:剧情id -> 对话列表),由 NpcTalkPopup 一句句显示
+/// 正在播放的剧情(Resources/config/newbie.json:剧情id -> 对话列表),由 NpcTalkPopup 一句句显示
 /// </summary>
 public class DramaPopup
 {
@@ -18,7 +18,7 @@ public class DramaPopup
 	/// </summary>
 	public DramaVO[] getData()
 	{
-		List<object> list = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("drama"), dramaID) as List<object>;
+		List<object> list = JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("newbie"), dramaID) as List<object>;
 		if (list == null) return null;
 		DramaVO[] data = new DramaVO[list.Count];
 		for (int i = 0; i < list.Count; i++)
@@ -31,6 +31,16 @@ public class DramaPopup
 			data[i].effectSrc = JsonUtil.getString(list, i + ".effectSrc");
 		}
 		return data;
+	}
+
+	/// <summary>
+	/// 播放剧情:由 NpcTalkPopup("npcTalk")一句句显示
+	/// </summary>
+	public static void play(string id)
+	{
+		instance = new DramaPopup();
+		instance.dramaID = id;
+		AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk"));
 	}
 
 	/// <summary>

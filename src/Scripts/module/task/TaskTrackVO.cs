@@ -6,11 +6,13 @@ using UnityEngine;
 /// </summary>
 public class TaskTrackVO
 {
+	public string trackText;		//描述原文(带链接)
 	public string openStr;
 	public AutoRouteVO routeVO = new AutoRouteVO();
 
 	public TaskTrackVO(string desc)
 	{
+		trackText = desc;
 		if (string.IsNullOrEmpty(desc))
 			return;
 		int start = desc.IndexOf("[url=");

@@ -1,4 +1,6 @@
 using UnityEngine;
+using AssemblyCSharp;
+using Proto;
 
 public class ChooseTaskWindow : Window
 {

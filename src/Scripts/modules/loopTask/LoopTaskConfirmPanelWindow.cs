@@ -1,7 +1,7 @@
 using UnityEngine;
+using AssemblyCSharp;
 using System.Collections.Generic;
 using Proto;
-using LitJson;
 
 public class LoopTaskConfirmPanel : MonoBehaviour
 {

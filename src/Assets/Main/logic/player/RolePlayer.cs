@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 namespace AssemblyCSharp
@@ -44,9 +45,43 @@ namespace AssemblyCSharp
 		/// </summary>
 		public void moveToObject(ThingPlayer target, int action)
 		{
+			moveToObject(new Vector2(target.data.px, target.data.py), action);
+		}
+
+		/// <summary>
+		/// 走到场景里的点 pos，到达后做 action
+		/// </summary>
+		public void moveToObject(Vector2 pos, int action)
+		{
 			actionType = action;
-			targetPoint = new Vector2(target.data.px, target.data.py);
+			targetPoint = pos;
 			moving = true;
+			walking(new ArrayList { pos });
+		}
+
+		/// <summary>
+		/// 停下：走到了终点就做终点的动作
+		/// </summary>
+		public override void stopMove()
+		{
+			base.stopMove();
+			if (!moving || _currentPoint != targetPoint)
+				return;
+			moving = false;
+			arrive();
+		}
+
+		/// <summary>
+		/// 到达终点：和 NPC 对话时打开对话框
+		/// </summary>
+		private void arrive()
+		{
+			AutoRouteVO point = WorldMapUtil.endPoint;
+			if (actionType == NPC_TALK && point != null && point.thingId != 0)
+			{
+				NpcTalkConfig.selectNpcId = point.thingId;
+				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk"));
+			}
 		}
 
 		public bool isMove()

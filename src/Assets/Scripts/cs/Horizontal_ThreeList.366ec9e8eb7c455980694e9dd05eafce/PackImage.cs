@@ -58,7 +58,7 @@ public class PackImage : NewBieButton
 			if (value != null)
 				index = value.index;
 			showCounts();
-			showBind();
+			updateBind();
 		}
 	}
 
@@ -84,9 +84,17 @@ public class PackImage : NewBieButton
 		countLabel.text = _value != null && _value.counts > 1 ? _value.counts.ToString() : "";
 	}
 
-	private void showBind()
+	// 是否显示绑定标记
+	public bool showBind
 	{
-		bool bind = _value != null && _value.bind == 1;
+		get { return _showBind; }
+		set { _showBind = value; updateBind(); }
+	}
+	private bool _showBind = true;
+
+	private void updateBind()
+	{
+		bool bind = _showBind && _value != null && _value.bind == 1;
 		if (bind && bindSprite == null)
 		{
 			bindSprite = UICreate.createUISprite(gameObject, "bind", -w / 2 + 10, h / 2 - 10);

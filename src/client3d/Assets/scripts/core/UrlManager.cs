@@ -23,7 +23,7 @@ public class UrlManager
 	/// <summary>
 	/// 模块图集里的一张图:图集资源包地址?图名
 	/// </summary>
-	public static string ModuleAtlasPath(string module, string spriteName, string folder)
+	public static string ModuleAtlasPath(string module, string spriteName, string folder = "uiatlas")
 	{
 		return ModelPath(module, folder) + "?" + spriteName;
 	}

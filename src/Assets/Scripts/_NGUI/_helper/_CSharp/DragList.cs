@@ -115,6 +115,13 @@ namespace AssemblyCSharp
 			gameObject.transform.localPosition = new Vector3(x, y, z);
 		}
 
+		// 换裁剪区域(列表可见的范围)
+		public void updateClipRange(Vector4 clipRange)
+		{
+			this.clipRange = clipRange;
+			uiPanel.baseClipRegion = clipRange;
+		}
+
 		public void setListData(List<object> data)
 		{
 			resetPosition();

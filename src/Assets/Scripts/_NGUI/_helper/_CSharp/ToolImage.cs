@@ -22,6 +22,12 @@ public class ToolImage : PackImage
 			countLabel.text = "";
 	}
 
+	// 点物品:打开物品详情
+	public void OnClick()
+	{
+		ItemDetailUtil.openDetail(cellType, Value as ToolVO);
+	}
+
 	public void setDepth(int d)
 	{
 		setPackImageDepth(d);

@@ -63,6 +63,11 @@ public class UIAtlasSimpleBg : UISprite
 		transform.localPosition = new Vector3(x, y, z);
 	}
 
+	public void SetLocScale(float x, float y, float z)
+	{
+		transform.localScale = new Vector3(x, y, z);
+	}
+
 	public void setSize(int w, int h)
 	{
 		SetDimensions(w, h);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
-using SelectDragFruitClient;
 using UnityEngine;
 
 public class HunterAwardWindow : Window

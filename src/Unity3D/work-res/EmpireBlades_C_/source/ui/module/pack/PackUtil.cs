@@ -17,6 +17,8 @@ public class PackUtil
 
 	// 从背包外打开时(使用物品)要打开的仙侣面板页
 	public static bool isPackUse = false;
+	// 格子类型:只看物品(奖励展示)
+	public const int CELL_TYPE_12 = 12;
 	public static int PetPanelIndex = 0;
 
 	// 批量出售:是否在选择中,选中的格子(背包序号 -> 物品)
@@ -29,6 +31,23 @@ public class PackUtil
 	public int openPackPage = -1;
 	public int initPageIndex = 1;
 	public int packListIndex = 0;
+
+	/// <summary>
+	/// 回主城:传送到场景表里 type 为 mainCity 的场景的复活点
+	/// </summary>
+	public static void EnterMainCity()
+	{
+		foreach (KeyValuePair<string, object> scene in WorldMapUtil.config)
+		{
+			if (JsonUtil.getString(scene.Value, "type") != "mainCity") continue;
+			WorldMapUtil.endVo = new BaseVo();
+			WorldMapUtil.endVo.sceneId = int.Parse(scene.Key);
+			WorldMapUtil.endVo.posX = JsonUtil.getInt(scene.Value, "relive.posX");
+			WorldMapUtil.endVo.posY = JsonUtil.getInt(scene.Value, "relive.posY");
+			WorldMapUtil.transferPlayer();
+			return;
+		}
+	}
 
 	public static PackUtil getInstance()
 	{

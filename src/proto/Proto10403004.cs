@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace Proto
+{
+	[ProtoContract]
+	public class Proto10403004
+	{
+	}
+}
