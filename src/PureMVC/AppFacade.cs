@@ -35,6 +35,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new TaskProxy());
+			RegisterProxy(new DailyTaskProxy());
+			RegisterProxy(new HunterProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -57,6 +60,28 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 任务:任务栏、NPC 对话、日常(跑环)与试炼任务
+			RegisterCommand("sTaskList", typeof(TaskCommand));
+			RegisterCommand("sNpcTaskList", typeof(TaskCommand));
+			RegisterCommand("sAcceptTask", typeof(TaskCommand));
+			RegisterCommand("sDeliverTask", typeof(TaskCommand));
+			RegisterCommand("sAbandonTask", typeof(TaskCommand));
+			RegisterCommand("dramaTaskFinish", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskState", typeof(TaskCommand));
+			RegisterCommand("sRefreshStar", typeof(TaskCommand));
+			RegisterCommand("sTaskFinishAll", typeof(TaskCommand));
+			RegisterCommand("sTrialTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sFastFinish", typeof(TaskCommand));
+			RegisterCommand("sTrialFinishAll", typeof(TaskCommand));
+			// 每日任务
+			RegisterCommand("SGetDailyTaskInfo", typeof(DailyTaskCommand));
+			RegisterCommand("SGetDailyTaskReward", typeof(DailyTaskCommand));
+			// 猎魔
+			RegisterCommand("sEnterHunter", typeof(HunterCommand));
+			RegisterCommand("sGetHunterShop", typeof(HunterCommand));
+			RegisterCommand("sBuyHunterShop", typeof(HunterCommand));
+			RegisterCommand("sGetHunterRank", typeof(HunterCommand));
 		}
 	}
 }

@@ -24,6 +24,7 @@ public class HunterWindow : Window
         base.OnStart();
         setSize(1099, 598);
         setBGStyle("cellbg1");
+        AssemblyCSharp.AppFacade.getInstance().RegisterMediator(new HunterMediator(this));
     }
 
     protected override void OnLaterStart()
@@ -135,6 +136,7 @@ public class HunterWindow : Window
             satinBg2 = null;
         }
         AssemblyCSharp.LoadManager.getInstance().removeResource(UrlManager.ModelPath("Hunter", "uiatlas"));
+        AssemblyCSharp.AppFacade.getInstance().RemoveMediator(HunterMediator.NAME);
         base.destroy();
     }
 }

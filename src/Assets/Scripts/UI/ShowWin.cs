@@ -27,6 +27,13 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "npcTalk", typeof(NpcTalkPopup) },
+			{ "taskDoneTip", typeof(TaskDoneTip) },
+			{ "loopTaskWindow", typeof(LoopTaskWindow) },
+			{ "chooseTaskWindow", typeof(ChooseTaskWindow) },
+			{ "DailyTaskWindow", typeof(DailyTaskWindow) },
+			{ "Hunter", typeof(HunterWindow) },
+			{ "HunterAward", typeof(HunterAwardWindow) },
 		};
 
 		private static ShowWin instance;

@@ -19,6 +19,11 @@ public class TaskCell2 : TaskCell
 		traceLabel = UICreate.createLabel(gameObject, "", 5, -45, 240, 30, 18);
 		traceLabel.name = "traceLabel";
 		traceLabel.depth = 1;
+		// 点任务项
+		BoxCollider box = gameObject.AddComponent<BoxCollider>();
+		box.center = new Vector3(125, -30, 0);
+		box.size = new Vector3(250, 62, 0);
+		UIEventListener.Get(gameObject).onClick = onClick;
 	}
 
 	public void setValue(TaskVO vo)

@@ -16,6 +16,8 @@ public class TaskMediator : Mediator
     public override IList<string> ListNotificationInterests()
     {
 		List<string> mList = new List<string>();
+		mList.Add("rTaskList");
+		mList.Add("rTaskUpdate");
         return mList;
     }
 
@@ -23,5 +25,14 @@ public class TaskMediator : Mediator
     {
         string type = notification.Name;
         object obj = notification.Body;
+		switch (type)
+		{
+			case "rTaskList":
+				TaskControl.getInstance().setData(obj as List<TaskVO>);
+				break;
+			case "rTaskUpdate":
+				TaskControl.getInstance().update(obj as TaskUpdateVO);
+				break;
+		}
     }
 }

@@ -39,6 +39,7 @@ public class TaskPanel : MonoBehaviour
 	
 	private void onInitUI(GameObject g)
 	{
+		AppFacade.getInstance().RegisterMediator(new TaskMediator(TaskMediator.NAME, this));
 		AppFacade.getInstance().SendNotification("sTaskList");
 		UIEventListener.Get(cellContainer.content.gameObject).onClick = onChange;
 	}
@@ -220,7 +221,7 @@ public class TaskPanel : MonoBehaviour
 			}
 		}
 
-		if((TaskControl.getInstance().hasTask(3) || TaskControl.getInstance().hasTrialTask()) && !NewBieUtil.IsGuiding()) TaskTipsPopup.getInstance().show();
+		if((TaskControl.getInstance().hasTask(3) || TaskControl.getInstance().hasTrialTask()) && !NewBieUtil.IsGuiding()) AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("taskDoneTip"));
 	}
 
 	public void refresh()

@@ -29,6 +29,7 @@ public class HunterMediator : PureMVC.Patterns.Mediator
         List<string> lst = new List<string>();
         lst.Add("rOtherPetMountInfo");
         lst.Add("rGetOtherInfo");
+        lst.Add("rEnterHunter");
 
         return lst;
     }
@@ -41,5 +42,8 @@ public class HunterMediator : PureMVC.Patterns.Mediator
     {
         string name = notification.Name;
         object obj = notification.Body;
+        //进了猎魔场，关掉窗口
+        if (name == "rEnterHunter")
+            getView().destroy();
     }
 }
