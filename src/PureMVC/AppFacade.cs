@@ -33,16 +33,51 @@ namespace AssemblyCSharp
 			RegisterProxy(new EquipWashProxy());
 			RegisterProxy(new MallProxy());
 			RegisterProxy(new FactionShopProxy());
+			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
 			RegisterProxy(new TaskProxy());
 			RegisterProxy(new DailyTaskProxy());
 			RegisterProxy(new HunterProxy());
+			RegisterProxy(new PeakVSProxy());
+			RegisterProxy(new FuBenProxy());
+			RegisterProxy(new FuBenTeamProxy());
+			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new MailProxy());
+			RegisterProxy(new FECarProxy());
+			RegisterProxy(new FERankProxy());
+			RegisterProxy(new FactionProtectProxy());
+			RegisterProxy(new FactionFightingProxy());
+			RegisterProxy(new DeliveryProxy());
+			RegisterProxy(new PackProxy());
+			RegisterProxy(new WarehouseProxy());
+			RegisterProxy(new TreasureProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
 		private void registerCommands()
 		{
+			// 背包
+			RegisterCommand("sGetPackInfo", typeof(PackCommand));
+			RegisterCommand("sGetPackCellOpenInfo", typeof(PackCommand));
+			RegisterCommand("sOpenPackCell", typeof(PackCommand));
+			RegisterCommand("sPackSort", typeof(PackCommand));
+			RegisterCommand("sUsePackItem", typeof(PackCommand));
+			RegisterCommand("sSellItem", typeof(PackCommand));
+			RegisterCommand("sDropPackItem", typeof(PackCommand));
+			// 仓库
+			RegisterCommand("sWarehouseInfo", typeof(WarehouseCommand));
+			RegisterCommand("sPutInWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
+			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宝箱
+			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
+			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
+			RegisterCommand("sDrawOnce", typeof(TreasureCommand));
+			RegisterCommand("sFreeDraw", typeof(TreasureCommand));
+			RegisterCommand("sDrawTenTimes", typeof(TreasureCommand));
+			RegisterCommand("sDrawFiftyTimes", typeof(TreasureCommand));
 			// 装备洗练
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
@@ -50,6 +85,31 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			// 仙盟
+			RegisterCommand("sHasFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionList", typeof(FactionCommand));
+			RegisterCommand("sJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCancelJoinInFaction", typeof(FactionCommand));
+			RegisterCommand("sCreateFaction", typeof(FactionCommand));
+			RegisterCommand("sMyFactionInfo", typeof(FactionCommand));
+			RegisterCommand("sMemberManager", typeof(FactionCommand));
+			RegisterCommand("sFactionLog", typeof(FactionCommand));
+			RegisterCommand("sFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sAcceptFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sRejectFactionAudit", typeof(FactionCommand));
+			RegisterCommand("sFactionAccept", typeof(FactionCommand));
+			RegisterCommand("sfactionPostMan", typeof(FactionCommand));
+			RegisterCommand("sfactionChangeToLeager", typeof(FactionCommand));
+			RegisterCommand("sLeaveFaction", typeof(FactionCommand));
+			RegisterCommand("sExitFaction", typeof(FactionCommand));
+			RegisterCommand("sEditFactionIntro", typeof(FactionCommand));
+			RegisterCommand("sRecruitFaction", typeof(FactionCommand));
+			RegisterCommand("sFactionDonate", typeof(FactionCommand));
+			RegisterCommand("sDonateLeft", typeof(FactionCommand));
+			RegisterCommand("sFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sLearnFactionSkill", typeof(FactionCommand));
+			RegisterCommand("sCrystal_FactionList", typeof(FactionCommand));
+			RegisterCommand("sEnterOtherFaction", typeof(FactionCommand));
 			// 帮派商店
 			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
 			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));
@@ -82,6 +142,94 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetHunterShop", typeof(HunterCommand));
 			RegisterCommand("sBuyHunterShop", typeof(HunterCommand));
 			RegisterCommand("sGetHunterRank", typeof(HunterCommand));
+			// 巅峰之战
+			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
+			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCreateTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyTeamInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakTeamList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakJoinTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakRequestList", typeof(PeakVSCommand));
+			RegisterCommand("rPeakResponseRequest", typeof(PeakVSCommand));
+			RegisterCommand("sPeakKickedTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakAssignTeamer", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDivisionInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakResponseInvite", typeof(PeakVSCommand));
+			RegisterCommand("sPeakDissolutionTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakExitTeam", typeof(PeakVSCommand));
+			RegisterCommand("sPeakWorthRank", typeof(PeakVSCommand));
+			RegisterCommand("sPeakVsSchemeList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyRecord", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBidList", typeof(PeakVSCommand));
+			RegisterCommand("sPeakBid", typeof(PeakVSCommand));
+			RegisterCommand("sPeakMyBidInfo", typeof(PeakVSCommand));
+			RegisterCommand("sPeakCombatResult", typeof(PeakVSCommand));
+			// 副本
+			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
+			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sTurnCard", typeof(FuBenCommand));
+			RegisterCommand("sFubenList", typeof(FuBenCommand));
+			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
+			RegisterCommand("sFubenZhanyao", typeof(FuBenCommand));
+			RegisterCommand("sZhayaoAwardInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sFubenAddTimes", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenTime", typeof(FuBenCommand));
+			RegisterCommand("sBuyFubenStrength", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStart", typeof(FuBenCommand));
+			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
+			RegisterCommand("sFubenReveiveInfo", typeof(FuBenCommand));
+			RegisterCommand("sFubenBuyUse", typeof(FuBenCommand));
+			// 组队副本
+			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenSwitch", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInto", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenPrepare", typeof(FuBenTeamCommand));
+			RegisterCommand("sExitTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamerCloseWindow", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
+			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenRecruit", typeof(FuBenTeamCommand));
+			RegisterCommand("sInviteToTeam", typeof(FuBenTeamCommand));
+			RegisterCommand("sApplyToTeam", typeof(FuBenTeamCommand));
+			// 镇魔塔
+			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
+			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// 邮件
+			RegisterCommand("sMailList", typeof(MailCommand));
+			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
+			RegisterCommand("sSubmitAttachment", typeof(MailCommand));
+			RegisterCommand("sSubmitAllAttachment", typeof(MailCommand));
+			RegisterCommand("sDeleteMail", typeof(MailCommand));
+			RegisterCommand("sSendMail", typeof(MailCommand));
+			// 阵营商车
+			RegisterCommand("s_FEChooseCar", typeof(FECarCommand));
+			RegisterCommand("s_FECarInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPositionInfo", typeof(FECarCommand));
+			RegisterCommand("s_FECarPosition", typeof(FECarCommand));
+			RegisterCommand("s_FERankInfo", typeof(FERankCommand));
+			// 仙盟守护
+			RegisterCommand("sFactionProtectWinInfo", typeof(FactionProtectCommand));
+			RegisterCommand("sOpenFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sEnterFactionProtect", typeof(FactionProtectCommand));
+			RegisterCommand("sFactionProtectRank", typeof(FactionProtectCommand));
+			// 天地宝库
+			RegisterCommand("sOpenFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sCloseFactionFightingWindow", typeof(FactionFightingCommand));
+			RegisterCommand("sRegisterFactionFighting", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingPlayerList", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingAward", typeof(FactionFightingCommand));
+			RegisterCommand("sGetFactionFightingState", typeof(FactionFightingCommand));
+			// 个人运镖
+			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
+			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
 		}
 	}
 }

@@ -12,6 +12,7 @@ public class MainPanel : MonoBehaviour
 	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
 	public static bool isShowIconState = true;	//主界面图标是否显示
+	public BuffPanel buffPanel;					//左上的增益图标
 
 	void Awake()
 	{
@@ -22,6 +23,7 @@ public class MainPanel : MonoBehaviour
 		topRight = createAnchor("topRight", x, y);
 		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
+		buffPanel = new BuffPanel(topLeft);
 	}
 
 	private GameObject createAnchor(string name, float x, float y)

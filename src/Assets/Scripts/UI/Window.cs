@@ -22,6 +22,10 @@ public class Window:Popup{
     //背景和顶框的另一名字
     protected UISlicedSprite er { get { return bgSprite; } }
     protected UISprite casingsTop { get { return titleSprite; } }
+    protected UISlicedSprite dragPanel { get { return bgSprite; } }
+    protected UISlicedSprite bgCollider { get { return bgSprite; } }
+    protected UISlicedSprite background { get { return bgSprite; } }
+    protected UILabel et { get { return titlelabel; } set { titlelabel = value; } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;
         isModel = false;
@@ -185,9 +189,9 @@ public class Window:Popup{
     public void setWidgetsAreStatic(bool isSta) {
     }
 
-    public void setSize(int w, int h) {
-        this.w = w;
-        this.h = h;
+    public void setSize(float w, float h) {
+        this.w = (int)w;
+        this.h = (int)h;
         if (bgSprite != null)
             changeSize();
         else {

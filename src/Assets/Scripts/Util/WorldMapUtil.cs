@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
+using UnityEngine;
 
 /// <summary>
 /// 寻路与传送的终点;场景配置(ConfigManager "scene")
@@ -10,6 +11,8 @@ public class WorldMapUtil
 	public static AutoRouteVO endPoint;
 	// 传送的终点
 	public static BaseVo endVo;
+	// 小地图图片的大小
+	public static Vector2 miniMap = Vector2.zero;
 
 	public static Dictionary<string, object> config
 	{
@@ -31,6 +34,44 @@ public class WorldMapUtil
 		{
 			GlobalVar.player.moveToObject(point.absolute, point.action);
 		}
+	}
+
+	/// <summary>
+	/// 走向场景里的点（出口点时走到后出场景）
+	/// </summary>
+	public static void move(BaseVo vo)
+	{
+		AutoRouteVO route = new AutoRouteVO();
+		route.action = RolePlayer.SCENE;
+		route.sceneId = vo.sceneId;
+		route.absolute = new Vector2(vo.posX, vo.posY);
+		moveTo(route, vo.isExit);
+	}
+
+	/// <summary>
+	/// 当前场景通往 sceneId 的出口（场景配置的 exits.<sceneId>）
+	/// </summary>
+	public static BaseVo getSpecialExitPoint(int sceneId)
+	{
+		int current = PlayerData.getInstance().data.sceneId;
+		BaseVo vo = new BaseVo();
+		vo.sceneId = current;
+		vo.posX = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posX");
+		vo.posY = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posY");
+		vo.isExit = true;
+		return vo;
+	}
+
+	/// <summary>
+	/// 场景里的点在小地图上的位置(origin:小地图左上角)
+	/// </summary>
+	public static Vector2 getSmallMapPointByWorldPoint(Vector2 point, Vector2 origin, int sceneId)
+	{
+		float w = JsonUtil.getInt(config, sceneId + ".size.width");
+		float h = JsonUtil.getInt(config, sceneId + ".size.height");
+		if (w <= 0 || h <= 0)
+			return origin;
+		return new Vector2(origin.x + point.x * miniMap.x / w, origin.y - point.y * miniMap.y / h);
 	}
 
 	/// <summary>

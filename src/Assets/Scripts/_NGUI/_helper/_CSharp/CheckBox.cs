@@ -21,9 +21,11 @@ public class CheckBox : MonoBehaviour
 	private bool _selected = false;
 	private bool isGray = false;
 	private Color labelColor = Color.white;
+	private UILabel.Effect? labelEffect;		// 没设时用文字的默认效果
 	private int textW = 100;
 	private int textH = 30;
 	private const int boxSize = 30;
+	private int depth = 0;
 
 	void Start()
 	{
@@ -37,9 +39,11 @@ public class CheckBox : MonoBehaviour
 		box.atlas = MyUISettings.atlas;
 		box.SetDimensions(boxSize, boxSize);
 		box.transform.localPosition = Vector3.zero;
+		box.depth = depth;
 
 		label = UICreate.createLabel(gameObject, text, boxSize / 2 + 5, 0, 100, 30, fontSize);
 		label.name = "label";
+		label.depth = depth + 1;
 
 		collider = NGUITools.AddWidgetCollider(gameObject);
 		UIEventListener.Get(gameObject).onClick += onBoxClick;
@@ -60,6 +64,12 @@ public class CheckBox : MonoBehaviour
 			onSelect(this, _selected);
 		if (onStateChange != null)
 			onStateChange(_selected);
+	}
+
+	// 方框, box 的另一个名字
+	public UISprite bg
+	{
+		get { return box; }
 	}
 
 	public bool Selected
@@ -94,6 +104,13 @@ public class CheckBox : MonoBehaviour
 			changeState();
 	}
 
+	public void setLabelEffect(UILabel.Effect effect)
+	{
+		labelEffect = effect;
+		if (label != null)
+			changeState();
+	}
+
 	public void SetGray(bool gray)
 	{
 		isGray = gray;
@@ -114,6 +131,16 @@ public class CheckBox : MonoBehaviour
 		gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 
+	public void setDepth(int d)
+	{
+		depth = d;
+		if (box != null)
+		{
+			box.depth = d;
+			label.depth = d + 1;
+		}
+	}
+
 	private void changeState()
 	{
 		box.spriteName = Style.getValue(styleName, _selected ? "selectedUpSkin" : "upSkin");
@@ -121,6 +148,8 @@ public class CheckBox : MonoBehaviour
 		label.fontSize = fontSize;
 		label.SetDimensions(textW, textH);
 		label.color = isGray ? Color.gray : labelColor;
+		if (labelEffect.HasValue)
+			label.effectStyle = labelEffect.Value;
 		box.color = isGray ? new Color(0, 1, 1, 1) : Color.white;
 		int w = boxSize + 5 + (int)label.printedSize.x;
 		collider.center = new Vector3(w / 2 - boxSize / 2, 0, 0);

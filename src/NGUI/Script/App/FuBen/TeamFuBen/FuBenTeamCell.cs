@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Patterns;
 
-using Games.GlobeDefine;
 using Proto;
 
 
@@ -25,6 +24,7 @@ namespace AssemblyCSharp
 
         private UIAtlas atlas;
         private TeamMemVo myData;
+        private ProtoFBUseTimes leftTimes;
         protected override void createChildren()
         {
 
@@ -86,6 +86,8 @@ namespace AssemblyCSharp
 
             if (isSetValue)
                 setData(objData);
+            if (leftTimes != null)
+                setLeftTimes(leftTimes);
         }
 
         private bool isSetValue = false;
@@ -193,6 +195,7 @@ namespace AssemblyCSharp
         /// </summary>
         public void setLeftTimes(Proto.ProtoFBUseTimes data)
         {
+            leftTimes = data;
             if(lblTime != null)
                 lblTime.text = string.Format(LanUtil.getValue("102609"), data.use_times, 1);
 

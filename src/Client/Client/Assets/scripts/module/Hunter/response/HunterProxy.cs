@@ -49,6 +49,13 @@ public class HunterProxy : Proxy
 		HunterPanelData.dic[0] = toItems(msg.tool_list);
 		HunterPanelData.dic[2] = toItems(msg.back_list);
 		SendNotification("rEnterHunter");
+		if (HunterPanel.instance == null)
+			UICreate.create<HunterPanel>(MainPanel.topLeft, 0, -50).name = "hunterPanel";
+		else
+		{
+			HunterPanel.instance.SetData();
+			HunterPanel.instance.SetSelfData(HunterPanelData.time);
+		}
 	}
 
 	private List<object> toItems(List<ProtoHunterItem> items)
