@@ -146,7 +146,7 @@ namespace Game.Tests.Task
 			Button refresh = ButtonOf("刷星");
 			Assert.Equal(refreshes, refresh.enable);
 			Taps.Click(refresh.gameObject);
-			Assert.True(refreshes == GameServers.RunUntil(() => asked == 2, 2000));
+			Assert.True(refreshes == GameServers.RunUntil(() => asked == 2, 1000));
 		}
 
 		// Finishing the rest at once is for VIPs: it asks to confirm the cost, then the server finishes them.

@@ -75,6 +75,8 @@ namespace Game.Tests.Task
 		{
 			PlayerData.getInstance().data.sceneId = 10100;
 			AppFacade.getInstance().RegisterProxy(new DailyTaskProxy());
+			// the HUD opens the daily tasks from level 10 on
+			MainWinUtil.OpenFunction("DailyTaskWindow", true);
 			AppFacade.getInstance().SendNotification("sDeliverTask", 100100010);
 			Assert.True(GameServers.RunUntil(() => Taps.Find("AllTaskDone/content/funBtn") != null));
 			Taps.Click("AllTaskDone/content/cityBtn");

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using ty.game.events;
 
 /// <summary>
-/// 按事件类型派发UIEvent给监听者
+/// 按事件类型派发UIEvent给监听者;已销毁的监听者不再收到
 /// </summary>
 public class EventDispatcher
 {
@@ -25,6 +25,14 @@ public class EventDispatcher
 	{
 		List<EventCallback> list;
 		if (!listeners.TryGetValue(evt.type, out list)) return;
-		foreach (EventCallback callback in list.ToArray()) callback(evt);
+		foreach (EventCallback callback in list.ToArray())
+		{
+			// 监听者已销毁(如换场景时的任务栏):不再派发给它
+			UnityEngine.Object owner = callback.Target as UnityEngine.Object;
+			if (callback.Target is UnityEngine.Object && owner == null)
+				list.Remove(callback);
+			else
+				callback(evt);
+		}
 	}
 }
