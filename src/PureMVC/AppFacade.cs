@@ -39,10 +39,14 @@ namespace AssemblyCSharp
 			RegisterProxy(new TaskProxy());
 			RegisterProxy(new DailyTaskProxy());
 			RegisterProxy(new HunterProxy());
+			RegisterProxy(new TalismanSoulProxy());
+			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new BossProxy());
+			RegisterProxy(new TreasureMapProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -52,6 +56,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new FriendProxy());
+			RegisterProxy(new TradeProxy());
+			RegisterProxy(new FeedBackProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -142,6 +149,19 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetHunterShop", typeof(HunterCommand));
 			RegisterCommand("sBuyHunterShop", typeof(HunterCommand));
 			RegisterCommand("sGetHunterRank", typeof(HunterCommand));
+			// 法宝升级
+			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
+			RegisterCommand("sUpgradeTalisman", typeof(TalismanUpgradeCommand));
+			// 法宝器魂(佩戴/卸下两个法宝窗口共用)
+			RegisterCommand("sGetTalismanSoulInfo", typeof(TalismanSoulCommand));
+			RegisterCommand("sActivityTalismanSoul", typeof(TalismanSoulCommand));
+			RegisterCommand("sSoulTalisman", typeof(TalismanSoulCommand));
+			RegisterCommand("sChangeTalisman", typeof(TalismanSoulCommand));
+			// 仙器
+			RegisterCommand("sMasterPieceInfo", typeof(MasterpieceCommand));
+			RegisterCommand("sUpgradeMasterpiece", typeof(MasterpieceCommand));
+			RegisterCommand("sWearMasterpiece", typeof(MasterpieceCommand));
 			// 巅峰之战
 			RegisterCommand("sPeakEnroll", typeof(PeakVSCommand));
 			RegisterCommand("sPeakEnter", typeof(PeakVSCommand));
@@ -193,6 +213,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
 			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamFriend", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
@@ -202,6 +223,11 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// BOSS
+			RegisterCommand("sBossInfo", typeof(BossCommand));
+			RegisterCommand("sEnterScene", typeof(BossCommand));
+			// 藏宝图
+			RegisterCommand("sFinishTreasureMap", typeof(TreasureMapCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
@@ -230,6 +256,38 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 好友
+			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
+			RegisterCommand("sBlackInfo", typeof(FriendCommand));
+			RegisterCommand("sFoesInfo", typeof(FriendCommand));
+			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
+			RegisterCommand("sNearInfo", typeof(FriendCommand));
+			RegisterCommand("sFindFriend", typeof(FriendCommand));
+			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
+			RegisterCommand("sDelFriend", typeof(FriendCommand));
+			RegisterCommand("sDelBlack", typeof(FriendCommand));
+			RegisterCommand("sGoToFoe", typeof(FriendCommand));
+			RegisterCommand("sSendPower", typeof(FriendCommand));
+			RegisterCommand("sGetAuto", typeof(FriendCommand));
+			RegisterCommand("sSendAuto", typeof(FriendCommand));
+			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
+			// 交易
+			RegisterCommand("sRequestTrade", typeof(TradeCommand));
+			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
+			RegisterCommand("sPutInTrade", typeof(TradeCommand));
+			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
+			RegisterCommand("sLockTrade", typeof(TradeCommand));
+			RegisterCommand("sApplyTrade", typeof(TradeCommand));
+			RegisterCommand("sCancelTrade", typeof(TradeCommand));
+			// 主界面提示图标
+			RegisterCommand("sShowIcon", typeof(IconCommand));
+			RegisterCommand("sRemoveIcon", typeof(IconCommand));
+			// 客服
+			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
+			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
+			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
+			RegisterCommand("sReadReply", typeof(FeedBackCommand));
+			RegisterCommand("sAssess", typeof(FeedBackCommand));
 		}
 	}
 }

@@ -76,6 +76,14 @@ public class ToolUtil
 	}
 
 	/// <summary>
+	/// 背包里这种材料够不够 count 个
+	/// </summary>
+	public static bool isEnoughMaterial(string id, int count)
+	{
+		return PackListUtil.getInstance().getVoInBag(id).counts >= count;
+	}
+
+	/// <summary>
 	/// 装备名:带品质色,强化过的带 +强化等级
 	/// </summary>
 	public static string getEquipItemName(EquipVO vo)

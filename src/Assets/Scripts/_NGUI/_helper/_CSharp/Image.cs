@@ -5,12 +5,25 @@ using UnityEngine;
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
-	public UIEventListener.VoidDelegate onClick;
+	private UIEventListener.VoidDelegate _onClick;
+
+	// 点中时的回调; 给了回调就可点击
+	public UIEventListener.VoidDelegate onClick
+	{
+		get { return _onClick; }
+		set
+		{
+			_onClick = value;
+			if (value != null)
+				enable = true;
+		}
+	}
+	public UIEventListener.BoolDelegate onPress;
 
 	private UITexture texture;
 	private string _url;
-	private int w;
-	private int h;
+	public int w;
+	public int h;
 	private BoxCollider collider;
 
 	private UITexture tex
@@ -60,6 +73,8 @@ public class Image : MonoBehaviour
 		this.w = w;
 		this.h = h;
 		tex.SetDimensions(w, h);
+		if (collider != null)
+			collider.size = new Vector3(w, h, 0);
 	}
 
 	public void setLocation(float x, float y, float z = 0)
@@ -88,6 +103,7 @@ public class Image : MonoBehaviour
 				collider = gameObject.AddComponent<BoxCollider>();
 				collider.size = new Vector3(w, h, 0);
 				UIEventListener.Get(gameObject).onClick += onImageClick;
+				UIEventListener.Get(gameObject).onPress += onImagePress;
 			}
 			collider.enabled = value;
 		}
@@ -95,8 +111,14 @@ public class Image : MonoBehaviour
 
 	private void onImageClick(GameObject go)
 	{
-		if (onClick != null)
-			onClick(go);
+		if (_onClick != null)
+			_onClick(go);
+	}
+
+	private void onImagePress(GameObject go, bool pressed)
+	{
+		if (onPress != null)
+			onPress(go, pressed);
 	}
 
 	public void dispose()

@@ -13,7 +13,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 	private CheckBox suggestCk;//建议checkbox
 	private CheckBox feedCK;
 	private CheckBox otherCk;//其它CheckBox
-	private List<CheckBox> ckList;//复选数组
+	private List<CheckBox> ckList = new List<CheckBox> ();//复选数组
 	private UISprite backFrame;
 	private UILabel titleLabel;//标题label
 	private TextInput titleInput;//标题文本框
@@ -27,7 +27,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 	void Start () {
 		gameObject.name="FeedBackPanel";
 		transform.localScale=new Vector3(1, 1, 1);
-		ckList = new List<CheckBox> ();
+		if (ckList == null) ckList = new List<CheckBox> ();
 		contactConfig = ConfigManager.getInstance ().getMiniJson("sdkContact") as Dictionary<string,object>;
 	}
 	private void CreateUI(){
@@ -249,7 +249,7 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 		if (data == null || Convert.ToInt32 (data ["type"]) <=0) 
 			SetCheckSelect (0);
 		else
-			SetCheckSelect (Convert.ToInt32 (data ["type"]));
+			SetCheckSelect (Convert.ToInt32 (data ["type"]) - 1);
 		titleInput.Value = data ["title"].ToString ();
 		contentInput.Value = data ["content"].ToString ();
 		titleInput.color1 = new Color (0.3529412f, 0.27450982f, 0.2784314f);

@@ -18,6 +18,14 @@ namespace AssemblyCSharp
 			return PlayerData.getInstance().data.sceneId / 10000 == 2;
 		}
 
+		/// <summary>
+		/// BOSS 之家（有 BOSS 信息面板的场景）
+		/// </summary>
+		public static bool isBossHome()
+		{
+			return sceneTypeIs("bossHome");
+		}
+
 		public static bool isGongBoss()
 		{
 			return sceneTypeIs("gongBoss");
@@ -51,6 +59,17 @@ namespace AssemblyCSharp
 		public static bool isArea(int sceneId)
 		{
 			return sceneTypeIs("area", sceneId);
+		}
+
+		// 在竞技场里
+		public static bool isInArea
+		{
+			get { return isArea(0); }
+		}
+
+		public static bool isNewBieFuBen(int sceneId)
+		{
+			return sceneTypeIs("newBie", sceneId);
 		}
 
 		public static bool isFightingFuBen(int sceneId)

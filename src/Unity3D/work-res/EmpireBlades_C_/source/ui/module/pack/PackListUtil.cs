@@ -75,6 +75,11 @@ public class PackListUtil
 	}
 
 	// 开启的格子都有物品了
+	public IToolVO getVoByPackUpdateVO(PackUpdateVO u)
+	{
+		return toVo(u);
+	}
+
 	public bool isFull()
 	{
 		return bag.Count >= packCounts;
@@ -127,6 +132,16 @@ public class PackListUtil
 			if (t.id == id) vo.counts += t.counts;
 		}
 		return vo;
+	}
+
+	/// <summary>
+	/// 银币不足部分要花的元宝(1元宝补1000银币),绑定银币与银币都算
+	/// </summary>
+	public static int GetLackCopperGold(int copper)
+	{
+		AssemblyCSharp.MoneyVO money = AssemblyCSharp.PlayerData.getInstance().data.moneyData;
+		int lack = copper - money.bind_coppper - money.copper;
+		return lack > 0 ? UnityEngine.Mathf.CeilToInt(lack / 1000f) : 0;
 	}
 
 	/// <summary>
