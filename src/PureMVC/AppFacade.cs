@@ -164,6 +164,8 @@ namespace AssemblyCSharp
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sFubenPause", typeof(FuBenCommand));
+			RegisterCommand("sFubenStart", typeof(FuBenCommand));
 			RegisterCommand("sTurnCard", typeof(FuBenCommand));
 			RegisterCommand("sFubenList", typeof(FuBenCommand));
 			RegisterCommand("sFubenChapter", typeof(FuBenCommand));

@@ -26,16 +26,19 @@ namespace Game.Tests.Fuben
 			servers.Dispose();
 		}
 
-		// Entering a dungeon of its own info panel (taiXu) counts the reply's seconds down there; pausing stops the count.
+		// Entering a dungeon of its own info panel (taiXu) counts the reply's seconds down there; the top right's pause stops the count.
 		[Fact]
 		public void DungeonInfoPanelCountsDownAndPauses()
 		{
+			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
+			new TopRightPanel(MainPanel.topRight);
 			servers.Reply(10400902, "[{\"id\": 80400901, \"body\": {\"1\": 20401}}, {\"id\": 50400903, \"body\": {\"4\": 65}}]");
 			AppFacade.getInstance().SendNotification("sExchallengeFuben", new System.Collections.Generic.List<int> { 20400, 0, 0 });
 			Assert.True(GameServers.RunUntil(() => TaiXuInfoPanel.instance != null && Taps.Text("lblLeftTime") == "剩余时间：1:04"));
 			Assert.True(GameServers.RunUntil(() => Taps.Text("lblLeftTime") == "剩余时间：0:59"));
 			Assert.Equal(Color.red, Taps.Find("lblLeftTime").GetComponent<UILabel>().color);
-			TaiXuInfoPanel.instance.stopTimer();
+			Taps.Click("pauseAndExit/btnPause");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("pauseAndExit/btnStart") != null));
 			GameServers.RunFrames(70);
 			Assert.Equal("剩余时间：0:59", Taps.Text("lblLeftTime"));
 			// leaving the dungeon takes its panel away

@@ -22,6 +22,12 @@ public class FuBenCommand : SimpleCommand
 		case "sFubenExit":
 			proxy.sFubenExit();
 			break;
+		case "sFubenPause":
+			proxy.sFubenPause();
+			break;
+		case "sFubenStart":
+			proxy.sFubenStart();
+			break;
 		case "sTurnCard":
 			proxy.sTurnCard((int)b);
 			break;

@@ -32,6 +32,7 @@ public class FuBenProxy : Proxy
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("80400901", rEnterScene);
 		MsgUtil.addEventListener("50400903", rFubenInfo);
+		MsgUtil.addEventListener("80400915", rFubenState);
 		MsgUtil.addEventListener("80400902", rMonsterUpdate);
 		MsgUtil.addEventListener("80400903", rReliveUpdate);
 		MsgUtil.addEventListener("80400906", rFubenOver);
@@ -104,7 +105,33 @@ public class FuBenProxy : Proxy
 			BossInfoPanel.instance.Clean();
 			UnityEngine.Object.Destroy(BossInfoPanel.instance.gameObject);
 		}
+		fubenState(FuBenUtil.isFuben() ? 2 : 0);
 		SendNotification("rSceneChanged", msg.scene_id);
+	}
+
+	// 副本的状态（0 不在副本 1 暂停 2 进行中）：右上的暂停、退出按钮，暂停时信息面板的倒计时停下
+	private static void fubenState(int state)
+	{
+		if (TopRightPanel.instance == null)
+			return;
+		FubenTypeVo vo = new FubenTypeVo();
+		vo.fubenExitState = state;
+		TopRightPanel.instance.fubenExitState(vo);
+	}
+
+	public void sFubenPause()
+	{
+		con.sendMsg<BaseCmd>(new BaseCmd(10400915));
+	}
+
+	public void sFubenStart()
+	{
+		con.sendMsg<BaseCmd>(new BaseCmd(10400917));
+	}
+
+	private void rFubenState(object evt)
+	{
+		fubenState(body<Proto80400915>(evt).state);
 	}
 	#endregion
 
