@@ -3,6 +3,5 @@
 /// </summary>
 public interface IExeAction
 {
-	void start();
 	void dispose();
 }
