@@ -57,6 +57,10 @@ namespace AssemblyCSharp
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
 			RegisterProxy(new RankingProxy());
+			RegisterProxy(new OtherPlayerInforProxy());
+			RegisterProxy(new PlayerInfoProxy());
+			RegisterProxy(new ChangeLifeProxy());
+			RegisterProxy(new AreaProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
@@ -262,6 +266,24 @@ namespace AssemblyCSharp
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
+			// 查看其他玩家
+			RegisterCommand("sGetOtherInfo", typeof(otherPlayerInfoCommand));
+			RegisterCommand("sOtherPetMountInfo", typeof(otherPlayerInfoCommand));
+			// 人物
+			RegisterCommand("sSlaughter", typeof(PlayerInfoCommand));
+			// 渡劫、修为兑换
+			RegisterCommand("sEnterChangeLife", typeof(ChangeLifeCommand));
+			RegisterCommand("sDoChangeLife", typeof(ChangeLifeCommand));
+			RegisterCommand("sEnterExchange", typeof(ChangeLifeCommand));
+			RegisterCommand("sDoExchange", typeof(ChangeLifeCommand));
+			RegisterCommand("sQuickBuy", typeof(ChangeLifeCommand));
+			// 竞技场
+			RegisterCommand("sGetAreaInfo", typeof(AreaCommand));
+			RegisterCommand("sAreaReward", typeof(AreaCommand));
+			RegisterCommand("sGetAreaTime", typeof(AreaCommand));
+			RegisterCommand("sGetAreaCoolTime", typeof(AreaCommand));
+			RegisterCommand("sAreaFight", typeof(AreaCommand));
+			RegisterCommand("sCloseArea", typeof(AreaCommand));
 			// 好友
 			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
 			RegisterCommand("sBlackInfo", typeof(FriendCommand));

@@ -69,5 +69,9 @@ namespace Proto
 		public ProtoPairObj fairy_act;			//异兽羽化
 		[ProtoMember(31)]
 		public List<ProtoItem> equip_list = new List<ProtoItem>();
+		[ProtoMember(32)]
+		public List<ProtoSkill> skill_list = new List<ProtoSkill>();
+		[ProtoMember(33)]
+		public List<ProtoSuit> suit_info = new List<ProtoSuit>();	//套装
 	}
 }

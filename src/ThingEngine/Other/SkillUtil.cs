@@ -17,5 +17,13 @@ namespace AssemblyCSharp
 		{
 			return skillId == getBaseSkill(skillId / 1000000 % 10);
 		}
+
+		/// <summary>
+		/// 是不是群攻技能(技能配置的 isMulit 为 1)
+		/// </summary>
+		public static bool isMulit(int skillId)
+		{
+			return JsonUtil.getInt(SkillConfig.getConfig(), skillId + ".isMulit") == 1;
+		}
 	}
 }

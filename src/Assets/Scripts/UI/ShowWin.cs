@@ -80,6 +80,10 @@ namespace AssemblyCSharp
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "ranking", typeof(RankingWindow) },
+			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
+			{ "playerInfo", typeof(PlayerInfoWindow) },
+			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
+			{ "area", typeof(AreaWindow) },
 		};
 
 		private static ShowWin instance;
@@ -114,7 +118,7 @@ namespace AssemblyCSharp
 			if (param.isClose)
 				closeWin(param.name);
 			else
-				openWin(param.name, param.pos);
+				openWin(param.name, param.pos, param.type);
 		}
 
 		/// <summary>
@@ -134,14 +138,15 @@ namespace AssemblyCSharp
 			return win;
 		}
 
-		public Popup openWin(string name, MyVector pos = null)
+		// type:窗口的页签(show(int) 收到)
+		public Popup openWin(string name, MyVector pos = null, int type = 0)
 		{
 			Popup win = getWin(name);
 			if (win == null)
 				return null;
 			if (pos != null)
 				win.setTargetPos(new Vector3(pos.x, pos.y, pos.z));
-			win.show();
+			win.show(type);
 			return win;
 		}
 

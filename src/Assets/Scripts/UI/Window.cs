@@ -27,6 +27,8 @@ public class Window:Popup{
     protected UISlicedSprite background { get { return bgSprite; } }
     protected UISlicedSprite bg { get { return bgSprite; } }
     protected UILabel et { get { return titlelabel; } set { titlelabel = value; } }
+    // 窗口后面挡住点击的遮罩:PopupUtil 给窗口建的容器上的碰撞框
+    protected Collider inputBlocker { get { return transform.parent.GetComponent<BoxCollider>(); } }
     private void Start() {
         MainWinUtil.startTime = Time.realtimeSinceStartup;
         isModel = false;

@@ -158,5 +158,13 @@ namespace AssemblyCSharp
 		{
 			return NGUITools.CalculateNextDepth(DataUtils.getMainUIGo);
 		}
+
+		/// <summary>
+		/// 后台还在下载资源时,传送点等要进新场景的物件先不用
+		/// </summary>
+		public static bool isNeedToLoadNewResources(ThingPlayer thing)
+		{
+			return AutoUpdateUtil.isUpdatingBg && !AutoUpdateUtil.isUpdatingBgOver;
+		}
 	}
 }

@@ -8,5 +8,13 @@ namespace AssemblyCSharp
 		public static long selectedUserId;	//送花的对象
 		public static bool isMarried;
 		public static int keepsakeId;		//信物 id
+
+		/// <summary>
+		/// 花车、婚礼坐骑上新郎的模型(新娘为 xianlv2)
+		/// </summary>
+		public static string getHubandSrc()
+		{
+			return "xianlv1";
+		}
 	}
 }

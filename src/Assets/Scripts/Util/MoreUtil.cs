@@ -36,6 +36,15 @@ public class MoreUtil
 	}
 
 	/// <summary>
+	/// 装备 id 的新 EquipVO
+	/// </summary>
+	public static ToolVO equip(string id)
+	{
+		EquipVO vo = new EquipVO();
+		return vo.getInstanceEquipVo(vo, id);
+	}
+
+	/// <summary>
 	/// 物品的配置属性
 	/// </summary>
 	// 道具的 VO（同 PackVo）

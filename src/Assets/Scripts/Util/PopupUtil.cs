@@ -45,6 +45,20 @@ public class PopupUtil
 		transparentBg.SetActive(isShow);
 	}
 
+	// 隐藏半透明遮罩(全屏窗口自己有底图)
+	public static void hideBg()
+	{
+		if (transparentBg != null)
+			transparentBg.SetActive(false);
+	}
+
+	// 半透明遮罩前后的位置
+	public static void SetTransparentBgZ(int z)
+	{
+		if (transparentBg != null)
+			transparentBg.transform.localPosition = new Vector3(0, 0, z);
+	}
+
 	public static int getNewDepth()
 	{
 		z += 10;

@@ -46,7 +46,7 @@ public class ChangeLifeWindow : Window
         buttonList.gameObject.layer = content.layer;
         buttonList.gameObject.transform.parent = content.transform;
         buttonList.gameObject.transform.localPosition = new Vector3(-140, 30);
-        buttonList.setType((int)ButtonList.Type.ChangeLifeWindow, "ChangeLifeWindow");
+        buttonList.setType((int)ButtonList.ListType.PLAYER, "ChangeLifeWindow");
 
         //花朵素材
         bgFlower1 = UICreate.createUISprite(content, "flowerDragon", 182, -305);

@@ -16,6 +16,7 @@ namespace AssemblyCSharp
 		public const int PRODUCE_HOOK = 4;	//采集
 
 		private static RolePlayer instance;
+		public static bool isExit = false;	//正在传送
 
 		public Vector2 targetPoint;			//寻路终点
 		public int actionType;				//到终点后的动作
@@ -57,6 +58,15 @@ namespace AssemblyCSharp
 			targetPoint = pos;
 			moving = true;
 			walking(new ArrayList { pos });
+		}
+
+		/// <summary>
+		/// 模型藏起或显示后,头上的名字跟着
+		/// </summary>
+		public void checkVisibile()
+		{
+			if (titleText != null)
+				titleText.gameObject.SetActive(_avatar != null && _avatar.activeSelf);
 		}
 
 		/// <summary>

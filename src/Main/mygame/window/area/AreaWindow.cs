@@ -156,7 +156,7 @@ public class AreaWindow : Window
 			Button tips = UICreate.createButton(content,LanUtil.getValue("101629"),989,13,107,36,22);
 			tips.FontSize=22;
 			tips.spaceX = 1;
-			tips.onClick = OnTipClick;
+			tips.onClick = onTipClick;
 			tips.effectStyle(UILabel.Effect.None,Color.white);
 
 

@@ -67,6 +67,11 @@ public class PlayerInfoPanel : MonoBehaviour
 		forceLabel.text = LanUtil.getValue(105452) + (int)force;
 	}
 
+	public void changeForce()
+	{
+		updateForce();
+	}
+
 	// 升级特效后的装备、时装换过的模型、精炼特效:都重新显示装备
 	public void upgradeEffect2(int index)
 	{

@@ -82,6 +82,13 @@ public class ProgressBar : MonoBehaviour
 		isChange = true;
 	}
 
+	// 隐藏两端的装饰图
+	public void hideLeftRight()
+	{
+		showLeftRight = 0;
+		isChange = true;
+	}
+
 	public void setDepth(int d)
 	{
 		depth = d;

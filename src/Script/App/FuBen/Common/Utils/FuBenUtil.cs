@@ -117,6 +117,18 @@ namespace AssemblyCSharp
 			return sceneTypeIs("zhuXian");
 		}
 
+		// 仙盟攻城战
+		public static bool isFactionSiegeFuben()
+		{
+			return sceneTypeIs("factionSiege");
+		}
+
+		// 太虚秘室
+		public static bool isTaiXuMiShi()
+		{
+			return sceneTypeIs("taiXuMiShi");
+		}
+
 		public static bool isZhanYaoFuBen(int sceneId = 0)
 		{
 			return sceneTypeIs("zhanYao", sceneId);
