@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
 using UnityEngine;
@@ -29,12 +30,22 @@ namespace Game.Tests.FactionEvents
 			servers.Dispose();
 		}
 
-		// the escort's talk offers the delivery: its OK opens the car window, which asks the times left
-		static void Open(string left)
+		// talking to an NPC without a task in a scene of the type offers its activity's buttons
+		internal static void TalkInScene(GameServers servers, int sceneId, string offer)
 		{
-			DeliveryNPCTalk.GetInstance().Show();
-			GameServers.RunFrames(2);
-			Taps.ClickText("护送商车", "DeliveryNPCTalk");
+			AppFacade.getInstance().RegisterProxy(new TaskProxy());
+			servers.Reply(11400350, "[{\"id\": 51400350}]");
+			PlayerData.getInstance().data.sceneId = sceneId;
+			NpcTalkConfig.selectNpcId = 803040101;
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find(offer) != null && Taps.Find(offer).GetComponentsInChildren<UILabel>().Any(l => l.text == "护送商车"), 5000));
+			Taps.ClickText("护送商车", offer);
+		}
+
+		// the escort's talk offers the delivery: its OK opens the car window, which asks the times left
+		void Open(string left)
+		{
+			TalkInScene(servers, 10300, "DeliveryNPCTalk");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "LeftTimeLabel") == left));
 			GameServers.RunFrames(2);
 		}

@@ -85,11 +85,9 @@ namespace Game.Tests.FactionEvents
 		}
 
 		// the express NPC's talk offers the cars: its OK opens the car window
-		static void OpenCars()
+		void OpenCars()
 		{
-			FECarChooseView.GetInstance().Show();
-			GameServers.RunFrames(2);
-			Taps.ClickText("护送商车", "FECarChooseView");
+			DeliveryTests.TalkInScene(servers, 10600, "FECarChooseView");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Cars + "FECarDetailView_2/NameLabel") == "黄金商车"));
 			GameServers.RunFrames(2);
 		}
