@@ -1,7 +1,7 @@
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// "menuOpen" 通知的参数：窗口名，操作（-1、2 关闭，其余打开），显示位置，打开时缩放的起点
+	/// "menuOpen" 通知的参数：窗口名，操作（-1、2 关闭，其余打开），显示位置（2 也是关闭），打开时缩放的起点
 	/// </summary>
 	public class ModuleParam
 	{
@@ -20,7 +20,7 @@ namespace AssemblyCSharp
 
 		public bool isClose
 		{
-			get { return type == -1 || type == 2; }
+			get { return type == -1 || type == 2 || showIn == 2; }
 		}
 	}
 }
