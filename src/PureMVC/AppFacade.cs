@@ -255,6 +255,10 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 聊天
+			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
+			RegisterCommand("chatOpenClose", typeof(ChatCommand));
+			RegisterCommand("sBuyHorn", typeof(ChatCommand));
 		}
 	}
 }

@@ -8,6 +8,7 @@ namespace AssemblyCSharp
 	public class ChatUtil
 	{
 		public static bool isHorn = false;	//用喇叭发言
+		public const string HORN_ID = "110030001";	//喇叭
 
 		/// <summary>
 		/// 输入框的输入检查:超过maxChars个字时不再接受(返回0)
