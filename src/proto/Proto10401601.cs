@@ -2,11 +2,11 @@ using ProtoBuf;
 
 namespace Proto
 {
-	// 剧情副本到了第几波
+	// BOSS 一页的列表
 	[ProtoContract]
-	public class Proto50400914
+	public class Proto10401601
 	{
 		[ProtoMember(1)]
-		public int wave;
+		public int floor;
 	}
 }
