@@ -35,7 +35,7 @@ namespace Game.Tests.Faction
 			Taps.Click("factionCreate/content/noOneBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Main + "nameLabel") == "仙盟：逍遥阁"));
 			Assert.Null(Taps.Find("factionCreate"));
-			Assert.Null(Taps.Find("factionListWindow"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("factionListWindow") == null));	// it shrinks away
 			Assert.Equal(7, PlayerData.getInstance().data.factionVo.index);
 		}
 

@@ -69,7 +69,7 @@ namespace Game.Tests.Faction
 			OpenList();
 			Taps.Click(List + "item0/inBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Main + "nameLabel") == "仙盟：逍遥阁"));
-			Assert.Null(Taps.Find("factionListWindow"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("factionListWindow") == null));	// it shrinks away
 			Assert.True(PlayerData.getInstance().data.factionVo.hasFaction);
 		}
 
