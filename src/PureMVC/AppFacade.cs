@@ -52,6 +52,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new TestProxy());
+			RegisterProxy(new SettingProxy());
+			RegisterProxy(new BuffProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -221,6 +224,10 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 设置:公告、挂机
+			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
+			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
+			RegisterCommand("sHookingData", typeof(SettingCommand));
 		}
 	}
 }

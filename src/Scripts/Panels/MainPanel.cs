@@ -13,6 +13,8 @@ public class MainPanel : MonoBehaviour
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
+	public NpcHeadPanel npcPanel;				//选中目标的头像
+	public FightingInfoPanel fightingInfoPanel;	//仙盟战双方的血条
 
 	void Awake()
 	{
@@ -25,6 +27,19 @@ public class MainPanel : MonoBehaviour
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);
+		buffPanel.setData(BuffProxy.buffList);
+		npcPanel = new NpcHeadPanel(topLeft);
+		npcPanel.setLocation(260, 0);
+		npcPanel.setVisible(false);
+		fightingInfoPanel = gameObject.AddComponent<FightingInfoPanel>();
+		UICreate.create<PingTips>(bottomLeft, 10, 40, 0);
+		UICreate.create<Joystick>(bottomLeft);
+		AppFacade.getInstance().RegisterMediator(new MainPanelMediator(this));
+	}
+
+	void Start()
+	{
+		ExpProgress.getInstance().updateData();
 	}
 
 	// 右上的图标面板
@@ -42,6 +57,7 @@ public class MainPanel : MonoBehaviour
 
 	void OnDestroy()
 	{
+		AppFacade.getInstance().RemoveMediator(MainPanelMediator.NAME);
 		instance = null;
 	}
 }

@@ -28,6 +28,7 @@ public class GameLoader : MonoBehaviour
         GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
         new TopRightPanel(MainPanel.topRight);
         new TaskAndTeamPanel(MainPanel.topLeft);
+        _ = FunctionNotice.Instance;	// 功能预告:任务栏旁显示下一个要开放的功能
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))
             CreateRolePanel.getInstance().show();
         UpdateResourceBackground.continueToUpdate(false);

@@ -49,15 +49,17 @@ public class WorldMapUtil
 	}
 
 	/// <summary>
-	/// 当前场景通往 sceneId 的出口（场景配置的 exits.<sceneId>）
+	/// 当前场景通往 sceneId 的出口（场景配置的 exits 里 id 为 sceneId 的一项）
 	/// </summary>
 	public static BaseVo getSpecialExitPoint(int sceneId)
 	{
 		int current = PlayerData.getInstance().data.sceneId;
 		BaseVo vo = new BaseVo();
 		vo.sceneId = current;
-		vo.posX = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posX");
-		vo.posY = JsonUtil.getInt(config, current + ".exits." + sceneId + ".posY");
+		List<object> exits = JsonUtil.getMiniObject(config, current + ".exits") as List<object>;
+		object exit = exits == null ? null : exits.Find(e => JsonUtil.getInt(e, "id") == sceneId);
+		vo.posX = JsonUtil.getInt(exit, "posX");
+		vo.posY = JsonUtil.getInt(exit, "posY");
 		vo.isExit = true;
 		return vo;
 	}

@@ -11,6 +11,7 @@ public class TestWindow : Window
 
     protected override void OnStart()
 	{
+        AppFacade.getInstance().RegisterMediator(new TestMediator(this));
         initUI();
 
     }

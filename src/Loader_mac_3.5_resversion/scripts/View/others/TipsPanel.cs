@@ -31,9 +31,7 @@ public class TipsPanel : Window
     {
         if (instance == null)
         {
-            GameObject go = new GameObject();
-            instance = go.AddComponent<TipsPanel>();
-            go.name = "TipsPanel";
+            instance = AssemblyCSharp.ShowWin.getInstance().getWin("TipsPanel") as TipsPanel;
         }
         return instance;
     }

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-// 网络/本地图片: Url 为图片地址, 加载完成后回调 onLoadComplete
+// 网络/本地图片: Url 为图片地址, 加载完成后回调 onLoadComplete; 可点击(有碰撞框)时点中回调 onClick
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
@@ -37,6 +37,12 @@ public class Image : MonoBehaviour
 		}
 	}
 
+	// 默认可点击(不要点时 enable = false)
+	void Awake()
+	{
+		enable = true;
+	}
+
 	public Texture MainTexture
 	{
 		get { return tex.mainTexture; }
@@ -61,6 +67,8 @@ public class Image : MonoBehaviour
 		this.w = w;
 		this.h = h;
 		tex.SetDimensions(w, h);
+		if (collider != null)
+			collider.size = new Vector3(w, h, 0);
 	}
 
 	public void setLocation(float x, float y, float z = 0)

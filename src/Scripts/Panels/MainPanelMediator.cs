@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+/// <summary>
+/// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息
+/// </summary>
+public class MainPanelMediator : Mediator
+{
+	public new const string NAME = "MainPanelMediator";
+
+	public MainPanelMediator(MainPanel view) : base(NAME, view)
+	{
+	}
+
+	public MainPanel getView()
+	{
+		return ViewComponent as MainPanel;
+	}
+
+	public override IList<string> ListNotificationInterests()
+	{
+		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData" };
+	}
+
+	public override void HandleNotification(INotification notification)
+	{
+		MainPanel view = getView();
+		switch (notification.Name)
+		{
+			case "showExpPanel":
+				ExpPanel.getInstance().callShow((int)notification.Body);
+				break;
+			case "hideExpPanel":
+				ExpPanel.getInstance().hide();
+				break;
+			case "hideOrShowBottom":
+				MainPanel.bottomLeft.SetActive((bool)notification.Body);
+				break;
+			case "showNpcHead":
+				view.npcPanel.refreshData(notification.Body as ThingData);
+				view.npcPanel.setVisible(true);
+				break;
+			case "hideNpcHead":
+				view.npcPanel.setVisible(false);
+				break;
+			case "showFightingInfoPanel":
+				view.fightingInfoPanel.setVisible(true);
+				view.fightingInfoPanel.setData();
+				break;
+			case "hideFightingInfoPanel":
+				view.fightingInfoPanel.setVisible(false);
+				break;
+			case "onUpdateFighterData":
+				view.fightingInfoPanel.updateData();
+				break;
+		}
+	}
+}

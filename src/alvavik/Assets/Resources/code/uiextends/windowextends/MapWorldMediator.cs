@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+/// <summary>
+/// 地图窗口的中介:传送后关闭窗口,世界地图"打开"一个场景时在当前地图页显示
+/// </summary>
+public class MapWorldMediator : Mediator
+{
+	public new const string NAME = "MapWorldMediator";
+
+	public MapWorldMediator(MapWorldWindow view) : base(NAME, view)
+	{
+	}
+
+	public MapWorldWindow getView()
+	{
+		return ViewComponent as MapWorldWindow;
+	}
+
+	public override IList<string> ListNotificationInterests()
+	{
+		return new List<string> { "closeMiniMap", "rShowAssignMap" };
+	}
+
+	public override void HandleNotification(INotification notification)
+	{
+		switch (notification.Name)
+		{
+			case "closeMiniMap":
+				getView().destroy();
+				break;
+			case "rShowAssignMap":
+				getView().showMap((int)notification.Body);
+				break;
+		}
+	}
+}
