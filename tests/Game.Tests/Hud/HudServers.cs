@@ -27,6 +27,6 @@ namespace Game.Tests.Hud
 			GameServers.RunFrames(2);
 		}
 
-		public void Dispose() { servers.Dispose(); }
+		public virtual void Dispose() { servers.Dispose(); }
 	}
 }
