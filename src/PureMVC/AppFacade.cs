@@ -36,13 +36,17 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
-			RegisterProxy(new TalismanUpgradeProxy());
+			RegisterProxy(new TaskProxy());
+			RegisterProxy(new DailyTaskProxy());
+			RegisterProxy(new HunterProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());
 			RegisterProxy(new FuBenProxy());
 			RegisterProxy(new FuBenTeamProxy());
 			RegisterProxy(new MagicTowerProxy());
+			RegisterProxy(new BossProxy());
+			RegisterProxy(new TreasureMapProxy());
 			RegisterProxy(new MailProxy());
 			RegisterProxy(new FECarProxy());
 			RegisterProxy(new FERankProxy());
@@ -55,6 +59,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new TestProxy());
 			RegisterProxy(new SettingProxy());
 			RegisterProxy(new BuffProxy());
+			RegisterProxy(new FriendProxy());
+			RegisterProxy(new TradeProxy());
+			RegisterProxy(new FeedBackProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -123,6 +130,28 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 任务:任务栏、NPC 对话、日常(跑环)与试炼任务
+			RegisterCommand("sTaskList", typeof(TaskCommand));
+			RegisterCommand("sNpcTaskList", typeof(TaskCommand));
+			RegisterCommand("sAcceptTask", typeof(TaskCommand));
+			RegisterCommand("sDeliverTask", typeof(TaskCommand));
+			RegisterCommand("sAbandonTask", typeof(TaskCommand));
+			RegisterCommand("dramaTaskFinish", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskState", typeof(TaskCommand));
+			RegisterCommand("sRefreshStar", typeof(TaskCommand));
+			RegisterCommand("sTaskFinishAll", typeof(TaskCommand));
+			RegisterCommand("sTrialTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sFastFinish", typeof(TaskCommand));
+			RegisterCommand("sTrialFinishAll", typeof(TaskCommand));
+			// 每日任务
+			RegisterCommand("SGetDailyTaskInfo", typeof(DailyTaskCommand));
+			RegisterCommand("SGetDailyTaskReward", typeof(DailyTaskCommand));
+			// 猎魔
+			RegisterCommand("sEnterHunter", typeof(HunterCommand));
+			RegisterCommand("sGetHunterShop", typeof(HunterCommand));
+			RegisterCommand("sBuyHunterShop", typeof(HunterCommand));
+			RegisterCommand("sGetHunterRank", typeof(HunterCommand));
 			// 法宝升级
 			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
 			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
@@ -187,6 +216,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sFubenDissolve", typeof(FuBenTeamCommand));
 			RegisterCommand("sTeamOut", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenRecruitAll", typeof(FuBenTeamCommand));
+			RegisterCommand("sFubenTeamFriend", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenInviteToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenApplyToTeam", typeof(FuBenTeamCommand));
 			RegisterCommand("sRecruitNewbie", typeof(FuBenTeamCommand));
@@ -196,6 +226,11 @@ namespace AssemblyCSharp
 			// 镇魔塔
 			RegisterCommand("sGetWindowInfo", typeof(MagicTowerCommand));
 			RegisterCommand("sFuBenTeam", typeof(MagicTowerCommand));
+			// BOSS
+			RegisterCommand("sBossInfo", typeof(BossCommand));
+			RegisterCommand("sEnterScene", typeof(BossCommand));
+			// 藏宝图
+			RegisterCommand("sFinishTreasureMap", typeof(TreasureMapCommand));
 			// 邮件
 			RegisterCommand("sMailList", typeof(MailCommand));
 			RegisterCommand("sMailDetailInfo", typeof(MailCommand));
@@ -228,6 +263,38 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
 			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
 			RegisterCommand("sHookingData", typeof(SettingCommand));
+			// 好友
+			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
+			RegisterCommand("sBlackInfo", typeof(FriendCommand));
+			RegisterCommand("sFoesInfo", typeof(FriendCommand));
+			RegisterCommand("sFriendPushInfo", typeof(FriendCommand));
+			RegisterCommand("sNearInfo", typeof(FriendCommand));
+			RegisterCommand("sFindFriend", typeof(FriendCommand));
+			RegisterCommand("sAddFriendToList", typeof(FriendCommand));
+			RegisterCommand("sDelFriend", typeof(FriendCommand));
+			RegisterCommand("sDelBlack", typeof(FriendCommand));
+			RegisterCommand("sGoToFoe", typeof(FriendCommand));
+			RegisterCommand("sSendPower", typeof(FriendCommand));
+			RegisterCommand("sGetAuto", typeof(FriendCommand));
+			RegisterCommand("sSendAuto", typeof(FriendCommand));
+			RegisterCommand("sClickMainFriendItem", typeof(FriendCommand));
+			// 交易
+			RegisterCommand("sRequestTrade", typeof(TradeCommand));
+			RegisterCommand("sRespondTradeRequest", typeof(TradeCommand));
+			RegisterCommand("sPutInTrade", typeof(TradeCommand));
+			RegisterCommand("sTakeOutTrade", typeof(TradeCommand));
+			RegisterCommand("sLockTrade", typeof(TradeCommand));
+			RegisterCommand("sApplyTrade", typeof(TradeCommand));
+			RegisterCommand("sCancelTrade", typeof(TradeCommand));
+			// 主界面提示图标
+			RegisterCommand("sShowIcon", typeof(IconCommand));
+			RegisterCommand("sRemoveIcon", typeof(IconCommand));
+			// 客服
+			RegisterCommand("sOpenFeedBack", typeof(FeedBackCommand));
+			RegisterCommand("sSubmitFb", typeof(FeedBackCommand));
+			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
+			RegisterCommand("sReadReply", typeof(FeedBackCommand));
+			RegisterCommand("sAssess", typeof(FeedBackCommand));
 		}
 	}
 }

@@ -9,10 +9,12 @@ public class MainPanel : MonoBehaviour
 	public static MainPanel instance;
 	public static GameObject topLeft;
 	public static GameObject topRight;
+	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
+	public NpcHeadPanel playerPanel;			//左上自己的头像
 	public NpcHeadPanel npcPanel;				//选中目标的头像
 	public FightingInfoPanel fightingInfoPanel;	//仙盟战双方的血条
 
@@ -23,11 +25,13 @@ public class MainPanel : MonoBehaviour
 		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
+		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);
 		buffPanel.setData(BuffProxy.buffList);
+		playerPanel = new NpcHeadPanel(topLeft);
 		npcPanel = new NpcHeadPanel(topLeft);
 		npcPanel.setLocation(260, 0);
 		npcPanel.setVisible(false);

@@ -7,7 +7,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 
 /// <summary>
-/// 副本：进出副本、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
+/// 副本：进出副本（BOSS 之家的信息面板）、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
 /// </summary>
 public class FuBenProxy : Proxy
 {
@@ -43,7 +43,7 @@ public class FuBenProxy : Proxy
 		MsgUtil.addEventListener("50400905", rFubenTime);
 		MsgUtil.addEventListener("50400908", rFubenAddTimes);
 		MsgUtil.addEventListener("50400911", rBuyFubenTime);
-		MsgUtil.addEventListener("50400914", rDramaFubenStep);
+		MsgUtil.addEventListener("80400914", rDramaFubenWave);
 		MsgUtil.addEventListener("50400916", rFubenReveiveInfo);
 		MsgUtil.addEventListener("80200107", rPlayerDead);
 		MsgUtil.addEventListener("50200107", rPlayerRevive);
@@ -89,6 +89,20 @@ public class FuBenProxy : Proxy
 			FubenInfoPanel kin = UnityEngine.Object.FindObjectOfType<FubenInfoPanel>();
 			if (kin != null)
 				UnityEngine.Object.Destroy(kin.gameObject);
+		}
+		// BOSS 之家里任务栏换成 BOSS 信息面板，离开时换回
+		if (FuBenUtil.isBossHome())
+		{
+			if (BossInfoPanel.instance == null)
+				UICreate.create<BossInfoPanel>(DataUtils.getMainUIGo);
+		}
+		else if (BossInfoPanel.instance != null)
+		{
+			BossInfoPanel.instance.GetTask(false);
+			BossInfoPanel.instance.GetPeople(false);
+			BossInfoPanel.instance.GetTeam(false);
+			BossInfoPanel.instance.Clean();
+			UnityEngine.Object.Destroy(BossInfoPanel.instance.gameObject);
 		}
 		SendNotification("rSceneChanged", msg.scene_id);
 	}
@@ -389,10 +403,11 @@ public class FuBenProxy : Proxy
 		con.sendMsg<Proto10400914>(msg);
 	}
 
-	private void rDramaFubenStep(object evt)
+	// 打完一波：剧情接着走
+	private void rDramaFubenWave(object evt)
 	{
-		if (ok(evt) && DramaExeFuben2.instance != null)
-			DramaExeFuben2.instance.updateState(body<Proto50400914>(evt).wave);
+		if (DramaExeFuben2.instance != null)
+			DramaExeFuben2.instance.updateState(body<Proto80400914>(evt).wave);
 	}
 	#endregion
 }

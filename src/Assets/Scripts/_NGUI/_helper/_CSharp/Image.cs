@@ -5,7 +5,19 @@ using UnityEngine;
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
-	public UIEventListener.VoidDelegate onClick;
+	private UIEventListener.VoidDelegate _onClick;
+
+	// 点中时的回调; 给了回调就可点击
+	public UIEventListener.VoidDelegate onClick
+	{
+		get { return _onClick; }
+		set
+		{
+			_onClick = value;
+			if (value != null)
+				enable = true;
+		}
+	}
 	public UIEventListener.BoolDelegate onPress;
 
 	private UITexture texture;
@@ -105,8 +117,8 @@ public class Image : MonoBehaviour
 
 	private void onImageClick(GameObject go)
 	{
-		if (onClick != null)
-			onClick(go);
+		if (_onClick != null)
+			_onClick(go);
 	}
 
 	private void onImagePress(GameObject go, bool pressed)

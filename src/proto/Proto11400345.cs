@@ -2,11 +2,11 @@ using ProtoBuf;
 
 namespace Proto
 {
-	// 剧情副本到了第几波
+	// 刷新日常任务星级
 	[ProtoContract]
-	public class Proto50400914
+	public class Proto11400345
 	{
 		[ProtoMember(1)]
-		public int wave;
+		public int task_id;
 	}
 }
