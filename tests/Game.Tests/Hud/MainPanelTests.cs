@@ -14,6 +14,7 @@ namespace Game.Tests.Hud
 		public void GamepadKeyOpensAndClosesTheBottomBar()
 		{
 			OpenHud();
+			ExpPanel.getInstance();
 			SDKInterface sdk = new GameObject("SDKInterface").AddComponent<SDKInterface>();
 			sdk.OnPress("5");
 			Assert.True(ExpPanel.isShow);
@@ -46,10 +47,12 @@ namespace Game.Tests.Hud
 			AnData monster = new AnData { roleId = 9001, kind = AnKind.MONSTER, nickname = "山贼", lvl = 12, hp = 50, maxHp = 200, headSrc = "m1" };
 			ThingUtil.addAnimal(monster);
 			AppFacade.getInstance().SendNotification("showNpcHead", monster);
-			Assert.Equal("[山贼]", Taps.Text("npcHeadPanel/nameLabel"));
-			Assert.Equal("25%", Taps.Text("npcHeadPanel/bloodLabel"));
+			GameObject head = GlobalVar.mainPanel.npcPanel.content;
+			Assert.Equal("[山贼]", head.transform.Find("nameLabel").GetComponent<UILabel>().text);
+			Assert.Equal("25%", head.transform.Find("bloodLabel").GetComponent<UILabel>().text);
+			Assert.True(head.activeSelf);
 			AppFacade.getInstance().SendNotification("hideNpcHead");
-			Assert.Null(Taps.Find("npcHeadPanel"));
+			Assert.False(head.activeSelf);
 		}
 
 		// The heartbeat every 2.5 s shows the server's time (from its reply) and the round trip.

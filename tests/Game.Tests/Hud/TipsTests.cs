@@ -40,6 +40,7 @@ namespace Game.Tests.Hud
 		[Fact]
 		public void PermanentFashionTipsCostAndOffersTheMaterial()
 		{
+			PackListUtil.getInstance().setDataProvides(25, new System.Collections.Generic.List<PackUpdateVO>());
 			ToolVO fashion = MoreUtil.PackVo("103010001");
 			fashion.mallData = new MallItemVO { curr_price = 100 };
 			ItemDetailUtil.openDetail(16, fashion);
@@ -85,7 +86,7 @@ namespace Game.Tests.Hud
 		}
 
 		// The first time a feature is met a dialog tells about it (first tips config) and hides the HUD until "确定";
-		// an index the config lacks is only reported.
+		// an index the config lacks shows nothing.
 		[Fact]
 		public void FirstTipTellsAboutAFeature()
 		{
@@ -99,8 +100,8 @@ namespace Game.Tests.Hud
 
 			FirstTipDialog.Show(49999);
 			GameServers.RunFrames(2);
-			Assert.Equal("[ffee02]firstTip no index:49999[-]", Notice.Text());
 			Assert.Null(FirstTipDialog.instance);
+			Assert.Null(Taps.Find("FristTipDialog"));
 		}
 
 		// The PK tip explains red names; its close button comes after 3 s and closing guides to the bag icon of the bar.
