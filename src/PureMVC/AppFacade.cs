@@ -59,6 +59,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TestProxy());
 			RegisterProxy(new SettingProxy());
 			RegisterProxy(new BuffProxy());
+			RegisterProxy(new RankingProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
@@ -192,6 +193,8 @@ namespace AssemblyCSharp
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sFubenPause", typeof(FuBenCommand));
+			RegisterCommand("sFubenStart", typeof(FuBenCommand));
 			RegisterCommand("sTurnCard", typeof(FuBenCommand));
 			RegisterCommand("sFubenList", typeof(FuBenCommand));
 			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
@@ -263,6 +266,9 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
 			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
 			RegisterCommand("sHookingData", typeof(SettingCommand));
+			// 排行榜
+			RegisterCommand("sGetRankList", typeof(RankingCommand));
+			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
 			// 好友
 			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
 			RegisterCommand("sBlackInfo", typeof(FriendCommand));
