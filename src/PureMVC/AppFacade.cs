@@ -59,6 +59,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new WingProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -288,6 +289,10 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 仙羽
+			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
+			RegisterCommand("S_LvlUpWing", typeof(WingCommand));
+			RegisterCommand("S_ChangeWing", typeof(WingCommand));
 		}
 	}
 }

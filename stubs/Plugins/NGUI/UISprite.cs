@@ -13,6 +13,7 @@ public class UIBasicSprite : UIWidget
 
 	public Type type = Type.Simple;
 	public FillDirection fillDirection = FillDirection.Horizontal;
+	public bool invert;
 	public float fillAmount { get { return mFill; } set { mFill = Mathf.Clamp01(value); } }
 }
 

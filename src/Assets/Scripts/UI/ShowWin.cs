@@ -79,6 +79,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "wingWindow", typeof(WingWindow) },
 		};
 
 		private static ShowWin instance;

@@ -14,6 +14,12 @@ public class DataUtils
 		get { return getAnchorUIGo.transform.parent.gameObject; }
 	}
 
+	// UI Root
+	public static GameObject getUIRootGo
+	{
+		get { return TopCamera.transform.parent.gameObject; }
+	}
+
 	// UI Root 下的摄像机(带 UICamera、Camera)
 	public static GameObject getUIRootCamera
 	{

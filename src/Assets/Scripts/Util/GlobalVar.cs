@@ -53,6 +53,8 @@ namespace AssemblyCSharp
 		}
 		// 剧情中
 		public static bool isDramaing = false;
+		// 全屏动画(如第一次得到仙羽)播放中,镜头不跟随
+		public static bool isMovingCam = false;
 		// 服务器时间(秒),心跳回复带来
 		public static int server_tick;
 		// 正在播的全屏特效

@@ -83,6 +83,12 @@ public class ToolUtil
 		return PackListUtil.getInstance().getVoInBag(id).counts >= count;
 	}
 
+	// isEnoughMaterial 的另一个名字
+	public static bool isMaterialEnough(string id, int count)
+	{
+		return isEnoughMaterial(id, count);
+	}
+
 	/// <summary>
 	/// 装备名:带品质色,强化过的带 +强化等级
 	/// </summary>

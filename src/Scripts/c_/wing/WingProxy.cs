@@ -81,6 +81,15 @@ public class WingProxy : Proxy
 
 	private void rChangeWing (object evt)
 	{
+		ByteCode byteCode = (ByteCode)evt;
+		if (byteCode.getErrorCode () == 0) {
+			Proto51401903 info = MsgUtil.unSerialize (byteCode.getBody (), typeof(Proto51401903)) as Proto51401903;
+			WingVO.currentWingId = info.wing_id;
+			PlayerData.getInstance ().data.wingId = info.wing_id;
+			WingInfo worn = WingVO.wingInfoList.Find (w => w.wingId == info.wing_id);
+			PlayerData.getInstance ().data.wingLvl = worn != null ? worn.wingLvl : 0;
+			AppFacade.getInstance ().SendNotification ("R_ChangeWing");
+		}
 	}
 
 	private void firstEquipWing (object evt)

@@ -76,6 +76,15 @@ public class ToolImage : PackImage
 		setPackImageDepth(d);
 	}
 
+	// 灰显(如仙羽未达到的阶)
+	public bool isGray;
+
+	public void setToGray(bool gray)
+	{
+		isGray = gray;
+		icon.setGray(gray);
+	}
+
 	public void setBoxColliderPro(Vector3 center, Vector3 size)
 	{
 		box.center = center;

@@ -1,0 +1,22 @@
+using AssemblyCSharp;
+
+/// <summary>
+/// 仙羽窗口第1页:幻妖仙羽(打开时请求仙羽信息,名字来自配置)
+/// </summary>
+public class HuanYaoWingPanel : WingPanel
+{
+	protected override void OnStart ()
+	{
+		CreateChildren ();
+	}
+
+	public override void init ()
+	{
+		AppFacade.getInstance ().SendNotification ("S_GetWingInfo");
+	}
+
+	public override string getTitle ()
+	{
+		return JsonUtil.getString (WingConfig.getConfig (), "1.name");
+	}
+}

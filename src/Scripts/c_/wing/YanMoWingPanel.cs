@@ -1,0 +1,22 @@
+using AssemblyCSharp;
+
+/// <summary>
+/// 仙羽窗口第5页:炎魔仙羽(打开时请求仙羽信息,名字来自配置)
+/// </summary>
+public class YanMoWingPanel : WingPanel
+{
+	protected override void OnStart ()
+	{
+		CreateChildren ();
+	}
+
+	public override void init ()
+	{
+		AppFacade.getInstance ().SendNotification ("S_GetWingInfo");
+	}
+
+	public override string getTitle ()
+	{
+		return JsonUtil.getString (WingConfig.getConfig (), "5.name");
+	}
+}
