@@ -56,6 +56,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new RankingProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
@@ -190,6 +191,8 @@ namespace AssemblyCSharp
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sFubenPause", typeof(FuBenCommand));
+			RegisterCommand("sFubenStart", typeof(FuBenCommand));
 			RegisterCommand("sTurnCard", typeof(FuBenCommand));
 			RegisterCommand("sFubenList", typeof(FuBenCommand));
 			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
@@ -257,6 +260,9 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 排行榜
+			RegisterCommand("sGetRankList", typeof(RankingCommand));
+			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
 			// 好友
 			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
 			RegisterCommand("sBlackInfo", typeof(FriendCommand));

@@ -80,6 +80,7 @@ namespace AssemblyCSharp
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "wingWindow", typeof(WingWindow) },
+			{ "ranking", typeof(RankingWindow) },
 		};
 
 		private static ShowWin instance;
