@@ -299,6 +299,10 @@ namespace AssemblyCSharp
 			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
 			RegisterCommand("S_LvlUpWing", typeof(WingCommand));
 			RegisterCommand("S_ChangeWing", typeof(WingCommand));
+			// 聊天
+			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
+			RegisterCommand("chatOpenClose", typeof(ChatCommand));
+			RegisterCommand("sBuyHorn", typeof(ChatCommand));
 		}
 	}
 }
