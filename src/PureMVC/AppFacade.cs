@@ -56,6 +56,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new TestProxy());
+			RegisterProxy(new SettingProxy());
+			RegisterProxy(new BuffProxy());
 			RegisterProxy(new RankingProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
@@ -260,6 +263,10 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 设置:公告、挂机
+			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
+			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
+			RegisterCommand("sHookingData", typeof(SettingCommand));
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
