@@ -9,9 +9,11 @@ public class GameWorld : MonoBehaviour
 	public static bool isMapClick = false;	//是否点了地图寻路
 
 	// 看游戏世界的摄像机
-	public static Camera main_camera
+	public static Camera main_camera;
+
+	void Awake()
 	{
-		get { return Camera.main; }
+		main_camera = gameObject.AddComponent<Camera>();
 	}
 
 	/// <summary>

@@ -64,6 +64,7 @@ public class NewBieSkill : Popup {
         btnClose.transform.localPosition = new Vector3(95, 42, 0);
         UIEventListener listener = UIEventListener.Get(btnClose.gameObject);
         listener.onClick = onClose;
+        skillScript = UICreate.create<SkillItem>(gameObject, 24, -35, 0);
 
         updateUI();
     }
