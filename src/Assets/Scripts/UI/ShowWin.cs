@@ -83,6 +83,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "wingWindow", typeof(WingWindow) },
 			{ "ranking", typeof(RankingWindow) },
 		};
 
