@@ -133,14 +133,7 @@ public class FriendProxy : Proxy
 	{
 		if (((ByteCode)evt).getErrorCode() != 0) return;
 		Proto50100163 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100163)) as Proto50100163;
-		PowerVO vo = PowerVO.Instance;
-		vo.give_times = msg.give_times;
-		vo.total_give_times = msg.total_give_times;
-		vo.get_times = msg.get_times;
-		vo.total_get_times = msg.total_get_times;
-		vo.can_get_times = msg.can_get_times;
-		vo.cur_strength = msg.cur_strength;
-		vo.total_strength = msg.total_strength;
+		PowerVO.Instance.give_times = msg.give_times;
 		SendNotification("rPowerInfo", msg);
 	}
 

@@ -11,7 +11,6 @@ namespace AssemblyCSharp
 	{
 		// 加入的名单类型(sAddFriendToList 的 type)
 		public const int TYPE_GOODFRIEND = 1;
-		public const int TYPE_FOES = 2;
 		public const int TYPE_BLACK = 3;
 
 		// 好友窗口的页(按页签顺序)与任务栏的附近玩家页
