@@ -17,6 +17,6 @@ namespace Proto
 		[ProtoMember(5)]
 		public int rank;		//对决后的名次
 		[ProtoMember(6)]
-		public int pass_time;		//过去了多少秒
+		public int pass_time;		//对决的时刻(时间戳,秒)
 	}
 }

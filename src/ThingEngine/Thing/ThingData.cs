@@ -19,5 +19,6 @@ public class ThingData
 	public int py;
 	public int dir;				//朝向 Direction2D
 	public Vector3 scale = Vector3.one;
+	public int endTime;			//倒计时结束的时刻(秒),0 为没有倒计时
 	public List<int> hunterBuffList = new List<int>();	//身上的猎魔 buff id
 }

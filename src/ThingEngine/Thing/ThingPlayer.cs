@@ -88,6 +88,13 @@ public class ThingPlayer
 	/// </summary>
 	protected virtual void onEnterView()
 	{
+		if (_avatar != null)
+			_avatar.SetActive(true);
+		else if (!isLoading)
+		{
+			isLoading = true;
+			LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(_data.srcCid, _data.category), loadBodyComplete);
+		}
 	}
 
 	/// <summary>
@@ -110,6 +117,11 @@ public class ThingPlayer
 	/// </summary>
 	public virtual void refreshTime()
 	{
+		UILabel title = GetTitle();
+		if (title == null || _data.endTime <= 0)
+			return;
+		int left = Mathf.Max(0, _data.endTime - GlobalVar.cur_tick);
+		title.text = _data.nickname + "\n" + TimeTransform.getInstance().transSeconds5(left);
 	}
 
 	/// <summary>

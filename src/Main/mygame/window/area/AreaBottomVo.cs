@@ -10,6 +10,6 @@ namespace AssemblyCSharp
 		public bool rankChange;		//名次变了
 		public string name;			//对手
 		public int rank;			//对决后的名次
-		public int passTime;		//过去了多少秒
+		public int passTime;		//对决的时刻(时间戳,秒)
 	}
 }
