@@ -44,12 +44,21 @@ namespace Player
 				case "click": Click(rest); return 0;
 				case "drag": Drag(rest); return 0;
 				case "type": Type(rest); return 0;
+				case "pad": Pad(rest); return 0;
 				case "show": foreach (GameObject root in EngineLoop.RootObjects) Show(root.transform, 0); return 0;
 				case "frames": return int.TryParse(rest, out int n) ? n : 0;
 				case "quit": Application.Quit(); return 0;
 			}
-			Console.WriteLine("[player] commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, show, frames <n>, quit");
+			Console.WriteLine("[player] commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, pad <key>, show, frames <n>, quit");
 			return 0;
+		}
+
+		// A gamepad key, as the Android side hands it on: UnitySendMessage("SDKInterface", "OnPress", key) (5: the bottom bar).
+		static void Pad(string key)
+		{
+			GameObject receiver = GameObject.Find("SDKInterface");
+			if (receiver == null) Console.WriteLine("[player] no SDKInterface to press on");
+			else receiver.SendMessage("OnPress", key);
 		}
 
 		static GameObject Find(string path)

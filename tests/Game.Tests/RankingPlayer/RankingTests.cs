@@ -21,8 +21,8 @@ namespace Game.Tests.RankingPlayer
 
 		public void Dispose()
 		{
-			if (Taps.Find("ranking/frameGo/closeButton") != null)
-				Taps.Click("ranking/frameGo/closeButton");	// the window's destroy forgets what was chosen
+			if (Taps.Find("rankingPanel/frameGo/closeButton") != null)
+				Taps.Click("rankingPanel/frameGo/closeButton");	// the window's destroy forgets what was chosen
 			servers.Dispose();
 		}
 
