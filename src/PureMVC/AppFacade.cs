@@ -64,6 +64,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new WingProxy());
+			RegisterProxy(new MountProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -306,6 +307,16 @@ namespace AssemblyCSharp
 			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
 			RegisterCommand("S_LvlUpWing", typeof(WingCommand));
 			RegisterCommand("S_ChangeWing", typeof(WingCommand));
+			// 坐骑与坐骑幻化
+			RegisterCommand("sGetMountInfo", typeof(MountCommand));
+			RegisterCommand("sSitonMount", typeof(MountCommand));
+			RegisterCommand("sGetOffMount", typeof(MountCommand));
+			RegisterCommand("sChooseMount", typeof(MountCommand));
+			RegisterCommand("sMountEvolution", typeof(MountCommand));
+			RegisterCommand("S_PANEL_MONEY", typeof(MountCommand));
+			RegisterCommand("sGetMounIllusion", typeof(MountCommand));
+			RegisterCommand("sSelectMountIllusion", typeof(MountCommand));
+			RegisterCommand("sRelieveMountIllusion", typeof(MountCommand));
 			// 聊天
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));

@@ -84,6 +84,7 @@ namespace AssemblyCSharp
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "wingWindow", typeof(WingWindow) },
+			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "ranking", typeof(RankingWindow) },
 		};
 

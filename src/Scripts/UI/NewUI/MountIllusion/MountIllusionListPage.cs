@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
-using Data;
 
 public class MountIllusionListPage:DragListCell
 {

@@ -1,6 +1,5 @@
 using System;
 using AssemblyCSharp;
-using Data;
 using Proto;
 using System.Collections.Generic;
 
