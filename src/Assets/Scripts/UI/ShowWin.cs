@@ -85,6 +85,7 @@ namespace AssemblyCSharp
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },

@@ -8,6 +8,7 @@ namespace AssemblyCSharp
 		public static long selectedUserId;	//送花的对象
 		public static bool isMarried;
 		public static int keepsakeId;		//信物 id
+		public static Proto.Proto80101401 selfData;	//正在播放的婚礼
 
 		/// <summary>
 		/// 花车、婚礼坐骑上新郎的模型(新娘为 xianlv2)

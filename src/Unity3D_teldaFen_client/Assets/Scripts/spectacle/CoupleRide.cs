@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 using System.Collections.Generic;
 using System;
 public class CoupleRide {

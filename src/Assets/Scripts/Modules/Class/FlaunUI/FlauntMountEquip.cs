@@ -466,7 +466,7 @@ public class FlauntMountEquip : BasePanel
         string diff = "";
         if (IntensifyConfig.getConfig() != null)
         {
-           string[] ProArray = IntensifyUtil.getProString();
+           string[] ProArray = IntensifyUtil.getProString().ToArray();
            Dictionary<string, object> t = JsonUtil.getMiniObject(IntensifyConfig.getConfig(), "1") as Dictionary<string, object>;
            int count = (JsonUtil.getMiniObject(t, "refine_result") as List<object>).Count;
            for (int i = 0; i < count; ++i)

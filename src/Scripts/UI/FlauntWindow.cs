@@ -1,0 +1,60 @@
+using UnityEngine;
+using AssemblyCSharp;
+using Proto;
+
+/// <summary>
+/// 炫耀窗口:别人炫耀的物品详情,按炫耀类型放对应的详情面板(坐骑装备:FlauntMountEquip);内容排好后按高度定窗口大小
+/// </summary>
+public class FlauntWindow : Window
+{
+	private const int WIDTH = 350;
+	private FlauntVO data;
+
+	private void Awake()
+	{
+		AppFacade.getInstance().RegisterMediator(new FlauntMediator(this));
+	}
+
+	protected override void OnStart()
+	{
+		z = -600;
+		setSize(WIDTH, 100);
+		setBGStyle("cellbg1");
+		if (data != null) createPanel();
+	}
+
+	public int width
+	{
+		get { return w; }
+	}
+
+	public void setData(FlauntVO vo)
+	{
+		data = vo;
+		if (content != null && vo != null) createPanel();
+	}
+
+	private void createPanel()
+	{
+		if (data.type != 10001) return;
+		Proto10001 equip = MsgUtil.unSerialize(data.msg, typeof(Proto10001)) as Proto10001;
+		if (!ToolUtil.isMountEquip(equip.item_id.ToString())) return;
+		GameObject go = new GameObject("FlauntMountEquip");
+		go.transform.parent = transform;
+		go.transform.localPosition = new Vector3(0, 0, -0.1f);
+		go.transform.localScale = Vector3.one;
+		go.AddComponent<FlauntMountEquip>().setDatas(data, this);
+	}
+
+	public void setBGsize(int height)
+	{
+		setSize(WIDTH, height + 10);
+		setLocation(-w / 2, h / 2, -10f);
+	}
+
+	public override void destroy()
+	{
+		AppFacade.getInstance().RemoveMediator(FlauntMediator.NAME);
+		base.destroy();
+	}
+}
