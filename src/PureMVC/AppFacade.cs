@@ -59,6 +59,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new SkillProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -290,6 +291,11 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 技能
+			RegisterCommand("sSkillList", typeof(SkillCommand));
+			RegisterCommand("sSkillUpgrade", typeof(SkillCommand));
+			RegisterCommand("sChangeScheme", typeof(SkillCommand));
+			RegisterCommand("sChangePos", typeof(SkillCommand));
 		}
 	}
 }

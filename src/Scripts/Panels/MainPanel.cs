@@ -11,6 +11,7 @@ public class MainPanel : MonoBehaviour
 	public static GameObject topRight;
 	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
+	public static GameObject bottomRight;		//右下的技能图标
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
@@ -26,6 +27,7 @@ public class MainPanel : MonoBehaviour
 		topRight = createAnchor("topRight", x, y);
 		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
+		bottomRight = createAnchor("bottomRight", x, -y);
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);

@@ -3,7 +3,6 @@ namespace AssemblyCSharp
     using System;
     using UnityEngine;
     using System.Collections.Generic;
-    using Cross;
 
 
     public class SkillIconPanel : EventDispatcher

@@ -17,5 +17,21 @@ namespace AssemblyCSharp
 		{
 			return skillId == getBaseSkill(skillId / 1000000 % 10);
 		}
+
+		/// <summary>
+		/// 是不是被动技能（类型 2）
+		/// </summary>
+		public static bool isPassive(int skillId)
+		{
+			return skillId / 10000 % 10 == 2;
+		}
+
+		/// <summary>
+		/// 是不是群攻技能（配置的 mulit 为 1）
+		/// </summary>
+		public static bool isMulit(int skillId)
+		{
+			return JsonUtil.getInt(SkillConfig.getConfig(), skillId + ".mulit") == 1;
+		}
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// 游戏场景的入口:取背包物品,建立游戏世界、主界面右上的图标(TopRightPanel)和左上的任务栏(TaskAndTeamPanel);没有名字的新角色先取名(CreateRolePanel);
+/// 游戏场景的入口:取背包物品,建立游戏世界、主界面右上的图标(TopRightPanel)、左上的任务栏(TaskAndTeamPanel)和右下的技能图标(SkillIconPanel,技能列表);没有名字的新角色先取名(CreateRolePanel);
 /// 暂停的资源后台下载继续。离开游戏场景(注销、切换账号)前调用preDestroy
 /// </summary>
 public class GameLoader : MonoBehaviour
@@ -28,6 +28,8 @@ public class GameLoader : MonoBehaviour
         GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
         new TopRightPanel(MainPanel.topRight);
         new TaskAndTeamPanel(MainPanel.topLeft);
+        new SkillIconPanel(MainPanel.bottomRight).setLocation(-110, 110);
+        facade.SendNotification("sSkillList");
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))
             CreateRolePanel.getInstance().show();
         UpdateResourceBackground.continueToUpdate(false);

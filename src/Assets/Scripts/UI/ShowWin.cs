@@ -79,6 +79,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "skill", typeof(SkillWindow) },
 		};
 
 		private static ShowWin instance;

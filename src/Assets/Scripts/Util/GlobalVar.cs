@@ -17,6 +17,12 @@ namespace AssemblyCSharp
 			get { return RolePlayer.getInstance(); }
 		}
 
+		// 自己的战斗控制
+		public static FightControl fight
+		{
+			get { return player.fight; }
+		}
+
 		// 场景地图层,没有时建一个
 		public static GameMap map
 		{

@@ -10,5 +10,11 @@ namespace AssemblyCSharp
 		{
 			get { return PlayerData.getInstance().data.sceneId.ToString(); }
 		}
+
+		// 地图格子的大小（像素）
+		public static int cellWidth
+		{
+			get { return MapUtil.cellWidth; }
+		}
 	}
 }

@@ -12,6 +12,12 @@ namespace AssemblyCSharp
 		public RoleData data = new RoleData();
 		public Dictionary<int, int> skill_attack_dis = new Dictionary<int, int>();	//技能 id -> 攻击距离
 
+		// 本职业的普攻
+		public int baseSkill
+		{
+			get { return SkillUtil.getBaseSkill(data.career); }
+		}
+
 		public static PlayerData getInstance()
 		{
 			if (instance == null)

@@ -44,6 +44,7 @@ public class SkillProxy : Proxy
             SkillDataCenter.Reset();
             SkillDataCenter.savvy = protos.savvy;
             SkillDataCenter.UpdateSchemeSkill(protos.scheme_skill_list);
+            if (SkillIconPanel.getInstance() != null) SkillIconPanel.getInstance().setSkillData(SkillDataCenter.skillIDList);
             //更新技能列表
             SkillListVO vo;
             ProtoSkill proto;
@@ -85,6 +86,7 @@ public class SkillProxy : Proxy
         if ((bc as ByteCode).getErrorCode() == 0)
         {
             Proto50400702 protos = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto50400702)) as Proto50400702;
+            SkillTipsPopup.checkSkill(protos.skill_list);
             SkillDataCenter.UpdateSchemeSkill(protos.skill_list);
             SendNotification("updateSkillScheme");
         }

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using AssemblyCSharp;
 
 /// <summary>
 /// 技能数据:学会的技能(技能 id -> SkillListVO)、技能方案(快捷栏每格的技能 id,0 为空)、悟性、冷却中的技能
@@ -39,19 +41,31 @@ public class SkillDataCenter
 		skillIDList = new List<int>(list);
 	}
 
+	// 方案的一格换上技能(0 为卸下),告诉服务器;换下与换上的技能装备状态变了
 	public static void UpdateSchemeSkill(int index, int skillID)
 	{
 		while (skillIDList.Count <= index)
 			skillIDList.Add(0);
+		int old = skillIDList[index];
 		skillIDList[index] = skillID;
+		Hashtable data = new Hashtable();
+		data["index"] = index;
+		data["skillID"] = skillID;
+		AppFacade.getInstance().SendNotification("sChangeScheme", data);
+		AppFacade.getInstance().SendNotification("updateSkillEquipState", old);
+		AppFacade.getInstance().SendNotification("updateSkillEquipState", skillID);
 	}
 
-	// 两格的技能互换
+	// 两格的技能互换,告诉服务器
 	public static void InterchangeSkill(int index1, int index2)
 	{
 		int id = skillIDList[index1];
 		skillIDList[index1] = skillIDList[index2];
 		skillIDList[index2] = id;
+		Hashtable data = new Hashtable();
+		data["index1"] = index1;
+		data["index2"] = index2;
+		AppFacade.getInstance().SendNotification("sChangePos", data);
 	}
 
 	public static void UpgradeSkill(int skillID, int skillLvl)
