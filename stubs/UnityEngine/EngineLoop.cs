@@ -52,7 +52,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in RootObjects) go.DestroyNow();
+			// objects made while others are destroyed (an OnDestroy asking a timer) go too
+			while (RootObjects.Any()) foreach (GameObject go in RootObjects) go.DestroyNow();
 			objects.Clear(); behaviours.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear();
 			Application.pendingLevel = null;
 			Application.quitRequested = false;

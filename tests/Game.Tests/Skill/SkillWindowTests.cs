@@ -9,7 +9,7 @@ namespace Game.Tests.Skill
 	[Collection("Engine")]
 	public class SkillWindowTests : IDisposable
 	{
-		const string Des = "skill/SkillDesPanel/";
+		const string Des = "skill/SkillDesPanel/", Page = "skillGrid/Page 1/";
 		readonly GameServers servers = new GameServers();
 
 		public SkillWindowTests()
@@ -30,26 +30,102 @@ namespace Game.Tests.Skill
 			servers.Dispose();
 		}
 
+		// The skill list of 10400701 fills the window: the first skill chosen, the scheme's skills in its row.
 		static void Open()
 		{
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("skill", 0, 1, null));
-			Assert.True(GameServers.RunUntil(() => Taps.Text(Des + "lvlLab") == "等级：1"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Des + "lvlLab") == "等级：1" && Taps.Find(Des + "gameObject/skillUpgrade/label") != null));
+		}
+
+		// Pressing a skill of the list (by its place) chooses it.
+		static void Choose(int cell)
+		{
+			GameObject item = Taps.Find(Page + cell).GetComponentInChildren<SkillItem>().gameObject;
+			item.SendMessage("OnPress", true);
+			item.SendMessage("OnPress", false);
+		}
+
+		static string[] CellTexts(int cell)
+		{
+			return Array.ConvertAll(Taps.Find(Page + cell).GetComponentsInChildren<UILabel>(), l => l.text);
 		}
 
 		[Fact]
-		public void WindowListsTheCareersSkills()
+		public void WindowShowsTheLearnedSkillsTheSchemeAndTheChosenOne()
 		{
 			Open();
-			EngineLoop.RootObjects.ToString();
-			foreach (var r in EngineLoop.RootObjects) Dump(r.transform, "");
+			Assert.Equal("[044d83]破军斩[-]", Taps.Text(Des + "nameLab"));
+			Assert.Equal(new[] { "疾风刺(Lv.2)", "" }, CellTexts(2));
+			Assert.Equal(new[] { "烈焰斩", "10级可学" }, CellTexts(3));
+			Assert.Equal(new[] { "天雷破", "1转1级可学" }, CellTexts(4));
+			Assert.NotNull(Taps.Find("schemeGO/0/411110002"));
+			Assert.NotNull(Taps.Find("schemeGO/1/411110003"));
+			Assert.NotNull(Taps.Find("schemeGO/2/0"));
+
+			Choose(2);
+			Assert.Equal("[044d83]疾风刺[-]", Taps.Text(Des + "nameLab"));
+			Assert.Equal("等级：2", Taps.Text(Des + "lvlLab"));
+			Assert.Equal("状态：已部署", Taps.Text(Des + "skillState"));
+			Assert.Equal("消耗法力：14", Taps.Text(Des + "cost"));
+			Choose(5);
+			Assert.Equal("状态：未学习", Taps.Text(Des + "skillState"));
+			Assert.Equal("被动技能", Taps.Text(Des + "skillType"));
+			Assert.Null(Taps.Find(Des + "cost"));
 		}
 
-		static void Dump(Transform t, string ind)
+		// The upgrade button asks 10400711: its answer raises the skill's level in the list and the description;
+		// an error code leaves it.
+		[Fact]
+		public void UpgradeRaisesTheLevelAndAnErrorLeavesIt()
 		{
-			if (!t.gameObject.activeInHierarchy) return;
-			var l = t.GetComponent<UILabel>(); var s = t.GetComponent<UISprite>();
-			Console.WriteLine(ind + t.name + (l != null ? " \"" + l.text + "\"" : "") + (s != null ? " [" + s.spriteName + "]" : ""));
-			foreach (Transform c in t) Dump(c, ind + "  ");
+			Open();
+			Choose(1);
+			servers.Reply(10400711, "[{\"id\": 50400711, \"error\": 3, \"body\": {\"1\": 411110002, \"2\": 2, \"3\": 30}}]");
+			Taps.Click(Des + "gameObject/skillUpgrade");
+			GameServers.RunFrames(20);
+			Assert.Equal("等级：1", Taps.Text(Des + "lvlLab"));
+
+			servers.Reply(10400711, "[{\"id\": 50400711, \"body\": {\"1\": 411110002, \"2\": 2, \"3\": 30}}]");
+			Taps.Click(Des + "gameObject/skillUpgrade");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Des + "lvlLab") == "等级：2"));
+			Assert.Equal(new[] { "裂地击(Lv.2)", "" }, CellTexts(1));
+			Assert.Equal(30, SkillDataCenter.savvy);
+		}
+
+		// A skill above the player's level is not learned: the button only says so. At the last level the
+		// upgrade part is hidden and the next effect says it is full.
+		[Fact]
+		public void TooHighASkillIsRefusedAndTheLastLevelHidesTheUpgrade()
+		{
+			Open();
+			Choose(3);
+			Taps.Click(Des + "gameObject/skillUpgrade");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]等级不足，不能学习[-]"));
+
+			Choose(2);
+			servers.Reply(10400711, "[{\"id\": 50400711, \"body\": {\"1\": 411110003, \"2\": 5, \"3\": 0}}]");
+			Taps.Click(Des + "gameObject/skillUpgrade");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Des + "lvlLab") == "等级：5"));
+			Assert.Equal("下一级：已满级", Taps.Text(Des + "efffect1"));
+			Assert.Null(Taps.Find(Des + "gameObject/skillUpgrade"));
+		}
+
+		// Dragging a skill up out of the scheme row takes it off: the server is told (10400704) and the
+		// scheme it answers (50400702) goes to the HUD's skill icons; the list shows it no longer deployed.
+		[Fact]
+		public void DraggingASkillOutOfTheSchemeTakesItOff()
+		{
+			new SkillIconPanel(MainPanel.bottomRight);
+			Open();
+			GameObject item = Taps.Find("schemeGO/1/411110003");
+			item.SendMessage("OnPress", true);
+			item.SendMessage("OnDrag", new Vector2(0, 150));
+			item.SendMessage("OnPress", false);
+			Assert.NotNull(Taps.Find("schemeGO/1/0"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003") == null));
+			Assert.NotNull(Taps.Find("SkillIconPanel/411110002"));
+			Choose(2);
+			Assert.Equal("状态：已学习", Taps.Text(Des + "skillState"));
 		}
 	}
 }
