@@ -40,6 +40,10 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "test", typeof(TestWindow) },
+			{ "mapWorld", typeof(MapWorldWindow) },
+			{ "tipsWindow", typeof(TipsWindow) },
+			{ "TipsPanel", typeof(TipsPanel) },
 			{ "npcTalk", typeof(NpcTalkPopup) },
 			{ "taskDoneTip", typeof(TaskDoneTip) },
 			{ "loopTaskWindow", typeof(LoopTaskWindow) },
@@ -80,6 +84,8 @@ namespace AssemblyCSharp
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "skill", typeof(SkillWindow) },
+			{ "wingWindow", typeof(WingWindow) },
+			{ "ranking", typeof(RankingWindow) },
 		};
 
 		private static ShowWin instance;
