@@ -2,7 +2,7 @@ using ProtoBuf;
 
 namespace Proto
 {
-	// 学会的一个技能与等级
+	// 学会的一个技能
 	[ProtoContract]
 	public class ProtoSkill
 	{

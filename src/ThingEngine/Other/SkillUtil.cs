@@ -27,11 +27,11 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 是不是群攻技能（配置的 mulit 为 1）
+		/// 是不是群攻技能(技能配置的 isMulit 为 1)
 		/// </summary>
 		public static bool isMulit(int skillId)
 		{
-			return JsonUtil.getInt(SkillConfig.getConfig(), skillId + ".mulit") == 1;
+			return JsonUtil.getInt(SkillConfig.getConfig(), skillId + ".isMulit") == 1;
 		}
 	}
 }
