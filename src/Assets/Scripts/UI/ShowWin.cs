@@ -85,6 +85,7 @@ namespace AssemblyCSharp
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
+			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },
