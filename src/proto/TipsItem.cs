@@ -10,5 +10,11 @@ namespace Proto
 		public int id;
 		[ProtoMember(2)]
 		public int amount;
+		[ProtoMember(3)]
+		public int extra_1;
+		[ProtoMember(4)]
+		public int vip_type;
+		[ProtoMember(5)]
+		public int is_special;
 	}
 }

@@ -95,6 +95,23 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒)转成MM月dd日HH:mm
+	/// </summary>
+	public string transSeconds8(long tick)
+	{
+		return transSeconds13(tick, "MM月dd日HH:mm");
+	}
+
+	/// <summary>
+	/// 剩余时间:X天HH:mm:ss
+	/// </summary>
+	public string transSeconds11(int seconds)
+	{
+		seconds = Math.Max(seconds, 0);
+		return seconds / 86400 + LanUtil.getValue(110365) + transSeconds6(seconds % 86400);
+	}
+
+	/// <summary>
 	/// 时间戳(秒)按format转成本地时间
 	/// </summary>
 	public string transSeconds13(long tick, string format)

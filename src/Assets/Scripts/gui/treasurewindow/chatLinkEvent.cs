@@ -8,6 +8,15 @@ public class chatLinkEvent : MonoBehaviour
 {
 	public GameObject parent;
 
+	/// <summary>
+	/// 幸运转盘的全服记录:链接取自记录标签自身的文字
+	/// </summary>
+	public void SetLuckyList()
+	{
+		if (parent == null)
+			parent = gameObject;
+	}
+
 	void OnClick()
 	{
 		UILabel label = (parent != null ? parent : gameObject).GetComponent<UILabel>();

@@ -5,4 +5,9 @@ public class UIAtlasUIFilledSprite : UIAtlasSimpleBg
 	{
 		type = UISprite.Type.Filled;
 	}
+
+	public void setFillAmount(float amount)
+	{
+		fillAmount = amount;
+	}
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using PureMVC.Interfaces;
 using Proto;
-using Cross;
 
 using UnityEngine;
 
