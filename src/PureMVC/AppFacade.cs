@@ -60,6 +60,8 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new VipProxy());
+			RegisterProxy(new PayProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -93,6 +95,16 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			RegisterCommand("sMallGivePresent", typeof(MallCommand));
+			// vip
+			RegisterCommand("sVipInfo", typeof(VipCommand));
+			RegisterCommand("sGetGifts", typeof(VipCommand));
+			RegisterCommand("sBuyVipCard", typeof(VipCommand));
+			RegisterCommand("sGetFashion", typeof(VipCommand));
+			RegisterCommand("sUseFashion", typeof(VipCommand));
+			RegisterCommand("sGetVipPrice", typeof(VipCommand));
+			// 充值
+			RegisterCommand("sGetServerFlag", typeof(PayCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));

@@ -21,6 +21,9 @@ public class MallCommand : SimpleCommand
 		case "sMallBuy":
 			proxy.sMallBuy((Hashtable)b);
 			break;
+		case "sMallGivePresent":
+			proxy.sMallGivePresent((Hashtable)b);
+			break;
 		}
 	}
 }

@@ -32,7 +32,7 @@ public class MallItemCell : DragListCell
 		itemImage.name = "itemImage";
 		itemImage.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
 		itemImage.setPackImageDepth(2);
-		itemImage.cellType = 12;
+		itemImage.cellType = 9;
 
 		nameLabel = UICreate.createLabel(gameObject, "", (int)cx - 100, (int)cy + 30, 100, 30, 22);
 		nameLabel.name = "nameLabel";

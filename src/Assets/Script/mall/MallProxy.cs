@@ -17,6 +17,7 @@ public class MallProxy : Proxy
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("50100401", rGetMallInfo);
 		MsgUtil.addEventListener("50100402", rMallBuy);
+		MsgUtil.addEventListener("50101601", rMallGivePresent);
 	}
 
 	public void sGetMallInfo(int shopType)
@@ -76,5 +77,24 @@ public class MallProxy : Proxy
 		{
 			SendNotification("rMallBuy");
 		}
+	}
+
+	// 买下商品送给好友(按名字)
+	public void sMallGivePresent(Hashtable ht)
+	{
+		Proto10101601 msg = new Proto10101601();
+		msg.shop_type = (int)ht["shop_type"];
+		msg.item_id = (int)ht["item_id"];
+		msg.item_amount = (int)ht["item_amount"];
+		msg.role_name = (string)ht["role_name"];
+		con.sendMsg<Proto10101601>(msg);
+	}
+
+	private void rMallGivePresent(object evt)
+	{
+		if (((ByteCode)evt).getErrorCode() == 0)
+			OperateAlert.getInstance().show(LanUtil.getValue(112316));
+		else
+			OperateAlert.getInstance().show(LanUtil.getValue(112317));
 	}
 }

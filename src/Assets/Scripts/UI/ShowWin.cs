@@ -80,6 +80,8 @@ namespace AssemblyCSharp
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
 			{ "ranking", typeof(RankingWindow) },
+			{ "vip", typeof(VipWindow) },
+			{ "PayWindow", typeof(PayWindow) },
 		};
 
 		private static ShowWin instance;

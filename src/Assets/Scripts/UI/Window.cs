@@ -8,6 +8,7 @@ public class Window:Popup{
     protected UISlicedSprite bgSprite;
     protected UISprite titleSprite;
     protected Button btnClose;
+    protected Button btnMaxClose { get { return btnClose; } }
     protected GameObject content;
     protected GameObject imageContain; 
     

@@ -12,7 +12,7 @@ namespace AssemblyCSharp
 			Debug.Log(msg);
 		}
 
-		public static void LogError(string msg)
+		public static void LogError(object msg)
 		{
 			Debug.LogError(msg);
 		}

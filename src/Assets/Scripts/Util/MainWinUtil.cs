@@ -16,14 +16,15 @@ namespace AssemblyCSharp
 		public const float newIconShowTime = 0.5f;
 
 		// 功能开关
-		public static bool isOpenCharge = false;
+		public static bool isOpenCharge = true;		//充值本版本开放(是否付款由SDK答复)
 		public static bool isOpenFristCharge = false;
 		public static bool isOpenFund = false;
 		public static bool isOpenLoveGift = false;
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;
-		public static bool isOpenMallGift = false;
+		public static bool isOpenMallGift = true;	//商城物品赠送好友本版本开放
+		public static bool isInServingActivityPeriod = false;	//开服活动期间(充值档显示活动说明)
 		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔、玩法面板里的图标)
 		public static bool isOpenMasterpiece = true;
 		public static bool isOpenSpoor = false;

@@ -132,6 +132,7 @@ public class VipItem : AssemblyCSharp.DragListCell
         vipId = id;
 		if (!isCreated)
             return;
+		activateBtn.name = "UseFashion_" + thisVipType;
 
         if (thisVipType == 109)
         {

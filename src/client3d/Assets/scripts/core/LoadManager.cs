@@ -75,14 +75,14 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 释放地址的资源
+		/// 释放地址的资源;unloadAll 时连同从包里取出的资源
 		/// </summary>
-		public void removeResource(string url)
+		public void removeResource(string url, bool unloadAll = false)
 		{
 			LoadParam param;
 			if (url == null || !loaded.TryGetValue(url, out param)) return;
 			loaded.Remove(url);
-			if (param.assetbundle != null) param.assetbundle.Unload(false);
+			if (param.assetbundle != null) param.assetbundle.Unload(unloadAll);
 		}
 
 		/// <summary>

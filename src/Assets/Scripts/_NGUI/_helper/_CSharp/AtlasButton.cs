@@ -23,6 +23,9 @@ public class AtlasButton : MonoBehaviour
 		set { getBg().Url = value; }
 	}
 
+	// 选中时的图集图片地址
+	public string SelectedUrl;
+
 	// 点击回调
 	public UIEventListener.VoidDelegate onClick
 	{
@@ -47,5 +50,18 @@ public class AtlasButton : MonoBehaviour
 			label.depth = getBg().depth + 1;
 		}
 		label.text = text;
+	}
+
+	public void SetDepth(int depth)
+	{
+		getBg().depth = depth;
+		if (label != null)
+			label.depth = depth + 1;
+	}
+
+	public void Clean()
+	{
+		if (bg != null)
+			bg.Clean();
 	}
 }

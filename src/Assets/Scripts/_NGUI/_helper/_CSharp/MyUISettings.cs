@@ -7,6 +7,7 @@ public class MyUISettings
 	public static UIAtlas atlas2 = loadAtlas("atlas2");
 	public static UIAtlas atlas3 = loadAtlas("atlas3");
 	public static UIAtlas atlasAutoUpdate = loadAtlas("atlasAutoUpdate");
+	public static UIAtlas number = loadAtlas("number");
 
 	public static UIFont font = loadFont("font");
 	public static UIFont HeitiFont = loadFont("HeitiFont");

@@ -56,7 +56,8 @@ public class ScrollContainer : MonoBehaviour
 		spritepanel = go.AddComponent<SpringPanel>();
 		spritepanel.enabled = false;
 
-		bar = new GameObject("bar");
+		bar = new GameObject("scrollbar");
+		bar.AddComponent<UIScrollBar>();
 		bar.layer = gameObject.layer;
 		bar.transform.parent = gameObject.transform;
 		bar.transform.localScale = Vector3.one;

@@ -1,0 +1,77 @@
+using System;
+using AssemblyCSharp;
+using Game.Tests.Support;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.VipPayShop
+{
+	// Giving a mall item to a friend: the item's picture in the mall opens its detail, whose 赠送 opens the give window.
+	[Collection("Engine")]
+	public class MallGiveTests : IDisposable
+	{
+		const string Win = "MallGivePresentWindow/content/";
+		readonly GameServers servers = new GameServers();
+
+		public MallGiveTests()
+		{
+			servers.Connect();
+			AppFacade.getInstance().RegisterProxy(new MallProxy());
+			PlayerData.getInstance().data.moneyData.gold = 100;
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("Mall/content/dragList/panel/list/item0/itemImage") != null));
+			Taps.Click("Mall/content/dragList/panel/list/item0/itemImage");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("itemDetail/onMallGiftBtn") != null));
+			GameServers.RunFrames(2);
+			Taps.Click("itemDetail/onMallGiftBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "costTotalPriceText") == "10"));
+			Assert.Equal("[00ff00]强化石[-]", Taps.Text(Win + "itemNameText"));
+			GameServers.RunFrames(2);
+		}
+
+		public void Dispose() { servers.Dispose(); }
+
+		void Give(string name)
+		{
+			Taps.Find(Win + "nameInput").GetComponent<UIInput>().value = name;
+			Taps.Click(Win + "giveBtn");
+		}
+
+		[Fact]
+		public void GivingToANamedFriendAsksFirstThenTheServerConfirms()
+		{
+			Give("Friend01");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "确定赠送Friend01 1个[00ff00]强化石[-]吗？"));
+			GameServers.RunFrames(2);
+			Taps.Click("myAlert/content/mybutton");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]赠送成功[-]"));
+			Assert.Null(Taps.Find("MallGivePresentWindow"));
+		}
+
+		[Fact]
+		public void RefusedGiftSaysSo()
+		{
+			servers.Reply(10101601, "[{\"id\": 50101601, \"error\": 4}]");
+			Give("Nobody");
+			GameServers.RunFrames(2);
+			Taps.Click("myAlert/content/mybutton");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]赠送失败[-]"));
+		}
+
+		[Fact]
+		public void NoNameOrNotEnoughMoneyGivesNothing()
+		{
+			bool sent = false;
+			MsgUtil.addEventListener("50101601", evt => sent = true);
+			Give("");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请输入好友的名字[-]"));
+			PlayerData.getInstance().data.moneyData.gold = 5;
+			AppFacade.getInstance().SendNotification("UpdateMoney");
+			Assert.Equal("[ff0000]10[-]", Taps.Text(Win + "costTotalPriceText"));
+			Give("Friend01");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]货币不足，无法购买[-]"));
+			GameServers.RunFrames(20);
+			Assert.False(sent);
+		}
+	}
+}
