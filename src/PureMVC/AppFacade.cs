@@ -56,12 +56,16 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new TestProxy());
+			RegisterProxy(new SettingProxy());
+			RegisterProxy(new BuffProxy());
 			RegisterProxy(new RankingProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
+			RegisterProxy(new WingProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -271,6 +275,10 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 设置:公告、挂机
+			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
+			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
+			RegisterCommand("sHookingData", typeof(SettingCommand));
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
@@ -306,6 +314,14 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 仙羽
+			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
+			RegisterCommand("S_LvlUpWing", typeof(WingCommand));
+			RegisterCommand("S_ChangeWing", typeof(WingCommand));
+			// 聊天
+			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
+			RegisterCommand("chatOpenClose", typeof(ChatCommand));
+			RegisterCommand("sBuyHorn", typeof(ChatCommand));
 		}
 	}
 }
