@@ -59,12 +59,21 @@ namespace Game.Tests.VipPayShop
 		}
 
 		[Fact]
-		public void NoNameOrNotEnoughMoneyGivesNothing()
+		public void NoNameGivesNothing()
 		{
 			bool sent = false;
 			MsgUtil.addEventListener("50101601", evt => sent = true);
 			Give("");
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请输入好友的名字[-]"));
+			GameServers.RunFrames(20);
+			Assert.False(sent);
+		}
+
+		[Fact]
+		public void NotEnoughMoneyShowsRedAndGivesNothing()
+		{
+			bool sent = false;
+			MsgUtil.addEventListener("50101601", evt => sent = true);
 			PlayerData.getInstance().data.moneyData.gold = 5;
 			AppFacade.getInstance().SendNotification("UpdateMoney");
 			Assert.Equal("[ff0000]10[-]", Taps.Text(Win + "costTotalPriceText"));
