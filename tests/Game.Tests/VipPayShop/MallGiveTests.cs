@@ -18,6 +18,7 @@ namespace Game.Tests.VipPayShop
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new MallProxy());
 			PlayerData.getInstance().data.moneyData.gold = 100;
+			MallWindow.selectIndex = MallConfig.LIMIT;
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall"));
 			Assert.True(GameServers.RunUntil(() => Taps.Find("Mall/content/dragList/panel/list/item0/itemImage") != null));
 			Taps.Click("Mall/content/dragList/panel/list/item0/itemImage");
