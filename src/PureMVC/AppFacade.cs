@@ -69,6 +69,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
+			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
 		}
@@ -337,6 +338,11 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 技能
+			RegisterCommand("sSkillList", typeof(SkillCommand));
+			RegisterCommand("sSkillUpgrade", typeof(SkillCommand));
+			RegisterCommand("sChangeScheme", typeof(SkillCommand));
+			RegisterCommand("sChangePos", typeof(SkillCommand));
 			// 仙羽
 			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
 			RegisterCommand("S_LvlUpWing", typeof(WingCommand));

@@ -83,6 +83,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "ranking", typeof(RankingWindow) },
