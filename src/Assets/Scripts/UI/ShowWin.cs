@@ -88,6 +88,8 @@ namespace AssemblyCSharp
 			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
+			{ "vip", typeof(VipWindow) },
+			{ "PayWindow", typeof(PayWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
