@@ -67,7 +67,11 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new VipProxy());
+			RegisterProxy(new PayProxy());
+			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
+			RegisterProxy(new MountProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -101,6 +105,16 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			RegisterCommand("sMallGivePresent", typeof(MallCommand));
+			// vip
+			RegisterCommand("sVipInfo", typeof(VipCommand));
+			RegisterCommand("sGetGifts", typeof(VipCommand));
+			RegisterCommand("sBuyVipCard", typeof(VipCommand));
+			RegisterCommand("sGetFashion", typeof(VipCommand));
+			RegisterCommand("sUseFashion", typeof(VipCommand));
+			RegisterCommand("sGetVipPrice", typeof(VipCommand));
+			// 充值
+			RegisterCommand("sGetServerFlag", typeof(PayCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));
@@ -324,10 +338,25 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 技能
+			RegisterCommand("sSkillList", typeof(SkillCommand));
+			RegisterCommand("sSkillUpgrade", typeof(SkillCommand));
+			RegisterCommand("sChangeScheme", typeof(SkillCommand));
+			RegisterCommand("sChangePos", typeof(SkillCommand));
 			// 仙羽
 			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
 			RegisterCommand("S_LvlUpWing", typeof(WingCommand));
 			RegisterCommand("S_ChangeWing", typeof(WingCommand));
+			// 坐骑与坐骑幻化
+			RegisterCommand("sGetMountInfo", typeof(MountCommand));
+			RegisterCommand("sSitonMount", typeof(MountCommand));
+			RegisterCommand("sGetOffMount", typeof(MountCommand));
+			RegisterCommand("sChooseMount", typeof(MountCommand));
+			RegisterCommand("sMountEvolution", typeof(MountCommand));
+			RegisterCommand("S_PANEL_MONEY", typeof(MountCommand));
+			RegisterCommand("sGetMounIllusion", typeof(MountCommand));
+			RegisterCommand("sSelectMountIllusion", typeof(MountCommand));
+			RegisterCommand("sRelieveMountIllusion", typeof(MountCommand));
 			// 聊天
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
