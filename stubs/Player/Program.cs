@@ -4,6 +4,7 @@
 //   drag <path> <dx> <dy>  presses on an active object, drags by (dx, dy) and releases
 //   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held
 //   show                prints the live UI tree: names, label texts, [sprite names]
+//   key <n>             a gamepad key as the phone SDK reports it to the game (5: the bottom icon bar)
 //   frames <n>          runs n frames before the next command
 //   quit                ends; so does the end of the input
 using System;
@@ -44,11 +45,12 @@ namespace Player
 				case "click": Click(rest); return 0;
 				case "drag": Drag(rest); return 0;
 				case "type": Type(rest); return 0;
+				case "key": Key(rest); return 0;
 				case "show": foreach (GameObject root in EngineLoop.RootObjects) Show(root.transform, 0); return 0;
 				case "frames": return int.TryParse(rest, out int n) ? n : 0;
 				case "quit": Application.Quit(); return 0;
 			}
-			Console.WriteLine("[player] commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, show, frames <n>, quit");
+			Console.WriteLine("[player] commands: click <path>, drag <path> <dx> <dy>, type <path> <text>, key <n>, show, frames <n>, quit");
 			return 0;
 		}
 
@@ -108,6 +110,14 @@ namespace Player
 			input.isSelected = true;
 			input.value = "";
 			input.Insert(rest.Substring(split + 1));
+		}
+
+		// What the phone SDK does for a key of its gamepad: UnitySendMessage("SDKInterface", "OnPress", "<n>").
+		static void Key(string n)
+		{
+			GameObject sdk = GameObject.Find("SDKInterface");
+			if (sdk == null || !int.TryParse(n, out _)) { Console.WriteLine("[player] key <n>: a gamepad key of the phone SDK"); return; }
+			sdk.SendMessage("OnPress", n);
 		}
 
 		static void Show(Transform t, int depth)
