@@ -56,6 +56,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new PetProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -75,6 +76,25 @@ namespace AssemblyCSharp
 			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宠物
+			RegisterCommand("sGetPetList", typeof(PetCommand));
+			RegisterCommand("sGetPetInfo", typeof(PetCommand));
+			RegisterCommand("sFightOrSitePet", typeof(PetCommand));
+			RegisterCommand("sAddSkill", typeof(PetCommand));
+			RegisterCommand("sChangePetName", typeof(PetCommand));
+			RegisterCommand("sFreePetLife", typeof(PetCommand));
+			RegisterCommand("sSendProtect", typeof(PetCommand));
+			RegisterCommand("sGetPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sPromotoPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sGetPetSoul", typeof(PetCommand));
+			RegisterCommand("sUpdatePetSoul", typeof(PetCommand));
+			RegisterCommand("sFusePet", typeof(PetCommand));
+			RegisterCommand("sFuseAdd", typeof(PetCommand));
+			RegisterCommand("sFuseBuy", typeof(PetCommand));
+			RegisterCommand("sCreateSkill", typeof(PetCommand));
+			RegisterCommand("sChoosePetSkill", typeof(PetCommand));
+			RegisterCommand("sGetLuck", typeof(PetCommand));
+			RegisterCommand("sMixBook", typeof(PetCommand));
 			// 宝箱
 			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
 			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using AssemblyCSharp;
-using Message;
 
 public class PetInfomations : MonoBehaviour, ITabbed
 {

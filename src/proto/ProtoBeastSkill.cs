@@ -2,7 +2,7 @@ using ProtoBuf;
 
 namespace Proto
 {
-	// 宠物技能:技能id与等级
+	// 宠物技能:技能id、等级与守护时的属性转化率
 	[ProtoContract]
 	public class ProtoBeastSkill
 	{
@@ -10,5 +10,7 @@ namespace Proto
 		public int skill_id;
 		[ProtoMember(2)]
 		public int skill_level;
+		[ProtoMember(3)]
+		public int transform;
 	}
 }

@@ -30,7 +30,7 @@ namespace AssemblyCSharp
 		protected bool _isMove;
 		protected bool _isXuanZhuan;			//放旋转技能中，不换走、停的动作
 		private bool _selected;
-		private bool inView;
+		public bool inView;
 
 		public AnimalPlayer()
 		{
@@ -352,6 +352,12 @@ namespace AssemblyCSharp
 		{
 			if (actionState != (int)PlayerActionType.Run)
 				forceUpdate((int)PlayerActionType.Run, 1, false);
+		}
+
+		// 是否在走
+		public bool isMove()
+		{
+			return _isMove;
 		}
 
 		public virtual void stopMove()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Proto;
 using AssemblyCSharp;
-using Module.Log;
 
 public class PetListPanel : BasePanel
 {

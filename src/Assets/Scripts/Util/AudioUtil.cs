@@ -35,6 +35,12 @@ namespace AssemblyCSharp
 			play(finish ? FINISH_TASK : ACCEPT_TASK);
 		}
 
+		// 宠物灵魄升级的音效
+		public static void playPetSoulUp()
+		{
+			play("pet_soulup");
+		}
+
 		// 登录前界面的按钮音效
 		public static void playBeginClickBtnSound(string name)
 		{

@@ -41,6 +41,10 @@ namespace AssemblyCSharp
 
 		// 挂机中
 		public static bool hooking = false;
+		// 角色正走的路径(像素点)与整条路径;角色开始新的行走时宠物可以跟着寻路
+		public static System.Collections.ArrayList playerWalkingPath;
+		public static System.Collections.ArrayList allPlayerWalkingPath;
+		public static bool canPetMove = false;
 		// 低于这个帧率时少放特效
 		public const int LESS_FPS = 20;
 

@@ -45,9 +45,10 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 引导指向按钮,按钮被点中时回调
 		/// </summary>
-		public static void ShowGuiding(INewBieButton target, VoidCallback callBack = null, int type = 0, float delay = 0)
+		public static NewBieVo ShowGuiding(INewBieButton target, VoidCallback callBack = null, int type = 0, float delay = 0)
 		{
 			guide(target.owner, callBack);
+			return new NewBieVo();
 		}
 
 		public static void ShowGuiding(UIWidget target, VoidCallback callBack = null, int type = 0, float delay = 0)

@@ -447,8 +447,3 @@ public class PetProtect : MonoBehaviour,ITabbed
     }
 }
 
-internal class EffectVO
-{
-	public string point;
-	public string effect;
-}

@@ -4,7 +4,7 @@ using AssemblyCSharp;
 
 /// <summary>
 /// 坐骑进化配置(Resources/config/mountEvolution.json:坐骑id -> 挂点特效,illusionMount 幻化坐骑id列表),
-/// 宠物模型配置(petEvolution.json),宠物成长配置(petGrowUp.json:aptitude 资质档,title 称号等级)
+/// 宠物模型配置(petEvolution.json),宠物成长配置(petGrowUp.json:aptitude 资质档,title 称号等级,成长等级 -> 属性加成 property)
 /// </summary>
 public class MountEvolutionConfig
 {
@@ -22,6 +22,12 @@ public class MountEvolutionConfig
 	public static Dictionary<string, object> getSkillConfig()
 	{
 		return ConfigManager.getInstance().getMiniJson("petSkill") as Dictionary<string, object>;
+	}
+
+	// 宠物灵魄配置(petSoul.json):灵魄等级 -> 升到下一级的数值、炼魂消耗的灵魄丹与铜钱
+	public static Dictionary<string, object> getSoulConfig()
+	{
+		return ConfigManager.getInstance().getMiniJson("petSoul") as Dictionary<string, object>;
 	}
 
 	public static Dictionary<string, object> getGrowUpConfig()

@@ -57,6 +57,8 @@ namespace AssemblyCSharp
 			targetPoint = pos;
 			moving = true;
 			walking(new ArrayList { pos });
+			GlobalVar.playerWalkingPath = GlobalVar.allPlayerWalkingPath = new ArrayList { _currentPoint, pos };
+			GlobalVar.canPetMove = true;
 		}
 
 		/// <summary>

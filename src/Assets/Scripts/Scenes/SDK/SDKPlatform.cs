@@ -64,6 +64,7 @@ public enum SDKPlatformType
   WeiUU,
   PC,
   EDITOR_WIN,
+  NONE,
 };
 
 public class SDKPlatform

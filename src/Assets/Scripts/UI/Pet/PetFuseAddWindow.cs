@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Proto;
+using AssemblyCSharp;
 using UnityEngine;
 
 public class PetFuseAddItem : MonoBehaviour

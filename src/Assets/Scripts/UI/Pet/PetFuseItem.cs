@@ -1,5 +1,6 @@
 using UnityEngine;
 using Proto;
+using AssemblyCSharp;
 using System.Collections.Generic;
 
 public class PetFuseItem :MonoBehaviour {

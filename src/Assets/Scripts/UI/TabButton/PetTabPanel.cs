@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using UnityEngine;
-using Module.Log;
 using Proto;
+using AssemblyCSharp;
 
 public class PetTabPanel : MonoBehaviour
 {

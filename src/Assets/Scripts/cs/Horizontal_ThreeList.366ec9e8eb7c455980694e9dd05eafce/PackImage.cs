@@ -137,6 +137,11 @@ public class PackImage : NewBieButton
 		box.size = new Vector3(w, h, 0);
 	}
 
+	public void setSize(float w, float h)
+	{
+		setSize((int)w, (int)h);
+	}
+
 	public override int width
 	{
 		get { return w; }

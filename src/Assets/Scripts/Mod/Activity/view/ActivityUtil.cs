@@ -12,5 +12,14 @@ namespace AssemblyCSharp
 		public static bool isFirstOpen = false;
 		// 个人运镖在双倍时段
 		public static bool isSelfDouble = false;
+
+		/// <summary>
+		/// 活动列表里有这个活动且没有结束时能跳到活动窗口
+		/// </summary>
+		public static bool canJumpToActivityWindow(int id)
+		{
+			ActivityListVO vo;
+			return actList.TryGetValue(id, out vo) && vo.state != 3;
+		}
 	}
 }

@@ -11,6 +11,9 @@ namespace AssemblyCSharp
 		public string effectName = "GUI_xinshou_HDBJ";
 		// 为 true 时每次点击在常态与按下态之间切换
 		public bool isChangeState = false;
+		// 按住不放时连续触发 onClick
+		public bool isCanContinueClick = false;
+		private float nextClickTime = -1;
 
 		protected UIAtlasSimpleBg bg;
 		protected UILabel label;
@@ -68,6 +71,20 @@ namespace AssemblyCSharp
 		{
 			if (_enable && !isChangeState && clickName != "")
 				showSprite(press ? clickName : normalName);
+			nextClickTime = press && _enable && isCanContinueClick ? Time.realtimeSinceStartup + 0.5f : -1;
+		}
+
+		// 停止按住时的连续触发(如弹出了确认框)
+		public void StopContinueClick()
+		{
+			nextClickTime = -1;
+		}
+
+		// 点击区域的大小(为零时点不中)
+		public void SetBoxSize(Vector3 size)
+		{
+			if (box != null)
+				box.size = size;
 		}
 
 		private UIAtlasSimpleBg getBg()
@@ -302,6 +319,11 @@ namespace AssemblyCSharp
 		{
 			if (countDownEnd >= 0)
 				showCountDown();
+			if (nextClickTime >= 0 && Time.realtimeSinceStartup >= nextClickTime)
+			{
+				nextClickTime += 0.2f;
+				onIconClick(gameObject);
+			}
 		}
 
 		public void dispose()

@@ -21,6 +21,12 @@ public class ProgressBar : MonoBehaviour
 	private int depth = 0;
 	private bool isChange = true;
 
+	// 底图(进度条的宽)
+	public UISprite bg
+	{
+		get { return track; }
+	}
+
 	void Start()
 	{
 		track = NGUITools.AddWidget<UISprite>(gameObject);

@@ -96,8 +96,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed {
         //读取需要的材料
         needID = JsonUtil.getString(soulData, "1.needDanMedicineID.0");
         needCount = JsonUtil.getInt(soulData, "1.needDanMedicine.0");
-        this.desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString5(needID, needCount, desLab);
-        this.copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
+        this.desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString(needID, needCount, desLab);
+        this.copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
         float copperWith = this.desLab.transform.localPosition.x + desLab.width + 30;
         this.copperLab.transform.localPosition = new Vector3(copperWith, -390, 0);
         setNeedMoneyLabel();
@@ -141,8 +141,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed {
     public void moneyChange() {
         buySomething.gameObject.SetActive(true);
 		buySomething.Selected = MountAndPetDataCenter.petSoulAutoBuy;
-        desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString5(needID, needCount, desLab);
-		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
+        desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString(needID, needCount, desLab);
+		copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
         float copperWith = this.desLab.transform.localPosition.x + desLab.width + 30;
         this.copperLab.transform.localPosition = new Vector3(copperWith, -390, 0);
         setNeedMoneyLabel();
@@ -161,7 +161,7 @@ public class PetForgeSoul : MonoBehaviour, ITabbed {
     private void setNeedMoneyLabel() {
         if (needMoney != null)
         {
-            moneylab.setText(MoneyConfig.makeMoneyString2(needMoney.need_gold, 3));
+            moneylab.setText(MoneyConfig.makeMoneyString(needMoney.need_gold, 3));
         }
     }
 
@@ -187,8 +187,8 @@ public class PetForgeSoul : MonoBehaviour, ITabbed {
             petUtils.isPlayingSoulEffect = false;
             OperateAlert.getInstance().show(LanUtil.getValue("105408"));
             this.setNeedMoneyLabel();
-            desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString5(needID, needCount, desLab);
-            this.copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
+            desLab.text = LanUtil.getValue("105406") + ToolUtil.makeMaterialString(needID, needCount, desLab);
+            this.copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(soulData, "1.needMoney.0"), 4));
             float copperWith = this.desLab.transform.localPosition.x + desLab.width + 30;
             this.copperLab.transform.localPosition = new Vector3(copperWith, -390, 0);
         }
@@ -261,7 +261,7 @@ public class PetForgeSoul : MonoBehaviour, ITabbed {
         if (mingSoul != null)
         {   //清空数据
             this.desLab.text = LanUtil.getValue("105412") + MoneyConfig.makeMoneyString(0, 1, true);
-            this.moneylab.setText(MoneyConfig.makeMoneyString2(0, 3));
+            this.moneylab.setText(MoneyConfig.makeMoneyString(0, 3));
         }
 
         if (tianSoul != null)
