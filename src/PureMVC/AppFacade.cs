@@ -36,6 +36,9 @@ namespace AssemblyCSharp
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
 			RegisterProxy(new ServingActivityProxy());
+			RegisterProxy(new TaskProxy());
+			RegisterProxy(new DailyTaskProxy());
+			RegisterProxy(new HunterProxy());
 			RegisterProxy(new TalismanSoulProxy());
 			RegisterProxy(new MasterpieceProxy());
 			RegisterProxy(new PeakVSProxy());
@@ -53,6 +56,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new PackProxy());
 			RegisterProxy(new WarehouseProxy());
 			RegisterProxy(new TreasureProxy());
+			RegisterProxy(new RankingProxy());
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
@@ -144,6 +148,28 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetActivityPanelInfo", typeof(ServingActivityCommand));
 			RegisterCommand("sOpenActivity", typeof(ServingActivityCommand));
 			RegisterCommand("sGetActivityAward", typeof(ServingActivityCommand));
+			// 任务:任务栏、NPC 对话、日常(跑环)与试炼任务
+			RegisterCommand("sTaskList", typeof(TaskCommand));
+			RegisterCommand("sNpcTaskList", typeof(TaskCommand));
+			RegisterCommand("sAcceptTask", typeof(TaskCommand));
+			RegisterCommand("sDeliverTask", typeof(TaskCommand));
+			RegisterCommand("sAbandonTask", typeof(TaskCommand));
+			RegisterCommand("dramaTaskFinish", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sLoopTaskState", typeof(TaskCommand));
+			RegisterCommand("sRefreshStar", typeof(TaskCommand));
+			RegisterCommand("sTaskFinishAll", typeof(TaskCommand));
+			RegisterCommand("sTrialTaskInfo", typeof(TaskCommand));
+			RegisterCommand("sFastFinish", typeof(TaskCommand));
+			RegisterCommand("sTrialFinishAll", typeof(TaskCommand));
+			// 每日任务
+			RegisterCommand("SGetDailyTaskInfo", typeof(DailyTaskCommand));
+			RegisterCommand("SGetDailyTaskReward", typeof(DailyTaskCommand));
+			// 猎魔
+			RegisterCommand("sEnterHunter", typeof(HunterCommand));
+			RegisterCommand("sGetHunterShop", typeof(HunterCommand));
+			RegisterCommand("sBuyHunterShop", typeof(HunterCommand));
+			RegisterCommand("sGetHunterRank", typeof(HunterCommand));
 			// 法宝升级
 			RegisterCommand("sGetTalismanUpgradeInfo", typeof(TalismanUpgradeCommand));
 			RegisterCommand("sActivityTalismanUpgrade", typeof(TalismanUpgradeCommand));
@@ -184,6 +210,8 @@ namespace AssemblyCSharp
 			// 副本
 			RegisterCommand("sExchallengeFuben", typeof(FuBenCommand));
 			RegisterCommand("sFubenExit", typeof(FuBenCommand));
+			RegisterCommand("sFubenPause", typeof(FuBenCommand));
+			RegisterCommand("sFubenStart", typeof(FuBenCommand));
 			RegisterCommand("sTurnCard", typeof(FuBenCommand));
 			RegisterCommand("sFubenList", typeof(FuBenCommand));
 			RegisterCommand("sFubenChapter", typeof(FuBenCommand));
@@ -251,6 +279,9 @@ namespace AssemblyCSharp
 			// 个人运镖
 			RegisterCommand("s_OpenCarChooseWin", typeof(DeliveryCommand));
 			RegisterCommand("s_StartDelivery", typeof(DeliveryCommand));
+			// 排行榜
+			RegisterCommand("sGetRankList", typeof(RankingCommand));
+			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
 			// 好友
 			RegisterCommand("sGoodFriendInfo", typeof(FriendCommand));
 			RegisterCommand("sBlackInfo", typeof(FriendCommand));

@@ -9,6 +9,7 @@ public class MainPanel : MonoBehaviour
 	public static MainPanel instance;
 	public static GameObject topLeft;
 	public static GameObject topRight;
+	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
@@ -23,6 +24,7 @@ public class MainPanel : MonoBehaviour
 		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
+		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);

@@ -44,6 +44,13 @@ namespace AssemblyCSharp
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },
+			{ "npcTalk", typeof(NpcTalkPopup) },
+			{ "taskDoneTip", typeof(TaskDoneTip) },
+			{ "loopTaskWindow", typeof(LoopTaskWindow) },
+			{ "chooseTaskWindow", typeof(ChooseTaskWindow) },
+			{ "DailyTaskWindow", typeof(DailyTaskWindow) },
+			{ "Hunter", typeof(HunterWindow) },
+			{ "HunterAward", typeof(HunterAwardWindow) },
 			{ "friend", typeof(FriendWindow) },
 			{ "customService", typeof(CustomServiceWindow) },
 			{ "Trade", typeof(TradeWindow) },
@@ -76,6 +83,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "ranking", typeof(RankingWindow) },
 		};
 
 		private static ShowWin instance;
