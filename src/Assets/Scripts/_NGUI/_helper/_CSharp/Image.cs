@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-// 网络/本地图片: Url 为图片地址, 加载完成后回调 onLoadComplete
+// 网络/本地图片: Url 为图片地址, 加载完成后回调 onLoadComplete; 可点击(有碰撞框)时点中回调 onClick
 public class Image : MonoBehaviour
 {
 	public UIEventListener.VoidDelegate onLoadComplete;
@@ -47,6 +47,12 @@ public class Image : MonoBehaviour
 			if (!string.IsNullOrEmpty(value))
 				StartCoroutine(load(value));
 		}
+	}
+
+	// 默认可点击(不要点时 enable = false)
+	void Awake()
+	{
+		enable = true;
 	}
 
 	public Texture MainTexture
