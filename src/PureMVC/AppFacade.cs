@@ -68,6 +68,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new PetProxy());
+			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
 		}
@@ -345,6 +346,11 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenReply", typeof(FeedBackCommand));
 			RegisterCommand("sReadReply", typeof(FeedBackCommand));
 			RegisterCommand("sAssess", typeof(FeedBackCommand));
+			// 技能
+			RegisterCommand("sSkillList", typeof(SkillCommand));
+			RegisterCommand("sSkillUpgrade", typeof(SkillCommand));
+			RegisterCommand("sChangeScheme", typeof(SkillCommand));
+			RegisterCommand("sChangePos", typeof(SkillCommand));
 			// 仙羽
 			RegisterCommand("S_GetWingInfo", typeof(WingCommand));
 			RegisterCommand("S_LvlUpWing", typeof(WingCommand));

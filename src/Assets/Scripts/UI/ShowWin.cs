@@ -87,6 +87,7 @@ namespace AssemblyCSharp
 			{ "factionProtectRank", typeof(FactionProtectRank) },
 			{ "SelfDeliveryWindow", typeof(DeliveryCarWindow) },
 			{ "DeliveryAwardWindow", typeof(DeliveryAward) },
+			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "ranking", typeof(RankingWindow) },
