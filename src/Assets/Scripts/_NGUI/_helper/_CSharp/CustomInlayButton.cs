@@ -23,6 +23,7 @@ namespace AssemblyCSharp
 		private BoxCollider box;
 
 		private UIEventListener.VoidDelegate _onClick;
+		private UIEventListener.BoolDelegate _onPress;
 		private string normalName;
 		private string clickName;
 		private string disableName;
@@ -42,6 +43,17 @@ namespace AssemblyCSharp
 			set
 			{
 				_onClick = value;
+				createBox();
+			}
+		}
+
+		// 按下、松开
+		public UIEventListener.BoolDelegate onPress
+		{
+			get { return _onPress; }
+			set
+			{
+				_onPress = value;
 				createBox();
 			}
 		}
@@ -85,6 +97,8 @@ namespace AssemblyCSharp
 		{
 			if (box != null)
 				box.size = size;
+			if (_onPress != null)
+				_onPress(go, press);
 		}
 
 		private UIAtlasSimpleBg getBg()
@@ -141,6 +155,12 @@ namespace AssemblyCSharp
 		{
 			_selected = false;
 			showSprite(normalName);
+		}
+
+		// 显示禁用图(没有禁用图时为常态图),不改变能否点击
+		public void showDisableState()
+		{
+			showSprite(string.IsNullOrEmpty(disableName) ? normalName : disableName);
 		}
 
 		public void showClickState()
