@@ -84,6 +84,8 @@ namespace AssemblyCSharp
 			if (_enable && !isChangeState && clickName != "")
 				showSprite(press ? clickName : normalName);
 			nextClickTime = press && _enable && isCanContinueClick ? Time.realtimeSinceStartup + 0.5f : -1;
+			if (_onPress != null)
+				_onPress(go, press);
 		}
 
 		// 停止按住时的连续触发(如弹出了确认框)
@@ -97,8 +99,6 @@ namespace AssemblyCSharp
 		{
 			if (box != null)
 				box.size = size;
-			if (_onPress != null)
-				_onPress(go, press);
 		}
 
 		private UIAtlasSimpleBg getBg()
