@@ -90,6 +90,7 @@ namespace AssemblyCSharp
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "vip", typeof(VipWindow) },
 			{ "PayWindow", typeof(PayWindow) },
