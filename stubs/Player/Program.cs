@@ -1,7 +1,7 @@
 // Stand-in for Unity's player: builds the first scene, runs the frame loop at about 30 frames a second, builds the
 // scene each Application.LoadLevel asks for (Scenes), and plays what a person types on standard input, between frames:
 //   click <path>        press and release on an active object (a path from a root, or its last parts)
-//   drag <path> <dx> <dy>  presses on an active object, drags by (dx, dy) and releases
+//   drag <path> <dx> <dy>  presses on an active object, drags by (dx, dy), runs a frame and releases
 //   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held
 //   show                prints the live UI tree: names, label texts, [sprite names]
 //   frames <n>          runs n frames before the next command
@@ -94,6 +94,7 @@ namespace Player
 			UICamera.currentTouch = new UICamera.MouseOrTouch { current = go, pressed = go, delta = delta, totalDelta = delta };
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+			EngineLoop.RunFrame();	// a drag lasts frames: what it is dragged onto is touched before it ends
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			UICamera.currentTouch = null;
 		}

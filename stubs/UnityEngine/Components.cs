@@ -7,8 +7,9 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
+		bool trigger;
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
+		public bool isTrigger { get { return trigger; } set { trigger = value; if (value) Physics.triggers.Add(this); } }
 	}
 
 	public class BoxCollider : Collider

@@ -41,6 +41,7 @@ namespace UnityEngine
 			foreach (Behaviour b in list)
 				if (b.live && !b.started && !b.destroyed) { b.started = true; Magic.Call(b, "Start", null); }
 			foreach (Behaviour b in list) if (b.live && b.started && !b.destroyed) Magic.Call(b, "FixedUpdate", null);
+			Physics.StepTriggers();
 			foreach (Behaviour b in list) if (b.live && b.started && !b.destroyed) Magic.Call(b, "Update", null);
 			RunInvokes();
 			StepCoroutines(false);

@@ -1,6 +1,9 @@
 // Stand-in for small Unity types (UnityEngine): Screen, SleepTimeout, Random, Physics/Ray/RaycastHit (nothing is hit,
-// since nothing is drawn), SystemInfo, Profiler, ThreadPriority, SendMessageOptions, Space, GUI, AndroidJavaClass/Object.
+// since nothing is drawn; trigger contacts, below), SystemInfo, Profiler, ThreadPriority, SendMessageOptions, Space, GUI,
+// AndroidJavaClass/Object.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -52,6 +55,38 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = default(RaycastHit); return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+
+		// Trigger contacts, the physics step of each frame: two enabled trigger box colliders of active objects whose boxes
+		// overlap on the screen's plane (x, y; no rigidbody asked, nothing else collides) send both objects OnTriggerEnter,
+		// then OnTriggerStay while they overlap and OnTriggerExit when they part.
+		internal static readonly HashSet<Collider> triggers = new HashSet<Collider>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		internal static void StepTriggers()
+		{
+			triggers.RemoveWhere(c => c.destroyed);
+			BoxCollider[] boxes = triggers.OfType<BoxCollider>().Where(b => b.enabled && b.isTrigger && b.gameObject.activeInHierarchy).ToArray();
+			var now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < boxes.Length; i++)
+				for (int j = i + 1; j < boxes.Length; j++)
+					if (Overlap(boxes[i], boxes[j])) now.Add((boxes[i], boxes[j]));
+			foreach (var p in now) Contact(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+			foreach (var p in touching) if (!now.Contains(p)) Contact(p, "OnTriggerExit");
+			touching = now;
+		}
+
+		static bool Overlap(BoxCollider a, BoxCollider b)
+		{
+			Vector3 ca = a.transform.TransformPoint(a.center), cb = b.transform.TransformPoint(b.center);
+			Vector3 sa = Vector3.Scale(a.size, a.transform.lossyScale), sb = Vector3.Scale(b.size, b.transform.lossyScale);
+			return Mathf.Abs(ca.x - cb.x) * 2 < Mathf.Abs(sa.x) + Mathf.Abs(sb.x) && Mathf.Abs(ca.y - cb.y) * 2 < Mathf.Abs(sa.y) + Mathf.Abs(sb.y);
+		}
+
+		static void Contact((Collider, Collider) p, string message)
+		{
+			if (p.Item1) p.Item1.gameObject.SendMessage(message, p.Item2, SendMessageOptions.DontRequireReceiver);
+			if (p.Item2) p.Item2.gameObject.SendMessage(message, p.Item1, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	public static class SystemInfo

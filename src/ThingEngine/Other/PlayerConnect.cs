@@ -35,5 +35,26 @@ namespace AssemblyCSharp
 		{
 			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(COLLECT_INTERRUPT));
 		}
+
+		/// <summary>
+		/// 开始采集采集物 id
+		/// </summary>
+		public static void sCollect(long id)
+		{
+			Proto10200105 msg = new Proto10200105();
+			msg.id = id;
+			ConnectionManager.getConnection("default").sendMsg<Proto10200105>(msg);
+		}
+
+		/// <summary>
+		/// 开始采集的回复：采集条走完回复的秒数
+		/// </summary>
+		public static void rCollect(object bc)
+		{
+			if ((bc as ByteCode).getErrorCode() != 0)
+				return;
+			Proto50200105 proto = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto50200105)) as Proto50200105;
+			SkillPrepare.getInstance().show(ThingUtil.getThingById(proto.id), proto.time);
+		}
 	}
 }

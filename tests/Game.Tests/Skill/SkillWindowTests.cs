@@ -30,10 +30,13 @@ namespace Game.Tests.Skill
 			servers.Dispose();
 		}
 
-		// The skill list of 10400701 fills the window: the first skill chosen, the scheme's skills in its row.
+		// The bottom bar's role icon opens the role window, whose 技能 tab opens the skill window: the skill list of
+		// 10400701 fills it, the first skill chosen, the scheme's skills in its row.
 		static void Open()
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("skill", 0, 1, null));
+			ExpPanel.getInstance().callShow(10);
+			Taps.Click("ExpPanel/ExpRole");
+			Assert.True(GameServers.RunUntil(() => { GameObject tab = Taps.Find("playerInfo/content/ButtonList/content/skill"); if (tab != null) Taps.Click(tab); return Taps.Find("skill/SkillDesPanel") != null; }));
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Des + "lvlLab") == "等级：1" && Taps.Find(Des + "gameObject/skillUpgrade/label") != null));
 		}
 
@@ -59,14 +62,15 @@ namespace Game.Tests.Skill
 			Assert.Equal(new[] { "烈焰斩", "10级可学" }, CellTexts(3));
 			Assert.Equal(new[] { "天雷破", "1转1级可学" }, CellTexts(4));
 			Assert.NotNull(Taps.Find("schemeGO/0/411110002"));
-			Assert.NotNull(Taps.Find("schemeGO/1/411110003"));
-			Assert.NotNull(Taps.Find("schemeGO/2/0"));
+			Assert.NotNull(Taps.Find("schemeGO/1/0"));
 
 			Choose(2);
 			Assert.Equal("[044d83]疾风刺[-]", Taps.Text(Des + "nameLab"));
 			Assert.Equal("等级：2", Taps.Text(Des + "lvlLab"));
-			Assert.Equal("状态：已部署", Taps.Text(Des + "skillState"));
+			Assert.Equal("状态：已学习", Taps.Text(Des + "skillState"));
 			Assert.Equal("消耗法力：14", Taps.Text(Des + "cost"));
+			Choose(1);
+			Assert.Equal("状态：已部署", Taps.Text(Des + "skillState"));
 			Choose(5);
 			Assert.Equal("状态：未学习", Taps.Text(Des + "skillState"));
 			Assert.Equal("被动技能", Taps.Text(Des + "skillType"));
@@ -110,21 +114,35 @@ namespace Game.Tests.Skill
 			Assert.Null(Taps.Find(Des + "gameObject/skillUpgrade"));
 		}
 
-		// Dragging a skill up out of the scheme row takes it off: the server is told (10400704) and the
-		// scheme it answers (50400702) goes to the HUD's skill icons; the list shows it no longer deployed.
+		// Drags an icon onto another, as a finger does: a frame passes before it is let go.
+		static void DragOnto(GameObject item, GameObject onto)
+		{
+			Vector3 d = SkillWindow.root.InverseTransformPoint(onto.transform.position) - SkillWindow.root.InverseTransformPoint(item.transform.position);
+			item.SendMessage("OnPress", true);
+			item.SendMessage("OnDrag", new Vector2(d.x, d.y) * Screen.height / 640f);
+			GameServers.RunFrames(1);
+			item.SendMessage("OnPress", false);
+		}
+
+		// A learned skill dragged from the list onto an empty place of the scheme goes there: the server is told (10400704)
+		// and the scheme it answers (50400702) goes to the HUD's skill icons. Dragged up out of the row, it comes off.
 		[Fact]
-		public void DraggingASkillOutOfTheSchemeTakesItOff()
+		public void DraggingASkillIntoTheSchemeAndOutOfIt()
 		{
 			new SkillIconPanel(MainPanel.bottomRight);
 			Open();
+			DragOnto(Taps.Find(Page + "2/411110003"), Taps.Find("schemeGO/1/0"));
+			Assert.NotNull(Taps.Find("schemeGO/1/411110003"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003") != null));
+			Assert.Equal("状态：已部署", Taps.Text(Des + "skillState"));
+
+			servers.Reply(10400704, "[{\"id\": 50400702, \"body\": {\"1\": [411110001, 411110002, 0, 0, 0]}}]");
 			GameObject item = Taps.Find("schemeGO/1/411110003");
 			item.SendMessage("OnPress", true);
 			item.SendMessage("OnDrag", new Vector2(0, 150));
 			item.SendMessage("OnPress", false);
 			Assert.NotNull(Taps.Find("schemeGO/1/0"));
 			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003") == null));
-			Assert.NotNull(Taps.Find("SkillIconPanel/411110002"));
-			Choose(2);
 			Assert.Equal("状态：已学习", Taps.Text(Des + "skillState"));
 		}
 	}

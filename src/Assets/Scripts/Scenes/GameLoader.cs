@@ -24,6 +24,7 @@ public class GameLoader : MonoBehaviour
             facade.RegisterCommand("sChangeRoleName", typeof(CreateRoleCommand));
         }
         MsgUtil.addEventListener("50100005", rHeart);
+        MsgUtil.addEventListener("50200105", PlayerConnect.rCollect);
         facade.SendNotification("sGetPackInfo", 2);
         GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
         GlobalVar.player.initBody();

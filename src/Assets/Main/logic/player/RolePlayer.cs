@@ -82,7 +82,7 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 到达终点：和 NPC 对话时打开对话框
+		/// 到达终点：和 NPC 对话时打开对话框，到了采集物旁开始采集
 		/// </summary>
 		private void arrive()
 		{
@@ -91,6 +91,12 @@ namespace AssemblyCSharp
 			{
 				NpcTalkConfig.selectNpcId = point.thingId;
 				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk"));
+			}
+			else if (actionType == PRODUCE_HOOK)
+			{
+				foreach (ThingPlayer thing in ThingUtil.things().Values)
+					if (FightControl.canCollect(thing.data.roleId.ToString()) && new Vector2(thing.data.px, thing.data.py) == targetPoint)
+						PlayerConnect.sCollect(thing.data.roleId);
 			}
 		}
 

@@ -8,11 +8,11 @@ using Xunit;
 namespace Game.Tests.Skill
 {
 	[Collection("Engine")]
-	public class SkillIconPanelTests : IDisposable
+	public class SkillHudTests : IDisposable
 	{
 		readonly GameServers servers = new GameServers();
 
-		public SkillIconPanelTests()
+		public SkillHudTests()
 		{
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new SkillProxy());
@@ -20,7 +20,9 @@ namespace Game.Tests.Skill
 			PlayerData.getInstance().data.career = 1;
 			PlayerData.getInstance().data.sceneId = 10100;
 			PlayerData.getInstance().data.nickname = "Hero01";
+			PlayerData.getInstance().data.category = "roles";
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
+			servers.Reply(10400701, "[{\"id\": 50400701, \"body\": {\"2\": [411110001, 411110002, 411110003, 0, 0], \"3\": [{\"1\": 411110001, \"2\": 1}, {\"1\": 411110002, \"2\": 1}, {\"1\": 411110003, \"2\": 1}]}}]");
 			new GameObject("GameLoader").AddComponent<GameLoader>();
 			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003/411110003") != null));
 		}
@@ -29,6 +31,7 @@ namespace Game.Tests.Skill
 		{
 			PlayerData.getInstance().data.career = 0;
 			PlayerData.getInstance().data.nickname = null;
+			PlayerData.getInstance().data.category = null;
 			SkillDataCenter.Reset();
 			servers.Dispose();
 		}
@@ -93,6 +96,32 @@ namespace Game.Tests.Skill
 			Assert.True(GameServers.RunUntil(() => SkillDataCenter.skillData.Count == 6));
 			GameServers.RunFrames(2);
 			Assert.Equal(shown, Tips() != null && Tips().Contains("被动：提高自身的防御"));
+		}
+
+		// Walking to a collect thing to gather it asks to start (10200105): the bar of the reply's seconds fills, then
+		// goes; a refusal (error code) shows none.
+		[Fact]
+		public void ACollectThingReachedFillsTheBarOfTheRepliedSeconds()
+		{
+			GlobalVar.player.setTitlePoint(280, 230);
+			AnimalPlayer herb = ThingUtil.addAnimal(new AnData { roleId = 9003, kind = AnKind.MONSTER, nickname = "灵草", category = "roles", srcCid = "10001", px = 300, py = 230 });
+			Assert.True(GameServers.RunUntil(() => herb.isInitComplete && GlobalVar.player.isInitComplete));
+			herb.data.category = "collect";
+			servers.Reply(10200105, "[{\"id\": 50200105, \"error\": 1, \"body\": {\"1\": 9003, \"2\": 1}}]");
+			GlobalVar.player.moveToObject(herb, RolePlayer.PRODUCE_HOOK);
+			GameServers.RunFrames(60);
+			Assert.Null(Bar());
+
+			GlobalVar.player.setTitlePoint(280, 230);
+			servers.Reply(10200105, "[{\"id\": 50200105, \"body\": {\"1\": 9003, \"2\": 1}}]");
+			GlobalVar.player.moveToObject(herb, RolePlayer.PRODUCE_HOOK);
+			Assert.True(GameServers.RunUntil(() => Bar() != null && Bar().width > 60));
+			Assert.True(GameServers.RunUntil(() => Bar() == null));
+		}
+
+		static UISprite Bar()
+		{
+			return EngineLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<UISprite>()).FirstOrDefault(s => s.spriteName == "collect_bg2");
 		}
 	}
 }
