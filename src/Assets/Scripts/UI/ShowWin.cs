@@ -87,6 +87,8 @@ namespace AssemblyCSharp
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
 			{ "ranking", typeof(RankingWindow) },
+			{ "vip", typeof(VipWindow) },
+			{ "PayWindow", typeof(PayWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
