@@ -86,6 +86,7 @@ namespace AssemblyCSharp
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "vip", typeof(VipWindow) },
 			{ "PayWindow", typeof(PayWindow) },
