@@ -126,7 +126,7 @@ namespace Game.Tests.Skill
 
 		// A learned skill dragged from the list onto an empty place of the scheme goes there: the server is told (10400704)
 		// and the scheme it answers (50400702) goes to the HUD's skill icons. Dragged onto another place of the row, the
-		// two swap; dragged up out of the row, it comes off.
+		// two swap (10400707, answered with the swapped scheme); dragged up out of the row, it comes off.
 		[Fact]
 		public void DraggingASkillIntoTheSchemeAndOutOfIt()
 		{
@@ -136,9 +136,11 @@ namespace Game.Tests.Skill
 			Assert.NotNull(Taps.Find("schemeGO/1/411110003"));
 			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003") != null));
 			Assert.Equal("状态：已部署", Taps.Text(Des + "skillState"));
+			Vector3 first = Taps.Find("SkillIconPanel/411110002").transform.localPosition;
 			DragOnto(Taps.Find("schemeGO/1/411110003"), Taps.Find("schemeGO/0/411110002"));
 			Assert.NotNull(Taps.Find("schemeGO/0/411110003"));
 			Assert.NotNull(Taps.Find("schemeGO/1/411110002"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("SkillIconPanel/411110003").transform.localPosition == first));
 
 			servers.Reply(10400704, "[{\"id\": 50400702, \"body\": {\"1\": [411110001, 411110002, 0, 0, 0]}}]");
 			GameObject item = Taps.Find("schemeGO/0/411110003");
