@@ -69,6 +69,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
+			RegisterProxy(new FashionProxy());
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
@@ -115,6 +116,14 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetVipPrice", typeof(VipCommand));
 			// 充值
 			RegisterCommand("sGetServerFlag", typeof(PayCommand));
+			// 时装与称号
+			RegisterCommand("rFashionInfo", typeof(FashionCommand));
+			RegisterCommand("sGetTitleInfo", typeof(FashionCommand));
+			RegisterCommand("sChooseTitle", typeof(FashionCommand));
+			RegisterCommand("sDropTitle", typeof(FashionCommand));
+			RegisterCommand("sGetOneTitle", typeof(FashionCommand));
+			RegisterCommand("sBuyFashionDirectly", typeof(FashionCommand));
+			RegisterCommand("sChangeFashionToForever", typeof(FashionCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace AssemblyCSharp
@@ -13,8 +14,34 @@ namespace AssemblyCSharp
 		public static bool REFRESH = false;
 		// 称号列表的深度
 		public static int depth = 0;
+		// 已拥有时装、已获得称号的属性加成<属性,值>(属性面板显示)
+		public static Dictionary<int, int> fashionPro = new Dictionary<int, int>();
+		public static Dictionary<int, int> titleProp = new Dictionary<int, int>();
+		// 预览的时装<部位,时装>
+		public static Dictionary<int, EquipVO> preViewVo = new Dictionary<int, EquipVO>();
 
 		private static GameObject lightBg;
+		private static GameObject lightFashionBg;
+
+		/// <summary>
+		/// 时装格子亮起来(亮底),上一次亮的灭掉
+		/// </summary>
+		public static void showLightBg(GameObject item, bool isShow)
+		{
+			if (lightFashionBg != null)
+				lightFashionBg.SetActive(false);
+			if (!isShow)
+				return;
+			Transform t = item.transform.Find("lightFashionBg");
+			if (t == null)
+			{
+				UISprite sp = UICreate.createUISprite(item, "lightBg");
+				sp.name = "lightFashionBg";
+				t = sp.transform;
+			}
+			lightFashionBg = t.gameObject;
+			lightFashionBg.SetActive(true);
+		}
 
 		/// <summary>
 		/// 行亮起来(亮底),上一次亮的灭掉

@@ -89,6 +89,8 @@ namespace AssemblyCSharp
 			{ "ranking", typeof(RankingWindow) },
 			{ "vip", typeof(VipWindow) },
 			{ "PayWindow", typeof(PayWindow) },
+			{ "fashion", typeof(FashionWindow) },
+			{ "titleauto", typeof(TitleWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },

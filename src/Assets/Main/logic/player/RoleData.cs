@@ -21,6 +21,7 @@ namespace AssemblyCSharp
 		public int toughness;		//韧性
 		public int lucky;			//幸运
 		public int killValue;		//杀戮值
+		public int fighting;		//战力
 		public TeamVo teamVo = new TeamVo();	//队伍
 	}
 }

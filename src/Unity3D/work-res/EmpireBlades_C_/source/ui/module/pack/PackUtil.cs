@@ -21,6 +21,7 @@ public class PackUtil
 	// 格子类型:只看物品(奖励展示)
 	public const int CELL_TYPE_12 = 12;
 	public static int PetPanelIndex = 0;
+	public static int fashionPanelIndex = 0;	//从背包打开时装窗口时选中的页
 
 	// 批量出售:是否在选择中,选中的格子(背包序号 -> 物品)
 	public bool isAllSale = false;
