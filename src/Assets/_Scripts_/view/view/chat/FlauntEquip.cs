@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Proto;
-using GameFramework;
 using AssemblyCSharp;
 
 public class FlauntEquip : BasePanel{
