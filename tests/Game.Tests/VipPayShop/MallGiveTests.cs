@@ -42,21 +42,21 @@ namespace Game.Tests.VipPayShop
 		public void GivingToANamedFriendAsksFirstThenTheServerConfirms()
 		{
 			Give("Friend01");
-			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "确定赠送Friend01 1个[00ff00]强化石[-]吗？"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "确定花费10元宝购买[00ff00]强化石[-]×1吗？"));
 			GameServers.RunFrames(2);
 			Taps.Click("myAlert/content/mybutton");
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]赠送成功[-]"));
-			Assert.Null(Taps.Find("MallGivePresentWindow"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("MallGivePresentWindow") == null));
 		}
 
 		[Fact]
-		public void RefusedGiftSaysSo()
+		public void RefusedGiftKeepsTheWindow()
 		{
 			servers.Reply(10101601, "[{\"id\": 50101601, \"error\": 4}]");
 			Give("Nobody");
 			GameServers.RunFrames(2);
 			Taps.Click("myAlert/content/mybutton");
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]赠送失败[-]"));
+			GameServers.RunFrames(40);
+			Assert.NotNull(Taps.Find("MallGivePresentWindow"));
 		}
 
 		[Fact]
@@ -65,7 +65,7 @@ namespace Game.Tests.VipPayShop
 			bool sent = false;
 			MsgUtil.addEventListener("50101601", evt => sent = true);
 			Give("");
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请输入好友的名字[-]"));
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请先选择好友[-]"));
 			GameServers.RunFrames(20);
 			Assert.False(sent);
 		}

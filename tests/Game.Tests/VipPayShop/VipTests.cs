@@ -23,7 +23,7 @@ namespace Game.Tests.VipPayShop
 			Assert.True(GameServers.RunUntil(() => Taps.Find("PayWindow/btnToVip") != null));
 			GameServers.RunFrames(2);
 			Taps.Click("PayWindow/btnToVip");
-			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "vipLabel") == "当前VIP2，剩余25天" && Taps.Find(Win + "giftItem/skillListContainer/content/items") != null));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "vipLabel") == "VIP2  剩余时间：25" && Taps.Find(Win + "giftItem/skillListContainer/content/items") != null));
 			GameServers.RunFrames(2);
 		}
 
@@ -71,11 +71,11 @@ namespace Game.Tests.VipPayShop
 		{
 			Taps.Click(List + "item2");
 			Taps.Click(Win + "buyBtn");
-			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "确定花费300元宝购买VIP3卡吗？"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "确定花费300元宝购买[ff00ff]VIP3卡[-]×1吗？"));
 			servers.Reply(10100901, "[{\"id\": 50100901, \"body\": {\"1\": 102, \"2\": 30}}]");
 			GameServers.RunFrames(2);
 			Taps.Click("myAlert/content/mybutton");
-			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "vipLabel") == "当前VIP3，剩余30天"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "vipLabel") == "VIP3  剩余时间：30"));
 			Assert.Equal(102, PlayerData.getInstance().data.vipType);
 		}
 
@@ -84,7 +84,7 @@ namespace Game.Tests.VipPayShop
 		{
 			Assert.Null(Taps.Find(List + "item0/UseFashion_100"));
 			Taps.Click(List + "item1/UseFashion_101");
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]VIP时装已使用[-]"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find(List + "item1/UseFashion_101/bg").GetComponent<UIAtlasSimpleBg>().Url.Contains("selectBtn")));
 			Assert.Equal(101, VipDataCenter.useFashionType);
 			Assert.Equal(209000102, VipDataCenter.useFashionList[0].obj_id);
 		}

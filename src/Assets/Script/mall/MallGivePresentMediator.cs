@@ -23,6 +23,7 @@ namespace AssemblyCSharp
 			arr.Add("UpdateMoney");
 			arr.Add("sClickFriendItem");
 			arr.Add("rFindFriendInfo");
+			arr.Add("rMallGivePresent");
 			return arr;
 		}
 		
@@ -40,6 +41,9 @@ namespace AssemblyCSharp
             case "rFindFriendInfo":
 				view.setTargetName(data);
                 break;
+			case "rMallGivePresent":
+				view.destroy();
+				break;
 			}
 		}
 	}

@@ -54,16 +54,16 @@ public class MallGivePresentWindow : Window
 		UICreate.createLabel(content, LanUtil.getValue("100930"), 35, -230).name = "totalLabel";
 		costTotalPriceText = UICreate.createLabel(content, "", 200, -230);
 		costTotalPriceText.name = "costTotalPriceText";
-		UICreate.createLabel(content, LanUtil.getValue(112311), 35, -290).name = "nameLabel";
+		UICreate.createLabel(content, LanUtil.getValue("100000"), 35, -290).name = "nameLabel";
 		nameInput = UICreate.createInput(content, 0, 0, 100, 30);
 		nameInput.name = "nameInput";
 		nameInput.transform.localPosition = new Vector3(150, -290, -1);
 		nameInput.setSize(180, 30);
 		nameInput.setText("");
-		Button friendBtn = UICreate.createButton(content, LanUtil.getValue(112312), 170, -350);
+		Button friendBtn = UICreate.createButton(content, LanUtil.getValue("100003"), 170, -350);
 		friendBtn.name = "friendBtn";
 		friendBtn.onClick = delegate(GameObject go) { FriendPopup.show("mallGive"); };
-		Button giveBtn = UICreate.createButton(content, LanUtil.getValue(112313), 170, -415);
+		Button giveBtn = UICreate.createButton(content, LanUtil.getValue("100907"), 170, -415);
 		giveBtn.name = "giveBtn";
 		giveBtn.onClick = onGiveClick;
 
@@ -108,7 +108,7 @@ public class MallGivePresentWindow : Window
 		string target = nameInput.getText();
 		if (string.IsNullOrEmpty(target))
 		{
-			OperateAlert.getInstance().show(LanUtil.getValue(112314));
+			OperateAlert.getInstance().show(LanUtil.getValue("100017"));
 			return;
 		}
 		if (!enough)
@@ -121,11 +121,10 @@ public class MallGivePresentWindow : Window
 		table["item_id"] = int.Parse(toolData.id);
 		table["item_amount"] = numInput.text;
 		table["role_name"] = target;
-		MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue(112315), target, numInput.text, ToolUtil.getItemNameWithColor(toolData)), delegate
+		MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue("100311"), costTotalPriceText.text, MoneyConfig.MONEY_TYPE_ARR[toolData.mallData.money_type], "", ToolUtil.getItemNameWithColor(toolData), numInput.text), delegate
 		{
 			AppFacade.getInstance().SendNotification("sMallGivePresent", table);
-			destroy();
-		});
+		}, LanUtil.getValue("100907") + target);
 	}
 
 	public override void destroy()

@@ -92,9 +92,8 @@ public class MallProxy : Proxy
 
 	private void rMallGivePresent(object evt)
 	{
+		// 送出了:关掉赠送窗口;不成时留着改名字
 		if (((ByteCode)evt).getErrorCode() == 0)
-			OperateAlert.getInstance().show(LanUtil.getValue(112316));
-		else
-			OperateAlert.getInstance().show(LanUtil.getValue(112317));
+			SendNotification("rMallGivePresent");
 	}
 }

@@ -68,10 +68,7 @@ public class VipWindow : Window
 	public void setVipInfo()
 	{
 		VipInfoVO info = VipDataCenter.vipInfo;
-		if (info.vipType == 0)
-			vipLabel.text = LanUtil.getValue(112301);
-		else
-			vipLabel.text = string.Format(LanUtil.getValue(112302), info.vipType % 100 + 1, info.leftTimes);
+		vipLabel.text = info.vipType == 0 ? "" : "VIP" + (info.vipType % 100 + 1) + "  " + string.Format(LanUtil.getValue(101001), info.leftTimes);
 		int type = VipDataCenter.vipIndex > 0 ? VipDataCenter.vipIndex : info.vipType;
 		VipDataCenter.vipIndex = -1;
 		changeInfo(VipConfig.getConfig().ContainsKey(type.ToString()) ? type : int.Parse(new List<string>(VipConfig.getConfig().Keys)[0]), true);
@@ -125,9 +122,15 @@ public class VipWindow : Window
 		}
 	}
 
+	// 使用中的那一级的"使用"按钮换成选中的样子
 	public void rUseFashion()
 	{
-		OperateAlert.getInstance().show(LanUtil.getValue(112303));
+		foreach (ListCell cell in dragList.list.cellList)
+		{
+			VipItem item = cell as VipItem;
+			if (item != null && item.activateBtn != null)
+				item.activateBtn.Url = item.thisVipType == VipDataCenter.useFashionType ? item.activateBtn.SelectedUrl : UrlManager.ModuleAtlasPath("vip", "normalBtn", "uiatlas");
+		}
 	}
 
 	private void onBuyClick(GameObject go)
@@ -142,7 +145,7 @@ public class VipWindow : Window
 	{
 		Hashtable data = obj as Hashtable;
 		int itemId = (int)data["item_id"];
-		MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue(112304), data["price"], (int)data["vip_type"] % 100 + 1), delegate
+		MyAlert.getInstance().showWindow(string.Format(LanUtil.getValue("100311"), data["price"], MoneyConfig.MONEY_TYPE_ARR[3], "", ToolUtil.getItemNameWithColor(MoreUtil.getVoById(itemId.ToString())), 1), delegate
 		{
 			AppFacade.getInstance().SendNotification("sBuyVipCard", itemId);
 		});
