@@ -42,6 +42,9 @@ public class FashionBasePanel : MonoBehaviour, ITabbed
 		{
 			imageList[i].gameObject.SetActive(i < arr.Count);
 			imageList[i].Value = i < arr.Count ? arr[i] as ToolVO : null;
+			// 未拥有的时装带商城价格:详情里可购买(16),已拥有的只看(12)
+			if (i < arr.Count)
+				imageList[i].cellType = (arr[i] as ToolVO).mallData != null ? 16 : 12;
 		}
 	}
 
