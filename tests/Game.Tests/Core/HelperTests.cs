@@ -44,7 +44,7 @@ namespace Game.Tests.Core
 
 			Taps.Click("SettingWindow/content/gameObject/3");
 			GameServers.RunFrames(2);
-			Assert.Equal(new[] { "拍卖行出售" }, Listed());
+			Assert.Equal(new[] { "拍卖行出售", "竞技场" }, Listed());
 		}
 
 		// An entry above the player's level is left out of the list.

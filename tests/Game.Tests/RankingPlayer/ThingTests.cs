@@ -60,7 +60,7 @@ namespace Game.Tests.RankingPlayer
 		[Fact]
 		public void FullBagOrProtectedDropIsNotPickedUp()
 		{
-			PackListUtil.getInstance().packCounts = 0;
+			PackListUtil.getInstance().setDataProvides(0, new System.Collections.Generic.List<PackUpdateVO>());
 			DropItemThing drop = new DropItemThing();
 			DropItemData item = new DropItemData();
 			item.roleId = 8;
