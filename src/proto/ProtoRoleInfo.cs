@@ -14,5 +14,9 @@ namespace Proto
 		public int role_level;
 		[ProtoMember(4)]
 		public int role_force;			//战力
+		[ProtoMember(5)]
+		public int role_career;
+		[ProtoMember(6)]
+		public int vip_type;
 	}
 }

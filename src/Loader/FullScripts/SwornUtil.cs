@@ -9,6 +9,15 @@ public class SwornUtil
 	public static bool isSworned = false;	//已结义
 	public static bool dontAsk = false;		//不再询问
 	public static int memberCount = 0;		//结义人数
+	public static List<string> partnerNames = new List<string>();	//询问结义时的队友
+
+	/// <summary>
+	/// 询问结义时的队友名字,用顿号隔开
+	/// </summary>
+	public static string getPartnerName()
+	{
+		return string.Join("、", partnerNames);
+	}
 
 	public static Dictionary<string, object> getSwornConfig()
 	{

@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
-using PMessage;
 using System.Collections;
 using AssemblyCSharp;
 using Proto;

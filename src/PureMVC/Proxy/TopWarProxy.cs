@@ -1,4 +1,3 @@
-using PMessage;
 using Proto;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,6 +26,8 @@ public class TopWarProxy : Proxy
 		
 		private void rEnterTopWar (object bc)
 		{
+			if((bc as ByteCode).getErrorCode()==0)
+				TopWarPanel.show();
 		}
 		
 		//获取巅峰战场基本信息
@@ -79,6 +80,7 @@ public class TopWarProxy : Proxy
 		{		
 			BaseCmd bc = new BaseCmd(10401304);			
 			con.sendMsg<BaseCmd>(bc);
+			TopWarPanel.close();
 		}
 
 	    //进入下一层剩余时间

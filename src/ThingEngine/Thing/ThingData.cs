@@ -19,5 +19,6 @@ public class ThingData
 	public int py;
 	public int dir;				//朝向 Direction2D
 	public Vector3 scale = Vector3.one;
+	public int flag;			//星辰大海里的标记:1 守擂者(可手动挑战),0 攻擂者
 	public List<int> hunterBuffList = new List<int>();	//身上的猎魔 buff id
 }

@@ -24,6 +24,14 @@ public class ThingUtil
 	/// <summary>
 	/// 物件进入场景，同 id 的旧物件先移除
 	/// </summary>
+	/// <summary>
+	/// 场景里的玩家(同 things())
+	/// </summary>
+	public static Dictionary<string, ThingPlayer> playerDic()
+	{
+		return thingDic;
+	}
+
 	public static void add(ThingPlayer thing)
 	{
 		removeThing(thing.data.roleId);

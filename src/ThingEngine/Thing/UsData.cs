@@ -12,6 +12,7 @@ public class UsData : AnData
 	public int maxMp;
 	public int gender;
 	public int vipType;
+	public int attack;			//战力
 	public int sceneId;
 	public int space_id;
 	public int camp_id;			//阵营，0 为无

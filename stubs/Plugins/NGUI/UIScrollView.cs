@@ -15,6 +15,7 @@ public class UIScrollView : MonoBehaviour
 	public Vector3 scale = new Vector3(1f, 0f, 0f);
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool disableDragIfFits;
+	public bool restrictWithinPanel = true;	// false: released where dragged, not pulled back inside the bounds
 	public OnDragFinished onDragFinished;
 	public OnDragStart onDragStart;
 
@@ -68,7 +69,7 @@ public class UIScrollView : MonoBehaviour
 		}
 		if (!pressed) return;
 		pressed = false;
-		RestrictWithinBounds(dragEffect == DragEffect.None);
+		if (restrictWithinPanel) RestrictWithinBounds(dragEffect == DragEffect.None);
 		if (onDragFinished != null) onDragFinished();
 	}
 

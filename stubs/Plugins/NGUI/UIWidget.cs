@@ -61,6 +61,7 @@ public class UIWidget : UIRect
 
 	// The game's NGUI takes a third number here (VerticalTabbedPane); nothing is drawn, so only the size counts.
 	public void SetDimensions(float w, float h, float z) { SetDimensions((int)w, (int)h); }
+	public void SetDimensions(float w, float h) { SetDimensions((int)w, (int)h); }
 
 	// Where the pivot sits inside the rectangle: x 0 left .. 1 right, y 0 bottom .. 1 top.
 	internal Vector2 pivotOffset

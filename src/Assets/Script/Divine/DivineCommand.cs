@@ -15,6 +15,18 @@ namespace AssemblyCSharp
 		{
 			string name = notification.Name;
 			var body = notification.Body;
+			switch (name)
+			{
+			case "sDivineInfo":
+				proxy.sDivineInfo();
+				break;
+			case "sDivine":
+				proxy.sDivine((bool)body);
+				break;
+			case "sDivineRefresh":
+				proxy.sDivineRefresh();
+				break;
+			}
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace AssemblyCSharp
 			for (int i = 0; i < length; i++)
 			{
 				vo = itemListDic[i];
-				if (JsonUtil.getInt(PackConfig.getConfig(),vo.id + "color") == 5)
+				if (JsonUtil.getInt(PackConfig.getConfig(),vo.id + ".color") == 5)
 				{
 					arr.Add(vo);
 				}

@@ -26,6 +26,7 @@ public class Window:Popup{
     protected UISlicedSprite bgCollider { get { return bgSprite; } }
     protected UISlicedSprite background { get { return bgSprite; } }
     protected UISlicedSprite bg { get { return bgSprite; } }
+    protected UISlicedSprite widget { get { return bgSprite; } }
     protected UILabel et { get { return titlelabel; } set { titlelabel = value; } }
     // 窗口后面挡住点击的遮罩:PopupUtil 给窗口建的容器上的碰撞框
     protected Collider inputBlocker { get { return transform.parent.GetComponent<BoxCollider>(); } }

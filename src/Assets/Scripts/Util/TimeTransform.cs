@@ -103,6 +103,14 @@ public class TimeTransform
 	}
 
 	/// <summary>
+	/// 时间戳(秒)转成yyyy年MM月dd日
+	/// </summary>
+	public static string transSeconds9(long tick)
+	{
+		return getInstance().transSeconds13(tick, "yyyy年MM月dd日");
+	}
+
+	/// <summary>
 	/// 时间戳(秒)的文字转成yyyy-MM-dd HH:mm
 	/// </summary>
 	public static string GetNoralTime(string tick)

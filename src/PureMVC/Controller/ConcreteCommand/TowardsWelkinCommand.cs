@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using PMessage;
 using Proto;
 public class TowardsWelkinCommand : SimpleCommand
 {

@@ -3,10 +3,9 @@ namespace AssemblyCSharp
 	/// <summary>
 	/// 角色数据
 	/// </summary>
-	public class RoleData : UsData
+	public class RoleData : PlayerVO
 	{
 		public int serverId;
-		public MoneyVO moneyData = new MoneyVO();
 		public FriendListVO friendList = new FriendListVO();	//好友与黑名单
 		public float damage;		//伤害加成率
 		public float reduction;		//伤害减免率

@@ -85,6 +85,15 @@ public class PopupList : MonoBehaviour
 			wd.depth = depth + 3;
 	}
 
+	/// <summary>
+	/// 选中的一项;赋值时选中与之相同的一项
+	/// </summary>
+	public object Value
+	{
+		get { return index >= 0 && index < itemsList.Count ? itemsList[index] : null; }
+		set { Index = itemsList.FindIndex(o => o.ToString() == value.ToString()); }
+	}
+
 	public void SetDepth(int d)
 	{
 		depth = d;

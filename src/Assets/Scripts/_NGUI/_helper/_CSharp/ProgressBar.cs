@@ -20,6 +20,7 @@ public class ProgressBar : MonoBehaviour
 	private string text = "";
 	private int depth = 0;
 	private bool isChange = true;
+	private Vector3 labelPosition = Vector3.zero;	//文字位置,不设时在中间
 
 	void Start()
 	{
@@ -82,6 +83,12 @@ public class ProgressBar : MonoBehaviour
 		isChange = true;
 	}
 
+	public void setLabelPosition(Vector3 pos)
+	{
+		labelPosition = pos;
+		isChange = true;
+	}
+
 	// 隐藏两端的装饰图
 	public void hideLeftRight()
 	{
@@ -116,7 +123,7 @@ public class ProgressBar : MonoBehaviour
 		left.depth = right.depth = depth + 2;
 
 		label.text = text;
-		label.transform.localPosition = new Vector3(w / 2, 0, 0);
+		label.transform.localPosition = labelPosition == Vector3.zero ? new Vector3(w / 2, 0, 0) : labelPosition;
 		label.depth = depth + 3;
 		isChange = false;
 	}
