@@ -19,6 +19,14 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
+		/// 是不是被动技能（类型 2）
+		/// </summary>
+		public static bool isPassive(int skillId)
+		{
+			return skillId / 10000 % 10 == 2;
+		}
+
+		/// <summary>
 		/// 是不是群攻技能(技能配置的 isMulit 为 1)
 		/// </summary>
 		public static bool isMulit(int skillId)
