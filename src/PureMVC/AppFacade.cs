@@ -67,6 +67,8 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new VipProxy());
+			RegisterProxy(new PayProxy());
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
@@ -103,6 +105,16 @@ namespace AssemblyCSharp
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
+			RegisterCommand("sMallGivePresent", typeof(MallCommand));
+			// vip
+			RegisterCommand("sVipInfo", typeof(VipCommand));
+			RegisterCommand("sGetGifts", typeof(VipCommand));
+			RegisterCommand("sBuyVipCard", typeof(VipCommand));
+			RegisterCommand("sGetFashion", typeof(VipCommand));
+			RegisterCommand("sUseFashion", typeof(VipCommand));
+			RegisterCommand("sGetVipPrice", typeof(VipCommand));
+			// 充值
+			RegisterCommand("sGetServerFlag", typeof(PayCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));
