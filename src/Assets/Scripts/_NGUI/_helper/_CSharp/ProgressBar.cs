@@ -22,6 +22,12 @@ public class ProgressBar : MonoBehaviour
 	private bool isChange = true;
 	private Vector3 labelPosition = Vector3.zero;	//文字位置,不设时在中间
 
+	// 底图(进度条的宽)
+	public UISprite bg
+	{
+		get { return track; }
+	}
+
 	void Start()
 	{
 		track = NGUITools.AddWidget<UISprite>(gameObject);
