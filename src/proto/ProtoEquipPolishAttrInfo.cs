@@ -14,5 +14,7 @@ namespace Proto
 		public int cur_value;
 		[ProtoMember(4)]
 		public int lock_index;
+		[ProtoMember(5)]
+		public int max_value;
 	}
 }

@@ -34,8 +34,14 @@ public class PackImage : NewBieButton
 	private int w = 80;
 	private int h = 80;
 	protected int depth = 0;
+	protected int baseDepth { get { return depth; } }
 
 	void Awake()
+	{
+		createChildren();
+	}
+
+	protected virtual void createChildren()
 	{
 		build();
 	}
@@ -59,16 +65,18 @@ public class PackImage : NewBieButton
 	public IToolVO Value
 	{
 		get { return _value; }
-		set
-		{
-			_value = value;
-			icon.Url = value != null ? value.url : null;
-			icon.gameObject.SetActive(value != null);
-			if (value != null)
-				index = value.index;
-			showCounts();
-			updateBind();
-		}
+		set { SetValue(value); }
+	}
+
+	protected virtual void SetValue(IToolVO value)
+	{
+		_value = value;
+		icon.Url = value != null ? value.url : null;
+		icon.gameObject.SetActive(value != null);
+		if (value != null)
+			index = value.index;
+		showCounts();
+		updateBind();
 	}
 
 	public bool isEmpty
@@ -144,7 +152,7 @@ public class PackImage : NewBieButton
 		gameObject.transform.localPosition = new Vector3(x, y, z);
 	}
 
-	public void setPackImageDepth(int d)
+	public virtual void setPackImageDepth(int d)
 	{
 		depth = d;
 		grid.depth = d;
@@ -213,12 +221,23 @@ public class PackImage : NewBieButton
 		if (onClick != null)
 			onClick(gameObject);
 		else if (enable && _value != null)
-			ItemDetailUtil.openDetail(cellType, _value as ToolVO);
+			clickEquip();
 	}
 
-	public void Clean()
+	// 打开物品详情
+	protected virtual void clickEquip()
+	{
+		ItemDetailUtil.openDetail(cellType, _value as ToolVO);
+	}
+
+	protected virtual void Unload()
 	{
 		icon.Unload();
+	}
+
+	public virtual void Clean()
+	{
+		Unload();
 		_value = null;
 		Destroy(gameObject);
 	}

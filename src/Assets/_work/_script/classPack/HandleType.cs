@@ -8,5 +8,6 @@ public enum HandleType
 	ToOrange,
 	Wash,
 	Inlay,
-	Resolve
+	Resolve,
+	Quenching
 }

@@ -3,52 +3,90 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// 锻造窗口旁的身上装备:按部位(1..12)列出穿着的装备,点一件选中它并通知窗口(selectPlayerEquip)
+/// 锻造窗口旁的装备列表:分页"装备"(身上穿的,按部位)与"背包"(背包里的装备),
+/// 每件一格(EquipListCell),点一格选中它并通知窗口(TransEquipInfo,洗练为 sEquipWashInfo)
 /// </summary>
 public class PlayerEquipPanel : PlayerEquipBase
 {
 	public static HandleType type;
 	public int showType;
-	private List<ToolImage> images = new List<ToolImage>();
+	// 当前分页:0 身上的装备,1 背包里的装备
+	public new int selectIndex = 0;
+	private DragList dragList;
+	private List<Button> tabs = new List<Button>();
 
 	protected override void OnStart()
 	{
+		string[] names = { LanUtil.getValue("100217"), LanUtil.getValue("100200") };
+		for (int i = 0; i < names.Length; i++)
+		{
+			Button tab = UICreate.createButton(gameObject, "button", 0, 0, 125, 54, 22);
+			tab.setText(names[i]);
+			tab.name = "tab" + i;
+			tab.setSize(125, 54);
+			tab.setLocation(70 + i * 140, 0, -10);
+			tab.onClick = onTabClick;
+			tabs.Add(tab);
+		}
+		dragList = new DragList(gameObject, new Vector4(140, -260, 290, 400), DragList.Horizontal, "equipList");
+		dragList.setCell<EquipListCell>(100, 280, 1, 4, 83, 0);
+		dragList.setLocation(0, -45, 0);
+		dragList.setBarVisible(false);
 		RefreshData();
 	}
 
-	public void RefreshData()
+	private void onTabClick(GameObject go)
 	{
-		foreach (ToolImage image in images)
-			image.Clean();
-		images.Clear();
-		int row = 0;
-		for (int part = 1; part <= 12; part++)
-		{
-			EquipVO vo;
-			if (!PlayerInfoUtil.equipList.TryGetValue(part, out vo))
-				continue;
-			ToolImage image = UICreate.create<ToolImage>(gameObject);
-			image.name = "equip" + part;
-			image.setSize(PackUtil.packImageWidth, PackUtil.packImageHeight);
-			image.setLocation(row % 2 * 90, -row / 2 * 90, 0);
-			image.Value = vo;
-			UIEventListener.Get(image.gameObject).onClick = onEquipClick;
-			images.Add(image);
-			row++;
-		}
+		selectIndex = int.Parse(go.name.Substring(3));
+		RefreshData();
 	}
 
-	private void onEquipClick(GameObject go)
+	/// <summary>
+	/// 按当前分页重新列出装备
+	/// </summary>
+	public void RefreshData()
 	{
-		EquipVO vo = go.GetComponent<ToolImage>().Value as EquipVO;
-		selectIndex = vo.index;
-		AppFacade.getInstance().SendNotification("selectPlayerEquip", vo);
+		if (dragList == null)
+			return;
+		for (int i = 0; i < tabs.Count; i++)
+			tabs[i].Selected = i == selectIndex;
+		List<object> list = new List<object>();
+		if (selectIndex == 0)
+		{
+			for (int part = 1; part <= 12; part++)
+			{
+				if (PlayerInfoUtil.equipList.ContainsKey(part))
+					list.Add(newData(PlayerInfoUtil.equipList[part]));
+			}
+		}
+		else
+		{
+			foreach (IToolVO vo in PackListUtil.getInstance().getDataProvides().Values)
+			{
+				EquipVO equip = vo as EquipVO;
+				if (equip != null && !ToolUtil.isMountEquip(equip.id) && !ToolUtil.isFashionOrNot(equip.id))
+					list.Add(newData(equip));
+			}
+		}
+		dragList.setListData(list);
+	}
+
+	private EquipListData newData(EquipVO vo)
+	{
+		EquipListData data = new EquipListData();
+		data.equipVo = vo;
+		data.type = type;
+		return data;
 	}
 
 	public override void dispose()
 	{
-		foreach (ToolImage image in images)
-			image.Clean();
-		images.Clear();
+		if (dragList != null)
+		{
+			dragList.dispose();
+			dragList = null;
+		}
+		PlayerEquipBase.selectCell = null;
+		PlayerEquipBase.selectIndex = -1;
 	}
 }

@@ -20,14 +20,14 @@ public class InlayMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "selectPlayerEquip", "rInlayEquip" };
+		return new List<string> { "TransEquipInfo", "rInlayEquip" };
 	}
 
 	public override void HandleNotification(INotification notification)
 	{
 		switch (notification.Name)
 		{
-			case "selectPlayerEquip":
+			case "TransEquipInfo":
 				view.SetEquipData(notification.Body as EquipVO);
 				break;
 			case "rInlayEquip":

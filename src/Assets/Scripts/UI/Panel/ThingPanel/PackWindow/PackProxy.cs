@@ -34,6 +34,13 @@ public class PackProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() != 0)
 			return;
 		Proto50100301 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100301)) as Proto50100301;
+		if (msg.pack_type == 1)
+		{
+			// 身上的装备
+			foreach (PackUpdateVO u in toUpdateList(msg.pack_type, msg.item_list))
+				PlayerInfoUtil.setEquipInfo(u);
+			return;
+		}
 		PackListUtil.getInstance().setDataProvides(msg.open_count, toUpdateList(msg.pack_type, msg.item_list));
 		SendNotification("rGetPackInfo");
 	}
@@ -129,6 +136,13 @@ public class PackProxy : Proxy
 	private void aUpdatePackItem(object evt)
 	{
 		Proto80100301 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80100301)) as Proto80100301;
+		if (msg.pack_type == 1)
+		{
+			// 身上的装备换了(升级、升橙后)
+			foreach (ProtoPackUpdate u in msg.update_list)
+				PlayerInfoUtil.setEquipInfo(toUpdateVO(msg.pack_type, u.item));
+			return;
+		}
 		if (msg.pack_type != 2)
 			return;
 		UpdateVO add = new UpdateVO(UpdateConfig.ADD);
@@ -170,6 +184,20 @@ public class PackProxy : Proxy
 
 	public static PackUpdateVO toUpdateVO(int packType, ProtoItem item)
 	{
-		return new PackUpdateVO(packType, item.index, item.id.ToString(), item.amount, item.bind);
+		PackUpdateVO vo = new PackUpdateVO(packType, item.index, item.id.ToString(), item.amount, item.bind);
+		if (item.equipment != null)
+		{
+			// 装备的强化、洗练、镶嵌
+			EquipVO equip = new EquipVO();
+			PackUtil.SetEquipWashInfo(equip, item.equipment);
+			vo.equipData = new PackEquipUpdateVO();
+			vo.equipData.intensity_level = item.equipment.refine_level;
+			vo.equipData.luckValue = item.equipment.luck_value;
+			vo.equipData.jewel_list = item.equipment.jewel_lists;
+			vo.equipData.specialJewel = item.equipment.special_jewels;
+			vo.equipData.washInfo = equip.washInfo;
+			vo.equipData.superInfo = equip.superInfo;
+		}
+		return vo;
 	}
 }

@@ -70,6 +70,37 @@ public class PackUtil
 	{
 		if (vo == null || equip == null) return;
 		if (vo.washInfo == null) vo.washInfo = new EquipWashInfo();
+		if (equip.base_polish != null)
+		{
+			vo.washInfo.processValue = equip.base_polish.process_value;
+			vo.washInfo.currWashInfo = toWashGroup(equip.base_polish.cur_polish_info);
+			vo.washInfo.singleWashInfo = toWashGroup(equip.base_polish.single_polish_info);
+			vo.washInfo.batchWashInfo = new List<List<EquipWashGroupVO>>();
+			foreach (ProtoEquipPolishStruct batch in equip.base_polish.batch_polish_info)
+				vo.washInfo.batchWashInfo.Add(toWashGroup(batch));
+		}
+		if (equip.extras_attr != null)
+			vo.superInfo = toWashGroup(equip.extras_attr);
+	}
+
+	/// <summary>
+	/// 服务器的一组洗练属性 -> 洗练属性VO
+	/// </summary>
+	public static List<EquipWashGroupVO> toWashGroup(ProtoEquipPolishStruct info)
+	{
+		List<EquipWashGroupVO> list = new List<EquipWashGroupVO>();
+		if (info == null) return list;
+		foreach (ProtoEquipPolishAttrInfo attr in info.equip_polish_info)
+		{
+			EquipWashGroupVO wash = new EquipWashGroupVO();
+			wash.attribute_type = attr.attr_type;
+			wash.color = attr.color;
+			wash.currPro = attr.cur_value;
+			wash.index = attr.lock_index;
+			wash.maxPro = attr.max_value;
+			list.Add(wash);
+		}
+		return list;
 	}
 
 	/// <summary>
