@@ -12,6 +12,11 @@ namespace AssemblyCSharp
 			Debug.Log(msg);
 		}
 
+		public static void LogWarning(string msg)
+		{
+			Debug.LogWarning(msg);
+		}
+
 		public static void LogError(string msg)
 		{
 			Debug.LogError(msg);

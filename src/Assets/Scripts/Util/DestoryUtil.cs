@@ -18,4 +18,30 @@ public class DestoryUtil
 		}
 		list.Clear();
 	}
+
+	/// <summary>
+	/// 释放列表里的图标按钮并清空列表
+	/// </summary>
+	public static void disposeCustomButton(List<AssemblyCSharp.CustomInlayButton> list)
+	{
+		if (list == null) return;
+		foreach (AssemblyCSharp.CustomInlayButton btn in list)
+		{
+			if (btn != null) btn.dispose();
+		}
+		list.Clear();
+	}
+
+	/// <summary>
+	/// 销毁列表里的图并清空列表
+	/// </summary>
+	public static void disposeUISprite(List<UISprite> list)
+	{
+		if (list == null) return;
+		foreach (UISprite sprite in list)
+		{
+			if (sprite != null) Object.Destroy(sprite.gameObject);
+		}
+		list.Clear();
+	}
 }

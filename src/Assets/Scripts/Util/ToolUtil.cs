@@ -84,6 +84,19 @@ public class ToolUtil
 	}
 
 	/// <summary>
+	/// 背包里有没有未绑定的这种材料
+	/// </summary>
+	public static bool IsHasUnBindMaterial(string id)
+	{
+		foreach (IToolVO vo in PackListUtil.getInstance().getDataProvides().Values)
+		{
+			if (vo.id == id && vo.bind == (int)BindType.UN_BIND)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// 装备名:带品质色,强化过的带 +强化等级
 	/// </summary>
 	public static string getEquipItemName(EquipVO vo)

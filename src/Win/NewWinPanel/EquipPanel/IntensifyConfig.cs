@@ -5,6 +5,9 @@ using System.Collections.Generic;
 /// </summary>
 public class IntensifyConfig
 {
+	// 强化的最高等级(强化窗口按 1.refine_process 的级数设)
+	public static int intensifyMax;
+
 	public static Dictionary<string, object> getConfig()
 	{
 		return ConfigManager.getInstance().getMiniJson("intensify") as Dictionary<string, object>;

@@ -79,6 +79,38 @@ public class PlayerEquipPanel : PlayerEquipBase
 		return data;
 	}
 
+	// 还能强化:没到最高强化等级
+	public static bool IsCanIntensify(EquipVO vo)
+	{
+		return vo.intensifyLevel < IntensifyConfig.intensifyMax;
+	}
+
+	public static bool IsCanUpgrade(EquipVO vo)
+	{
+		return UpgradeEquipWindow.isCanUpgrade(vo);
+	}
+
+	// 打开的镶嵌窗口里这件装备有空着的开启孔
+	public static bool isCanInlay(EquipVO vo)
+	{
+		InlayMediator mediator = AppFacade.getInstance().RetrieveMediator(InlayMediator.NAME) as InlayMediator;
+		return mediator != null && mediator.view.canInlay(vo);
+	}
+
+	// 升橙配置(13.uprising_cost)里有这件装备的等级、品质、部位的材料
+	public static bool isCanToOrange(EquipVO vo)
+	{
+		List<object> costs = JsonUtil.getMiniObject(ToOrangeWindow.objData, "uprising_cost") as List<object>;
+		if (costs == null || vo.color < (int)EquipColor.PURPLE)
+			return false;
+		for (int i = 0; i < costs.Count; i++)
+		{
+			if (JsonUtil.getInt(costs, i + ".equip_lvl") == vo.use_lvl)
+				return JsonUtil.getMiniObject(costs, i + ".item." + (vo.color - 4) + "." + (vo.part - 1)) != null;
+		}
+		return false;
+	}
+
 	public override void dispose()
 	{
 		if (dragList != null)

@@ -20,6 +20,7 @@ namespace AssemblyCSharp
 		private BoxCollider box;
 
 		private UIEventListener.VoidDelegate _onClick;
+		private UIEventListener.BoolDelegate _onPress;
 		private string normalName;
 		private string clickName;
 		private string disableName;
@@ -39,6 +40,17 @@ namespace AssemblyCSharp
 			set
 			{
 				_onClick = value;
+				createBox();
+			}
+		}
+
+		// 按下、松开
+		public UIEventListener.BoolDelegate onPress
+		{
+			get { return _onPress; }
+			set
+			{
+				_onPress = value;
 				createBox();
 			}
 		}
@@ -68,6 +80,8 @@ namespace AssemblyCSharp
 		{
 			if (_enable && !isChangeState && clickName != "")
 				showSprite(press ? clickName : normalName);
+			if (_onPress != null)
+				_onPress(go, press);
 		}
 
 		private UIAtlasSimpleBg getBg()
@@ -124,6 +138,12 @@ namespace AssemblyCSharp
 		{
 			_selected = false;
 			showSprite(normalName);
+		}
+
+		// 显示禁用图(没有禁用图时为常态图),不改变能否点击
+		public void showDisableState()
+		{
+			showSprite(string.IsNullOrEmpty(disableName) ? normalName : disableName);
 		}
 
 		public void showClickState()

@@ -4,6 +4,8 @@ using UnityEngine;
 public class ListCell : NewBieButton
 {
 	public object data;
+	// 在列表里的序号
+	public int cellSeqIndex;
 
 	private bool isCreated = false;
 	private bool hasData = false;

@@ -86,6 +86,7 @@ namespace AssemblyCSharp
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = getPosition(i);
 			ListCell cell = go.AddComponent(cellType) as ListCell;
+			cell.cellSeqIndex = i;
 			cell.width = (int)cellWidth;
 			cell.height = (int)cellHeight;
 			if (cell is DragListCell)

@@ -8,7 +8,6 @@ public class InlayCell : DragListCell
 {
 	public int w = 80;
 	public int h = 80;
-	public int cellSeqIndex;
 	public DragImage dragImage;
 	public CustomInlayButton addBtn;
 	private UILabel lockLabel;
