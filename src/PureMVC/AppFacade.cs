@@ -31,6 +31,13 @@ namespace AssemblyCSharp
 		{
 			RegisterProxy(new AuctionProxy());
 			RegisterProxy(new EquipWashProxy());
+			RegisterProxy(new IntensifyProxy());
+			RegisterProxy(new UpgradeEquipProxy());
+			RegisterProxy(new ToOrangeProxy());
+			RegisterProxy(new InlayProxy());
+			RegisterProxy(new QuenchingProxy());
+			RegisterProxy(new CompoundProxy());
+			RegisterProxy(new MountEquipProxy());
 			RegisterProxy(new MallProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
@@ -84,6 +91,28 @@ namespace AssemblyCSharp
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashInfo", typeof(EquipWashCommand));
+			// 装备强化
+			RegisterCommand("sGetIntensifyEquipInfo", typeof(IntensifyCommand));
+			RegisterCommand("sIntensifyEquip", typeof(IntensifyCommand));
+			// 装备升级
+			RegisterCommand("sGetUpgradeEquipInfo", typeof(UpgradeEquipCommand));
+			RegisterCommand("sUpgradeEquip", typeof(UpgradeEquipCommand));
+			// 装备升橙
+			RegisterCommand("s_ToOrange", typeof(ToOrangeCommand));
+			// 宝石镶嵌
+			RegisterCommand("sAddJewel", typeof(InlayCommand));
+			RegisterCommand("sRemoveJewel", typeof(InlayCommand));
+			RegisterCommand("sReplaceJewel", typeof(InlayCommand));
+			// 淬炼
+			RegisterCommand("sQuenchingItem", typeof(QuenchingCommand));
+			// 合成
+			RegisterCommand("sGetCompoundInfo", typeof(CompoundCommand));
+			RegisterCommand("sCompoundItem", typeof(CompoundCommand));
+			// 坐骑装备
+			RegisterCommand("sMountEquipPanelInfo", typeof(MountEquipCommand));
+			RegisterCommand("sPutUpEquip", typeof(MountEquipCommand));
+			RegisterCommand("sGetOffEquip", typeof(MountEquipCommand));
+			RegisterCommand("sEquipCompound", typeof(MountEquipCommand));
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));

@@ -9,8 +9,6 @@ namespace Proto
 		[ProtoMember(1)]
 		public int item_id;
 		[ProtoMember(2)]
-		public int is_batch;
-		[ProtoMember(3)]
 		public ProtoEquipBasePolish base_polish;
 	}
 }

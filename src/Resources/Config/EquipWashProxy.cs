@@ -13,8 +13,9 @@ namespace AssemblyCSharp
 		public const string NAME = "EquipWashProxy";
 
 		private IConnection con;
-		// 查询洗练信息的装备:回复的属性记到它上面
+		// 查询洗练信息的装备(回复的属性记到它上面)与是否为批量洗练查询
 		private EquipVO infoItem;
+		private int infoBatch;
 
 		public EquipWashProxy() : base(NAME)
 		{
@@ -87,7 +88,7 @@ namespace AssemblyCSharp
 			proto.item_id = Convert.ToInt32(infoItem.id);
 			proto.pkg_type = infoItem.packType;
 			proto.pkg_index = infoItem.index;
-			proto.is_batch = Convert.ToInt32(ht["is_batch"]);
+			proto.is_batch = infoBatch = Convert.ToInt32(ht["is_batch"]);
 			con.sendMsg<Proto11400607>(proto);
 		}
 
@@ -103,8 +104,8 @@ namespace AssemblyCSharp
 			Hashtable ht = new Hashtable();
 			ht["id"] = proto.item_id;
 			ht["luckValue"] = proto.base_polish.process_value;
-			ht["is_batch"] = proto.is_batch;
-			if (proto.is_batch == 1)
+			ht["is_batch"] = infoBatch;
+			if (infoBatch == 1)
 				ht["info"] = proto.base_polish.batch_polish_info;
 			else
 				ht["info"] = new List<ProtoEquipPolishStruct> { proto.base_polish.cur_polish_info };

@@ -61,12 +61,17 @@ public class PlayerEquipPanel : PlayerEquipBase
 		}
 		else
 		{
+			List<EquipVO> equips = new List<EquipVO>();
 			foreach (IToolVO vo in PackListUtil.getInstance().getDataProvides().Values)
 			{
 				EquipVO equip = vo as EquipVO;
 				if (equip != null && !ToolUtil.isMountEquip(equip.id) && !ToolUtil.isFashionOrNot(equip.id))
-					list.Add(newData(equip));
+					equips.Add(equip);
 			}
+			// 按背包格子的顺序
+			equips.Sort((a, b) => a.index - b.index);
+			foreach (EquipVO equip in equips)
+				list.Add(newData(equip));
 		}
 		dragList.setListData(list);
 	}

@@ -220,6 +220,7 @@ public class InlayWindow:Window
                 if (vo.jewel_list[gemIndex].obj_id != 0) {
                     data.toolVo =	MoreUtil.getVoById(vo.jewel_list[gemIndex].obj_id+"");
 					data.toolVo.bind=vo.jewel_list[gemIndex].obj_value;
+					data.toolVo.packType = 1;
                     gemIndex++;
                 }
             }
@@ -430,6 +431,7 @@ public class InlayWindow:Window
             data.toolVo = MoreUtil.getVoById(list[i].id);
             data.toolVo.counts = list[i].counts;
             data.toolVo.bind = list[i].bind;
+            data.toolVo.packType = list[i].packType;
             data.tranParent =content.transform;
             tmpArr.Add(data);
         }

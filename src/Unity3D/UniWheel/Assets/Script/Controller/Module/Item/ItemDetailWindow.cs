@@ -291,6 +291,8 @@ public class ItemDetailWindow : Window
                 equipTooltip.name = "EquipItem";
                 equipTooltip.transform.localScale = new Vector3(1, 1, 1);
                 equipTooltip.setDatas(_data, this);
+                if (windowType == 0 && PlayerInfoUtil.equipList.ContainsKey((_data as EquipVO).part))
+                    createCompare(PlayerInfoUtil.equipList[(_data as EquipVO).part]);
             }
         }
         else if (_data.type == 3002)
@@ -335,6 +337,14 @@ public class ItemDetailWindow : Window
             itemTooltip.setDatas(_data, this);
         }
     }
+    // 背包里的装备:旁边对比身上同部位的装备
+    private void createCompare(EquipVO dressData)
+    {
+        CompareWindow compare = new GameObject("CompareWindow").AddComponent<CompareWindow>();
+        compare.dressData = dressData;
+        compare.show();
+    }
+
     private void removeDetail()
     {
         targetName = "";
