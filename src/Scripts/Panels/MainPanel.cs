@@ -9,10 +9,13 @@ public class MainPanel : MonoBehaviour
 	public static MainPanel instance;
 	public static GameObject topLeft;
 	public static GameObject topRight;
+	public static GameObject topMiddle;
 	public static GameObject bottomLeft;
 	public static GameObject bottomMiddle;		//底部中间(经验条、底部图标栏)
 	public static bool isShowIconState = true;	//主界面图标是否显示
 	public BuffPanel buffPanel;					//左上的增益图标
+	public NpcHeadPanel playerPanel;			//左上自己的头像
+	public NpcHeadPanel npcPanel;				//选中目标的头像
 
 	void Awake()
 	{
@@ -21,10 +24,14 @@ public class MainPanel : MonoBehaviour
 		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
 		topRight = createAnchor("topRight", x, y);
+		topMiddle = createAnchor("topMiddle", 0, y);
 		bottomLeft = createAnchor("bottomLeft", -x, -y);
 		bottomMiddle = DataUtils.getBottomMiddleGo;
 		bottomMiddle.transform.localPosition = new Vector3(0, -y, 0);
 		buffPanel = new BuffPanel(topLeft);
+		playerPanel = new NpcHeadPanel(topLeft);
+		npcPanel = new NpcHeadPanel(topLeft);
+		npcPanel.setLocation(260, 0);
 	}
 
 	// 右上的图标面板

@@ -7,7 +7,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 
 /// <summary>
-/// 副本：进出副本、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
+/// 副本：进出副本（BOSS 之家的信息面板）、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
 /// </summary>
 public class FuBenProxy : Proxy
 {
@@ -32,6 +32,7 @@ public class FuBenProxy : Proxy
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("80400901", rEnterScene);
 		MsgUtil.addEventListener("50400903", rFubenInfo);
+		MsgUtil.addEventListener("80400915", rFubenState);
 		MsgUtil.addEventListener("80400902", rMonsterUpdate);
 		MsgUtil.addEventListener("80400903", rReliveUpdate);
 		MsgUtil.addEventListener("80400906", rFubenOver);
@@ -43,7 +44,7 @@ public class FuBenProxy : Proxy
 		MsgUtil.addEventListener("50400905", rFubenTime);
 		MsgUtil.addEventListener("50400908", rFubenAddTimes);
 		MsgUtil.addEventListener("50400911", rBuyFubenTime);
-		MsgUtil.addEventListener("50400914", rDramaFubenStep);
+		MsgUtil.addEventListener("80400914", rDramaFubenWave);
 		MsgUtil.addEventListener("50400916", rFubenReveiveInfo);
 		MsgUtil.addEventListener("80200107", rPlayerDead);
 		MsgUtil.addEventListener("50200107", rPlayerRevive);
@@ -90,7 +91,47 @@ public class FuBenProxy : Proxy
 			if (kin != null)
 				UnityEngine.Object.Destroy(kin.gameObject);
 		}
+		// BOSS 之家里任务栏换成 BOSS 信息面板，离开时换回
+		if (FuBenUtil.isBossHome())
+		{
+			if (BossInfoPanel.instance == null)
+				UICreate.create<BossInfoPanel>(DataUtils.getMainUIGo);
+		}
+		else if (BossInfoPanel.instance != null)
+		{
+			BossInfoPanel.instance.GetTask(false);
+			BossInfoPanel.instance.GetPeople(false);
+			BossInfoPanel.instance.GetTeam(false);
+			BossInfoPanel.instance.Clean();
+			UnityEngine.Object.Destroy(BossInfoPanel.instance.gameObject);
+		}
+		fubenState(FuBenUtil.isFuben() ? 2 : 0);
 		SendNotification("rSceneChanged", msg.scene_id);
+	}
+
+	// 副本的状态（0 不在副本 1 暂停 2 进行中）：右上的暂停、退出按钮，暂停时信息面板的倒计时停下
+	private static void fubenState(int state)
+	{
+		if (TopRightPanel.instance == null)
+			return;
+		FubenTypeVo vo = new FubenTypeVo();
+		vo.fubenExitState = state;
+		TopRightPanel.instance.fubenExitState(vo);
+	}
+
+	public void sFubenPause()
+	{
+		con.sendMsg<BaseCmd>(new BaseCmd(10400915));
+	}
+
+	public void sFubenStart()
+	{
+		con.sendMsg<BaseCmd>(new BaseCmd(10400917));
+	}
+
+	private void rFubenState(object evt)
+	{
+		fubenState(body<Proto80400915>(evt).state);
 	}
 	#endregion
 
@@ -389,10 +430,11 @@ public class FuBenProxy : Proxy
 		con.sendMsg<Proto10400914>(msg);
 	}
 
-	private void rDramaFubenStep(object evt)
+	// 打完一波：剧情接着走
+	private void rDramaFubenWave(object evt)
 	{
-		if (ok(evt) && DramaExeFuben2.instance != null)
-			DramaExeFuben2.instance.updateState(body<Proto50400914>(evt).wave);
+		if (DramaExeFuben2.instance != null)
+			DramaExeFuben2.instance.updateState(body<Proto80400914>(evt).wave);
 	}
 	#endregion
 }
