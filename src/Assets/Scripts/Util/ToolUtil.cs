@@ -83,6 +83,12 @@ public class ToolUtil
 		return PackListUtil.getInstance().getVoInBag(id).counts >= count;
 	}
 
+	// isEnoughMaterial 的另一个名字
+	public static bool isMaterialEnough(string id, int count)
+	{
+		return isEnoughMaterial(id, count);
+	}
+
 	/// <summary>
 	/// 背包里有没有未绑定的这种材料
 	/// </summary>
