@@ -44,4 +44,17 @@ public class DestoryUtil
 		}
 		list.Clear();
 	}
+
+	/// <summary>
+	/// 销毁列表里的装备格子并清空列表
+	/// </summary>
+	public static void disposeEquipImage(List<EquipImage> list)
+	{
+		if (list == null) return;
+		foreach (EquipImage image in list)
+		{
+			if (image != null) Object.Destroy(image.gameObject);
+		}
+		list.Clear();
+	}
 }
