@@ -17,7 +17,7 @@ namespace AssemblyCSharp
 			Debug.LogWarning(msg);
 		}
 
-		public static void LogError(string msg)
+		public static void LogError(object msg)
 		{
 			Debug.LogError(msg);
 		}
