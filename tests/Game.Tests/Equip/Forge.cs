@@ -36,6 +36,12 @@ namespace Game.Tests.Equip
 
 		public static void Stop(GameServers servers)
 		{
+			// the reset drops the windows without their destroy: take their mediators and the chosen cell with them
+			foreach (string name in new[] { IntensifyMediator.NAME, UpgradeEquipMediator.NAME, ToOrangeMediator.NAME, EquipWashMediator.NAME,
+				InlayMediator.NAME, QuenchingMediator.NAME, MECompoundMediator.NAME })
+				AppFacade.getInstance().RemoveMediator(name);
+			PlayerEquipBase.selectCell = null;
+			PlayerEquipBase.selectIndex = -1;
 			OperateAlert.getInstance().Dispose();	// notices still queued would hold back the next test's
 			servers.Dispose();
 		}
