@@ -22,10 +22,13 @@ public class ToolImage : PackImage
 			countLabel.text = "";
 	}
 
-	// 点物品:打开物品详情
+	// 点物品:有 onClick 时交给它,否则打开物品详情
 	public void OnClick()
 	{
-		ItemDetailUtil.openDetail(cellType, Value as ToolVO);
+		if (onClick != null)
+			onClick(gameObject);
+		else
+			ItemDetailUtil.openDetail(cellType, Value as ToolVO);
 	}
 
 	// showItemCount 的另一个名字
