@@ -216,5 +216,36 @@ namespace Game.Tests.Pet
 			Taps.ClickText("合成", "MixSkillWindow");
 			Assert.True(GameServers.RunUntil(() => Texts("MixSuccess/myContent").StartsWith("合成了初级攻击书")));
 		}
+
+		// Another player's pet (the pet tab of otherPlayerInfo, 10100031): its name, aptitude, growth, level, power and values.
+		[Fact]
+		public void AnotherPlayersPet()
+		{
+			AppFacade.getInstance().RegisterProxy(new OtherPlayerInforProxy());
+			OtherPlayerData.currentWantLookRoleID = 77;
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("otherPlayerInfo", 1));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("OtherCutePanel/content/petNameLab") == "[cc00ff]火灵"));
+			Assert.Equal("资质：60|成长：4|35级|战力：2600", string.Join("|", new[] { "aptitudeLab", "growUpLab", "lblLab", "capabilitylab" }.Select(n => Taps.Text("OtherCutePanel/content/" + n))));
+			Assert.Equal("500", Taps.Text("OtherCutePanel/content/gongjiLab"));
+			Assert.Equal("30", Taps.Text("OtherCutePanel/content/gongjiSoulAdd"));
+		}
+
+		// A pet egg of the bag shows the pet's aptitude in its detail; using it (10100305) takes it from the bag.
+		[Fact]
+		public void APetEgg()
+		{
+			servers.Reply(10100301, "[{\"id\": 50100301, \"body\": {\"1\": 2, \"2\": 25, \"3\": [{\"1\": 300200001, \"2\": 0, \"3\": 1}]}}]");
+			servers.Reply(10100305, "[{\"id\": 50100305}, {\"id\": 80100301, \"body\": {\"1\": 2, \"2\": [{\"1\": 2, \"2\": {\"2\": 0}}]}}]");
+			AppFacade.getInstance().RegisterProxy(new PackProxy());
+			AppFacade.getInstance().SendNotification("sGetPackInfo", 2);
+			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().getVoInBag("300200001").counts == 1));
+			ExpPanel.getInstance().callShow(10);
+			Taps.Click("ExpPanel/ExpPack");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Pack.PackTests.Page + "item0/cell0") != null));
+			Taps.Click(Pack.PackTests.Page + "item0/cell0");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("PetEggItem/itemDesText") == "孵化后获得宠物灵狐\n资质：45"));
+			Taps.ClickText("使用", "itemDetail");
+			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().getVoInBag("300200001").counts == 0));
+		}
 	}
 }
