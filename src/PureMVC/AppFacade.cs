@@ -68,6 +68,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new PetProxy());
+			RegisterProxy(new ChangeNameProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
 			RegisterProxy(new SkillProxy());
@@ -111,6 +112,9 @@ namespace AssemblyCSharp
 			RegisterCommand("sChoosePetSkill", typeof(PetCommand));
 			RegisterCommand("sGetLuck", typeof(PetCommand));
 			RegisterCommand("sMixBook", typeof(PetCommand));
+			// 改名卡
+			RegisterCommand("sChangeRoleNameByCard", typeof(ChangeNameCommand));
+			RegisterCommand("sRenameFaction", typeof(ChangeNameCommand));
 			// 宝箱
 			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
 			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));

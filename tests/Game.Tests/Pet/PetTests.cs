@@ -247,5 +247,36 @@ namespace Game.Tests.Pet
 			Taps.ClickText("使用", "itemDetail");
 			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().getVoInBag("300200001").counts == 0));
 		}
+
+		// A rename card of the bag asks the new name (ChangeNamePopUp); a refused name (an error code) says so and the
+		// popup stays; the accepted one (10100006) becomes the role's name.
+		[Fact]
+		public void RenamingTheRoleWithACard()
+		{
+			servers.Reply(10100301, "[{\"id\": 50100301, \"body\": {\"1\": 2, \"2\": 25, \"3\": [{\"1\": 204000025, \"2\": 0, \"3\": 1}]}}]");
+			AppFacade.getInstance().RegisterProxy(new PackProxy());
+			AppFacade.getInstance().RegisterProxy(new ChangeNameProxy());
+			AppFacade.getInstance().SendNotification("sGetPackInfo", 2);
+			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().getVoInBag("204000025").counts == 1));
+			ExpPanel.getInstance().callShow(10);
+			Taps.Click("ExpPanel/ExpPack");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Pack.PackTests.Page + "item0/cell0") != null));
+			Taps.Click(Pack.PackTests.Page + "item0/cell0");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("onUseBtn") != null));
+			GameServers.RunFrames(2);
+			Taps.Click("onUseBtn");
+			Assert.True(GameServers.RunUntil(() => Texts("New Game ObjectPanel/New Game Object").StartsWith("角色改名|你想要改成：|请输入名称")));
+			GameServers.RunFrames(40);	// after 1 s the popup puts its hint back into the input
+			Taps.Find("New Game ObjectPanel/New Game Object/input").GetComponent<TextInput>().setText("逍遥子");
+			GameServers.RunFrames(1);
+			servers.Reply(10100006, "[{\"id\": 50100006, \"error\": 5}]");
+			Taps.ClickText("确定", "New Game ObjectPanel/New Game Object");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]名字含有非法字符，请重新输入[-]"));
+			servers.Reply(10100006, "[{\"id\": 50100006, \"body\": {\"1\": \"逍遥子\"}}]");
+			Taps.ClickText("确定", "New Game ObjectPanel/New Game Object");
+			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.nickname == "逍遥子"));
+			GameServers.RunFrames(2);
+			Assert.Null(Taps.Find("New Game ObjectPanel/New Game Object/input"));
+		}
 	}
 }

@@ -60,10 +60,16 @@ public class PackUtil
 	}
 
 	/// <summary>
-	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),其余(含穿装备)直接使用一个
+	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),改名卡先输入新名字(ChangeNamePopUp),其余(含穿装备)直接使用一个
 	/// </summary>
 	public void useThing(ToolVO vo)
 	{
+		if (vo.id == "204000025" || vo.id == "204000026")
+		{
+			ChangeNamePopUp.getInstance().data = vo;
+			ChangeNamePopUp.getInstance().show();
+			return;
+		}
 		if (vo.batchUse && vo.counts > 1)
 			ToolUseWindow.getInstance().showWindow(vo);
 		else
