@@ -19,6 +19,7 @@ namespace Game.Tests.Pet
 			servers = new GameServers();
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new PetProxy());
+			AppFacade.getInstance().RegisterProxy(new MountProxy());	// the panel money (11400152)
 			MountAndPetDataCenter.currentSelectPet = 0;
 		}
 
@@ -98,20 +99,30 @@ namespace Game.Tests.Pet
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]成长等级提升到4[-]"));
 		}
 
-		// Forging the sky soul (11400515) raises its value; a failed forge (refine flag 0) says so.
+		// Forging the sky soul (11400515) without the pill in the bag asks to pay what the panel money (11400152) says, then
+		// raises its value; a failed forge (refine flag 0) says so.
 		[Fact]
 		public void ForgingTheSoul()
 		{
 			Open();
 			Tab(2);
-			Assert.True(GameServers.RunUntil(() => Texts("soulDataUI/tianSoul").Contains("40/200|天魂攻击+40")));
-			Taps.Click("tianSoul/forgeBtn");
+			Assert.True(GameServers.RunUntil(() => Texts("soulDataUI/tianSoul").Contains("40/200|天魂攻击+40") && PetForgeSoul.getInstance().needMoney != null));
+			Forge();
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]天魂炼化成功，魂值+20[-]"));
 			Assert.True(GameServers.RunUntil(() => Texts("soulDataUI/tianSoul").Contains("60/200|天魂攻击+60")));
 
 			servers.Reply(11400515, "[{\"id\": 51400515, \"body\": {\"1\": 3, \"2\": 60, \"7\": 1, \"8\": 0}}]");
-			Taps.Click("tianSoul/forgeBtn");
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == null));
+			Forge();
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]炼魂失败[-]"));
+		}
+
+		static void Forge()
+		{
+			Taps.Click("tianSoul/forgeBtn");
+			GameServers.RunFrames(2);
+			Assert.Equal("材料不足，是否花费40元宝补足？", Taps.Text("myAlert/content/desLabel"));
+			Taps.ClickText("确定", "myAlertPanel");
 		}
 
 		// Protecting (11400523) marks the pet in the list and turns the button to cancelling.
