@@ -11,7 +11,7 @@ namespace Game.Tests.Core
 	[Collection("Engine")]
 	public class WriteMailTests : IDisposable
 	{
-		// Hears "sSendMail", where the window hands the mail on: the mail area's command and proxy are not in the build yet.
+		// Hears "sSendMail", where the window hands the mail on (sending and its answer: Mail/MailTests).
 		sealed class MailArea : Mediator
 		{
 			public readonly List<MailInfoVO> sent = new List<MailInfoVO>();
@@ -54,37 +54,12 @@ namespace Game.Tests.Core
 		}
 
 		[Fact]
-		public void MailGoesToTheMailAreaAndItsSuccessClosesTheWindow()
-		{
-			OpenAndWrite("张三");
-			MailInfoVO sent = Assert.Single(mail.sent);
-			Assert.Equal("张三", sent.role_name);
-			Assert.Equal("无标题", sent.mail_title);
-			Assert.Equal("明天一起打副本", sent.mail_content);
-
-			AppFacade.getInstance().SendNotification("rSendMail", 1);
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]邮件发送成功[-]"));
-			GameServers.RunFrames(2);
-			Assert.Null(Taps.Find("writeMail"));
-		}
-
-		[Fact]
 		public void EmptyReceiverSendsNothing()
 		{
 			OpenAndWrite("");
 			GameServers.RunFrames(5);
 			Assert.Empty(mail.sent);
 			Assert.NotNull(Taps.Find("writeMail"));
-		}
-
-		[Fact]
-		public void FailureSaysSoAndLetsTheMailBeSentAgain()
-		{
-			OpenAndWrite("张三");
-			AppFacade.getInstance().SendNotification("rSendMail", 0);
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]邮件发送失败[-]"));
-			Taps.Click("writeMail/schemeBtn3");
-			Assert.Equal(2, mail.sent.Count);
 		}
 	}
 }

@@ -65,6 +65,7 @@ namespace Game.Tests.Fuben
 			Assert.True(PlayerData.getInstance().data.teamVo.isLeager);
 
 			// the leader starts: the team enters the dungeon, the window closes and the dungeon's info shows
+			Assert.True(GameServers.RunUntil(() => Taps.Find("fuBenTeam")?.GetComponentsInChildren<UILabel>().Any(l => l.gameObject.activeInHierarchy && l.text == "开始挑战") == true));
 			Taps.ClickText("开始挑战", "fuBenTeam");
 			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.sceneId == 28110 && Taps.Find("fuBenTeam") == null));
 			Assert.True(GameServers.RunUntil(() => ZhuXianInfoPanel.instance != null && ZhuXianInfoPanel.instance.GetComponentsInChildren<UILabel>().Any(l => l.text == "本层复活次数:3/3")));
