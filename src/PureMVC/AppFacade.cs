@@ -31,6 +31,13 @@ namespace AssemblyCSharp
 		{
 			RegisterProxy(new AuctionProxy());
 			RegisterProxy(new EquipWashProxy());
+			RegisterProxy(new IntensifyProxy());
+			RegisterProxy(new UpgradeEquipProxy());
+			RegisterProxy(new ToOrangeProxy());
+			RegisterProxy(new InlayProxy());
+			RegisterProxy(new QuenchingProxy());
+			RegisterProxy(new CompoundProxy());
+			RegisterProxy(new MountEquipProxy());
 			RegisterProxy(new MallProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
@@ -67,8 +74,10 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new PetProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
+			RegisterProxy(new FashionProxy());
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
@@ -91,6 +100,25 @@ namespace AssemblyCSharp
 			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宠物
+			RegisterCommand("sGetPetList", typeof(PetCommand));
+			RegisterCommand("sGetPetInfo", typeof(PetCommand));
+			RegisterCommand("sFightOrSitePet", typeof(PetCommand));
+			RegisterCommand("sAddSkill", typeof(PetCommand));
+			RegisterCommand("sChangePetName", typeof(PetCommand));
+			RegisterCommand("sFreePetLife", typeof(PetCommand));
+			RegisterCommand("sSendProtect", typeof(PetCommand));
+			RegisterCommand("sGetPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sPromotoPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sGetPetSoul", typeof(PetCommand));
+			RegisterCommand("sUpdatePetSoul", typeof(PetCommand));
+			RegisterCommand("sFusePet", typeof(PetCommand));
+			RegisterCommand("sFuseAdd", typeof(PetCommand));
+			RegisterCommand("sFuseBuy", typeof(PetCommand));
+			RegisterCommand("sCreateSkill", typeof(PetCommand));
+			RegisterCommand("sChoosePetSkill", typeof(PetCommand));
+			RegisterCommand("sGetLuck", typeof(PetCommand));
+			RegisterCommand("sMixBook", typeof(PetCommand));
 			// 宝箱
 			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
 			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
@@ -102,6 +130,28 @@ namespace AssemblyCSharp
 			RegisterCommand("sEquipWash", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashSave", typeof(EquipWashCommand));
 			RegisterCommand("sEquipWashInfo", typeof(EquipWashCommand));
+			// 装备强化
+			RegisterCommand("sGetIntensifyEquipInfo", typeof(IntensifyCommand));
+			RegisterCommand("sIntensifyEquip", typeof(IntensifyCommand));
+			// 装备升级
+			RegisterCommand("sGetUpgradeEquipInfo", typeof(UpgradeEquipCommand));
+			RegisterCommand("sUpgradeEquip", typeof(UpgradeEquipCommand));
+			// 装备升橙
+			RegisterCommand("s_ToOrange", typeof(ToOrangeCommand));
+			// 宝石镶嵌
+			RegisterCommand("sAddJewel", typeof(InlayCommand));
+			RegisterCommand("sRemoveJewel", typeof(InlayCommand));
+			RegisterCommand("sReplaceJewel", typeof(InlayCommand));
+			// 淬炼
+			RegisterCommand("sQuenchingItem", typeof(QuenchingCommand));
+			// 合成
+			RegisterCommand("sGetCompoundInfo", typeof(CompoundCommand));
+			RegisterCommand("sCompoundItem", typeof(CompoundCommand));
+			// 坐骑装备
+			RegisterCommand("sMountEquipPanelInfo", typeof(MountEquipCommand));
+			RegisterCommand("sPutUpEquip", typeof(MountEquipCommand));
+			RegisterCommand("sGetOffEquip", typeof(MountEquipCommand));
+			RegisterCommand("sEquipCompound", typeof(MountEquipCommand));
 			// 商城
 			RegisterCommand("sGetMallInfo", typeof(MallCommand));
 			RegisterCommand("sMallBuy", typeof(MallCommand));
@@ -115,6 +165,14 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetVipPrice", typeof(VipCommand));
 			// 充值
 			RegisterCommand("sGetServerFlag", typeof(PayCommand));
+			// 时装与称号
+			RegisterCommand("rFashionInfo", typeof(FashionCommand));
+			RegisterCommand("sGetTitleInfo", typeof(FashionCommand));
+			RegisterCommand("sChooseTitle", typeof(FashionCommand));
+			RegisterCommand("sDropTitle", typeof(FashionCommand));
+			RegisterCommand("sGetOneTitle", typeof(FashionCommand));
+			RegisterCommand("sBuyFashionDirectly", typeof(FashionCommand));
+			RegisterCommand("sChangeFashionToForever", typeof(FashionCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));
