@@ -32,6 +32,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new AuctionProxy());
 			RegisterProxy(new EquipWashProxy());
 			RegisterProxy(new MallProxy());
+			RegisterProxy(new FlauntProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
@@ -390,6 +391,7 @@ namespace AssemblyCSharp
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
 			RegisterCommand("sBuyHorn", typeof(ChatCommand));
+			RegisterCommand("sSendFlaunt", typeof(ChatCommand));
 		}
 	}
 }

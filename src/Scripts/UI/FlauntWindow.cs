@@ -3,7 +3,7 @@ using AssemblyCSharp;
 using Proto;
 
 /// <summary>
-/// 炫耀窗口:别人炫耀的物品详情,按炫耀类型放对应的详情面板(坐骑装备:FlauntMountEquip);内容排好后按高度定窗口大小
+/// 炫耀窗口:别人炫耀的物品详情,按炫耀类型放对应的详情面板(装备、坐骑装备、道具、礼包、宠物蛋、时装);内容排好后按高度定窗口大小
 /// </summary>
 public class FlauntWindow : Window
 {
@@ -36,14 +36,36 @@ public class FlauntWindow : Window
 
 	private void createPanel()
 	{
-		if (data.type != 10001) return;
-		Proto10001 equip = MsgUtil.unSerialize(data.msg, typeof(Proto10001)) as Proto10001;
-		if (!ToolUtil.isMountEquip(equip.item_id.ToString())) return;
-		GameObject go = new GameObject("FlauntMountEquip");
+		if (data.type == 10001)
+		{
+			Proto10001 equip = MsgUtil.unSerialize(data.msg, typeof(Proto10001)) as Proto10001;
+			if (ToolUtil.isMountEquip(equip.item_id.ToString()))
+				addPanel<FlauntMountEquip>().setDatas(data, this);
+			else
+				addPanel<FlauntEquip>().setDatas(data, this);
+		}
+		else if (data.type == 10002)
+		{
+			// 道具:礼包(itemGiftbag 里有)、宠物蛋(有资质)、其他
+			string id = (MsgUtil.unSerialize(data.msg, typeof(Proto10002)) as Proto10002).item_id.ToString();
+			if (JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("itemGiftbag"), id) != null)
+				addPanel<FlauntGift>().setDatas(data, this);
+			else if (JsonUtil.getMiniObject(PackConfig.getConfig(), id + ".petAptitude") != null)
+				addPanel<FlauntEgg>().setDatas(data, this);
+			else
+				addPanel<FlauntItem>().setDatas(data, this);
+		}
+		else if (data.type == 10003)
+			addPanel<FlauntFashion>().setDatas(data, this);
+	}
+
+	private T addPanel<T>() where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
 		go.transform.parent = transform;
 		go.transform.localPosition = new Vector3(0, 0, -0.1f);
 		go.transform.localScale = Vector3.one;
-		go.AddComponent<FlauntMountEquip>().setDatas(data, this);
+		return go.AddComponent<T>();
 	}
 
 	public void setBGsize(int height)

@@ -4,7 +4,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 聊天窗口的打开与关闭、私聊,买喇叭(商城的普通商店里买)
+/// 聊天窗口的打开与关闭、私聊,买喇叭(商城的普通商店里买),在频道里炫耀物品
 /// </summary>
 public class ChatCommand : SimpleCommand
 {
@@ -28,6 +28,9 @@ public class ChatCommand : SimpleCommand
 			ht["item_id"] = int.Parse(ChatUtil.HORN_ID);
 			ht["item_amount"] = (int)b;
 			SendNotification("sMallBuy", ht);
+			break;
+		case "sSendFlaunt":
+			(Facade.RetrieveProxy(FlauntProxy.NAME) as FlauntProxy).sSendFlaunt(b as FlauntSendVO);
 			break;
 		}
 	}
