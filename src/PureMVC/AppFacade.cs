@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new CompoundProxy());
 			RegisterProxy(new MountEquipProxy());
 			RegisterProxy(new MallProxy());
+			RegisterProxy(new FlauntProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
@@ -75,6 +76,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
 			RegisterProxy(new PetProxy());
+			RegisterProxy(new ChangeNameProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
 			RegisterProxy(new FashionProxy());
@@ -119,6 +121,9 @@ namespace AssemblyCSharp
 			RegisterCommand("sChoosePetSkill", typeof(PetCommand));
 			RegisterCommand("sGetLuck", typeof(PetCommand));
 			RegisterCommand("sMixBook", typeof(PetCommand));
+			// 改名卡
+			RegisterCommand("sChangeRoleNameByCard", typeof(ChangeNameCommand));
+			RegisterCommand("sRenameFaction", typeof(ChangeNameCommand));
 			// 宝箱
 			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
 			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
@@ -419,6 +424,7 @@ namespace AssemblyCSharp
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
 			RegisterCommand("sBuyHorn", typeof(ChatCommand));
+			RegisterCommand("sSendFlaunt", typeof(ChatCommand));
 		}
 	}
 }
