@@ -61,15 +61,17 @@ namespace Game.Tests.RankingPlayer
 		public void FullBagOrProtectedDropIsNotPickedUp()
 		{
 			PackListUtil.getInstance().setDataProvides(0, new System.Collections.Generic.List<PackUpdateVO>());
+			OperateAlert.getInstance().Dispose();	// a notice still up or queued would hold back this test's
 			DropItemThing drop = new DropItemThing();
 			DropItemData item = new DropItemData();
 			item.roleId = 8;
 			item.cid = "101110001";
-			item.protectTime = GlobalVar.cur_tick + 60;
+			item.protectTime = GlobalVar.cur_tick + 600;
 			drop.data = item;
 			drop.onPickup(null);
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]背包已满[-]"));
 			PackListUtil.getInstance().packCounts = 10;
+			OperateAlert.getInstance().Dispose();
 			drop.onPickup(null);
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]该物品处于保护中[-]"));
 		}
