@@ -72,6 +72,12 @@ namespace AssemblyCSharp
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
+			RegisterProxy(new TowardsWelkinProxy());
+			RegisterProxy(new TopWarProxy());
+			RegisterProxy(new PanicBuyingProxy());
+			RegisterProxy(new DivineProxy());
+			RegisterProxy(new MarriageProxy());
+			RegisterProxy(new SwornProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -361,6 +367,41 @@ namespace AssemblyCSharp
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
 			RegisterCommand("sBuyHorn", typeof(ChatCommand));
+			// 星辰大海
+			RegisterCommand("s_EnterTowardsWelkin", typeof(TowardsWelkinCommand));
+			RegisterCommand("s_GetTowardsWelikinQulify", typeof(TowardsWelkinCommand));
+			RegisterCommand("s_GetVotePanelInfo", typeof(TowardsWelkinCommand));
+			RegisterCommand("s_Vote", typeof(TowardsWelkinCommand));
+			RegisterCommand("s_GetWelkinRankInfo", typeof(TowardsWelkinCommand));
+			RegisterCommand("s_AskWatch", typeof(TowardsWelkinCommand));
+			// 巅峰战场
+			RegisterCommand("sEnterTopWar", typeof(TopWarCommand));
+			RegisterCommand("sGetTopWarInfo", typeof(TopWarCommand));
+			RegisterCommand("sGetTopWarRank", typeof(TopWarCommand));
+			RegisterCommand("sExitTopWar", typeof(TopWarCommand));
+			// 限时抢购
+			RegisterCommand("sPanicInfo", typeof(PanicBuyingCommand));
+			RegisterCommand("sPanicBuy", typeof(PanicBuyingCommand));
+			// 占卜
+			RegisterCommand("sDivineInfo", typeof(DivineCommand));
+			RegisterCommand("sDivine", typeof(DivineCommand));
+			RegisterCommand("sDivineRefresh", typeof(DivineCommand));
+			// 婚姻、送花
+			RegisterCommand("sJieYuanInfo", typeof(MarriageCommand));
+			RegisterCommand("sUpgradeKeepsake", typeof(MarriageCommand));
+			RegisterCommand("sDivorce", typeof(MarriageCommand));
+			RegisterCommand("sRequestMarryType", typeof(MarriageCommand));
+			RegisterCommand("sMendMarry", typeof(MarriageCommand));
+			RegisterCommand("sGiveFlower", typeof(MarriageCommand));
+			// 结义
+			RegisterCommand("sSworn", typeof(SwornCommand));
+			RegisterCommand("sOpenSwornPanel", typeof(SwornCommand));
+			RegisterCommand("sChangeOath", typeof(SwornCommand));
+			RegisterCommand("sGiveWine", typeof(SwornCommand));
+			RegisterCommand("sPartCompany", typeof(SwornCommand));
+			RegisterCommand("sEasyFormTeam", typeof(SwornCommand));
+			RegisterCommand("sOpenSwornMissionPanel", typeof(SwornCommand));
+			RegisterCommand("sDrawSwornMissionAward", typeof(SwornCommand));
 		}
 	}
 }

@@ -94,6 +94,15 @@ namespace AssemblyCSharp
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
 			{ "area", typeof(AreaWindow) },
+			{ "TowardsWelkinWindow", typeof(TowardsWelkinWindow) },
+			{ "TowardsWelkinRankWin", typeof(TowardsWelkinRankWin) },
+			{ "TopWarRank", typeof(TopWarRankWindow) },
+			{ "panicBuying", typeof(PanicBuyingWindow) },
+			{ "divine", typeof(DivineWindow) },
+			{ "marriage", typeof(MarriageWindow) },
+			{ "GodsentMarriageWindow", typeof(GodsentMarriageWindow) },
+			{ "chooseFlowerWindow", typeof(ChooseFlowerWindow) },
+			{ "Sworn", typeof(SwornWindow) },
 		};
 
 		private static ShowWin instance;

@@ -17,6 +17,9 @@ public class TowardsWelkinCommand : SimpleCommand
 			case "s_EnterTowardsWelkin":
 				proxy.sEnterTowardsWelkin();
 				break;
+			case "s_GetTowardsWelikinQulify":
+				proxy.sGetQualify();
+				break;
 			case "s_GetVotePanelInfo":
 				proxy.sGetVoteInfo(body);
 				break;	

@@ -23,6 +23,7 @@ public class TowardsWelkinProxy : Proxy
     {
         con = ConnectionManager.getConnection("default");
         MsgUtil.addEventListener("50401202", rEnterTowardsWelkin);
+        MsgUtil.addEventListener("50401203", rGetQualify);
         MsgUtil.addEventListener("50401204", rGetVoteInfo);
         MsgUtil.addEventListener("50401205", rGetRankingInfo);
         MsgUtil.addEventListener("80401201", UpdateAttackerInfo);
@@ -47,7 +48,26 @@ public class TowardsWelkinProxy : Proxy
         AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity", -1, 2, null));
         if (((ByteCode)bc).getErrorCode() == ErrorCode.SUCCESS)
         {
+            //挑战者信息面板,收到挑战者推送时显示
+            if (TowardsWelkinInfoPanel.instance == null)
+                UICreate.createGameObject(DataUtils.getMainUIGo, 0, 0, 0).AddComponent<TowardsWelkinInfoPanel>().name = "TowardsWelkinInfoPanel";
         }
+    }
+
+    //请求活动是否开启、能否参加
+    internal void sGetQualify()
+    {
+        con.sendMsg<BaseCmd>(new BaseCmd(10401203));
+    }
+
+    private void rGetQualify(object bc)
+    {
+        if (((ByteCode)bc).getErrorCode() != ErrorCode.SUCCESS)
+            return;
+        Proto50401203 proto = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto50401203)) as Proto50401203;
+        TowardsWelkinVO.isOpen = proto.is_open == 1;
+        TowardsWelkinVO.isCanJoin = proto.is_qualify == 1;
+        AppFacade.getInstance().SendNotification("r_GetTowardsWelikinQulify");
     }
 
     //请求对玩家下注

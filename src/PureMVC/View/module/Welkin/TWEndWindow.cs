@@ -41,6 +41,7 @@ public class TWEndWindow : Window
     {
         if ((disappearTime=disappearTime - 1) < 0)
         {
+            destroy();
         }
     }
 
