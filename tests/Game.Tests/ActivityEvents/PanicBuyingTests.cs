@@ -18,7 +18,9 @@ namespace Game.Tests.ActivityEvents
 		public PanicBuyingTests()
 		{
 			servers.Connect();
-			// the reset took the proxy's reply listeners: register it again, as at start-up
+			// the reset took the proxies' reply listeners: register them again, as at start-up (once)
+			AppFacade.getInstance();
+			MsgUtil.removeAllEventListener();
 			AppFacade.getInstance().RegisterProxy(new PanicBuyingProxy());
 			PlayerData.getInstance().data.moneyData.gold = 100;
 		}

@@ -17,7 +17,9 @@ namespace Game.Tests.ActivityEvents
 		public TopWarTests()
 		{
 			servers.Connect();
-			// the reset took the proxies' reply listeners: register them again, as at start-up
+			// the reset took the proxies' reply listeners: register them again, as at start-up (once)
+			AppFacade.getInstance();
+			MsgUtil.removeAllEventListener();
 			AppFacade.getInstance().RegisterProxy(new ActivityProxy());
 			AppFacade.getInstance().RegisterProxy(new TopWarProxy());
 			PlayerData.getInstance().data.lvl = 35;
