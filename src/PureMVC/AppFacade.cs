@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new CompoundProxy());
 			RegisterProxy(new MountEquipProxy());
 			RegisterProxy(new MallProxy());
+			RegisterProxy(new FlauntProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
@@ -460,6 +461,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sEasyFormTeam", typeof(SwornCommand));
 			RegisterCommand("sOpenSwornMissionPanel", typeof(SwornCommand));
 			RegisterCommand("sDrawSwornMissionAward", typeof(SwornCommand));
+			RegisterCommand("sSendFlaunt", typeof(ChatCommand));
 		}
 	}
 }
