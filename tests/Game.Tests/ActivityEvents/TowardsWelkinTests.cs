@@ -41,8 +41,10 @@ namespace Game.Tests.ActivityEvents
 		{
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("activity"));
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Act + "100000019/nameLabel") == "星辰大海"));
+			bool qualified = false;
+			MsgUtil.addEventListener("50401203", evt => qualified = true);
 			Taps.Click(Act + "100000019");
-			Assert.True(GameServers.RunUntil(() => Taps.Text("activity/content/mybutton/label") == join));
+			Assert.True(GameServers.RunUntil(() => qualified && Taps.Text("activity/content/mybutton/label") == join));
 			Taps.ClickText(join, "activity/content");
 		}
 
