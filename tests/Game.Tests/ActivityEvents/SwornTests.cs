@@ -26,6 +26,7 @@ namespace Game.Tests.ActivityEvents
 
 		public void Dispose()
 		{
+			PopupUtil.closeAllWin();	// the answer opens the NPC talk
 			OperateAlert.getInstance().Dispose();
 			servers.Dispose();
 		}
