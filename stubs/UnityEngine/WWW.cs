@@ -1,6 +1,7 @@
 // Stand-in for Unity's WWW and AssetBundle (UnityEngine): real http GET through HttpClient in the background,
 // file:// urls and plain paths read real files; bundles and textures are blank placeholders. A placeholder bundle file
-// may name, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them.
+// may name, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them; any other
+// word is the path of an empty part the prefab holds (e.g. "Camera/cha01"), for code that looks its parts up by name.
 using System;
 using System.IO;
 using System.Linq;
@@ -53,9 +54,23 @@ namespace UnityEngine
 			foreach (string c in components)
 			{
 				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(c)).FirstOrDefault(x => x != null);
-				if (t != null) go.AddComponent(t);
+				if (t != null) go.AddComponent(t); else Part(go.transform, c);
 			}
 			return go;
+		}
+
+		static void Part(Transform parent, string path)
+		{
+			foreach (string name in path.Split('/'))
+			{
+				Transform next = parent.Find(name);
+				if (next == null)
+				{
+					next = new GameObject(name, false).transform;
+					next.parent = parent;
+				}
+				parent = next;
+			}
 		}
 		public Object[] LoadAll() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }

@@ -67,10 +67,10 @@ public class DataUtils
 		get { return child(getMainUIGo, "bottomMiddle"); }
 	}
 
-	// 场景物件层(游戏世界下的 things),玩家、怪物、特效挂在这里
+	// 场景物件层(游戏世界下的 Thing),玩家、怪物、特效挂在这里
 	public static GameObject getThingGo
 	{
-		get { return child(AssemblyCSharp.GlobalVar.gameWorld == null ? null : AssemblyCSharp.GlobalVar.gameWorld.gameObject, "things"); }
+		get { return child(AssemblyCSharp.GlobalVar.gameWorld == null ? null : AssemblyCSharp.GlobalVar.gameWorld.gameObject, "Thing"); }
 	}
 
 	// 任务追踪的指引箭头,没有时为null

@@ -29,7 +29,7 @@ namespace AssemblyCSharp
 			get
 			{
 				if (_map == null)
-					_map = new GameObject("GameMap").AddComponent<GameMap>();
+					_map = new GameObject("map").AddComponent<GameMap>();
 				return _map;
 			}
 			set { _map = value; }

@@ -3,7 +3,8 @@ using Proto;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 坐骑:坐骑信息、骑乘/下马、幻形、进阶,界面消耗要补的元宝,坐骑幻化(列表、使用、解除,幻化变化由服务器推送 80400604)
+/// 坐骑:坐骑信息、骑乘/下马、幻形、进阶,界面消耗要补的元宝,坐骑幻化(列表、使用、解除,幻化变化由服务器推送 80400604),
+/// 婚礼的双人骑乘(开始 80101401、结束 80101402 由服务器推送)
 /// </summary>
 public class MountProxy : Proxy
 {
@@ -22,6 +23,8 @@ public class MountProxy : Proxy
 		MsgUtil.addEventListener("51400407", rSelectMountIllusion);
 		MsgUtil.addEventListener("51400152", rPanelMoney);
 		MsgUtil.addEventListener("80400604", aMountIllusionChange);
+		MsgUtil.addEventListener("80101401", aWeddingStart);
+		MsgUtil.addEventListener("80101402", aWeddingOver);
 	}
 
 	public void sMountInfo()
@@ -145,5 +148,23 @@ public class MountProxy : Proxy
 	{
 		Proto80400604 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80400604)) as Proto80400604;
 		SendNotification("refreshMountIllusiondata", msg);
+	}
+
+	// 婚礼开始:播婚礼动画,新郎带着新娘骑上花轿(2)或步行(1)
+	private void aWeddingStart(object evt)
+	{
+		Proto80101401 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80101401)) as Proto80101401;
+		new CoupleRide(msg.husband_id).playEffect(msg);
+		CoupleRide.getInstance(msg.husband_id).cruise(msg.type);
+	}
+
+	// 婚礼结束:收起婚礼动画,场景里的新郎下了花轿
+	private void aWeddingOver(object evt)
+	{
+		Proto80101402 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80101402)) as Proto80101402;
+		if (CoupleRide.instance != null)
+			CoupleRide.instance.dispose();
+		if (ThingUtil.getThingById(msg.husband_id) != null)
+			CoupleRide.getInstance(msg.husband_id).stop();
 	}
 }

@@ -62,8 +62,19 @@ public class PackUtil
 	/// <summary>
 	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),其余(含穿装备)直接使用一个
 	/// </summary>
+	// 正在播出场表演的物品
+	private ToolVO showingThing;
+
 	public void useThing(ToolVO vo)
 	{
+		// 带出场表演的物品(配置 useShow):先播表演(WeaponEffectPanel),表演完它再来使用
+		if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + ".useShow") == 1 && showingThing != vo)
+		{
+			showingThing = vo;
+			new UnityEngine.GameObject("WeaponEffectPanel").AddComponent<WeaponEffectPanel>().data = vo;
+			return;
+		}
+		showingThing = null;
 		if (vo.batchUse && vo.counts > 1)
 			ToolUseWindow.getInstance().showWindow(vo);
 		else
