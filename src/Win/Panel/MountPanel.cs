@@ -483,7 +483,7 @@ public class MountPanel : MonoBehaviour, ITabbed
 		if(!isSetDataYet) return;
 		int needMaterialnUm = needCount - PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;//仓库里面该道具所需的数量）
 		setNeedMoneyLabel();
-		copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(objData,currentMountInfo.mount_grade + ".needMoney"), 4, true));
+		copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(objData,currentMountInfo.mount_grade + ".needMoney"), 4, true));
 	}
 	
 	public void setPanelMoney(Proto51400152 data)
@@ -510,7 +510,7 @@ public class MountPanel : MonoBehaviour, ITabbed
 		{
 			int needMaterialnUm = needCount - PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;//仓库里面该道具所需的数量）
 			setNeedMoneyLabel();
-			copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(objData,currentMountInfo.mount_grade + ".needMoney"), 4, true));
+			copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(objData,currentMountInfo.mount_grade + ".needMoney"), 4, true));
 			MountAndPetDataCenter.mountAutoBuy = state;
 			moneyCost.gameObject.SetActive(autoBuyLab.Selected);
 			moneylab.gameObject.SetActive(autoBuyLab.Selected);
@@ -813,10 +813,10 @@ public class MountPanel : MonoBehaviour, ITabbed
 		else
 		{
 			succDesLab.text = "[252922]"+LanUtil.getValue("104926")+"[-][ff0000]" + JsonUtil.getString(objData,"currentsuccessRate") + "[-]";
-			needDesLab.text = "[252922]"+LanUtil.getValue("104927")+"[-]" + ToolUtil.makeMaterialString5(needID.ToString(),needCount,needDesLab, 2,true);
+			needDesLab.text = "[252922]"+LanUtil.getValue("104927")+"[-]" + ToolUtil.makeMaterialString(needID.ToString(),needCount,needDesLab, 2,true);
 			int needMaterialnUm = needCount - PackListUtil.getInstance().getVoInBag(needID.ToString()).counts;//仓库里面该道具所需的数量）
 			setNeedMoneyLabel();
-			copperLab.setText(MoneyConfig.makeMoneyString2(JsonUtil.getInt(this.objData,currentMountInfo.mount_grade + ".needMoney"),4,true));
+			copperLab.setText(MoneyConfig.makeMoneyString(JsonUtil.getInt(this.objData,currentMountInfo.mount_grade + ".needMoney"),4,true));
 			if(needMaterialnUm > 0 && autoBuyLab.Selected)
 			{
 				this.copperLab.gameObject.SetActive(true);
@@ -1109,7 +1109,7 @@ public class MountPanel : MonoBehaviour, ITabbed
 		mountGo.transform.localPosition = new Vector3(JsonUtil.getInt(objData, currentMountShape + ".posX"), JsonUtil.getInt(objData, currentMountShape + ".posY"), JsonUtil.getInt(objData, currentMountShape + ".posZ"));
         mountGo.transform.localScale = new Vector3(JsonUtil.getFloat(objData, currentMountShape + ".scaleX"), JsonUtil.getFloat(objData, currentMountShape + ".scaleY"), JsonUtil.getFloat(objData, currentMountShape + ".scaleZ"));
 
-		if(SDKPlatform.CUR_PLATFORM == SDKPlatformType.WIN)
+		if(SDKPlatform.CUR_PLATFORM == SDKPlatformType.EDITOR_WIN)
 		{
 			TestModel test = TestModel.get(mountGo);
 		}

@@ -90,6 +90,7 @@ namespace AssemblyCSharp
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "mount", typeof(MountWindow) },
 			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "vip", typeof(VipWindow) },

@@ -41,6 +41,12 @@ namespace AssemblyCSharp
 			play("pet_soulup");
 		}
 
+		// 坐骑进阶成功的音效
+		public static void playMountLvlUp()
+		{
+			play("mount_lvlup");
+		}
+
 		// 登录前界面的按钮音效
 		public static void playBeginClickBtnSound(string name)
 		{

@@ -3,7 +3,7 @@ using Proto;
 
 /// <summary>
 /// 坐骑与宠物的数据:宠物列表(id -> 列表项)、当前选中的宠物(id,0 为没有)与它的详情、模型,
-/// 列表里选中的高亮,炼魂材料不足时是否用元宝
+/// 列表里选中的高亮,炼魂、坐骑进阶材料不足时是否用元宝
 /// </summary>
 public class MountAndPetDataCenter
 {
@@ -16,4 +16,5 @@ public class MountAndPetDataCenter
 	public static bool firstOpen = true;
 	public static bool petSoulAutoBuy = false;
 	public static int petForgeSoulAutoBuy = 0;
+	public static bool mountAutoBuy = false;
 }

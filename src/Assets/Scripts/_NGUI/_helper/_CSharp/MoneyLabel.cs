@@ -32,6 +32,11 @@ public class MoneyLabel : MonoBehaviour
 		label.depth = d;
 	}
 
+	public void setLabelColor(Color c)
+	{
+		label.color = c;
+	}
+
 	public void setLabelEffct(UILabel.Effect effect)
 	{
 		label.effectStyle = effect;

@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using AssemblyCSharp;
+using Game.Tests.Support;
+using Xunit;
+
+namespace Game.Tests.MountWing
+{
+	[Collection("Engine")]
+	public class MountPanelTests : IDisposable
+	{
+		readonly GameServers servers;
+
+		public MountPanelTests()
+		{
+			AppFacade.getInstance();	// made before the servers drop every listener: only the proxy below listens
+			servers = new GameServers();
+			servers.Connect();
+			AppFacade.getInstance().RegisterProxy(new MountProxy());
+		}
+
+		public void Dispose()
+		{
+			AppFacade.getInstance().RemoveMediator(MountMediator.NAME);
+			servers.Dispose();
+		}
+
+		// The pet/mount list's mount tab opens the panel on the mount the server reports (11400401): its grade, the cost of the next.
+		static void Open()
+		{
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mount"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("mountLvlLab") == "一阶五星"));
+			Assert.Equal("骑 乘", Taps.Text("sitOrOffBtn/label"));
+		}
+
+		// Riding (11400403) and getting off (11400404) turn the button.
+		[Fact]
+		public void RidingAndGettingOff()
+		{
+			Open();
+			Taps.Click("sitOrOffBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("sitOrOffBtn/label") == "下 马"));
+			Taps.Click("sitOrOffBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("sitOrOffBtn/label") == "骑 乘"));
+		}
+
+		static void Yes()
+		{
+			Assert.True(GameServers.RunUntil(() => Taps.Find("myAlert").GetComponentsInChildren<UILabel>().Any(l => l.text == "确定")));
+			Taps.ClickText("确定", "myAlert");
+		}
+
+		// Advancing with too few pills asks to pay the gold the server counts (11400152), then advances (11400402) or fails.
+		[Fact]
+		public void AdvancingPaysTheMissingGoldAndMayFail()
+		{
+			Open();
+			GameServers.RunUntil(() => false, 500);	// the gold's reply comes after the mount's
+			Taps.Click("mountEvolutionBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("desLabel") != null));
+			Assert.Contains("40", Taps.Text("desLabel"));
+			Yes();
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]坐骑进阶成功[-]"));
+
+			servers.Reply(11400402, "[{\"id\": 51400402, \"body\": {\"1\": 0, \"2\": 6}}]");
+			GameServers.RunFrames(70);
+			Taps.Click("mountEvolutionBtn");
+			Yes();
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]坐骑进阶失败，祝福值增加[-]"));
+		}
+	}
+}
