@@ -63,7 +63,7 @@ namespace Game.Tests.MountWing
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]坐骑进阶成功[-]"));
 
 			servers.Reply(11400402, "[{\"id\": 51400402, \"body\": {\"1\": 0, \"2\": 6}}]");
-			GameServers.RunFrames(70);
+			Assert.True(GameServers.RunUntil(() => Notice.Text() == null));
 			Taps.Click("mountEvolutionBtn");
 			Yes();
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]坐骑进阶失败，祝福值增加[-]"));
