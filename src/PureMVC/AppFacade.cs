@@ -39,6 +39,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new CompoundProxy());
 			RegisterProxy(new MountEquipProxy());
 			RegisterProxy(new MallProxy());
+			RegisterProxy(new FlauntProxy());
 			RegisterProxy(new FactionShopProxy());
 			RegisterProxy(new FactionProxy());
 			RegisterProxy(new ActivityProxy());
@@ -419,6 +420,7 @@ namespace AssemblyCSharp
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
 			RegisterCommand("sBuyHorn", typeof(ChatCommand));
+			RegisterCommand("sSendFlaunt", typeof(ChatCommand));
 		}
 	}
 }
