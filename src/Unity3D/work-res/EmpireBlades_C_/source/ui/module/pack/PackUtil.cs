@@ -61,13 +61,19 @@ public class PackUtil
 	}
 
 	/// <summary>
-	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),其余(含穿装备)直接使用一个
+	/// 使用物品:可批量使用且不止一个的先选数量(ToolUseWindow),改名卡先输入新名字(ChangeNamePopUp),其余(含穿装备)直接使用一个
 	/// </summary>
 	// 正在播出场表演的物品
 	private ToolVO showingThing;
 
 	public void useThing(ToolVO vo)
 	{
+		if (vo.id == "204000025" || vo.id == "204000026")
+		{
+			ChangeNamePopUp.getInstance().data = vo;
+			ChangeNamePopUp.getInstance().show();
+			return;
+		}
 		// 带出场表演的物品(配置 useShow):先播表演(WeaponEffectPanel),表演完它再来使用
 		if (JsonUtil.getInt(PackConfig.getConfig(), vo.id + ".useShow") == 1 && showingThing != vo)
 		{
