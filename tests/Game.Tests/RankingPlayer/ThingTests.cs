@@ -34,8 +34,7 @@ namespace Game.Tests.RankingPlayer
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			GameServers.RunFrames(2);
 			new GameObject("GameLoader").AddComponent<GameLoader>();
-			Assert.True(GameServers.RunUntil(() => GlobalVar.player.avatar != null));
-			Assert.Equal("Hero01", Taps.Text("things/100001/name/Label"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("Thing/100001/name/Label") == "Hero01" && GlobalVar.player.avatar != null));
 			Assert.Same(GlobalVar.player, GlobalVar.player.avatar.GetComponent<AnimationListener>().player);
 		}
 
