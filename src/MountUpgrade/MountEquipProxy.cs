@@ -17,6 +17,14 @@ public class MountEquipProxy : Proxy
         MsgUtil.addEventListener("51400412", new MsgUtil.funcDelegate(rPutOnEquip));
         MsgUtil.addEventListener("51400413", new MsgUtil.funcDelegate(rGetOffEquip));
         MsgUtil.addEventListener("51400414", new MsgUtil.funcDelegate(rMountEquipPanelInfo));
+        MsgUtil.addEventListener("51400101", new MsgUtil.funcDelegate(rMountEquip));
+    }
+
+    // 身上穿着的坐骑装备(服务器随背包一起发来)
+    private void rMountEquip(object bc)
+    {
+        if (((ByteCode)bc).getErrorCode() != 0) return;
+        MountEquipUtil.setMountEquip(MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51400101)) as Proto51400101);
     }
 
     private void rEquipCompound(object bc)

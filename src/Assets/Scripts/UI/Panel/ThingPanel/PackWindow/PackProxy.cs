@@ -143,6 +143,22 @@ public class PackProxy : Proxy
 				PlayerInfoUtil.setEquipInfo(toUpdateVO(msg.pack_type, u.item));
 			return;
 		}
+		if (msg.pack_type == 7)
+		{
+			// 身上的坐骑装备穿上、卸下
+			List<ProtoItem> on = new List<ProtoItem>();
+			List<ProtoDelItem> off = new List<ProtoDelItem>();
+			foreach (ProtoPackUpdate u in msg.update_list)
+			{
+				if (u.action == 2)
+					off.Add(new ProtoDelItem { del_index = u.item.index });
+				else
+					on.Add(u.item);
+			}
+			if (off.Count > 0) MountEquipUtil.getOffMountEquip(off);
+			if (on.Count > 0) MountEquipUtil.putOnMountEquip(on);
+			return;
+		}
 		if (msg.pack_type != 2)
 			return;
 		UpdateVO add = new UpdateVO(UpdateConfig.ADD);

@@ -23,6 +23,12 @@ public class CompareWindow : Window
 		go.transform.parent = transform;
 		go.transform.localPosition = new Vector3(0, 0, -0.1f);
 		go.transform.localScale = Vector3.one;
+		// 坐骑装备用坐骑装备的对比面板
+		if (ToolUtil.isMountEquip(dressData.id))
+		{
+			go.AddComponent<MountEquipCompareItem>().setDatas(dressData, this);
+			return;
+		}
 		compareItem = go.AddComponent<CompareItem>();
 		compareItem.setDatas(dressData, this);
 	}

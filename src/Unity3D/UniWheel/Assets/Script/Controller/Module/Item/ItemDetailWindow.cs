@@ -281,6 +281,9 @@ public class ItemDetailWindow : Window
                 boxCollider.isTrigger = true;
                 boxCollider.size = new Vector3(200, 180, 0);
                 targetName = "mountEquip";
+                int mountPart = MountEquipUtil.getPart(_data.id);
+                if (windowType == 0 && MountEquipUtil.mountEquipDic.ContainsKey(mountPart))
+                    createCompare(MountEquipUtil.mountEquipDic[mountPart]);
             }
             else
             {

@@ -82,6 +82,12 @@ public class PackUtil
 			return;
 		}
 		showingThing = null;
+		// 坐骑装备穿到坐骑上
+		if (ToolUtil.isMountEquip(vo.id))
+		{
+			AppFacade.getInstance().SendNotification("sPutUpEquip", vo.index);
+			return;
+		}
 		if (vo.batchUse && vo.counts > 1)
 			ToolUseWindow.getInstance().showWindow(vo);
 		else
