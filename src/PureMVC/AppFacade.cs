@@ -70,6 +70,14 @@ namespace AssemblyCSharp
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
+			RegisterProxy(new LuckySpinProxy());
+			RegisterProxy(new LoginGiftProxy());
+			RegisterProxy(new LoveGiftProxy());
+			RegisterProxy(new LevelAwardProxy());
+			RegisterProxy(new FundProxy());
+			RegisterProxy(new TrainingProxy());
+			RegisterProxy(new AchievementProxy());
+			RegisterProxy(new WelfareProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -349,6 +357,36 @@ namespace AssemblyCSharp
 			RegisterCommand("chatOpenPrivtae", typeof(ChatCommand));
 			RegisterCommand("chatOpenClose", typeof(ChatCommand));
 			RegisterCommand("sBuyHorn", typeof(ChatCommand));
+			// 幸运转盘
+			RegisterCommand("sGetSpinInfo", typeof(LuckySpinCommand));
+			RegisterCommand("sLottery", typeof(LuckySpinCommand));
+			RegisterCommand("sCloseSpinWindow", typeof(LuckySpinCommand));
+			// 七天登录
+			RegisterCommand("sIsHaveLoginGift", typeof(LoginGiftCommand));
+			RegisterCommand("sObtainLoginGift", typeof(LoginGiftCommand));
+			RegisterCommand("sGetLoginGift", typeof(LoginGiftCommand));
+			// 爱心礼包
+			RegisterCommand("sLoveGiftInfo", typeof(LoveGiftCommand));
+			RegisterCommand("sDrawLoveGift", typeof(LoveGiftCommand));
+			// 等级奖励
+			RegisterCommand("s_GetLvAwardInfo", typeof(LevelAwardCommand));
+			RegisterCommand("s_GetLvAward", typeof(LevelAwardCommand));
+			// 基金
+			RegisterCommand("S_FundBuy", typeof(FundCommand));
+			RegisterCommand("S_FundInformation", typeof(FundCommand));
+			RegisterCommand("S_FundGetAward", typeof(FundCommand));
+			// 飞升修炼
+			RegisterCommand("sYungong", typeof(TrainingCommand));
+			RegisterCommand("sDirect", typeof(TrainingCommand));
+			RegisterCommand("sShougong", typeof(TrainingCommand));
+			RegisterCommand("sXianqiExchange", typeof(TrainingCommand));
+			RegisterCommand("sTrainingInfo", typeof(TrainingCommand));
+			// 成就
+			RegisterCommand("sGetAchievementInfo", typeof(AchievementCommand));
+			RegisterCommand("sGetAchievementAward", typeof(AchievementCommand));
+			// 签到
+			RegisterCommand("sGetWelfareInfo", typeof(WelfareCommand));
+			RegisterCommand("sGetWelfareIndex", typeof(WelfareCommand));
 		}
 	}
 }

@@ -4,7 +4,8 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息
+/// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息,
+/// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励)
 /// </summary>
 public class MainPanelMediator : Mediator
 {
@@ -21,7 +22,7 @@ public class MainPanelMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData" };
+		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -54,6 +55,23 @@ public class MainPanelMediator : Mediator
 				break;
 			case "onUpdateFighterData":
 				view.fightingInfoPanel.updateData();
+				break;
+			case "updateLoginGift":
+				view.topRightP.updateLoginGift(notification.Body);
+				break;
+			case "rShowLotteryIcon":
+				view.topRightP.UpdateLotteryIcon(notification.Body);
+				break;
+			case "aShowLoveGiftIcon":
+				view.topRightP.showLoveGiftIcon((bool)notification.Body);
+				break;
+			case "L_FundShowIconEffect":
+				view.topRightP.showFundTips((bool)notification.Body);
+				break;
+			case "OpenLvAwardIcon":
+				view.topRightP.refreshAwardPanel();
+				if (AwardPanel.instance != null && AwardPanel.instance.GetIconByName("LevelAward") != null)
+					AwardPanel.instance.GetIconByName("LevelAward").ShowTips((int)notification.Body > 0);
 				break;
 		}
 	}

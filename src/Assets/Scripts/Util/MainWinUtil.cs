@@ -18,8 +18,8 @@ namespace AssemblyCSharp
 		// 功能开关
 		public static bool isOpenCharge = false;
 		public static bool isOpenFristCharge = false;
-		public static bool isOpenFund = false;
-		public static bool isOpenLoveGift = false;
+		public static bool isOpenFund = true;		//基金、爱心礼包本版本开放
+		public static bool isOpenLoveGift = true;
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
 		public static bool isOpenTreasure = false;

@@ -38,7 +38,8 @@ public class LuckySpinWindow : Window
         closeBtn = UICreate.createCustomInlayButton(content, "closeBtn", "closebtn_up", "closebtn_press", "",
         981, -4, OnCloseClick, "MyUISettings", true);
         closeBtn.setDepth(10);
-        AppFacade.getInstance().SendNotification("sGetSpinInfo", GetWindow() == LuckySpinConfig.PurchaseSpin ? 0 : 1);
+        // 等转盘上的物品格建好再要转盘信息
+        FrameTimerManager.getInstance("default").add(2, 1, () => AppFacade.getInstance().SendNotification("sGetSpinInfo", GetWindow() == LuckySpinConfig.PurchaseSpin ? 0 : 1));
     }
 
     private void ButtonComplete()
@@ -65,6 +66,7 @@ public class LuckySpinWindow : Window
 
     private void OnCloseClick(GameObject go)
     {
+        AppFacade.getInstance().SendNotification("sCloseSpinWindow");
         base.destroy();
     }
 	
