@@ -96,6 +96,8 @@ namespace AssemblyCSharp
 			{ "flyUpWindow", typeof(TrainingWindow) },
 			{ "achievement", typeof(AchievementWindow) },
 			{ "checkin", typeof(SignWindow) },
+			{ "vip", typeof(VipWindow) },
+			{ "PayWindow", typeof(PayWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
