@@ -80,6 +80,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new TrainingProxy());
 			RegisterProxy(new AchievementProxy());
 			RegisterProxy(new WelfareProxy());
+			RegisterProxy(new FirstChargeProxy());
 		}
 
 		// 命令：通知名 -> 命令，一行一个，按模块分组
@@ -396,6 +397,9 @@ namespace AssemblyCSharp
 			// 成就
 			RegisterCommand("sGetAchievementInfo", typeof(AchievementCommand));
 			RegisterCommand("sGetAchievementAward", typeof(AchievementCommand));
+			// 首充
+			RegisterCommand("sGetChargeInfo", typeof(FirstChargeCommand));
+			RegisterCommand("sGetChargeAward", typeof(FirstChargeCommand));
 			// 签到
 			RegisterCommand("sGetWelfareInfo", typeof(WelfareCommand));
 			RegisterCommand("sGetWelfareIndex", typeof(WelfareCommand));

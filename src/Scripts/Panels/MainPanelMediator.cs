@@ -5,7 +5,7 @@ using PureMVC.Patterns;
 
 /// <summary>
 /// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息,
-/// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励)
+/// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励,首充领过换成基金)
 /// </summary>
 public class MainPanelMediator : Mediator
 {
@@ -22,7 +22,7 @@ public class MainPanelMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon" };
+		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon", "rGetChargeAward" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -67,6 +67,9 @@ public class MainPanelMediator : Mediator
 				break;
 			case "L_FundShowIconEffect":
 				view.topRightP.showFundTips((bool)notification.Body);
+				break;
+			case "rGetChargeAward":
+				view.topRightP.UpdateChargeIcon(0);
 				break;
 			case "OpenLvAwardIcon":
 				view.topRightP.refreshAwardPanel();

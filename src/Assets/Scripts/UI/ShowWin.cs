@@ -96,6 +96,7 @@ namespace AssemblyCSharp
 			{ "flyUpWindow", typeof(TrainingWindow) },
 			{ "achievement", typeof(AchievementWindow) },
 			{ "checkin", typeof(SignWindow) },
+			{ "FirstCharge", typeof(FirstChargeWindow) },
 			{ "vip", typeof(VipWindow) },
 			{ "PayWindow", typeof(PayWindow) },
 			{ "otherPlayerInfo", typeof(OtherPlayerInfoWinodw) },

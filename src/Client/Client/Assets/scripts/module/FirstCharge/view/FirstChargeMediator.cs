@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PureMVC.Interfaces;
 
 /// <summary>
-/// 首充窗口的mediator:首充信息、元宝变化(重新取首充信息)
+/// 首充窗口的mediator:首充信息、领取、元宝变化(重新取首充信息)
 /// </summary>
 public class FirstChargeMediator : PureMVC.Patterns.Mediator
 {
@@ -19,7 +19,7 @@ public class FirstChargeMediator : PureMVC.Patterns.Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "rGetChargeInfo", "updateGold" };
+		return new List<string> { "rGetChargeInfo", "rGetChargeAward", "updateGold" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -28,6 +28,9 @@ public class FirstChargeMediator : PureMVC.Patterns.Mediator
 		{
 		case "rGetChargeInfo":
 			view.SetData(notification.Body);
+			break;
+		case "rGetChargeAward":
+			view.rGetAward();
 			break;
 		case "updateGold":
 			view.updateGold();
