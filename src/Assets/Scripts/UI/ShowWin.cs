@@ -86,6 +86,7 @@ namespace AssemblyCSharp
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "SpinPurchase", typeof(SpinPurchase) },
 			{ "SpinRecharge", typeof(SpinRecharge) },
