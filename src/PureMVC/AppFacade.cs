@@ -67,8 +67,10 @@ namespace AssemblyCSharp
 			RegisterProxy(new FriendProxy());
 			RegisterProxy(new TradeProxy());
 			RegisterProxy(new FeedBackProxy());
+			RegisterProxy(new PetProxy());
 			RegisterProxy(new VipProxy());
 			RegisterProxy(new PayProxy());
+			RegisterProxy(new FashionProxy());
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
@@ -100,6 +102,25 @@ namespace AssemblyCSharp
 			RegisterCommand("sTakeOutWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sSortWarehouse", typeof(WarehouseCommand));
 			RegisterCommand("sEnableWarehouse", typeof(WarehouseCommand));
+			// 宠物
+			RegisterCommand("sGetPetList", typeof(PetCommand));
+			RegisterCommand("sGetPetInfo", typeof(PetCommand));
+			RegisterCommand("sFightOrSitePet", typeof(PetCommand));
+			RegisterCommand("sAddSkill", typeof(PetCommand));
+			RegisterCommand("sChangePetName", typeof(PetCommand));
+			RegisterCommand("sFreePetLife", typeof(PetCommand));
+			RegisterCommand("sSendProtect", typeof(PetCommand));
+			RegisterCommand("sGetPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sPromotoPetGrowUp", typeof(PetCommand));
+			RegisterCommand("sGetPetSoul", typeof(PetCommand));
+			RegisterCommand("sUpdatePetSoul", typeof(PetCommand));
+			RegisterCommand("sFusePet", typeof(PetCommand));
+			RegisterCommand("sFuseAdd", typeof(PetCommand));
+			RegisterCommand("sFuseBuy", typeof(PetCommand));
+			RegisterCommand("sCreateSkill", typeof(PetCommand));
+			RegisterCommand("sChoosePetSkill", typeof(PetCommand));
+			RegisterCommand("sGetLuck", typeof(PetCommand));
+			RegisterCommand("sMixBook", typeof(PetCommand));
 			// 宝箱
 			RegisterCommand("sTreasurePanelInfo", typeof(TreasureCommand));
 			RegisterCommand("sTreasureRecord", typeof(TreasureCommand));
@@ -124,6 +145,14 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetVipPrice", typeof(VipCommand));
 			// 充值
 			RegisterCommand("sGetServerFlag", typeof(PayCommand));
+			// 时装与称号
+			RegisterCommand("rFashionInfo", typeof(FashionCommand));
+			RegisterCommand("sGetTitleInfo", typeof(FashionCommand));
+			RegisterCommand("sChooseTitle", typeof(FashionCommand));
+			RegisterCommand("sDropTitle", typeof(FashionCommand));
+			RegisterCommand("sGetOneTitle", typeof(FashionCommand));
+			RegisterCommand("sBuyFashionDirectly", typeof(FashionCommand));
+			RegisterCommand("sChangeFashionToForever", typeof(FashionCommand));
 			// 仙盟
 			RegisterCommand("sHasFaction", typeof(FactionCommand));
 			RegisterCommand("sFactionList", typeof(FactionCommand));
