@@ -88,5 +88,34 @@ namespace Game.Tests.ActivityRewards
 			Assert.True(GameServers.RunUntil(() => Taps.Find("itemDetail") != null));
 			Assert.Equal("204000004", ItemDetailUtil.vo.id);
 		}
+
+		// Taking a day's gift (11400118), drawing the love gift (11401807), taking a level's award (11401452) or signing in
+		// (11401202): a refusal (an error code) changes nothing shown.
+		[Fact]
+		public void RefusedTakingsChangeNothing()
+		{
+			foreach (int id in new[] { 11400118, 11401807, 11401452, 11401202 })	// the shipped replies, with an error code
+				servers.Reply(id, System.IO.File.ReadAllText(servers.Data + "/game/" + id + ".json").Replace("\"error\": 0", "\"error\": 1"));
+			Taps.Click("activityIconPanel/logingift");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Days + "item1/mybutton/label") == "领取"));
+			Taps.Click(Days + "item1/mybutton");
+			Taps.Click("activityIconPanel/loveGift");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Love + "gameObject") == "500"));
+			Taps.Click(Love + "btnDrawAward");
+			Taps.Click("funcIconPanel/reward");
+			Taps.Click("AwardPanel/LevelAward");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Levels + "item1/tipsLabel") == "20级奖励"));
+			GameServers.RunFrames(2);
+			Taps.Click(Levels + "item1/GetBtn");
+			Taps.Click("funcIconPanel/reward");
+			Taps.Click("AwardPanel/checkin");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("checkin/content/sign1/pinarello") != null));
+			Taps.Click("checkin/content/sign2");
+			GameServers.RunUntil(() => false, 1500);
+			Assert.Equal("领取", Taps.Text(Days + "item1/mybutton/label"));
+			Assert.Equal("500", Taps.Text(Love + "gameObject"));
+			Assert.True(Btn(Levels + "item1/GetBtn").enable);
+			Assert.Null(Taps.Find("checkin/content/sign2/pinarello"));
+		}
 	}
 }
