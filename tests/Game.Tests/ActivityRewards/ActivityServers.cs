@@ -33,7 +33,7 @@ namespace Game.Tests.ActivityRewards
 			MainWinUtil.OpenFunction("FirstCharge", true);
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TopRightPanel(MainPanel.topRight);
-			Xunit.Assert.True(GameServers.RunUntil(() => Taps.Find("activityIconPanel/100000046") != null));
+			Xunit.Assert.True(GameServers.RunUntil(() => Taps.Find("activityIconPanel/100000046") != null && Taps.Find("activityIconPanel/loveGift") != null));
 		}
 
 		protected static Button Btn(string path)

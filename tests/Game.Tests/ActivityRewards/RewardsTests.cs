@@ -60,7 +60,7 @@ namespace Game.Tests.ActivityRewards
 		public void LevelAwardFromTheRewardPanelTakesTheReachedLevel()
 		{
 			Taps.Click("funcIconPanel/reward");
-			Assert.NotNull(Taps.Find("AwardPanel/LevelAward/tipsSprite"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("AwardPanel/LevelAward/tipsSprite") != null));
 			Taps.Click("AwardPanel/LevelAward");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Levels + "item1/tipsLabel") == "20级奖励"));
 			Assert.Equal("1转5级奖励", Taps.Text(Levels + "item2/tipsLabel"));
