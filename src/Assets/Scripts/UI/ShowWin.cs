@@ -98,6 +98,7 @@ namespace AssemblyCSharp
 			{ "skill", typeof(SkillWindow) },
 			{ "wingWindow", typeof(WingWindow) },
 			{ "MountIllusion", typeof(MountIllusionWindow) },
+			{ "mount", typeof(MountWindow) },
 			{ "flaunt", typeof(FlauntWindow) },
 			{ "ranking", typeof(RankingWindow) },
 			{ "SpinPurchase", typeof(SpinPurchase) },
@@ -118,6 +119,15 @@ namespace AssemblyCSharp
 			{ "playerInfo", typeof(PlayerInfoWindow) },
 			{ "ChangeLifeWindow", typeof(ChangeLifeWindow) },
 			{ "area", typeof(AreaWindow) },
+			{ "TowardsWelkinWindow", typeof(TowardsWelkinWindow) },
+			{ "TowardsWelkinRankWin", typeof(TowardsWelkinRankWin) },
+			{ "TopWarRank", typeof(TopWarRankWindow) },
+			{ "panicBuying", typeof(PanicBuyingWindow) },
+			{ "divine", typeof(DivineWindow) },
+			{ "marriage", typeof(MarriageWindow) },
+			{ "GodsentMarriageWindow", typeof(GodsentMarriageWindow) },
+			{ "chooseFlowerWindow", typeof(ChooseFlowerWindow) },
+			{ "Sworn", typeof(SwornWindow) },
 		};
 
 		private static ShowWin instance;
