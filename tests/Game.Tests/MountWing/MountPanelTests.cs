@@ -22,13 +22,19 @@ namespace Game.Tests.MountWing
 		public void Dispose()
 		{
 			AppFacade.getInstance().RemoveMediator(MountMediator.NAME);
+			AppFacade.getInstance().RemoveMediator(CutePetMediator.NAME);
 			servers.Dispose();
 		}
 
-		// The pet/mount list's mount tab opens the panel on the mount the server reports (11400401): its grade, the cost of the next.
+		// The pet window's tab list (the bottom bar's pet icon) opens the panel on the mount the server reports (11400401): its grade, the cost of the next.
 		static void Open()
 		{
-			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mount"));
+			PlayerData.getInstance().data.lvl = 20;
+			ExpPanel.getInstance().callShow(10);
+			Taps.Click("ExpPanel/ExpPet");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("ButtonList/content/mount") != null));
+			GameServers.RunUntil(() => false, 600);	// the tab list takes a click half a second after the last one
+			Taps.Click("ButtonList/content/mount");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("mountLvlLab") == "一阶五星"));
 			Assert.Equal("骑 乘", Taps.Text("sitOrOffBtn/label"));
 		}

@@ -20,6 +20,12 @@ public class CutePetWindow : Window
 		closeButton = btnClose;
 		depth = getParentDepth();
 		setSize(1038, 598);
+		// 宠物、坐骑、坐骑幻化的标签列表
+		GameObject mButtonList = new GameObject("ButtonListForPetMount");
+		mButtonList.layer = content.layer;
+		mButtonList.transform.parent = content.transform;
+		mButtonList.transform.localPosition = new Vector3(-140, 30, 0);
+		mButtonList.AddComponent<ButtonList>().setType(16, "cutePet");
 		GameObject go = UICreate.createGameObject(content, 0, 0, 0);
 		go.name = "PetsPanel";
 		petsPanel = go.AddComponent<PetsPanel>();
@@ -51,7 +57,8 @@ public class CutePetWindow : Window
 	// 材料不足要补的元宝
 	public void setPanelMoney(Proto.Proto51400152 data)
 	{
-		if (petsPanel.petForgeSoul != null)
+		// 炼魂页显示着才是给它的(坐骑面板也要这个数)
+		if (petsPanel.petForgeSoul != null && petsPanel.petForgeSoul.gameObject.activeInHierarchy)
 			petsPanel.petForgeSoul.setPanelMoney(data);
 	}
 
