@@ -38,11 +38,11 @@ namespace Game.Tests.Pet
 			Assert.Equal("战力：800", Taps.Text("petList/dragList/panel/list/item1/demageLabel"));
 		}
 
-		// The texts of the labels under an object, in order
+		// The texts of the labels under an object, in order (empty ones left out)
 		static string Texts(string path)
 		{
 			UnityEngine.GameObject go = Taps.Find(path);
-			return go == null ? "" : string.Join("|", go.GetComponentsInChildren<UILabel>().Select(l => l.text));
+			return go == null ? "" : string.Join("|", go.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t != ""));
 		}
 
 		static void Tab(int i)
@@ -204,6 +204,19 @@ namespace Game.Tests.Pet
 			Assert.True(GameServers.RunUntil(() => Texts("GetSkillWindow/myContent").Contains("选择|初级攻击书")));
 			Taps.ClickText("选择", "GetSkillWindow");
 			Assert.Contains("已选择|初级攻击书", Texts("GetSkillWindow/myContent"));
+		}
+
+		// The skill handbook (技能图鉴, AllSkillPanel) lists every book by group; a book shows what skill it teaches.
+		[Fact]
+		public void TheSkillHandbook()
+		{
+			Open();
+			Tab(5);
+			Taps.ClickText("技能图鉴");
+			Assert.True(GameServers.RunUntil(() => Texts("AllSkillPanel").Contains("高级攻击书")));
+			Assert.Contains("初级技能书|初级攻击书|初级命中书|中级技能书|中级攻击书|中级命中书|高级技能书|高级攻击书", Texts("AllSkillPanel"));
+			Taps.Click(Taps.Find("cell_2/item_0").GetComponentInChildren<ToolImage>().gameObject);
+			Assert.True(GameServers.RunUntil(() => Taps.Text("itemDetail/NormalItem/itemDesText") == "宠物学习后获得技能：高级攻击"));
 		}
 
 		// Mixing (MixSkillWindow): the book to make is chosen in MixSkillPanel, the bag's other books put in, and the book

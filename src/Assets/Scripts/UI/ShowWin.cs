@@ -41,6 +41,7 @@ namespace AssemblyCSharp
 			{ "MountEquip", typeof(MountEquipWindow) },
 			{ "Treasure", typeof(TreasureWindow) },
 			{ "MixSkillPanel", typeof(MixSkillPanel) },
+			{ "AllSkillPanel", typeof(AllSkillPanel) },
 			{ "cutePet", typeof(CutePetWindow) },
 			{ "UpdateFuse", typeof(PetFuseAddWindow) },
 			{ "GetSkillWindow", typeof(GetSkillWindow) },
