@@ -303,6 +303,7 @@ namespace Game.Tests.Pet
 			Assert.Null(Taps.Find("New Game ObjectPanel/New Game Object/input"));
 
 			// the faction's card, out of a faction: said so, no name asked
+			PlayerData.getInstance().data.factionVo.index = 0;
 			Taps.Click(Pack.PackTests.Page + "item0/cell1");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("onUseBtn") != null));
 			GameServers.RunFrames(2);
