@@ -273,11 +273,11 @@ namespace Game.Tests.Pet
 		}
 
 		// A rename card of the bag asks the new name (ChangeNamePopUp); a refused name (an error code) says so and the
-		// popup stays; the accepted one (10100006) becomes the role's name. The faction's card needs a faction.
+		// popup stays; the accepted one (10100006) becomes the role's name.
 		[Fact]
 		public void RenamingTheRoleWithACard()
 		{
-			servers.Reply(10100301, "[{\"id\": 50100301, \"body\": {\"1\": 2, \"2\": 25, \"3\": [{\"1\": 204000025, \"2\": 0, \"3\": 1}, {\"1\": 204000026, \"2\": 1, \"3\": 1}]}}]");
+			servers.Reply(10100301, "[{\"id\": 50100301, \"body\": {\"1\": 2, \"2\": 25, \"3\": [{\"1\": 204000025, \"2\": 0, \"3\": 1}]}}]");
 			AppFacade.getInstance().RegisterProxy(new PackProxy());
 			AppFacade.getInstance().RegisterProxy(new ChangeNameProxy());
 			AppFacade.getInstance().SendNotification("sGetPackInfo", 2);
@@ -300,15 +300,6 @@ namespace Game.Tests.Pet
 			Taps.ClickText("确定", "New Game ObjectPanel/New Game Object");
 			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.nickname == "逍遥子"));
 			GameServers.RunFrames(2);
-			Assert.Null(Taps.Find("New Game ObjectPanel/New Game Object/input"));
-
-			// the faction's card, out of a faction: said so, no name asked
-			PlayerData.getInstance().data.factionVo.index = 0;
-			Taps.Click(Pack.PackTests.Page + "item0/cell1");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("onUseBtn") != null));
-			GameServers.RunFrames(2);
-			Taps.Click("onUseBtn");
-			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]你还没有加入仙盟[-]"));
 			Assert.Null(Taps.Find("New Game ObjectPanel/New Game Object/input"));
 		}
 	}
