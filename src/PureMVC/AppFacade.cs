@@ -83,6 +83,15 @@ namespace AssemblyCSharp
 			RegisterProxy(new SkillProxy());
 			RegisterProxy(new WingProxy());
 			RegisterProxy(new MountProxy());
+			RegisterProxy(new LuckySpinProxy());
+			RegisterProxy(new LoginGiftProxy());
+			RegisterProxy(new LoveGiftProxy());
+			RegisterProxy(new LevelAwardProxy());
+			RegisterProxy(new FundProxy());
+			RegisterProxy(new TrainingProxy());
+			RegisterProxy(new AchievementProxy());
+			RegisterProxy(new WelfareProxy());
+			RegisterProxy(new FirstChargeProxy());
 			RegisterProxy(new TowardsWelkinProxy());
 			RegisterProxy(new TopWarProxy());
 			RegisterProxy(new PanicBuyingProxy());
@@ -466,6 +475,39 @@ namespace AssemblyCSharp
 			RegisterCommand("sOpenSwornMissionPanel", typeof(SwornCommand));
 			RegisterCommand("sDrawSwornMissionAward", typeof(SwornCommand));
 			RegisterCommand("sSendFlaunt", typeof(ChatCommand));
+			// 幸运转盘
+			RegisterCommand("sGetSpinInfo", typeof(LuckySpinCommand));
+			RegisterCommand("sLottery", typeof(LuckySpinCommand));
+			RegisterCommand("sCloseSpinWindow", typeof(LuckySpinCommand));
+			// 七天登录
+			RegisterCommand("sIsHaveLoginGift", typeof(LoginGiftCommand));
+			RegisterCommand("sObtainLoginGift", typeof(LoginGiftCommand));
+			RegisterCommand("sGetLoginGift", typeof(LoginGiftCommand));
+			// 爱心礼包
+			RegisterCommand("sLoveGiftInfo", typeof(LoveGiftCommand));
+			RegisterCommand("sDrawLoveGift", typeof(LoveGiftCommand));
+			// 等级奖励
+			RegisterCommand("s_GetLvAwardInfo", typeof(LevelAwardCommand));
+			RegisterCommand("s_GetLvAward", typeof(LevelAwardCommand));
+			// 基金
+			RegisterCommand("S_FundBuy", typeof(FundCommand));
+			RegisterCommand("S_FundInformation", typeof(FundCommand));
+			RegisterCommand("S_FundGetAward", typeof(FundCommand));
+			// 飞升修炼
+			RegisterCommand("sYungong", typeof(TrainingCommand));
+			RegisterCommand("sDirect", typeof(TrainingCommand));
+			RegisterCommand("sShougong", typeof(TrainingCommand));
+			RegisterCommand("sXianqiExchange", typeof(TrainingCommand));
+			RegisterCommand("sTrainingInfo", typeof(TrainingCommand));
+			// 成就
+			RegisterCommand("sGetAchievementInfo", typeof(AchievementCommand));
+			RegisterCommand("sGetAchievementAward", typeof(AchievementCommand));
+			// 首充
+			RegisterCommand("sGetChargeInfo", typeof(FirstChargeCommand));
+			RegisterCommand("sGetChargeAward", typeof(FirstChargeCommand));
+			// 签到
+			RegisterCommand("sGetWelfareInfo", typeof(WelfareCommand));
+			RegisterCommand("sGetWelfareIndex", typeof(WelfareCommand));
 		}
 	}
 }
