@@ -1,8 +1,8 @@
 // Stand-in for Unity's player: builds the first scene, runs the frame loop at about 30 frames a second, builds the
 // scene each Application.LoadLevel asks for (Scenes), and plays what a person types on standard input, between frames:
-//   click <path>        press and release on an active object (a path from a root, or its last parts)
+//   click <path>        press and release on an active object (a path from a root, or its last parts; <path>#n: the n-th)
 //   drag <path> <dx> <dy>  presses on an active object, drags by (dx, dy), runs a frame and releases
-//   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held
+//   type <path> <text>  types the text (no spaces) into the UIInput on that object, in place of what it held (no text: empty)
 //   show                prints the live UI tree: names, label texts, [sprite names]
 //   key <n>             a gamepad key as the phone SDK reports it to the game (5: the bottom icon bar)
 //   frames <n>          runs n frames before the next command
@@ -54,10 +54,15 @@ namespace Player
 			return 0;
 		}
 
+		// A path ending in #n is the n-th active object matching it (from 1), in the order "show" prints them.
 		static GameObject Find(string path)
 		{
+			int hash = path.LastIndexOf('#');
+			int n = hash > 0 && int.TryParse(path.Substring(hash + 1), out n) ? n : 0;
+			string name = n > 0 ? path.Substring(0, hash) : path;
 			GameObject go = EngineLoop.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>())
-				.Select(t => t.gameObject).FirstOrDefault(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path));
+				.Select(t => t.gameObject).Where(g => PathOf(g) == name || PathOf(g).EndsWith("/" + name))
+				.Skip(n > 0 ? n - 1 : 0).FirstOrDefault();
 			if (go == null) Console.WriteLine("[player] no active object " + path);
 			return go;
 		}
@@ -101,16 +106,18 @@ namespace Player
 			UICamera.currentTouch = null;
 		}
 
-		// Selects the input as a tap would, clears it and types the text key by key (its validator and limits apply).
+		// Selects the input as a tap would, clears it and types the text key by key (its validator and limits apply);
+		// with no text it is left empty.
 		static void Type(string rest)
 		{
 			int split = rest.LastIndexOf(' ');
+			if (split < 0) split = rest.Length;
 			GameObject go = split > 0 ? Find(rest.Substring(0, split)) : null;
 			UIInput input = go != null ? go.GetComponent<UIInput>() : null;
 			if (input == null) { Console.WriteLine("[player] type <path of a UIInput> <text>"); return; }
 			input.isSelected = true;
 			input.value = "";
-			input.Insert(rest.Substring(split + 1));
+			if (split < rest.Length) input.Insert(rest.Substring(split + 1));
 		}
 
 		// What the phone SDK does for a key of its gamepad: UnitySendMessage("SDKInterface", "OnPress", "<n>").

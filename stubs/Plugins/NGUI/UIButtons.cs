@@ -88,6 +88,9 @@ public class UISlider : MonoBehaviour
 	}
 
 	public float sliderValue { get { return value; } set { this.value = value; } }
+
+	// As NGUI's: the bar tells its listeners its value once when it starts.
+	void Start() { EventDelegate.Execute(onChange); }
 }
 
 public class UIScrollBar : UISlider
