@@ -111,6 +111,8 @@ namespace AssemblyCSharp
 			RegisterCommand("sUsePackItem", typeof(PackCommand));
 			RegisterCommand("sSellItem", typeof(PackCommand));
 			RegisterCommand("sDropPackItem", typeof(PackCommand));
+			RegisterCommand("sSaleAllItem", typeof(PackCommand));
+			RegisterCommand("sGetoffEquip", typeof(PackCommand));
 			// 仓库
 			RegisterCommand("sWarehouseInfo", typeof(WarehouseCommand));
 			RegisterCommand("sPutInWarehouse", typeof(WarehouseCommand));

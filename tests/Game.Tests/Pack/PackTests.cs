@@ -176,6 +176,45 @@ namespace Game.Tests.Pack
 			Assert.Equal("7", Taps.Text(Cells + "cell0/count"));
 		}
 
+		// Batch sale: the bag beside a shop marks what the system buys (not the gift pack, sysPrice 0) and sells the marked.
+		[Fact]
+		public void BatchSaleSellsTheMarkedItems()
+		{
+			const string View = "packView/content/listContainer/";
+			const string Button = View + "saleBtn/label";
+			servers.Reply(10100306, "[{\"id\": 50100306}, {\"id\": 80100301, \"body\": {\"1\": 2, \"2\": [{\"1\": 2, \"2\": {\"2\": 0}}]}}]");
+			AppFacade.getInstance().SendNotification("sGetPackInfo", 2);
+			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().packCounts == 25));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("packView"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(View + "dragList/panel/list/item0/cell0/count") == "7"));
+			GameServers.RunFrames(2);
+			Taps.Click(View + "saleBtn");
+			Taps.Click(View + "dragList/panel/list/item0/cell3");
+			GameServers.RunFrames(1);
+			Assert.Equal("取消", Taps.Text(Button));
+			Taps.Click(View + "dragList/panel/list/item0/cell0");
+			GameServers.RunFrames(1);
+			Assert.Equal("确定", Taps.Text(Button));
+			Taps.Click(View + "saleBtn");
+			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().getData(0) == null && Taps.Text(Button) == "出售"));
+			Assert.Empty(PackUtil.getInstance().allSaleList);
+		}
+
+		// A worn piece's 卸下 (in the bag's role panel): the server takes it off (pack_type 1) and puts it in the bag.
+		[Fact]
+		public void TakingOffAWornPieceMovesItIntoTheBag()
+		{
+			OpenBag();
+			Assert.True(GameServers.RunUntil(() => Taps.Find("PlayerInfoPanel/equip1/icon") != null));
+			Taps.Click("PlayerInfoPanel/equip1");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("itemDetail/onEquipOffBtn") != null));
+			GameServers.RunFrames(2);
+			Taps.Click("itemDetail/onEquipOffBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Cells + "cell5") != null && Icon("cell5") == "101140020"));
+			Assert.False(PlayerData.getInstance().data.equipList.ContainsKey(1));
+			Assert.Null(Taps.Find("PlayerInfoPanel/equip1/icon"));
+		}
+
 		// Cell changes the server pushes: a new count keeps the item, an add fills the cell, a delete empties it.
 		[Fact]
 		public void PackUpdatesChangeCountsFillAndEmptyCells()

@@ -218,15 +218,29 @@ public class PackImage : NewBieButton
 		saleSprite.spriteName = Style.getValue("CheckBox", selected ? "selectedUpSkin" : "upSkin");
 	}
 
-	// 点物品:有 onClick 时交给它,否则按格子类型打开物品详情
+	// 点物品:有 onClick 时交给它,批量出售中勾选,否则按格子类型打开物品详情
 	public UIEventListener.VoidDelegate onClick;
 
 	protected virtual void OnClick()
 	{
 		if (onClick != null)
 			onClick(gameObject);
+		else if (PackUtil.getInstance().isAllSale && _value != null)
+			markSale();
 		else if (enable && _value != null)
 			clickEquip();
+	}
+
+	// 批量出售中点物品:勾选或取消(系统不收的不能勾),告诉背包选了几个
+	private void markSale()
+	{
+		System.Collections.Generic.Dictionary<int, IToolVO> list = PackUtil.getInstance().allSaleList;
+		if ((_value as ToolVO).sysPrice == 0)
+			return;
+		if (!list.Remove(_value.index))
+			list[_value.index] = _value;
+		showSaleState(true, list.ContainsKey(_value.index));
+		AssemblyCSharp.AppFacade.getInstance().SendNotification("onBagSelected", list.Count);
 	}
 
 	// 打开物品详情

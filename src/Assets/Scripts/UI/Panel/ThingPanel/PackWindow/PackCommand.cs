@@ -36,6 +36,12 @@ public class PackCommand : SimpleCommand
 		case "sDropPackItem":
 			proxy.sDropPackItem((Hashtable)b);
 			break;
+		case "sSaleAllItem":
+			proxy.sSaleAllItem();
+			break;
+		case "sGetoffEquip":
+			proxy.sGetoffEquip((Hashtable)b);
+			break;
 		}
 	}
 }

@@ -132,6 +132,31 @@ public class PackProxy : Proxy
 		con.sendMsg<Proto10100307>(msg);
 	}
 
+	// 批量出售:选中的格子逐个出售,格子由推送刷新
+	public void sSaleAllItem()
+	{
+		foreach (IToolVO vo in PackUtil.getInstance().allSaleList.Values)
+		{
+			Proto10100306 msg = new Proto10100306();
+			msg.pack_type = 2;
+			msg.index = vo.index;
+			msg.count = vo.counts;
+			con.sendMsg<Proto10100306>(msg);
+		}
+		PackUtil.getInstance().allSaleList.Clear();
+		SendNotification("onBagSelected", -1);
+	}
+
+	// 卸下身上的装备:身上与背包的格子由推送刷新
+	public void sGetoffEquip(Hashtable data)
+	{
+		Proto10100308 msg = new Proto10100308();
+		msg.pack_type = (int)data["packType"];
+		msg.index = (int)data["index"];
+		msg.id = int.Parse((string)data["id"]);
+		con.sendMsg<Proto10100308>(msg);
+	}
+
 	// 背包格子变化:新增与数量变化为ADD,删除为DEL(带上格子原来的物品和数量)
 	private void aUpdatePackItem(object evt)
 	{
@@ -140,7 +165,16 @@ public class PackProxy : Proxy
 		{
 			// 身上的装备换了(升级、升橙后)
 			foreach (ProtoPackUpdate u in msg.update_list)
-				PlayerInfoUtil.setEquipInfo(toUpdateVO(msg.pack_type, u.item));
+			{
+				if (u.action == 2)
+				{
+					// 卸下
+					PlayerInfoUtil.equipList.Remove(u.item.index);
+					PlayerData.getInstance().data.equipList.Remove(u.item.index);
+				}
+				else
+					PlayerInfoUtil.setEquipInfo(toUpdateVO(msg.pack_type, u.item));
+			}
 			return;
 		}
 		if (msg.pack_type == 7)
