@@ -220,6 +220,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sLearnFactionSkill", typeof(FactionCommand));
 			RegisterCommand("sCrystal_FactionList", typeof(FactionCommand));
 			RegisterCommand("sEnterOtherFaction", typeof(FactionCommand));
+			RegisterCommand("sSalaryFaction", typeof(FactionCommand));
 			// 帮派商店
 			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
 			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));

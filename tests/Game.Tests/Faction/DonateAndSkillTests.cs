@@ -128,5 +128,20 @@ namespace Game.Tests.Faction
 			GameServers.RunFrames(10);
 			Assert.False(learnt);
 		}
+
+		// The hall's 俸禄: given (1) lights the hall and is not asked again today; without an elder (3) it may be asked again.
+		[Theory]
+		[InlineData(1, true)]
+		[InlineData(3, false)]
+		public void SalaryIsTakenOncePerDay(int hasSalary, bool taken)
+		{
+			servers.Reply(10100622, "[{\"id\": 50100622, \"body\": {\"1\": " + hasSalary + "}}]");
+			FactionUtil.isGetSalary = false;
+			HallPanel.has = -1;
+			OpenHall();
+			Taps.Click(Hall + "factionSalary");
+			Assert.True(GameServers.RunUntil(() => HallPanel.has == hasSalary && (Taps.Find(Hall + "currentItemEffect") != null) == taken));
+			Assert.Equal(taken, FactionUtil.isGetSalary);
+		}
 	}
 }

@@ -85,6 +85,9 @@ namespace AssemblyCSharp
 			case "sEnterOtherFaction":
 				proxy.sEnterOtherFaction((int)b);
 				break;
+			case "sSalaryFaction":
+				proxy.sSalaryFaction();
+				break;
 			}
 		}
 	}

@@ -33,6 +33,7 @@ namespace AssemblyCSharp
 			MsgUtil.addEventListener("50100619", rDonateLeft);
 			MsgUtil.addEventListener("50100620", rFactionSkill);
 			MsgUtil.addEventListener("50100621", rLearnFactionSkill);
+			MsgUtil.addEventListener("50100622", rSalaryFaction);
 			MsgUtil.addEventListener("50100633", rCrystalFactionList);
 			MsgUtil.addEventListener("50100634", rEnterOtherFaction);
 		}
@@ -407,6 +408,20 @@ namespace AssemblyCSharp
 			Hashtable skill = new Hashtable();
 			skill[msg.skill_id.ToString()] = msg.skill_lvl;
 			SendNotification("rLearnFactionSkill", skill);
+		}
+
+		public void sSalaryFaction()
+		{
+			con.sendMsg(new BaseCmd(10100622));
+		}
+
+		// 领俸禄:领到或今日已领过的不再请求
+		private void rSalaryFaction(object evt)
+		{
+			if (!ok(evt)) return;
+			int hasSalary = body<Proto50100622>(evt).has_salary;
+			FactionUtil.isGetSalary = hasSalary != 3;
+			SendNotification("rSalary", hasSalary);
 		}
 
 		public void sCrystalFactionList(int page)

@@ -30,6 +30,7 @@ public class FactionMediator : Mediator
 		list.Add("rFactionAudit");
 		list.Add("rFactionOperationAudit");
 		list.Add("rGetFactionFightingState");
+		list.Add("rSalary");
 		return list;
 	}
 
@@ -61,6 +62,9 @@ public class FactionMediator : Mediator
 			break;
 		case "rGetFactionFightingState":
 			getView().rGetFactionFightingState((int)body);
+			break;
+		case "rSalary":
+			getView().rSalary((int)body);
 			break;
 		}
 	}
