@@ -85,6 +85,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new MountProxy());
 			RegisterProxy(new LuckySpinProxy());
 			RegisterProxy(new LoginGiftProxy());
+			RegisterProxy(new ResourceRewardProxy());
 			RegisterProxy(new LoveGiftProxy());
 			RegisterProxy(new LevelAwardProxy());
 			RegisterProxy(new FundProxy());
@@ -486,6 +487,9 @@ namespace AssemblyCSharp
 			RegisterCommand("sIsHaveLoginGift", typeof(LoginGiftCommand));
 			RegisterCommand("sObtainLoginGift", typeof(LoginGiftCommand));
 			RegisterCommand("sGetLoginGift", typeof(LoginGiftCommand));
+			// 资源下载奖励
+			RegisterCommand("sResourceRewardState", typeof(ResourceRewardCommand));
+			RegisterCommand("sResourceRewardGet", typeof(ResourceRewardCommand));
 			// 爱心礼包
 			RegisterCommand("sLoveGiftInfo", typeof(LoveGiftCommand));
 			RegisterCommand("sDrawLoveGift", typeof(LoveGiftCommand));

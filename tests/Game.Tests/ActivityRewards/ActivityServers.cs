@@ -27,6 +27,7 @@ namespace Game.Tests.ActivityRewards
 			app.RegisterProxy(new AchievementProxy());
 			app.RegisterProxy(new WelfareProxy());
 			app.RegisterProxy(new FirstChargeProxy());
+			app.RegisterProxy(new ResourceRewardProxy());
 			PlayerData.getInstance().data.lvl = 10;
 			PlayerData.getInstance().data.vipType = 0;
 			PlayerData.getInstance().data.sceneId = 10100;

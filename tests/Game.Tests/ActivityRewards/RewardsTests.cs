@@ -71,6 +71,24 @@ namespace Game.Tests.ActivityRewards
 			Assert.False(Btn(Levels + "item1/GetBtn").enable);
 		}
 
+		// The reward panel's download opens the background download (UpdateReBgWindow): with the resources down, a reward
+		// that may be taken (11400123: 1) is taken (11400124, answered with the state 2).
+		[Fact]
+		public void DownloadRewardIsTakenOnceTheResourcesAreDown()
+		{
+			bool taken = false;
+			MsgUtil.addEventListener("51400124", evt => taken = true);
+			AutoUpdateUtil.isUpdatingBgOver = true;
+			Taps.Click("funcIconPanel/reward");
+			Taps.Click("AwardPanel/download");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("download/content/rewardBtn") != null && Btn("download/content/rewardBtn").enable));
+			GameServers.RunFrames(2);
+			Taps.Click("download/content/rewardBtn");
+			Assert.True(GameServers.RunUntil(() => taken && Taps.Text("download/content/rewardBtn/label") == "已领取"));
+			GameServers.RunFrames(5);
+			Assert.False(Btn("download/content/rewardBtn").enable);
+		}
+
 		// The reward panel's sign-in (11401201) marks the days signed; today's is taken (11401202) and marked, another day's
 		// item shows its detail.
 		[Fact]

@@ -111,6 +111,7 @@ namespace AssemblyCSharp
 			{ "flyUpWindow", typeof(TrainingWindow) },
 			{ "achievement", typeof(AchievementWindow) },
 			{ "checkin", typeof(SignWindow) },
+			{ "download", typeof(UpdateReBgWindow) },
 			{ "FirstCharge", typeof(FirstChargeWindow) },
 			{ "vip", typeof(VipWindow) },
 			{ "PayWindow", typeof(PayWindow) },
