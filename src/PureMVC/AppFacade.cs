@@ -367,6 +367,8 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
 			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
 			RegisterCommand("sHookingData", typeof(SettingCommand));
+			RegisterCommand("sSettingInfo", typeof(SettingCommand));
+			RegisterCommand("sEditSetting", typeof(SettingCommand));
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));

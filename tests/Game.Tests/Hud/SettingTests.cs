@@ -15,7 +15,7 @@ namespace Game.Tests.Hud
 		{
 			OpenHud();
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("SettingWindow"));
-			GameServers.RunFrames(3);
+			GameServers.RunFrames(4);	// the display tab's boxes are up before another tab hides it
 		}
 
 		public override void Dispose()
@@ -38,6 +38,26 @@ namespace Game.Tests.Hud
 			Assert.True(reward.enable);
 			Taps.Click("rewardButton");
 			Assert.True(GameServers.RunUntil(() => !reward.enable));
+		}
+
+		// The display and sound tab shows the settings the server keeps (10100014: music off, wings shielded, ten players);
+		// a change is sent to be kept (10100015).
+		[Fact]
+		public void DisplayAndSoundShowTheServersSettingsAndSendAChange()
+		{
+			Proto10100015 sent = null;
+			DebugConfig.isDebug = true;
+			DebugConfig.msgFun = (msg, type, body) => { if (msg is Proto10100015) sent = (Proto10100015)msg; };
+			Taps.Click(Tabs + "0");	// the tab another test left chosen
+			Assert.True(GameServers.RunUntil(() => Taps.Find("isShieldWing") != null && Taps.Find("isShieldWing").GetComponent<CheckBox>().Selected));
+			Assert.False(Taps.Find("openMusic").GetComponent<CheckBox>().Selected);
+			Assert.True(Taps.Find("isShowTenPlayer").GetComponent<CheckBox>().Selected);
+			Assert.False(Taps.Find("isShowTwentyPlayer").GetComponent<CheckBox>().Selected);
+			GameServers.RunFrames(2);	// a box listens from its first frame on
+			Taps.Click("isShieldPet");
+			Assert.True(sent.setting.isShieldPet);
+			Assert.True(sent.setting.isShieldWing);
+			Assert.False(sent.setting.IsMusic);
 		}
 
 		// The hook tab's choices go to the server when the settings close.

@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
@@ -16,6 +17,12 @@ public class SettingCommand : SimpleCommand
 			break;
 		case "sHookingData":
 			proxy.sHookingData();
+			break;
+		case "sSettingInfo":
+			proxy.sSettingInfo();
+			break;
+		case "sEditSetting":
+			proxy.sEditSetting((SettingVO)notification.Body);
 			break;
 		}
 	}

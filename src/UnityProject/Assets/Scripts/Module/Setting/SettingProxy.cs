@@ -5,7 +5,7 @@ using Proto;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 设置:公告(内容、奖励领取),挂机设置发给服务器
+/// 设置:公告(内容、奖励领取),挂机设置发给服务器,系统设置(声音、画质、屏蔽项)存在服务器
 /// </summary>
 public class SettingProxy : Proxy
 {
@@ -17,6 +17,7 @@ public class SettingProxy : Proxy
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("50100011", rGetAnnouncement);
 		MsgUtil.addEventListener("50100012", rGetAnnounceReward);
+		MsgUtil.addEventListener("50100014", rSettingInfo);
 	}
 
 	public void sGetAnnouncement()
@@ -47,6 +48,27 @@ public class SettingProxy : Proxy
 	{
 		if (((ByteCode)evt).getErrorCode() == 0)
 			SendNotification("rGetAnnounceReward");
+	}
+
+	public void sSettingInfo()
+	{
+		con.sendMsg(new BaseCmd(10100014));
+	}
+
+	private void rSettingInfo(object evt)
+	{
+		if (((ByteCode)evt).getErrorCode() != 0)
+			return;
+		Proto50100014 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100014)) as Proto50100014;
+		SettingData.getInstance().VoData = msg.setting;
+		SendNotification("rGetPerformaceSet");
+	}
+
+	public void sEditSetting(SettingVO vo)
+	{
+		Proto10100015 msg = new Proto10100015();
+		msg.setting = vo;
+		con.sendMsg(msg);
 	}
 
 	public void sHookingData()
