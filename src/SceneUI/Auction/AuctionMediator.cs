@@ -5,7 +5,7 @@ using PureMVC.Patterns;
 using AssemblyCSharp;
 
 /// <summary>
-/// 拍卖行：把窗口的请求交给 AuctionProxy，把代理的返回转给窗口
+/// 拍卖行：把窗口(与寄售窗口)的请求交给 AuctionProxy，把代理的返回转给窗口
 /// </summary>
 public class AuctionMediator : Mediator
 {
@@ -30,6 +30,8 @@ public class AuctionMediator : Mediator
 		list.Add("sAuctionOnBuy");
 		list.Add("sMyAuctionInfo");
 		list.Add("sGetBackAuctionItem");
+		list.Add("sGetLastAuctionPrice");
+		list.Add("sAuctionOnSale");
 		list.Add("ClickAuctionMainType");
 		list.Add("ClickAuctionSubType");
 		list.Add("rAuctionSearchInfo");
@@ -39,6 +41,7 @@ public class AuctionMediator : Mediator
 		list.Add("rGetBackAuctionItem");
 		list.Add("rContinueAuctionItem");
 		list.Add("rGetBackAllAuctionItem");
+		list.Add("rGetLastAuctionPrice");
 		return list;
 	}
 
@@ -59,6 +62,12 @@ public class AuctionMediator : Mediator
 		case "sGetBackAuctionItem":
 			proxy.sGetBackAuctionItem((int)body);
 			break;
+		case "sGetLastAuctionPrice":
+			proxy.sGetLastAuctionPrice(body);
+			break;
+		case "sAuctionOnSale":
+			proxy.sAuctionOnSale(body);
+			break;
 		case "ClickAuctionMainType":
 			view.OnChangeMainType(body);
 			break;
@@ -73,6 +82,10 @@ public class AuctionMediator : Mediator
 			break;
 		case "rMyAuctionInfo":
 			view.setMyListData(body);
+			break;
+		case "rGetLastAuctionPrice":
+			if (OnSaleWindow.instance != null)
+				OnSaleWindow.instance.rGetLastAuctionPrice((Hashtable)body);
 			break;
 		case "rAuctionOnSale":
 		case "rGetBackAuctionItem":

@@ -13,6 +13,7 @@ namespace Game.Tests.Core
 		const string Panel = "auction/tabbed/contents/AuctionPanel/";
 		const string Market = Panel + "dragList/panel/list/";
 		const string Mine = "auction/tabbed/contents/MyAuctionPanel/dragList/panel/list/";
+		const string Bag = "packView/content/listContainer/dragList/panel/list/item0/";
 		readonly GameServers servers = new GameServers();
 
 		public AuctionTests()
@@ -24,7 +25,11 @@ namespace Game.Tests.Core
 			PlayerData.getInstance().data.moneyData.gold = 1000;
 		}
 
-		public void Dispose() { servers.Dispose(); }
+		public void Dispose()
+		{
+			DebugConfig.isDebug = false;
+			servers.Dispose();
+		}
 
 		static void Open()
 		{
@@ -124,6 +129,33 @@ namespace Game.Tests.Core
 			Taps.Click(Panel + "sellBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("packView/content/listContainer/dragList/panel/list/item0/cell0/count") == "7"));
 			Assert.Null(Taps.Find("packView/content/listContainer/saleBtn"));
+		}
+
+		// A bag item's 出售物品 opens OnSaleWindow: the last price and the tax (10100507); it is put on sale in gold with a
+		// broadcast (10100502), and the bag's push takes it out.
+		[Fact]
+		public void SellingAnItemShowsTheLastPriceAndPutsItOnSale()
+		{
+			Proto.Proto10100502 sent = null;
+			DebugConfig.isDebug = true;
+			DebugConfig.msgFun = (msg, type, body) => { if (msg is Proto.Proto10100502) sent = (Proto.Proto10100502)msg; };
+			AppFacade.getInstance().RegisterProxy(new PackProxy());
+			PackListUtil.getInstance().setDataProvides(3, new System.Collections.Generic.List<PackUpdateVO> { new PackUpdateVO(2, 0, "110010001", 7) });
+			Open();
+			Taps.Click(Panel + "sellBtn");
+			// the bag of the auction's kind (its cells open the auction's detail), set a moment after it opens
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Bag + "cell0/count") == "7" && Taps.Find(Bag + "cell0").GetComponent<PackImage>().cellType == 1));
+			Taps.Click(Bag + "cell0");
+			Press("出售物品", "itemDetail");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("OnSaleWindow/content/lastPriceText") == "上次成交单价：500铜钱，20元宝"));
+			Assert.Equal("手续费：5%", Taps.Text("OnSaleWindow/content/taxText"));
+			GameServers.RunFrames(2);
+			Taps.Click("OnSaleWindow/content/goldBox");
+			Taps.Click("OnSaleWindow/content/broadcastBox");
+			Press("出售", "OnSaleWindow/content");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Bag + "cell0") == null));
+			Assert.Equal(new[] { 1, 3, 1, 0, 7, 1 }, new[] { sent.sale_type, sent.money_type, sent.money_amount, sent.item_index, sent.item_amount, sent.send_brocast });
+			Assert.Null(Taps.Find("OnSaleWindow"));
 		}
 	}
 }

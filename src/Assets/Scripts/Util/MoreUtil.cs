@@ -26,6 +26,7 @@ public class MoreUtil
 		vo.type = JsonUtil.getInt(config, id + ".type");
 		vo.goldPrice = JsonUtil.getInt(config, id + ".goldPrice");
 		vo.sysPrice = JsonUtil.getInt(config, id + ".sysPrice");
+		vo.auction = JsonUtil.getInt(config, id + ".auction");
 		vo.outputDes = JsonUtil.getString(config, id + ".outputDes") ?? "";
 		if (JsonUtil.getMiniObject(config, id + ".overlap") != null)
 			vo.overlap = JsonUtil.getInt(config, id + ".overlap");
