@@ -37,6 +37,7 @@ namespace Game.Tests.Core
 		[Theory]
 		[InlineData("openServerActivity", "开服活动")]
 		[InlineData("combineServerActivity", "合服活动")]
+		[InlineData("spanServerActivity", "跨服活动")]
 		[InlineData("dailyServerActivity", "日常活动")]
 		[InlineData("festivalServerActivity", "节日活动")]
 		public void WindowListsItsActivitiesAndTheFirstOnesRewards(string name, string title)

@@ -50,6 +50,7 @@ namespace AssemblyCSharp
 			{ "mail", typeof(MailWindow) },
 			{ "openServerActivity", typeof(OpenSAWindow) },
 			{ "combineServerActivity", typeof(CombineSAWindow) },
+			{ "spanServerActivity", typeof(SpanSAWindow) },
 			{ "dailyServerActivity", typeof(DailySAWindow) },
 			{ "festivalServerActivity", typeof(FestivalSAWindow) },
 			{ "SettingWindow", typeof(SettingWindow) },

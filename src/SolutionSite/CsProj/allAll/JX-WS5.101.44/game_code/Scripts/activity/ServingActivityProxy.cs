@@ -4,7 +4,7 @@ using Proto;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 开服/合服/日常/节日活动:子活动列表、子活动内容、领奖
+/// 开服/合服/跨服/日常/节日活动:子活动列表、子活动内容、领奖
 /// </summary>
 public class ServingActivityProxy : Proxy
 {
@@ -88,6 +88,9 @@ public class ServingActivityProxy : Proxy
 			break;
 		case 2:
 			if (CombineSAWindow.isOpen()) return CombineSAWindow.getInstance();
+			break;
+		case 3:
+			if (SpanSAWindow.isOpen()) return SpanSAWindow.getInstance();
 			break;
 		case 4:
 			if (DailySAWindow.isOpen()) return DailySAWindow.getInstance();
