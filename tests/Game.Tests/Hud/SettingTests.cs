@@ -41,13 +41,16 @@ namespace Game.Tests.Hud
 		}
 
 		// The display and sound tab shows the settings the server keeps (10100014: music off, wings shielded, ten players);
-		// a change is sent to be kept (10100015).
+		// a change is sent to be kept (10100015), as it reaches the server (music off too, though off is no initial value).
 		[Fact]
 		public void DisplayAndSoundShowTheServersSettingsAndSendAChange()
 		{
 			Proto10100015 sent = null;
 			DebugConfig.isDebug = true;
-			DebugConfig.msgFun = (msg, type, body) => { if (msg is Proto10100015) sent = (Proto10100015)msg; };
+			DebugConfig.msgFun = (msg, type, body) =>
+			{
+				if (msg is Proto10100015) sent = (Proto10100015)MsgUtil.unSerialize(System.Convert.FromHexString(body.Replace("-", "")), typeof(Proto10100015));
+			};
 			Taps.Click(Tabs + "0");	// the tab another test left chosen
 			Assert.True(GameServers.RunUntil(() => Taps.Find("isShieldWing") != null && Taps.Find("isShieldWing").GetComponent<CheckBox>().Selected));
 			Assert.False(Taps.Find("openMusic").GetComponent<CheckBox>().Selected);
