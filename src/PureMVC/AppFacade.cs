@@ -85,6 +85,7 @@ namespace AssemblyCSharp
 			RegisterProxy(new MountProxy());
 			RegisterProxy(new LuckySpinProxy());
 			RegisterProxy(new LoginGiftProxy());
+			RegisterProxy(new ResourceRewardProxy());
 			RegisterProxy(new LoveGiftProxy());
 			RegisterProxy(new LevelAwardProxy());
 			RegisterProxy(new FundProxy());
@@ -111,6 +112,8 @@ namespace AssemblyCSharp
 			RegisterCommand("sUsePackItem", typeof(PackCommand));
 			RegisterCommand("sSellItem", typeof(PackCommand));
 			RegisterCommand("sDropPackItem", typeof(PackCommand));
+			RegisterCommand("sSaleAllItem", typeof(PackCommand));
+			RegisterCommand("sGetoffEquip", typeof(PackCommand));
 			// 仓库
 			RegisterCommand("sWarehouseInfo", typeof(WarehouseCommand));
 			RegisterCommand("sPutInWarehouse", typeof(WarehouseCommand));
@@ -218,6 +221,7 @@ namespace AssemblyCSharp
 			RegisterCommand("sLearnFactionSkill", typeof(FactionCommand));
 			RegisterCommand("sCrystal_FactionList", typeof(FactionCommand));
 			RegisterCommand("sEnterOtherFaction", typeof(FactionCommand));
+			RegisterCommand("sSalaryFaction", typeof(FactionCommand));
 			// 帮派商店
 			RegisterCommand("sGetFactionShopInfo", typeof(FactionShopCommand));
 			RegisterCommand("sExchangeFactionShop", typeof(FactionShopCommand));
@@ -363,6 +367,8 @@ namespace AssemblyCSharp
 			RegisterCommand("sGetAnnouncement", typeof(SettingCommand));
 			RegisterCommand("S_GET_ANNOUNCE_REWARD", typeof(SettingCommand));
 			RegisterCommand("sHookingData", typeof(SettingCommand));
+			RegisterCommand("sSettingInfo", typeof(SettingCommand));
+			RegisterCommand("sEditSetting", typeof(SettingCommand));
 			// 排行榜
 			RegisterCommand("sGetRankList", typeof(RankingCommand));
 			RegisterCommand("sSetRankingModel", typeof(RankingCommand));
@@ -483,6 +489,9 @@ namespace AssemblyCSharp
 			RegisterCommand("sIsHaveLoginGift", typeof(LoginGiftCommand));
 			RegisterCommand("sObtainLoginGift", typeof(LoginGiftCommand));
 			RegisterCommand("sGetLoginGift", typeof(LoginGiftCommand));
+			// 资源下载奖励
+			RegisterCommand("sResourceRewardState", typeof(ResourceRewardCommand));
+			RegisterCommand("sResourceRewardGet", typeof(ResourceRewardCommand));
 			// 爱心礼包
 			RegisterCommand("sLoveGiftInfo", typeof(LoveGiftCommand));
 			RegisterCommand("sDrawLoveGift", typeof(LoveGiftCommand));
