@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application (UnityEngine): level loading (carried out by EngineLoop), platform, data paths
+// Stand-in for Unity's Application (UnityEngine): level loading (carried out by EngineLoop at the frame's end; isLoadingLevel until then), platform, data paths
 // (GAME_DATA_DIR, else the folder of the binaries, where the build copies src/Resources), OpenURL, Quit.
 using System;
 using System.IO;
@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static bool quitRequested { get; internal set; }
 		public static bool isPlaying { get { return true; } }
+		public static bool isLoadingLevel { get { return pendingLevel != null; } }
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
 		public static RuntimePlatform platform

@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW and AssetBundle (UnityEngine): real http GET through HttpClient in the background,
 // file:// urls and plain paths read real files; bundles and textures are blank placeholders. A placeholder bundle file
 // may name, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them; any other
-// word is the path of an empty part the prefab holds (e.g. "Camera/cha01"), for code that looks its parts up by name.
+// word is the path of an empty part the prefab holds (e.g. "Camera/cha01"), for code that looks its parts up by name;
+// a path ending in a type gives that part the component (e.g. "effect/UnityEngine.MeshRenderer").
 using System;
 using System.IO;
 using System.Linq;
@@ -53,13 +54,15 @@ namespace UnityEngine
 			GameObject go = new GameObject(name, false);
 			foreach (string c in components)
 			{
-				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(c)).FirstOrDefault(x => x != null);
-				if (t != null) go.AddComponent(t); else Part(go.transform, c);
+				int slash = c.LastIndexOf('/');
+				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(c.Substring(slash + 1))).FirstOrDefault(x => x != null);
+				if (t == null) Part(go.transform, c);
+				else (slash < 0 ? go.transform : Part(go.transform, c.Substring(0, slash))).gameObject.AddComponent(t);
 			}
 			return go;
 		}
 
-		static void Part(Transform parent, string path)
+		static Transform Part(Transform parent, string path)
 		{
 			foreach (string name in path.Split('/'))
 			{
@@ -71,6 +74,7 @@ namespace UnityEngine
 				}
 				parent = next;
 			}
+			return parent;
 		}
 		public Object[] LoadAll() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }

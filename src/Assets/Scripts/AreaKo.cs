@@ -24,7 +24,7 @@ namespace AssemblyCSharp
 		{
 			if (koImage == null)
 			{
-				koImage = UICreate.createUISprite(gameObject, "", 0, 0);
+				koImage = UICreate.createUISprite(gameObject, isWin ? "areaWin" : "areaLose", 0, 0);
 				koImage.name = "koImage";
 			}
 			koImage.spriteName = isWin ? "areaWin" : "areaLose";

@@ -499,7 +499,7 @@ public class SwornPanel : MonoBehaviour, ITabbed
 			i++;
 		}
 		List<object> needList = JsonUtil.getMiniObject(SwornUtil.getSwornConfig(), "need") as List<object>;
-		this.contentInput.label.text = this.data.promise;
+		this.contentInput.Value = this.data.promise;
 		int need = this.data.level == 20 ? (0) : (Convert.ToInt32(needList[this.data.level - 1]));
 		this.lblEmotionValue.text = this.data.level + "\n" + this.data.total_emotion + "\n" + need;
 		if (this.data.level < 20)

@@ -38,13 +38,15 @@ namespace Game.Tests.ActivityEvents
 			GameServers.RunFrames(2);
 		}
 
-		// The panel shows the level, friendship and what the next level needs; a new oath is sent and the panel asked again.
+		// The panel shows the level, friendship, what the next level needs and the oath (kept by its input); the oath is
+		// sent and the panel asked again.
 		[Fact]
 		public void BrotherhoodShowsAndTheOathChanges()
 		{
 			bool changed = false;
 			MsgUtil.addEventListener("50101703", evt => changed = true);
 			Open();
+			Assert.Equal("不求同年同月同日生", Taps.Text(Panel + "contentInput/UILabel"));
 			servers.Reply(10101702, "[{\"id\": 50101702, \"body\": {\"1\": 3, \"2\": [{\"1\": 8001, \"2\": \"林月如\"}, {\"1\": 8002, \"2\": \"李逍遥\"}], \"3\": \"但求同年同月同日死\", \"4\": 260}}]");
 			Taps.Click(Panel + "btnSetOath");
 			Assert.True(GameServers.RunUntil(() => changed && Taps.Text(Panel + "lblFriendshipValue") == "3\n260\n300"));

@@ -48,17 +48,13 @@ namespace Game.Tests.ActivityEvents
 			Taps.ClickText(join, "activity/content");
 		}
 
-		// Qualified, joining enters: the activity window closes; the attackers pushed then show in the info panel.
+		// Qualified, joining enters: the activity window closes; the attackers pushed with the entering show in the info panel.
 		[Fact]
 		public void QualifiedPlayerEntersAndSeesTheAttackers()
 		{
-			bool entered = false;
-			MsgUtil.addEventListener("50401202", evt => entered = true);
+			servers.Reply(10401202, "[{\"id\": 50401202}, {\"id\": 80401201, \"body\": {\"1\": [{\"1\": 1, \"2\": 9001, \"3\": \"云天河\", \"4\": 2}, {\"1\": 2, \"2\": 9002, \"3\": \"韩菱纱\", \"4\": 1}], \"2\": 3}}]");
+			TowardsWelkinVO.isFighting = false;
 			SelectWelkin("参加");
-			Assert.True(GameServers.RunUntil(() => entered));
-			GameServers.RunFrames(2);
-			servers.Reply(19900001, "[{\"id\": 80401201, \"body\": {\"1\": [{\"1\": 1, \"2\": 9001, \"3\": \"云天河\", \"4\": 2}, {\"1\": 2, \"2\": 9002, \"3\": \"韩菱纱\", \"4\": 1}], \"2\": 3}}]");
-			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
 			Assert.True(GameServers.RunUntil(() => Taps.Text("TowardsWelkinInfoPanel/fighterLabel1") == "云天河"));
 			Assert.Equal("挑战中", Taps.Text("TowardsWelkinInfoPanel/statueLabel1"));
 			Assert.Equal("等待中", Taps.Text("TowardsWelkinInfoPanel/statueLabel2"));

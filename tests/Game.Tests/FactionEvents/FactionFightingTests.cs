@@ -82,6 +82,18 @@ namespace Game.Tests.FactionEvents
 			Assert.Equal(won ? "areaWin" : "areaLose", Taps.Find("AreaKo/koImage").GetComponent<UISprite>().spriteName);
 		}
 
+		// The waiting hall hides the task bar; the side tasks added meanwhile fill their cells when it shows again.
+		[Fact]
+		public void TasksAddedUnderTheHiddenTaskBarShowWithIt()
+		{
+			GameServers.RunFrames(2);
+			Enter();
+			TaskPanel.instance.showExtraTask();
+			TaskAndTeamPanel.instance.Hide(false);
+			GameServers.RunFrames(1);
+			Assert.Equal("[支线]挂机修炼", Taps.Text("content/101/nameLabel"));
+		}
+
 		// The personal rank turns no page past the last one.
 		[Fact]
 		public void DragPastTheLastPageTellsSo()

@@ -97,5 +97,21 @@ namespace Game.Tests.Network
 			Assert.Equal(3, bc.getErrorCode());
 			Assert.Empty(bc.getBody());
 		}
+
+		// A reply that loads the next level (entering the game) holds the packets after it until that level is loaded:
+		// the pushes that came with it reach the new scene's HUD.
+		[Fact]
+		public void PacketsAfterALevelLoadWaitForTheLevel()
+		{
+			Reply(19990003, "[{\"id\": 59990003}, {\"id\": 59990002}]");
+			MsgUtil.addEventListener("59990003", evt => Application.LoadLevel("test"));
+			string level = null;
+			MsgUtil.addEventListener("59990002", evt => { level = Application.loadedLevelName; received.Add((ByteCode)evt); });
+
+			con.sendMsg(new BaseCmd(19990003));
+			RunFramesUntilReceived();
+
+			Assert.Equal("test", level);
+		}
 	}
 }

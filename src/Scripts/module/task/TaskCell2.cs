@@ -24,6 +24,7 @@ public class TaskCell2 : TaskCell
 		box.center = new Vector3(125, -30, 0);
 		box.size = new Vector3(250, 62, 0);
 		UIEventListener.Get(gameObject).onClick = onClick;
+		if (data != null) setValue(data);
 	}
 
 	public void setValue(TaskVO vo)
@@ -32,6 +33,7 @@ public class TaskCell2 : TaskCell
 		gameObject.name = vo.id.ToString();
 		if (vo.type == 1)
 			Instance = this;
+		if (nameLabel == null) return;	// 建在隐藏的任务栏下: 显示时 Awake 再填
 		object config = ConfigManager.getInstance().getMiniJson("task");
 		nameLabel.text = JsonUtil.getString(config, vo.id + ".name");
 		string trace = JsonUtil.getString(config, vo.id + ".track_accept");

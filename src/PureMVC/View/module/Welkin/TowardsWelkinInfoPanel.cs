@@ -35,7 +35,7 @@ public class TowardsWelkinInfoPanel : MonoBehaviour
 	}
 
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
 		fighterList=new List<UILabel>();
 		statueList=new List<UILabel>();

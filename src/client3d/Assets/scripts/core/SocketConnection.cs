@@ -79,12 +79,12 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 帧循环线程:派发这一帧开始时已收到的整包(派发中发出的请求,回包下一帧再派发)
+		/// 帧循环线程:派发这一帧开始时已收到的整包(派发中发出的请求,回包下一帧再派发);切换场景时停下,余下的包到新场景里再派发
 		/// </summary>
 		internal void dispatch()
 		{
 			KeyValuePair<int, ByteCode> p;
-			while (received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
+			while (!Application.isLoadingLevel && received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
 			{
 				DebugConfig.output(p.Value, "recv", p.Value.getBody());
 				MsgUtil.dispatch(p.Value);

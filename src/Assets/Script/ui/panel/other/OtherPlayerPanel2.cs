@@ -249,6 +249,7 @@ public class OtherPlayerPanel : MonoBehaviour, ITabbed
 		criticalText.text = string.Format(LanUtil.getValue(110322), infoData.crit);
 		toughnessText.text = string.Format(LanUtil.getValue(110323), infoData.toughness);
         hpText.text = string.Format(LanUtil.getValue(110332), infoData.max_blood);
+		liftText.text = infoData.max_blood.ToString();
 		if (infoData.level >= 1000)
 			lvlText.text = string.Format(LanUtil.getValue(110324), infoData.level / 1000, infoData.level % 1000);
 		else
