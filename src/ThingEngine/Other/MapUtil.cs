@@ -50,6 +50,6 @@ public class MapUtil
 	/// </summary>
 	public static object getNpcs(int sceneId)
 	{
-		return JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("scene"), sceneId + ".npcs");
+		return JsonUtil.getMiniObject(ConfigManager.getInstance().getMiniJson("scene"), sceneId + ".npc");
 	}
 }

@@ -30,22 +30,23 @@ namespace Game.Tests.FactionEvents
 			servers.Dispose();
 		}
 
-		// talking to an NPC without a task in a scene of the type offers its activity's buttons
-		internal static void TalkInScene(GameServers servers, int sceneId, string offer)
+		// talking to the scene's NPC (scene config) without a task says its line and offers its activity's buttons
+		internal static void TalkInScene(GameServers servers, int sceneId, string offer, string line)
 		{
 			AppFacade.getInstance().RegisterProxy(new TaskProxy());
 			servers.Reply(11400350, "[{\"id\": 51400350}]");
 			PlayerData.getInstance().data.sceneId = sceneId;
-			NpcTalkConfig.selectNpcId = 803040101;
+			NpcTalkConfig.selectNpcId = int.Parse((MapUtil.getNpcs(sceneId) as System.Collections.Generic.Dictionary<string, object>).Keys.Single());
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("npcTalk"));
 			Assert.True(GameServers.RunUntil(() => Taps.Find(offer) != null && Taps.Find(offer).GetComponentsInChildren<UILabel>().Any(l => l.text == "护送商车"), 5000));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("npcTalk/TalkContent/gameObject") == line));
 			Taps.ClickText("护送商车", offer);
 		}
 
 		// the escort's talk offers the delivery: its OK opens the car window, which asks the times left
 		void Open(string left)
 		{
-			TalkInScene(servers, 10300, "DeliveryNPCTalk");
+			TalkInScene(servers, 10300, "DeliveryNPCTalk", "镖车已备好，护送到终点便有重赏。");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "LeftTimeLabel") == left));
 			GameServers.RunFrames(2);
 		}

@@ -87,19 +87,21 @@ namespace Game.Tests.FactionEvents
 		// the express NPC's talk offers the cars: its OK opens the car window
 		void OpenCars()
 		{
-			DeliveryTests.TalkInScene(servers, 10600, "FECarChooseView");
+			DeliveryTests.TalkInScene(servers, 10600, "FECarChooseView", "选一辆商车，护送它为仙盟运回资源。");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Cars + "FECarDetailView_2/NameLabel") == "黄金商车"));
 			GameServers.RunFrames(2);
 		}
 
 		const string Cars = "factionExpressCarWindow/content/FECarRootView/";
 
-		// Each car's name, award and cost; the gold one chosen is asked for, the server's car kept and the window closed.
+		// Each car's name, award and cost, and the times left (10100646); the gold one chosen is asked for, the server's car
+		// kept and the window closed.
 		[Fact]
 		public void ChosenCarIsAskedForAndKept()
 		{
 			FECarData.FECar = 0;
 			OpenCars();
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Cars + "TipLabel").EndsWith("\n今日剩余次数：3")));
 			Assert.Equal("奖励：1.5倍资源", Taps.Text(Cars + "FECarDetailView_1/LevelLabel"));
 			Assert.Equal("消耗50元宝", Taps.Text(Cars + "FECarDetailView_2/SelectBox/label"));
 			Taps.Click(Cars + "FECarDetailView_2/SelectBox");

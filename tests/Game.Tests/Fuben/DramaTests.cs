@@ -38,13 +38,15 @@ namespace Game.Tests.Fuben
 			servers.Dispose();
 		}
 
-		// The drama task's dungeon: entering it walks the player to the first talk and tells the server the first step;
-		// the server's next wave sends the player on and tells it the second step.
+		// The drama task's dungeon (its fuben_id in the task config), entered from the task bar: it walks the player to the
+		// first talk and tells the server the first step; the server's next wave sends the player on and tells it the second.
 		[Fact]
 		public void DramaDungeonWalksToItsTalksWaveByWave()
 		{
-			TaskControl.getInstance().acceptedList.Add(new TaskVO(100100050, 3));
-			AppFacade.getInstance().SendNotification("sDramaFubenStart", 60300);
+			AppFacade.getInstance().RegisterProxy(new TaskProxy());
+			servers.Reply(11400340, "[{\"id\": 51400340, \"body\": {\"1\": [{\"1\": 100100050, \"2\": 3}]}}]");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("content/100100050") != null));
+			Taps.Click("content/100100050");
 			Assert.True(GameServers.RunUntil(() => DramaExeFuben2.instance != null && steps == 1));
 			Assert.Equal(new Vector2(1285, 2235), GlobalVar.player.targetPoint);
 			Assert.True(GameServers.RunUntil(() => DramaPopup.instance != null && DramaPopup.instance.dramaID == "5"));

@@ -60,7 +60,7 @@ namespace Game.Tests.RankingPlayer
 			Assert.Equal("职业：剑客", Taps.Text(Props + "profession"));
 			Assert.Equal("仙盟：无", Taps.Text(Props + "factionNameText"));
 			Assert.Equal("[FFFF00]+3[-]", Taps.Text(Panel + "otherPlayerInfoPanel/equipImage1/qianghuaLvl"));
-			Assert.Equal("Lv.2", Taps.Find(Panel + "skill411100001").GetComponentsInChildren<UILabel>()[1].text);
+			Assert.Equal("Lv.2", Taps.Find(Panel + "skill411110001").GetComponentsInChildren<UILabel>()[1].text);
 			Assert.NotNull(Taps.Find(Panel + "otherPlayerInfoPanel/rotationPlayer/0"));
 		}
 

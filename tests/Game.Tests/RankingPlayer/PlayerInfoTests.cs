@@ -104,7 +104,8 @@ namespace Game.Tests.RankingPlayer
 			Assert.Equal("Lv.2", Taps.Text("ChangeLifeSkillWindow/content/level"));
 		}
 
-		// "获取修为" opens the exchange window with what the server says; exchanging exp says so and shows the new state.
+		// "获取修为" opens the exchange window with what the server says; exchanging exp says so and shows the new state;
+		// a cultivation pill is bought with gold.
 		[Fact]
 		public void CultivationExchange()
 		{
@@ -118,6 +119,12 @@ namespace Game.Tests.RankingPlayer
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Exchange + "current_behaviour") == "当前修为：1300"));
 			Assert.Equal("今日剩余次数：2", Taps.Text(Exchange + "last_num"));
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]兑换成功[-]"));
+
+			// the pills the server lists: one the gold pays is bought (11402705), one it does not asks to recharge
+			Taps.ClickText("购买", Exchange + "201600001");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Exchange + "current_behaviour") == "当前修为：1400"));
+			Taps.ClickText("购买", Exchange + "201600002");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("myAlert/content/desLabel") == "元宝不足，是否前往充值？"));
 		}
 	}
 }

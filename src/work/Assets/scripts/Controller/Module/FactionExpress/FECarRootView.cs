@@ -42,6 +42,7 @@ public class FECarRootView : MonoBehaviour
 	}
 
 	public void SetLeftTimeText(int leftTimes){
+		tipLabel.text = LanUtil.getValue(102409) + "\n" + LanUtil.getValue(102420) + "\n" + string.Format(LanUtil.getValue(102413), leftTimes);
 	}
 
 	private void OnCarViewSelect(FactionExpressCarType type ,bool state){
