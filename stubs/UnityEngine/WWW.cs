@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW and AssetBundle (UnityEngine): real http GET through HttpClient in the background,
 // file:// urls and plain paths read real files; bundles and textures are blank placeholders. A placeholder bundle file
-// may name, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them; any other
-// word is the path of an empty part the prefab holds (e.g. "Camera/cha01"), for code that looks its parts up by name.
+// may name, a line each, by type, the components its prefabs carry (e.g. "UIAtlas" for an atlas bundle): Load adds them;
+// any other line is the path of an empty part the prefab holds (e.g. "Camera/cha01"), for code that looks its parts up by
+// name; a path may end in a type, a component of that part (e.g. "effect/UnityEngine.MeshRenderer").
 using System;
 using System.IO;
 using System.Linq;
@@ -37,7 +38,7 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone && error == null ? download.Result : new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
-		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = url, components = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) }) : null; } }
+		public AssetBundle assetBundle { get { return isDone && error == null ? bundle ?? (bundle = new AssetBundle { name = url, components = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries) }) : null; } }
 		public void Dispose() { }
 	}
 
@@ -51,11 +52,7 @@ namespace UnityEngine
 		GameObject Prefab(string name)
 		{
 			GameObject go = new GameObject(name, false);
-			foreach (string c in components)
-			{
-				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(c)).FirstOrDefault(x => x != null);
-				if (t != null) go.AddComponent(t); else Part(go.transform, c);
-			}
+			foreach (string c in components) Part(go.transform, c);
 			return go;
 		}
 
@@ -63,6 +60,8 @@ namespace UnityEngine
 		{
 			foreach (string name in path.Split('/'))
 			{
+				Type t = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null);
+				if (t != null) { parent.gameObject.AddComponent(t); continue; }
 				Transform next = parent.Find(name);
 				if (next == null)
 				{
