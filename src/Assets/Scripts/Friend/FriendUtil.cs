@@ -55,6 +55,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		public static void showMenu(FriendVO vo)
 		{
+			if (UICamera.currentTouch == null) return;	// 代码选中的(如加好友后),不是点的:不显示菜单
 			FriendItem cell = UICamera.currentTouch.current.GetComponentInParent<FriendItem>();
 			if (menu == null)
 				menu = UICreate.create<FriendMenu>(cell.gameObject);
