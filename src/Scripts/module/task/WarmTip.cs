@@ -24,7 +24,7 @@ public class WarmTip : MonoBehaviour
 	{
 		this.option = option;
 		if (tip == null)
-			tip = UICreate.createUISprite(gameObject, "", 0, 0);
+			tip = UICreate.createUISprite(gameObject, "warmTip_" + option, 0, 0);
 		tip.spriteName = "warmTip_" + option;
 		gameObject.SetActive(true);
 		CancelInvoke("Hide");
