@@ -18,5 +18,15 @@ namespace Proto
 		public int lvl;
 		[ProtoMember(6)]
 		public int scene_id;
+		[ProtoMember(7)]
+		public long exp;
+		[ProtoMember(8)]
+		public int hp;
+		[ProtoMember(9)]
+		public int max_hp;
+		[ProtoMember(10)]
+		public int vip_type;
+		[ProtoMember(11)]
+		public int fighting;
 	}
 }

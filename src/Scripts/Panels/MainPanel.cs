@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AssemblyCSharp;
 using UnityEngine;
 
@@ -46,6 +47,27 @@ public class MainPanel : MonoBehaviour
 	void Start()
 	{
 		ExpProgress.getInstance().updateData();
+		playerPanel.refreshData(PlayerData.getInstance().data);
+	}
+
+	/// <summary>
+	/// 升级:右上图标、功能预告、头像的等级;升过的等级里开放的功能(模块配置的开放等级)告诉功能预告,有新手图标的飞出图标
+	/// </summary>
+	public void lvlUp(int oldLvl)
+	{
+		int lvl = PlayerData.getInstance().data.lvl;
+		topRightP.lvlUp();
+		playerPanel.refreshData(PlayerData.getInstance().data);
+		FunctionNotice.Instance.LevelUp(lvl);
+		foreach (KeyValuePair<string, object> module in MainWinUtil.GetModuleConfig())
+		{
+			int openLvl = JsonUtil.getInt(module.Value, "1");
+			if (openLvl <= oldLvl || openLvl > lvl) continue;
+			FunctionNotice.Instance.OpenFunction(module.Key);
+			if (NewBieUtil.GetIconName(module.Key) == null) continue;
+			NewBieUtil.curGuideFun = module.Key;
+			NewBieOpenIconWindow.getInstance().show();
+		}
 	}
 
 	// 右上的图标面板

@@ -5,7 +5,8 @@ using PureMVC.Patterns;
 
 /// <summary>
 /// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息,
-/// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励,首充领过换成基金)
+/// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励,首充领过换成基金),
+/// 经验条与升级、左上自己的头像
 /// </summary>
 public class MainPanelMediator : Mediator
 {
@@ -22,7 +23,7 @@ public class MainPanelMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon", "rGetChargeAward" };
+		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon", "rGetChargeAward", "updateExp", "refreshRoleData" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -75,6 +76,14 @@ public class MainPanelMediator : Mediator
 				view.topRightP.refreshAwardPanel();
 				if (AwardPanel.instance != null && AwardPanel.instance.GetIconByName("LevelAward") != null)
 					AwardPanel.instance.GetIconByName("LevelAward").ShowTips((int)notification.Body > 0);
+				break;
+			case "updateExp":
+				ExpProgress.getInstance().updateData();
+				if (PlayerData.getInstance().data.lvl > (int)notification.Body)
+					view.lvlUp((int)notification.Body);
+				break;
+			case "refreshRoleData":
+				view.playerPanel.refreshData(PlayerData.getInstance().data);
 				break;
 		}
 	}

@@ -21,6 +21,7 @@ namespace Game.Tests.Start
 			string list = Path.Combine(servers.Data, "http", "jalsalor", "api", "check_session.php", "xmb.txt");
 			File.WriteAllText(list, File.ReadAllText(list).Replace("8091", servers.GamePort.ToString()));
 			AppFacade.getInstance().RemoveProxy(CreateRoleProxy.NAME);
+			AppFacade.getInstance().RegisterProxy(new PlayerInfoProxy());	// the reset took its listeners (the money push)
 			EngineLoop.SceneLoader = Scenes.Load;
 		}
 
@@ -66,6 +67,9 @@ namespace Game.Tests.Start
 			Program.Run("click ConfirmButton");
 			Await(() => Shown("CreateRolePanel") == null, "the name taken");
 			Assert.Equal("Hero01", PlayerData.getInstance().data.nickname);
+			Assert.Equal("[Hero01]", Shown("topLeft/npcHeadPanel/nameLabel").GetComponent<UILabel>().text);
+			Assert.Equal(100, PlayerData.getInstance().data.moneyData.gold);
+			Assert.Equal(20000, PlayerData.getInstance().data.moneyData.copper);
 			Assert.NotNull(GlobalVar.player);
 			Assert.Equal("setting_normal", Shown("MainPanel/topRight/topRightPanel/setting/bg")?.GetComponent<UISprite>().spriteName);
 

@@ -17,6 +17,7 @@ namespace Game.Tests.VipPayShop
 		{
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new MallProxy());
+			AppFacade.getInstance().RegisterProxy(new PlayerInfoProxy());
 			PlayerData.getInstance().data.moneyData.gold = 100;
 			MallWindow.selectIndex = MallConfig.LIMIT;
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall"));
@@ -46,6 +47,7 @@ namespace Game.Tests.VipPayShop
 			GameServers.RunFrames(2);
 			Taps.Click("myAlert/content/mybutton");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("MallGivePresentWindow") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("Mall/content/goldText") == "90"));	// the money pushed after it
 		}
 
 		[Fact]

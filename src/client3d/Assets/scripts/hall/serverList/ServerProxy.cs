@@ -68,6 +68,11 @@ public class ServerProxy : MonoBehaviour
         data.category = "roles";
         data.lvl = proto.lvl;
         data.sceneId = proto.scene_id;
+        data.exp = proto.exp;
+        data.hp = proto.hp;
+        data.maxHp = proto.max_hp;
+        data.vipType = proto.vip_type;
+        data.fighting = proto.fighting;
         ConnectionManager.getConnection(ConnectionManager.MAIN).sendMsg(new BaseCmd(10100004));
     }
 

@@ -4,7 +4,7 @@ using Proto;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 改名卡:角色改名(10100006)、仙盟改名(10100650)。改成了记下新名字、关掉改名面板;名字不可用时提示
+/// 改名卡:角色改名(10100006)、仙盟改名(10100650)。改成了记下新名字(角色的头顶名字、主界面头像跟着刷新)、关掉改名面板;名字不可用时提示
 /// </summary>
 public class ChangeNameProxy : Proxy
 {
@@ -32,6 +32,8 @@ public class ChangeNameProxy : Proxy
 		Proto50100006 msg = body<Proto50100006>(evt);
 		if (msg == null) return;
 		PlayerData.getInstance().data.nickname = msg.name;
+		GlobalVar.player.updateDisplayName(msg.name);
+		SendNotification("refreshRoleData");
 		ChangeNamePopUp.getInstance().destroy();
 	}
 
