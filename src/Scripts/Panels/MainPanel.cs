@@ -22,6 +22,7 @@ public class MainPanel : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		isShowIconState = true;
 		float x = GlobalVar.fullScreenWidth / 2f;
 		float y = GlobalVar.fullScreenHeight / 2f;
 		topLeft = createAnchor("topLeft", -x, y);
@@ -52,6 +53,21 @@ public class MainPanel : MonoBehaviour
 	public TopRightPanel topRightP
 	{
 		get { return TopRightPanel.instance; }
+	}
+
+	// 打开窗口时主界面让开(右上、任务栏、技能图标、目标头像、延迟),窗口都关了再回来;GameLoader 建的部分建好了才有
+	public void showEverything(bool isShow)
+	{
+		isShowIconState = isShow;
+		if (topRightP != null)
+			topRightP.showEverything(isShow);
+		if (TaskAndTeamPanel.instance != null)
+			TaskAndTeamPanel.instance.showEverything(isShow);
+		if (SkillIconPanel.getInstance() != null)
+			SkillIconPanel.getInstance().showEverything(isShow);
+		npcPanel.showEverything(isShow);
+		if (PingTips.instance != null)
+			PingTips.instance.showEverything(isShow);
 	}
 
 	private GameObject createAnchor(string name, float x, float y)

@@ -6,6 +6,7 @@ using PureMVC.Patterns;
 /// <summary>
 /// 主界面的中介:底部图标栏的打开收起(它打开时左下的摇杆等让开)、选中目标的头像、仙盟战的对战信息,
 /// 右上的活动图标(七天登录、幸运转盘、爱心礼包、基金的提示、奖励面板里的等级奖励,首充领过换成基金)
+/// 打开窗口时主界面让开;活动列表与状态推送的活动图标,新邮件的提示,副本的退出按钮,商车结束时去掉护送面板
 /// </summary>
 public class MainPanelMediator : Mediator
 {
@@ -22,7 +23,7 @@ public class MainPanelMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon", "rGetChargeAward" };
+		return new List<string> { "showExpPanel", "hideExpPanel", "hideOrShowBottom", "showNpcHead", "hideNpcHead", "showFightingInfoPanel", "hideFightingInfoPanel", "onUpdateFighterData", "updateLoginGift", "rShowLotteryIcon", "aShowLoveGiftIcon", "L_FundShowIconEffect", "OpenLvAwardIcon", "rGetChargeAward", "hideAllMainPanel", "hideTopMenu", "fubenButton", "EndingDelivery", "ExitFubenTw", "haveNewMail", "rGetActivityListInfo", "rRefreshActivityList" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -75,6 +76,33 @@ public class MainPanelMediator : Mediator
 				view.topRightP.refreshAwardPanel();
 				if (AwardPanel.instance != null && AwardPanel.instance.GetIconByName("LevelAward") != null)
 					AwardPanel.instance.GetIconByName("LevelAward").ShowTips((int)notification.Body > 0);
+				break;
+			case "hideAllMainPanel":
+				view.showEverything((int)notification.Body == HideMainPanelType.TYPE_SHOW);
+				break;
+			case "hideTopMenu":
+				view.topRightP.showMenu((bool)notification.Body);
+				break;
+			case "fubenButton":
+				view.topRightP.fubenExitState(notification.Body as FubenTypeVo);
+				TaskAndTeamPanel.instance.switchToFuben(notification.Body as FubenTypeVo);
+				break;
+			case "EndingDelivery":
+				FactionExpressTipPanel tip = UnityEngine.Object.FindObjectOfType<FactionExpressTipPanel>();
+				if (tip != null)
+					tip.DestroySubviews();
+				break;
+			case "ExitFubenTw":
+				if (TowardsWelkinInfoPanel.instance != null)
+					UnityEngine.Object.Destroy(TowardsWelkinInfoPanel.instance.gameObject);
+				break;
+			case "haveNewMail":
+				if (MailWindow.instance == null)
+					view.topRightP.CustInlayBtnShowTips("mail", true);
+				break;
+			case "rGetActivityListInfo":
+			case "rRefreshActivityList":
+				view.topRightP.updateActitvityIcon(notification.Body);
 				break;
 		}
 	}

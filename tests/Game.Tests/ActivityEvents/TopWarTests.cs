@@ -24,6 +24,7 @@ namespace Game.Tests.ActivityEvents
 			AppFacade.getInstance().RegisterProxy(new TopWarProxy());
 			PlayerData.getInstance().data.lvl = 35;
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
+			new TopRightPanel(MainPanel.topRight);	// the HUD's activity icons hear the list too
 			servers.Reply(10401001, "[{\"id\": 50401001, \"body\": {\"1\": [{\"1\": 100000030, \"2\": 2, \"3\": 0, \"4\": 1800}]}}]");
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using AssemblyCSharp;
 using Game.Tests.Support;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.ActivityEvents
@@ -64,6 +65,32 @@ namespace Game.Tests.ActivityEvents
 			Assert.Equal("等待中", Taps.Text("TowardsWelkinInfoPanel/statueLabel2"));
 			Assert.Equal("以一敌三（1V3）", Taps.Text("TowardsWelkinInfoPanel/currentLabel"));
 			Assert.True(TowardsWelkinVO.isFighting);
+		}
+
+		// From the HUD's icon: joining (10401002) is answered by entering and the player's state push (80401202), which put the
+		// dungeon's exit on the top right and the task bar on its dungeon tab; the exit in its scene takes the attackers' panel off.
+		[Fact]
+		public void HudIconJoinsAndTheExitTakesTheAttackersOff()
+		{
+			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
+			new TopRightPanel(MainPanel.topRight);
+			new TaskAndTeamPanel(MainPanel.topLeft);
+			AppFacade.getInstance().SendNotification("sGetActivityListInfo");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("activityIconPanel/100000019") != null));
+			servers.Reply(10401002, "[{\"id\": 50401202}, {\"id\": 80401202, \"body\": {\"1\": 1}}]");
+			Taps.Click("activityIconPanel/100000019");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("pauseAndExit/btnExit/gameObject") == "退出"));
+			Assert.NotNull(Taps.Find("taskAndTeam/gameObject/fubenPanel"));
+			PlayerData.getInstance().data.sceneId = 40201;
+			servers.Reply(19900001, "[{\"id\": 80401201, \"body\": {\"1\": [{\"1\": 1, \"2\": 9003, \"3\": \"柳梦璃\", \"4\": 2}], \"2\": 1}}]");
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("TowardsWelkinInfoPanel/fighterLabel1") == "柳梦璃"));
+
+			Taps.Click("pauseAndExit/btnExit");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("myAlert/content/mybutton") != null));
+			GameServers.RunFrames(1);
+			Taps.ClickText("确定", "myAlert");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("TowardsWelkinInfoPanel") == null));
 		}
 
 		// Not qualified, the button watches: the vote window shows the attacker, the defenders and the stakes;

@@ -90,7 +90,7 @@ namespace Game.Tests.ActivityRewards
 		}
 
 		// Taking a day's gift (11400118), drawing the love gift (11401807), taking a level's award (11401452) or signing in
-		// (11401202): a refusal (an error code) changes nothing shown.
+		// (11401202): a refusal (an error code) changes nothing shown. Each window is closed before the HUD's next icon.
 		[Fact]
 		public void RefusedTakingsChangeNothing()
 		{
@@ -98,24 +98,42 @@ namespace Game.Tests.ActivityRewards
 				servers.Reply(id, System.IO.File.ReadAllText(servers.Data + "/game/" + id + ".json").Replace("\"error\": 0", "\"error\": 1"));
 			Taps.Click("activityIconPanel/logingift");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Days + "item1/mybutton/label") == "领取"));
-			Taps.Click(Days + "item1/mybutton");
+			Refused(Days + "item1/mybutton", "51400118");
+			Assert.Equal("领取", Taps.Text(Days + "item1/mybutton/label"));
+			Close("LoginGiftWindow/content/closeBtn");
 			Taps.Click("activityIconPanel/loveGift");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Love + "gameObject") == "500"));
-			Taps.Click(Love + "btnDrawAward");
+			Refused(Love + "btnDrawAward", "51401806");
+			Assert.Equal("500", Taps.Text(Love + "gameObject"));
+			Close(Love + "closeBtn");
 			Taps.Click("funcIconPanel/reward");
 			Taps.Click("AwardPanel/LevelAward");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Levels + "item1/tipsLabel") == "20级奖励"));
 			GameServers.RunFrames(2);
-			Taps.Click(Levels + "item1/GetBtn");
+			Refused(Levels + "item1/GetBtn", "51401452");
+			Assert.True(Btn(Levels + "item1/GetBtn").enable);
+			Close("LevelAwardPanel/frameGo/closeButton");
 			Taps.Click("funcIconPanel/reward");
 			Taps.Click("AwardPanel/checkin");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("checkin/content/sign1/pinarello") != null));
-			Taps.Click("checkin/content/sign2");
-			GameServers.RunUntil(() => false, 1500);
-			Assert.Equal("领取", Taps.Text(Days + "item1/mybutton/label"));
-			Assert.Equal("500", Taps.Text(Love + "gameObject"));
-			Assert.True(Btn(Levels + "item1/GetBtn").enable);
+			Refused("checkin/content/sign2", "51401202");
 			Assert.Null(Taps.Find("checkin/content/sign2/pinarello"));
+		}
+
+		// taps and waits for the server's refusal
+		static void Refused(string path, string reply)
+		{
+			bool refused = false;
+			MsgUtil.addEventListener(reply, evt => refused = true);
+			Taps.Click(path);
+			Assert.True(GameServers.RunUntil(() => refused));
+			GameServers.RunFrames(2);
+		}
+
+		static void Close(string button)
+		{
+			Taps.Click(button);
+			Assert.True(GameServers.RunUntil(() => MainPanel.isShowIconState));
 		}
 	}
 }

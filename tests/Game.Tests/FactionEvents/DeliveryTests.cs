@@ -93,6 +93,19 @@ namespace Game.Tests.FactionEvents
 			Assert.Equal("[e1bd00]黄金镖车：铜钱20000、强化石4\n", Taps.Text("DeliveryAwardWindow/content/detailObj/awardLabel_2"));
 		}
 
+		// The delivery's end (80400374) takes its progress panel off the HUD.
+		[Fact]
+		public void EndOfTheDeliveryTakesItsPanelOff()
+		{
+			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
+			servers.Reply(19900001, "[{\"id\": 80400373, \"body\": {\"1\": 600, \"2\": 50}}]");
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("FactionExpressTipPanel/BgSprite/ProgressLabel") == "护送进度：50%"));
+			servers.Reply(19900001, "[{\"id\": 80400374}]");
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("FactionExpressTipPanel") == null));
+		}
+
 		// The car destroyed ends the delivery with a notice; with times left the server's count asks whether to go to the escort.
 		[Fact]
 		public void FailedDeliveryEndsAndOffersAnother()

@@ -25,6 +25,54 @@ namespace Game.Tests.Hud
 			Assert.True(MainPanel.bottomLeft.activeSelf);
 		}
 
+		// A window opened over the HUD moves its top right and task bar aside, and the gamepad's bottom bar waits;
+		// closing it brings them back.
+		[Fact]
+		public void WindowMovesTheHudAsideUntilItCloses()
+		{
+			OpenHud();
+			new TopRightPanel(MainPanel.topRight);
+			new TaskAndTeamPanel(MainPanel.topLeft);
+			SDKInterface sdk = new GameObject("SDKInterface").AddComponent<SDKInterface>();
+			Taps.Click("topRightPanel/setting");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("topRightPanel").transform.localPosition == new Vector3(570, 360, 0)));
+			Assert.Equal(-1000, Taps.Find("taskAndTeam").transform.localPosition.y);
+			sdk.OnPress("5");
+			Assert.Null(Taps.Find("ExpPanel/ExpFaction"));
+
+			Taps.Click("SettingWindowPanel/frameGo/closeButton");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("topRightPanel").transform.localPosition == Vector3.zero));
+			sdk.OnPress("5");
+			Assert.NotNull(Taps.Find("ExpPanel/ExpFaction"));
+		}
+
+		// Entering the game asks the activity list (10401001): the running activities' icons come on the top right, panic
+		// buying's opens its window, the 王都 one the activity window on it; a push of panic buying's end (80401001) takes
+		// its icon off and closes its window.
+		[Fact]
+		public void ActivityListPutsTheRunningActivitiesOnTheHud()
+		{
+			MsgUtil.removeAllEventListener();
+			AppFacade.getInstance().RegisterProxy(new ActivityProxy());
+			PlayerData.getInstance().data.nickname = "Hero01";	// named: no naming window over the HUD
+			OpenHud();
+			new GameObject("GameLoader").AddComponent<GameLoader>();
+			Assert.True(GameServers.RunUntil(() => Taps.Find("activityIconPanel/panic") != null));
+			Assert.Equal("[b]活动中[/b]", Taps.Text("activityIconPanel/100000019/label"));
+			Assert.Equal("[b]活动中[/b]", Taps.Text("activityIconPanel/100000030/label"));
+			Taps.Click("activityIconPanel/100000031");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("activity/content/container/content/detailText") == "前往王都的传送门。"));
+			Taps.Click("activityPanel/frameGo/closeButton");
+			Assert.True(GameServers.RunUntil(() => MainPanel.isShowIconState));
+			Taps.Click("activityIconPanel/panic");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("panicBuying") != null));
+
+			servers.Reply(19900001, "[{\"id\": 80401001, \"body\": {\"1\": [{\"1\": 100000021, \"2\": 3}]}}]");
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("activityIconPanel/panic") == null && Taps.Find("panicBuying") == null));
+			Assert.Equal(3, ActivityUtil.actList[100000021].state);
+		}
+
 		// Entering the game the server pushes the role's buffs: the HUD shows one icon each, a tap tells what it gives.
 		[Fact]
 		public void BuffsPushedOnEnteringShowOnTheHud()
@@ -77,12 +125,14 @@ namespace Game.Tests.Hud
 			Assert.Equal(Color.black, Taps.Find("ExpProgress/lineArray").GetComponentsInChildren<UISprite>()[3].color);
 		}
 	
-		// In the faction fight's scene the server's entering push shows both fighters on the HUD, its updates their blood.
+		// In the faction fight's scene the server's entering push shows both fighters on the HUD, its updates their blood;
+		// the top right's icons go while there ("hideTopMenu") and come back outside.
 		[Fact]
 		public void FactionFightShowsBothFightersAndTheirBlood()
 		{
-			PlayerData.getInstance().data.sceneId = 30102;
 			OpenHud();
+			new TopRightPanel(MainPanel.topRight);
+			PlayerData.getInstance().data.sceneId = 30102;
 			AppFacade.getInstance().RegisterProxy(new FactionFightingProxy());
 			servers.Reply(10100630, "[{\"id\": 80400337, \"body\": {\"1\": 60, \"2\": 2, \"3\": 180, \"4\": {\"1\": 1, \"2\": \"Hero01\", \"5\": 1, \"6\": 12}, "
 				+ "\"5\": {\"1\": 2, \"2\": \"碧瑶\", \"5\": 2, \"6\": 1015}}}, {\"id\": 80400340, \"body\": {\"1\": 50, \"2\": 200, \"3\": 10, \"4\": 10, \"5\": 0, \"6\": 300, \"7\": 5, \"8\": 10}}]");
@@ -92,9 +142,11 @@ namespace Game.Tests.Hud
 			Assert.Equal("LV:12", Taps.Text("FightingInfoPanel/gameObject/lvLabel1"));
 			Assert.Equal("碧瑶", Taps.Text("FightingInfoPanel/gameObject/P2nameLabel"));
 			Assert.Equal("25%", Taps.Text("FightingInfoPanel/gameObject/persent1"));
+			Assert.Null(Taps.Find("funcIconPanel/map"));
 			PlayerData.getInstance().data.sceneId = 10100;
 			FactionFightingUtil.isInFightingScene();
 			Assert.Null(Taps.Find("FightingInfoPanel/gameObject/P1nameLabel"));
+			Assert.NotNull(Taps.Find("funcIconPanel/map"));
 		}
 	
 		// Entering the game the task bar foretells the next function the role's level brings near (function notice config);
@@ -103,6 +155,7 @@ namespace Game.Tests.Hud
 		public void NextFunctionIsForetoldBesideTheTaskBar()
 		{
 			typeof(FunctionNotice).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			PlayerData.getInstance().data.nickname = "Hero01";	// named: no naming window over the HUD
 			OpenHud();
 			new GameObject("GameLoader").AddComponent<GameLoader>();
 			GameServers.RunFrames(2);

@@ -38,6 +38,18 @@ namespace Game.Tests.Hud
 			Assert.Equal(new Vector2(2600, 3000), GlobalVar.player.targetPoint);
 		}
 
+		// In the faction express's scene the map shows the car where the server puts it (10400323), asked each second.
+		[Fact]
+		public void FactionExpressMapShowsTheCar()
+		{
+			AppFacade.getInstance().RegisterProxy(new FECarProxy());
+			PlayerData.getInstance().data.sceneId = 10600;
+			Taps.Click("funcIconPanel/map");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Current + "gameObject/gameObject/90007") != null));
+			Assert.Equal("dart_1", Taps.Find(Current + "gameObject/gameObject/90007").GetComponentInChildren<UISprite>().spriteName);
+			Assert.Equal("逍遥阁", Taps.Text(Current + "gameObject/gameObject/90007/gameObject"));
+		}
+
 		// The exits box shows the scene's exits instead; on the world map a scene's "open" shows it on the current-map tab,
 		// and transferring (after agreeing to its price) closes the map.
 		[Fact]

@@ -88,6 +88,24 @@ namespace Game.Tests.Mail
 			Assert.NotNull(Taps.Find("itemPage1/Normal"));
 		}
 
+		// A new mail's push (81400301) marks the HUD's mail icon while the mail window is closed; opening the window takes
+		// the mark off, and a new mail then leaves none.
+		[Fact]
+		public void NewMailMarksTheHudsMailIconWhileTheWindowIsClosed()
+		{
+			bool pushed = false;
+			MsgUtil.addEventListener("81400301", evt => pushed = true);
+			servers.Reply(19900001, "[{\"id\": 81400301}]");
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("topRightPanel/mail/tipsSprite") != null));
+			Open();
+			Assert.Null(Taps.Find("topRightPanel/mail/tipsSprite"));
+			pushed = false;
+			ConnectionManager.getConnection("default").sendMsg<BaseCmd>(new BaseCmd(19900001));
+			Assert.True(GameServers.RunUntil(() => pushed));
+			Assert.Null(Taps.Find("topRightPanel/mail/tipsSprite"));
+		}
+
 		// the tabs keep the unread or the read mails, on fewer pages
 		[Fact]
 		public void TabsShowTheUnreadOrTheReadMails()

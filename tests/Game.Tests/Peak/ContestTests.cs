@@ -42,6 +42,7 @@ namespace Game.Tests.Peak
 			Assert.Equal(new List<object> { 4, 2001L, 2002L }, heard.list[0].Body);
 
 			PopupUtil.closeAllWin();
+			Assert.True(GameServers.RunUntil(() => MainPanel.isShowIconState));
 			OpenFromHud();
 			Tap("晋级赛程", Main);
 			Tap("竞猜", Main + "/scheme/scheme1");

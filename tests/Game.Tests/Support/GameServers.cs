@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using AssemblyCSharp;
@@ -22,6 +24,8 @@ namespace Game.Tests.Support
 		{
 			EngineLoop.Reset();
 			MsgUtil.removeAllEventListener();
+			// the windows the reset took never closed: none is left hiding the HUD
+			typeof(MainWinUtil).GetField("iconPanels", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<string>());
 			Copy(ShippedData(), Data);
 			game = new GameListener(Data);
 			GamePort = game.Start(0);

@@ -32,6 +32,7 @@ public class GameLoader : MonoBehaviour
         new TaskAndTeamPanel(MainPanel.topLeft);
         new SkillIconPanel(MainPanel.bottomRight).setLocation(-110, 110);
         facade.SendNotification("sSkillList");
+        facade.SendNotification("sGetActivityListInfo");	// 活动列表:右上的活动图标
         _ = FunctionNotice.Instance;	// 功能预告:任务栏旁显示下一个要开放的功能
         if (string.IsNullOrEmpty(PlayerData.getInstance().data.nickname))
             CreateRolePanel.getInstance().show();

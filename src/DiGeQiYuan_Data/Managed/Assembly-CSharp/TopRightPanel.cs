@@ -1258,6 +1258,7 @@ namespace AssemblyCSharp
 				}
 				else
 				{
+					(icon as CustomInlayButton).ShowTips(false);
 					AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mail", 0, 1, goPosInWindow));
 				}
 				break;

@@ -16,6 +16,7 @@ public class ActivityProxy : Proxy
 	{
 		con = ConnectionManager.getConnection("default");
 		MsgUtil.addEventListener("50401001", rGetActivityListInfo);
+		MsgUtil.addEventListener("80401001", rRefreshActivityList);
 	}
 
 	public void sGetActivityListInfo()
@@ -29,22 +30,38 @@ public class ActivityProxy : Proxy
 		if (((ByteCode)evt).getErrorCode() == 0)
 		{
 			Proto50401001 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50401001)) as Proto50401001;
-			List<object> list = new List<object>();
 			ActivityUtil.actList.Clear();
-			for (int i = 0; i < msg.act_set.Count; i++)
-			{
-				ActivityListVO vo = new ActivityListVO();
-				vo.index = msg.act_set[i].act_id;
-				vo.state = msg.act_set[i].state;
-				vo.currTimes = msg.act_set[i].curr_times;
-				vo.left_time = msg.act_set[i].left_time;
-				ActivityUtil.actList[vo.index] = vo;
-				list.Add(vo);
-			}
+			List<ActivityListVO> refreshList = toList(msg.act_set);
 			Hashtable data = new Hashtable();
-			data["list"] = list;
+			data["list"] = refreshList.ConvertAll(vo => (object)vo);
+			data["refreshList"] = refreshList;	// 主界面的活动图标
 			SendNotification("rGetActivityListInfo", data);
 		}
+	}
+
+	// 活动状态变化的推送:活动窗口与主界面的活动图标更新
+	private void rRefreshActivityList(object evt)
+	{
+		Proto80401001 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto80401001)) as Proto80401001;
+		Hashtable data = new Hashtable();
+		data["refreshList"] = toList(msg.act_set);
+		SendNotification("rRefreshActivityList", data);
+	}
+
+	private List<ActivityListVO> toList(List<ProtoActivity> act_set)
+	{
+		List<ActivityListVO> list = new List<ActivityListVO>();
+		for (int i = 0; i < act_set.Count; i++)
+		{
+			ActivityListVO vo = new ActivityListVO();
+			vo.index = act_set[i].act_id;
+			vo.state = act_set[i].state;
+			vo.currTimes = act_set[i].curr_times;
+			vo.left_time = act_set[i].left_time;
+			ActivityUtil.actList[vo.index] = vo;
+			list.Add(vo);
+		}
+		return list;
 	}
 
 	public void sClickActivity(int actId)

@@ -4,6 +4,7 @@ using PureMVC.Patterns;
 
 /// <summary>
 /// 地图窗口的中介:传送后关闭窗口,世界地图"打开"一个场景时在当前地图页显示
+/// 商车场景里当前地图跟着商车的位置
 /// </summary>
 public class MapWorldMediator : Mediator
 {
@@ -20,7 +21,7 @@ public class MapWorldMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "closeMiniMap", "rShowAssignMap" };
+		return new List<string> { "closeMiniMap", "rShowAssignMap", "r_FECarPositionInfo" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -32,6 +33,9 @@ public class MapWorldMediator : Mediator
 				break;
 			case "rShowAssignMap":
 				getView().showMap((int)notification.Body);
+				break;
+			case "r_FECarPositionInfo":
+				getView().dartMove(notification.Body as UsData);
 				break;
 		}
 	}

@@ -53,6 +53,12 @@ public class MapWorldWindow : Window
 		(tabPanel[0] as CurrentMapPanel).changeMap(sceneId);
 	}
 
+	// 当前地图页上商车的位置
+	public void dartMove(UsData vo)
+	{
+		(tabPanel[0] as CurrentMapPanel).dartMove(vo);
+	}
+
 	public override void destroy()
 	{
 		AppFacade.getInstance().RemoveMediator(MapWorldMediator.NAME);
