@@ -305,6 +305,10 @@ namespace AssemblyCSharp
 			RegisterCommand("sDramaFubenStep", typeof(FuBenCommand));
 			RegisterCommand("sFubenReveiveInfo", typeof(FuBenCommand));
 			RegisterCommand("sFubenBuyUse", typeof(FuBenCommand));
+			// 换场景（传送、出口）
+			RegisterCommand("sTransferToSpecialPosition", typeof(FuBenCommand));
+			RegisterCommand("sTransferNewBie", typeof(FuBenCommand));
+			RegisterCommand("sSceneChange", typeof(FuBenCommand));
 			// 组队副本
 			RegisterCommand("sFubenTeamInfo", typeof(FuBenTeamCommand));
 			RegisterCommand("sFubenTeamInfo2", typeof(FuBenTeamCommand));

@@ -64,6 +64,10 @@ public class RankingWindow : Window
 	{
 		configData = RankDataCenter.getConfig();
 		gameObject.name = "ranking";
+		GameObject tabs = new GameObject("ButtonList");
+		tabs.layer = content.layer;
+		tabs.transform.parent = content.transform;
+		tabs.AddComponent<ButtonList>().setType((int)ButtonList.ListType.RANKING, "ranking");
 		GameObject go = UICreate.createGameObject(content, 0, 0);
 		myHangInfo = go.AddComponent<RankingListCell>();
 		myHangInfo.transform.localPosition = new Vector3(559, -474, -2);

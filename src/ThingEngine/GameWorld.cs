@@ -17,12 +17,13 @@ public class GameWorld : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 自己的角色进入场景（角色模型在 roles 下）
+	/// 自己的角色进入场景（角色模型在 roles 下），场景的出口和 NPC 站进来
 	/// </summary>
 	void Start()
 	{
 		GlobalVar.player.data.category = "roles";
 		GlobalVar.player.initBody();
+		ThingUtil.enterScene(PlayerData.getInstance().data.sceneId);
 	}
 
 	/// <summary>

@@ -8,5 +8,9 @@ namespace Proto
 	{
 		[ProtoMember(1)]
 		public int scene_id;
+		[ProtoMember(2)]
+		public int pixel_x;		//角色在新场景里站的点
+		[ProtoMember(3)]
+		public int pixel_y;
 	}
 }

@@ -16,12 +16,14 @@ public class MoveUtil
 	}
 
 	/// <summary>
-	/// 从 start 到 end 的路径（像素点，第一个是 start）；没有地图格子数据时直线走
+	/// 从 start 到 end 的路径（像素点，第一个是 start，最后一个是 end）；没有地图格子数据时直线走，每格一个点
 	/// </summary>
 	public static ArrayList gotoPoint(Vector2 start, Vector2 end)
 	{
 		ArrayList path = new ArrayList();
-		path.Add(start);
+		int cells = Mathf.CeilToInt(Vector2.Distance(start, end) / MapUtil.cellWidth);
+		for (int i = 0; i < cells; i++)
+			path.Add(Vector2.Lerp(start, end, (float)i / cells));
 		path.Add(end);
 		return path;
 	}

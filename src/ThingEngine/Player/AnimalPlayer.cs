@@ -318,7 +318,7 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// 离自己所控角色一屏以内为在视野里：进入视野时显示，离开时隐藏
 		/// </summary>
-		public void updateInView()
+		public override void updateInView()
 		{
 			Vector2 center = GlobalVar.player == this ? _currentPoint : GlobalVar.player._currentPoint;
 			bool now = Mathf.Abs(_currentPoint.x - center.x) <= Screen.width && Mathf.Abs(_currentPoint.y - center.y) <= Screen.height;

@@ -98,6 +98,14 @@ public class ThingPlayer
 	}
 
 	/// <summary>
+	/// 站在视野里：显示（没有模型时加载）
+	/// </summary>
+	public virtual void updateInView()
+	{
+		onEnterView();
+	}
+
+	/// <summary>
 	/// 模型加载完
 	/// </summary>
 	public virtual void loadBodyComplete(LoadParam param)

@@ -160,6 +160,10 @@ public class AchievementWindow : Window
 		objData = AchievementConfig.getConfig();
 		setSize (1038,598);
 		gameObject.name="achievement";
+		GameObject tabs = new GameObject("ButtonList");
+		tabs.layer = content.layer;
+		tabs.transform.parent = content.transform;
+		tabs.AddComponent<ButtonList>().setType((int)ButtonList.ListType.RANKING, "achievement");
 		
 		effectParent = UICreate.createGameObject(content,0,0,0);
 		effectParent.name = "effects";

@@ -25,7 +25,7 @@ namespace Game.Tests.Equip
 
 		public void Dispose()
 		{
-			MainWinUtil.isOpenMountEquip = false;
+			MainWinUtil.isOpenMountEquip = true;
 			MountEquipUtil.mountEquipDic.Clear();
 			Forge.Stop(servers);
 		}
@@ -52,7 +52,6 @@ namespace Game.Tests.Equip
 		[Fact]
 		public void MountEquipmentCompoundsIntoTheServersResult()
 		{
-			MainWinUtil.isOpenMountEquip = true;	// the server's switch, which nothing in the build sets
 			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Icon(c) == "105030001");
 			Taps.Click(cell);
 			Forge.Press("itemDetail/onCompound");
@@ -72,6 +71,7 @@ namespace Game.Tests.Equip
 		[Fact]
 		public void MountEquipmentCompoundWaitsForTheSwitch()
 		{
+			MainWinUtil.isOpenMountEquip = false;
 			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Icon(c) == "105030001");
 			Taps.Click(cell);
 			Forge.Press("itemDetail/onCompound");

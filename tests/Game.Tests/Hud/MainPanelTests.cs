@@ -25,6 +25,17 @@ namespace Game.Tests.Hud
 			Assert.True(MainPanel.bottomLeft.activeSelf);
 		}
 
+		// The treasure icon (the switch is on in this build) opens the treasure draw.
+		[Fact]
+		public void TreasureIconOpensTheDraw()
+		{
+			AppFacade.getInstance().RegisterProxy(new TreasureProxy());
+			OpenHud();
+			new TopRightPanel(MainPanel.topRight);
+			Taps.Click("activityIconPanel/treasure");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("Treasure/content/btnDrawOnce/lblCostOnce") == "100"));
+		}
+
 		// Entering the game the server pushes the role's buffs: the HUD shows one icon each, a tap tells what it gives.
 		[Fact]
 		public void BuffsPushedOnEnteringShowOnTheHud()

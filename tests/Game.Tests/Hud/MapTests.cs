@@ -10,16 +10,17 @@ namespace Game.Tests.Hud
 	{
 		const string Current = "mapWorld/content/CurrentMapPanel/";
 
-		// The role standing in the main city with its model loaded (roles/10001, a placeholder bundle), and the HUD's map icon.
+		// The role standing in the main city with its model loaded (roles/10001, a placeholder bundle) in the game world as
+		// GameLoader makes it (the scene's exits and NPCs), and the HUD's map icon.
 		public MapTests()
 		{
 			RoleData role = PlayerData.getInstance().data;
 			role.roleId = 100001;
 			role.career = 1;
-			role.category = "roles";
+			AppFacade.getInstance().RegisterProxy(new FuBenProxy());
 			OpenHud();
 			new TopRightPanel(MainPanel.topRight);
-			GlobalVar.player.initBody();
+			GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
 			Assert.True(GameServers.RunUntil(() => GlobalVar.player.avatar != null));
 		}
 
@@ -39,7 +40,8 @@ namespace Game.Tests.Hud
 		}
 
 		// The exits box shows the scene's exits instead; on the world map a scene's "open" shows it on the current-map tab,
-		// and transferring (after agreeing to its price) closes the map.
+		// and transferring (after agreeing to its price) closes the map: the server (10400118) sets the role in that scene,
+		// where the map opens.
 		[Fact]
 		public void WorldMapOpensAnotherSceneAndTransferClosesTheMap()
 		{
@@ -61,6 +63,65 @@ namespace Game.Tests.Hud
 			Taps.ClickText("确定", "NoMoreTipsWindow");
 			GameServers.RunFrames(2);
 			Assert.Null(Taps.Find("mapWorldPanel"));
+			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.sceneId == 10300));
+			Assert.Equal(new Vector2(3075, 11168), GlobalVar.player.currentPoint);
+			Taps.Click("funcIconPanel/map");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Current + "TitleLabel") == "仙盟领地"));
+		}
+
+		// Entering the scene brings its NPC (named from the robot config) and its exit (the exit effect) in.
+		[Fact]
+		public void TheScenesNpcAndExitStandInIt()
+		{
+			Assert.True(GameServers.RunUntil(() => Taps.Text("Thing/801010006/name/Label") == "村长"));
+			Assert.Equal(new Vector2(2600, 3000), ThingUtil.getThingById(801010006).currentPoint);
+			Assert.Equal(new Vector2(300, 4500), ThingUtil.getThingById(60100).currentPoint);
+			Assert.True(GameServers.RunUntil(() => ThingUtil.getThingById(60100).avatar != null));
+		}
+
+		// Walking to the map's exit plays it: the server is asked for its scene (10400120), whose push sets the role at the
+		// exit back, among the new scene's things; the HUD leaves its icons in the newbie village, the map follows.
+		[Fact]
+		public void WalkingIntoAnExitChangesTheScene()
+		{
+			GlobalVar.player.setTitlePoint(300, 4300);
+			Taps.Click("funcIconPanel/map");
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Current + "gameObject/npc") != null));
+			Taps.Click(Current + "exit");
+			Taps.Click(Current + "gameObject/exit");
+			Taps.Click(Current + "gameObject/walkBtn");
+			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.sceneId == 60100));
+			Assert.Equal(new Vector2(2200, 300), GlobalVar.player.currentPoint);
+			Assert.Null(ThingUtil.getThingById(60100));
+			Assert.True(ThingUtil.getThingById(10100) is ExitEffect);
+			Assert.Null(Taps.Find("funcIconPanel"));
+			Assert.Equal("新手村", Taps.Text(Current + "TitleLabel"));
+			Assert.True(GameServers.RunUntil(() => GlobalVar.player.avatar.activeSelf));
+		}
+
+		// A pet sent to fight (11400503) stands behind the hero and follows its walk; resting takes it away.
+		[Fact]
+		public void FightingPetFollowsTheHeroUntilItRests()
+		{
+			AppFacade.getInstance().RegisterProxy(new PetProxy());
+			AppFacade.getInstance().RegisterProxy(new MountProxy());
+			GlobalVar.player.setTitlePoint(1000, 1000);
+			servers.Reply(11400503, "[{\"id\": 51400503, \"body\": {\"1\": 1001, \"2\": 1}}]");
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("cutePet"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("restOrfightBtn/label") == "休息"));
+			Taps.Click("restOrfightBtn");
+			Assert.True(GameServers.RunUntil(() => GlobalVar.player.pet is MyPet pet && pet.avatar != null));
+			Assert.Equal(new Vector2(1000 - ThingUtil.PET_DISTANCE, 1000), GlobalVar.player.pet.currentPoint);
+
+			GlobalVar.player.moveToObject(new Vector2(1600, 1000), RolePlayer.SCENE);
+			GameServers.RunFrames(200);
+			Assert.Equal(new Vector2(1600, 1000), GlobalVar.player.currentPoint);
+			Assert.InRange(GlobalVar.player.pet.currentPoint.x, 1300, 1600);
+
+			servers.Reply(11400503, "[{\"id\": 51400503, \"body\": {\"1\": 1001, \"2\": 0}}]");
+			Taps.Click("restOrfightBtn");
+			Assert.True(GameServers.RunUntil(() => GlobalVar.player.pet == null));
+			Assert.Null(ThingUtil.getThingById(1001));
 		}
 	}
 }

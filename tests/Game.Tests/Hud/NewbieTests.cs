@@ -13,6 +13,7 @@ namespace Game.Tests.Hud
 		{
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new FactionProxy());
+			AppFacade.getInstance().RegisterProxy(new FuBenProxy());
 		}
 
 		public override void Dispose()
@@ -76,7 +77,7 @@ namespace Game.Tests.Hud
 			Assert.True(tip == null);
 		}
 
-		// The newbie transfer names the map and counts 5 s down on its button, then transfers by itself.
+		// The newbie transfer names the map and counts 5 s down on its button, then transfers by itself (10400119).
 		[Fact]
 		public void NewbieTransferCountsDownAndGoes()
 		{
@@ -84,7 +85,11 @@ namespace Game.Tests.Hud
 			GameServers.RunFrames(2);
 			Assert.Equal("青云城", Taps.Text("NewBieTransfer/mapNamelabel"));
 			Assert.Equal("传送(5)", Taps.Find("NewBieTransfer").GetComponentInChildren<Button>().label.text);
+			servers.Reply(10400119, "[{\"id\": 80400901, \"body\": {\"1\": 10100, \"2\": 2400, \"3\": 3200}}]");
+			PlayerData.getInstance().data.sceneId = 60100;
 			Assert.True(GameServers.RunUntil(() => Taps.Find("NewBieTransfer") == null, 8000));
+			Assert.True(GameServers.RunUntil(() => PlayerData.getInstance().data.sceneId == 10100));
+			Assert.Equal(new Vector2(2400, 3200), GlobalVar.player.currentPoint);
 		}
 
 		// A newbie item effect blocks the screen (NewBieNothingWindow) while it flies to the role, then frees it.

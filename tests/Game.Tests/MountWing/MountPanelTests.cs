@@ -26,17 +26,31 @@ namespace Game.Tests.MountWing
 			servers.Dispose();
 		}
 
-		// The pet window's tab list (the bottom bar's pet icon) opens the panel on the mount the server reports (11400401): its grade, the cost of the next.
-		static void Open()
+		// A tab of the pet window's tab list (the bottom bar's pet icon)
+		static void Tab(string name)
 		{
 			PlayerData.getInstance().data.lvl = 20;
 			ExpPanel.getInstance().callShow(10);
 			Taps.Click("ExpPanel/ExpPet");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("ButtonList/content/mount") != null));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("ButtonList/content/" + name) != null));
 			GameServers.RunUntil(() => false, 600);	// the tab list takes a click half a second after the last one
-			Taps.Click("ButtonList/content/mount");
+			Taps.Click("ButtonList/content/" + name);
+		}
+
+		// The mount tab opens the panel on the mount the server reports (11400401): its grade, the cost of the next.
+		static void Open()
+		{
+			Tab("mount");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("mountLvlLab") == "一阶五星"));
 			Assert.Equal("骑 乘", Taps.Text("sitOrOffBtn/label"));
+		}
+
+		// The mount equipment (the switch is on in this build) has its tab, which opens its window.
+		[Fact]
+		public void MountEquipmentTabOpensItsWindow()
+		{
+			Tab("MountEquip");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("MountEquip/content/btnSuitPro") != null));
 		}
 
 		// Riding (11400403) and getting off (11400404) turn the button.

@@ -45,6 +45,17 @@ namespace Game.Tests.RankingPlayer
 			return Taps.Find(List + item + "/SelectSprite") != null;
 		}
 
+		// The window's tab list holds the ranking (the switch is on in this build) and the achievements, which its tab opens.
+		[Fact]
+		public void TabListHoldsTheRankingAndTheAchievements()
+		{
+			Open();
+			Assert.NotNull(Taps.Find("ranking/Model/ButtonList/content/ranking"));
+			GameServers.RunUntil(() => false, 600);	// the tab list takes a click half a second after the last one
+			Taps.Click("ranking/Model/ButtonList/content/achievement");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("achievement/content/ButtonList/content/ranking") != null));
+		}
+
 		// The first place is chosen and its model shown; the list shows places, names and values under the list's title.
 		[Fact]
 		public void RankIconOpensTheFirstListAndTheModelOfTheFirst()

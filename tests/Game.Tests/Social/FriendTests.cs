@@ -77,25 +77,23 @@ namespace Game.Tests.Social
 			Assert.False(Taps.Find("FriendMenu") != null);
 		}
 
-		// With the strength switched on, the friend list shows the strength and what may be given and taken; taking it all
-		// (10100165) shows the strength the server answers and leaves nothing to take.
+		// The friend list shows the strength (switched on in this build) and what may be given and taken; taking it all
+		// (10100165) shows the strength the server answers and leaves nothing to take; its line opens the dungeon list.
 		[Fact]
 		public void StrengthIsShownAndTakenAtOnce()
 		{
-			MainWinUtil.isOpenStrength = true;
-			try
-			{
-				AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend"));
-				Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:40/100"));
-				Assert.Equal("可赠送体力次数:3/5", Taps.Text(Pages + "FriendPanel/lblCanSend"));
-				Assert.Equal("1", Taps.Text(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("friend"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:40/100"));
+			Assert.Equal("可赠送体力次数:3/5", Taps.Text(Pages + "FriendPanel/lblCanSend"));
+			Assert.Equal("1", Taps.Text(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
 
-				Taps.ClickText("一键领取体力", Pages + "FriendPanel");
-				Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:45/100"));
-				Assert.False(Taps.Find(Pages + "FriendPanel/btnAutoGet").GetComponent<Button>().enable);
-				Assert.Null(Taps.Find(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
-			}
-			finally { MainWinUtil.isOpenStrength = false; }
+			Taps.ClickText("一键领取体力", Pages + "FriendPanel");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:45/100"));
+			Assert.False(Taps.Find(Pages + "FriendPanel/btnAutoGet").GetComponent<Button>().enable);
+			Assert.Null(Taps.Find(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
+			PlayerData.getInstance().data.sceneId = 10100;
+			Taps.Click(Pages + "FriendPanel/lblDes");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("fuBenList") != null));
 		}
 
 		// Taking a player off the blacklist asks for the list again; an empty list shows its tip.

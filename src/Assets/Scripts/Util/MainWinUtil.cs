@@ -22,17 +22,17 @@ namespace AssemblyCSharp
 		public static bool isOpenLoveGift = true;
 		public static bool isOpenSecretTreasure = false;
 		public static bool isOpenCaptureJewel = false;
-		public static bool isOpenTreasure = false;
+		public static bool isOpenTreasure = true;		//宝箱(主界面的宝箱图标、抽奖)本版本开放
 		public static bool isOpenMallGift = true;	//商城物品赠送好友本版本开放
 		public static bool isInServingActivityPeriod = false;	//开服活动期间(充值档显示活动说明)
 		public static bool isOpenTalisman = true;		//法宝、仙器本版本开放(宝塔、玩法面板里的图标)
 		public static bool isOpenMasterpiece = true;
 		public static bool isOpenSpoor = false;
 		public static bool isOpenArtifact = false;
-		public static bool isOpenMountEquip = false;
+		public static bool isOpenMountEquip = true;	//坐骑装备(仙侣窗口的坐骑装备页、合成)本版本开放
 		public static bool isOpenDragonDen = false;
-		public static bool isOpenRank = false;
-		public static bool isOpenStrength = false;	//好友体力
+		public static bool isOpenRank = true;		//排行榜页本版本开放
+		public static bool isOpenStrength = true;	//好友体力(好友窗口的体力、一键领取与赠送)本版本开放
 		public static bool isOpenMail = true;		// 玩家之间写信、回信
 
 		// 当前与上一个经验栏窗口

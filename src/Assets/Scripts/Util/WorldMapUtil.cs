@@ -20,19 +20,24 @@ public class WorldMapUtil
 	}
 
 	/// <summary>
-	/// 走向终点:终点是物件时走到物件处,到达后做终点的动作
+	/// 走向终点:终点是物件时走到物件处,到达后做终点的动作;终点在别的场景时先走进通往那里的出口(到了那边再走向终点),isExit 时终点就是出口
 	/// </summary>
 	public static void moveTo(AutoRouteVO point, bool isExit = false)
 	{
 		endPoint = point;
 		ThingPlayer thing = point.thingId != 0 ? ThingUtil.getThingById(point.thingId) : null;
-		if (thing != null)
+		if (point.sceneId != 0 && point.sceneId != PlayerData.getInstance().data.sceneId)
+		{
+			BaseVo exit = getSpecialExitPoint(point.sceneId);
+			GlobalVar.player.moveToObject(new Vector2(exit.posX, exit.posY), RolePlayer.EXIT);
+		}
+		else if (thing != null)
 		{
 			GlobalVar.player.moveToObject(thing, point.action);
 		}
 		else
 		{
-			GlobalVar.player.moveToObject(point.absolute, point.action);
+			GlobalVar.player.moveToObject(point.absolute, isExit ? RolePlayer.EXIT : point.action);
 		}
 	}
 

@@ -14,6 +14,7 @@ namespace AssemblyCSharp
 		public const int FIGHT = 2;			//攻击目标
 		public const int HOOK = 3;			//挂机打怪
 		public const int PRODUCE_HOOK = 4;	//采集
+		public const int EXIT = 5;			//走进出口（到达后传送）
 
 		private static RolePlayer instance;
 		public static bool isExit = false;	//正在传送
@@ -57,9 +58,21 @@ namespace AssemblyCSharp
 			actionType = action;
 			targetPoint = pos;
 			moving = true;
-			walking(new ArrayList { pos });
-			GlobalVar.playerWalkingPath = GlobalVar.allPlayerWalkingPath = new ArrayList { _currentPoint, pos };
+			GlobalVar.allPlayerWalkingPath = MoveUtil.gotoPoint(_currentPoint, pos);
+			walking(GlobalVar.allPlayerWalkingPath.GetRange(1, GlobalVar.allPlayerWalkingPath.Count - 1));
+			GlobalVar.playerWalkingPath = walkingPath;
 			GlobalVar.canPetMove = true;
+		}
+
+		/// <summary>
+		/// 每走过路径上的一点，出战的宠物沿剩下的路重新跟上
+		/// </summary>
+		public override void frameScript()
+		{
+			int left = walkingPath.Count;
+			base.frameScript();
+			if (walkingPath.Count < left)
+				GlobalVar.canPetMove = true;
 		}
 
 		/// <summary>
@@ -84,7 +97,7 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 到达终点：和 NPC 对话时打开对话框，到了采集物旁开始采集
+		/// 到达终点：和 NPC 对话时打开对话框，到了采集物旁开始采集，走进出口时传送
 		/// </summary>
 		private void arrive()
 		{
@@ -99,6 +112,12 @@ namespace AssemblyCSharp
 				foreach (ThingPlayer thing in ThingUtil.things().Values)
 					if (FightControl.canCollect(thing.data.roleId.ToString()) && new Vector2(thing.data.px, thing.data.py) == targetPoint)
 						PlayerConnect.sCollect(thing.data.roleId);
+			}
+			else if (actionType == EXIT)
+			{
+				foreach (ThingPlayer thing in ThingUtil.things().Values)
+					if (thing is ExitEffect && new Vector2(thing.data.px, thing.data.py) == targetPoint)
+						(thing as ExitEffect).playExit();
 			}
 		}
 

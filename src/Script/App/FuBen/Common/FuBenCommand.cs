@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using AssemblyCSharp;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
@@ -66,6 +67,15 @@ public class FuBenCommand : SimpleCommand
 			break;
 		case "sDramaFubenStep":
 			proxy.sDramaFubenStep((int)b);
+			break;
+		case "sTransferToSpecialPosition":
+			proxy.sTransferToSpecialPosition((BaseVo)b);
+			break;
+		case "sTransferNewBie":
+			proxy.sTransferNewBie((BaseVo)b);
+			break;
+		case "sSceneChange":
+			proxy.sSceneChange((int)b);
 			break;
 		}
 	}

@@ -7,7 +7,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 
 /// <summary>
-/// 副本：进出副本（BOSS 之家的信息面板）、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
+/// 副本：进出副本（BOSS 之家的信息面板）、换场景（传送、出口）、副本信息与倒计时、结算与翻牌、斩妖副本、副本次数、复活、剧情副本
 /// </summary>
 public class FuBenProxy : Proxy
 {
@@ -77,11 +77,45 @@ public class FuBenProxy : Proxy
 		con.sendMsg<BaseCmd>(new BaseCmd(10400901));
 	}
 
-	// 进入场景（进出副本）：换场景，离开副本时副本的信息面板也去掉
+	// 传送到场景里的点（地图的传送、右上的传送图标）
+	public void sTransferToSpecialPosition(BaseVo vo)
+	{
+		Proto10400118 msg = new Proto10400118();
+		msg.scene_id = vo.sceneId;
+		msg.pixel_x = vo.posX;
+		msg.pixel_y = vo.posY;
+		con.sendMsg<Proto10400118>(msg);
+	}
+
+	// 新手传送（新手传送窗口、活动的回城）
+	public void sTransferNewBie(BaseVo vo)
+	{
+		Proto10400119 msg = new Proto10400119();
+		msg.scene_id = vo.sceneId;
+		msg.pixel_x = vo.posX;
+		msg.pixel_y = vo.posY;
+		con.sendMsg<Proto10400119>(msg);
+	}
+
+	// 走进出口：去出口通往的场景
+	public void sSceneChange(int sceneId)
+	{
+		Proto10400120 msg = new Proto10400120();
+		msg.scene_id = sceneId;
+		con.sendMsg<Proto10400120>(msg);
+	}
+
+	// 进入场景（进出副本、传送、出口）：角色站到新场景的点，场景的物件换成新场景的，主界面的图标跟着场景；离开副本时副本的信息面板也去掉
 	private void rEnterScene(object evt)
 	{
 		Proto80400901 msg = body<Proto80400901>(evt);
 		PlayerData.getInstance().data.sceneId = msg.scene_id;
+		GlobalVar.player.cancelAutoPath();
+		GlobalVar.player.stopMove();
+		GlobalVar.player.setTitlePoint(msg.pixel_x, msg.pixel_y);
+		ThingUtil.enterScene(msg.scene_id);
+		if (TopRightPanel.instance != null)
+			TopRightPanel.instance.showMenu(TopRightPanel.instance.canShowIcon());
 		FuBenUtil.isfail = false;
 		if (!FuBenUtil.isFuben())
 		{

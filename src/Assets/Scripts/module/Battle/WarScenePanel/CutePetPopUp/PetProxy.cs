@@ -130,7 +130,7 @@ public class PetProxy : Proxy
 		con.sendMsg<Proto11400503>(msg);
 	}
 
-	// 出战/休息:只有一只宠物出战
+	// 出战/休息:只有一只宠物出战,它站到主角身边跟着主角,休息的收回
 	private void rFightOrSitePet(object evt)
 	{
 		Proto51400503 msg = body<Proto51400503>(evt);
@@ -139,8 +139,24 @@ public class PetProxy : Proxy
 			info.action_state = info.beast_id == msg.beast_id ? msg.action_state : (msg.action_state == 1 ? 0 : info.action_state);
 		if (MountAndPetDataCenter.currentVO != null)
 			MountAndPetDataCenter.currentVO.actionState = MountAndPetDataCenter.currentVO.petID == msg.beast_id ? msg.action_state : 0;
+		ThingUtil.removeMyPet();
+		if (msg.action_state == 1)
+			ThingUtil.addMyPet(petData(MountAndPetDataCenter._petDetailInfoDic[msg.beast_id]));
 		sendList();
 		sendInfo(msg.beast_id);
+	}
+
+	// 场景里宠物的数据:模型为宠物种类的模型(坐骑资源里)
+	private static PetData petData(ProtoBaseBeastInfo info)
+	{
+		PetData data = new PetData();
+		data.roleId = info.beast_id;
+		data.nickname = info.beast_name;
+		data.ability = info.ability;
+		data.growth_lvl = info.beast_growth;
+		data.srcCid = JsonUtil.getString(MountEvolutionConfig.getPetConfig(), info.beast_sort + ".modelID");
+		data.category = "mounts";
+		return data;
 	}
 
 	public void sAddSkill(Proto11400504 msg)

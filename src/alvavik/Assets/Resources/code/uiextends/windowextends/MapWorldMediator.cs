@@ -3,7 +3,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
 /// <summary>
-/// 地图窗口的中介:传送后关闭窗口,世界地图"打开"一个场景时在当前地图页显示
+/// 地图窗口的中介:传送后关闭窗口,世界地图"打开"一个场景时在当前地图页显示,换了场景时当前地图页跟着
 /// </summary>
 public class MapWorldMediator : Mediator
 {
@@ -20,7 +20,7 @@ public class MapWorldMediator : Mediator
 
 	public override IList<string> ListNotificationInterests()
 	{
-		return new List<string> { "closeMiniMap", "rShowAssignMap" };
+		return new List<string> { "closeMiniMap", "rShowAssignMap", "rSceneChanged" };
 	}
 
 	public override void HandleNotification(INotification notification)
@@ -31,6 +31,7 @@ public class MapWorldMediator : Mediator
 				getView().destroy();
 				break;
 			case "rShowAssignMap":
+			case "rSceneChanged":
 				getView().showMap((int)notification.Body);
 				break;
 		}
