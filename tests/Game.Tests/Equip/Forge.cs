@@ -29,6 +29,8 @@ namespace Game.Tests.Equip
 			f.RegisterProxy(new MountEquipProxy());
 			PlayerData.getInstance().data.lvl = 30;
 			servers.Reply(10100301, File.ReadAllText(Path.Combine(servers.Data, "game", "10100301.equip.json")));
+			// an earlier test's worn equipment would pass the wait below before this bag's comes
+			PlayerInfoUtil.equipList.Clear();
 			f.SendNotification("sGetPackInfo", 2);
 			Assert.True(GameServers.RunUntil(() => PackListUtil.getInstance().packCounts == 25 && PlayerInfoUtil.equipList.Count == 2));
 			return servers;
