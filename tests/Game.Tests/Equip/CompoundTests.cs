@@ -30,12 +30,6 @@ namespace Game.Tests.Equip
 			Forge.Stop(servers);
 		}
 
-		static string Icon(string path)
-		{
-			GameObject icon = Taps.Find(path + "/icon");
-			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
-		}
-
 		[Fact]
 		public void CompoundUsesTheMaterialsTheServerTakes()
 		{
@@ -52,19 +46,19 @@ namespace Game.Tests.Equip
 		[Fact]
 		public void MountEquipmentCompoundsIntoTheServersResult()
 		{
-			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Icon(c) == "105030001");
+			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Taps.Icon(c) == "105030001");
 			Taps.Click(cell);
 			Forge.Press("itemDetail/onCompound");
 			Assert.True(GameServers.RunUntil(() => Taps.Find(ME + "dragList/panel/list/item4") != null));
 			Forge.Press(ME + "dragList/panel/list/item0");
-			Assert.True(GameServers.RunUntil(() => Icon(ME + "equipImage0") == "105030001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(ME + "equipImage0") == "105030001"));
 			Forge.Press(ME + "btnCompound");
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]请放入五件坐骑装备[-]"));
 			Forge.Press(ME + "btnEasyPutIn");
-			Assert.Equal("105030001", Icon(ME + "equipImage4"));
+			Assert.Equal("105030001", Taps.Icon(ME + "equipImage4"));
 			Forge.Press(ME + "btnCompound");
-			Assert.True(GameServers.RunUntil(() => Icon(ME + "equipImage5") == "105040001"));
-			Assert.Null(Icon(ME + "equipImage0"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(ME + "equipImage5") == "105040001"));
+			Assert.Null(Taps.Icon(ME + "equipImage0"));
 		}
 
 		// Without the switch a mount equipment's compound button only says it is not open.
@@ -72,7 +66,7 @@ namespace Game.Tests.Equip
 		public void MountEquipmentCompoundWaitsForTheSwitch()
 		{
 			MainWinUtil.isOpenMountEquip = false;
-			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Icon(c) == "105030001");
+			string cell = Enumerable.Range(0, 16).Select(i => Bag + "cell" + i).First(c => Taps.Icon(c) == "105030001");
 			Taps.Click(cell);
 			Forge.Press("itemDetail/onCompound");
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]坐骑装备尚未开放[-]"));
@@ -85,7 +79,7 @@ namespace Game.Tests.Equip
 			// a purple saddle worn (mount equipment comes from the mount area's messages)
 			MountEquipUtil.mountEquipDic[0] = MoreUtil.PackVo("105040001") as EquipVO;
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("MountEquip"));
-			Assert.True(GameServers.RunUntil(() => Icon("MountEquip/content/equipImage0") == "105040001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon("MountEquip/content/equipImage0") == "105040001"));
 			Forge.Press("MountEquip/content/btnSuitPro");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("MESuitPropPanel/lblProperty") != null));
 			Assert.StartsWith("[404040][b]当前属性紫色[ff0000](1/8)[-][/b]\n  生命：+80\n", Taps.Text("MESuitPropPanel/lblProperty"));

@@ -27,11 +27,11 @@ namespace Game.Tests.Equip
 		{
 			Forge.Press(Bag + "item1");
 			Forge.Press(Bag + "item2");
-			Assert.Equal("101330010", Icon(Win + "leftEquip1"));
+			Assert.Equal("101330010", Taps.Icon(Win + "leftEquip1"));
 			Forge.Press(Win + "quenchBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "superLabel") == "寒铁头盔\n攻击: +35 (10-50)\n生命: +12 (5-30)"));
-			Assert.Equal("101340010", Icon(Win + "resultEquip"));
-			Assert.True(string.IsNullOrEmpty(Icon(Win + "leftEquip0")));
+			Assert.Equal("101340010", Taps.Icon(Win + "resultEquip"));
+			Assert.True(string.IsNullOrEmpty(Taps.Icon(Win + "leftEquip0")));
 		}
 
 		// Only equipment of the first one's colour and level goes in.
@@ -41,13 +41,8 @@ namespace Game.Tests.Equip
 			Forge.Press(Bag + "item1");
 			Forge.Press(Bag + "item0");
 			Assert.True(GameServers.RunUntil(() => Notice.Text() == "[ffee02]只能放入品质和等级相同的装备[-]"));
-			Assert.True(string.IsNullOrEmpty(Icon(Win + "leftEquip1")));
+			Assert.True(string.IsNullOrEmpty(Taps.Icon(Win + "leftEquip1")));
 		}
 
-		static string Icon(string path)
-		{
-			UnityEngine.GameObject icon = Taps.Find(path + "/icon");
-			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
-		}
 	}
 }

@@ -23,12 +23,6 @@ namespace Game.Tests.MountWing
 			Forge.Stop(servers);
 		}
 
-		static string Icon(string path)
-		{
-			GameObject icon = Taps.Find(path + "/icon");
-			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
-		}
-
 		[Fact]
 		public void ComparingPuttingOnAndTakingOff()
 		{
@@ -37,19 +31,19 @@ namespace Game.Tests.MountWing
 			Assert.True(GameServers.RunUntil(() => MountEquipUtil.mountEquipDic.ContainsKey(0)));
 			ExpPanel.getInstance().callShow(10);
 			Taps.Click("ExpPanel/ExpPack");
-			Assert.True(GameServers.RunUntil(() => Icon(Bag + "cell14") == "105030001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Bag + "cell14") == "105030001"));
 
 			Taps.Click(Bag + "cell14");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("CompareWindow/CompareItem/itemNameText") != null));
 			Assert.Contains("紫鬃鞍", Taps.Text("CompareWindow/CompareItem/itemNameText"));
 
 			Forge.Press("itemDetail/onEquipBtn");
-			Assert.True(GameServers.RunUntil(() => Icon("MountEquip/content/equipImage0") == "105030001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon("MountEquip/content/equipImage0") == "105030001"));
 			Assert.Equal("105040001", PackListUtil.getInstance().getData(14).id);
 
 			Taps.Click("MountEquip/content/equipImage0");
 			Forge.Press("itemDetail/onEquipOffBtn");
-			Assert.True(GameServers.RunUntil(() => Icon("MountEquip/content/equipImage0") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon("MountEquip/content/equipImage0") == null));
 			Assert.Equal("105030001", PackListUtil.getInstance().getData(20).id);
 		}
 
@@ -62,7 +56,7 @@ namespace Game.Tests.MountWing
 			servers.Reply(10102001, "[{\"id\": 50102001, \"body\": {\"1\": 10001, \"2\": {\"1\": 105030001, \"3\": {}, \"4\": {\"2\": {}, \"3\": {}}}}}]");
 			ExpPanel.getInstance().callShow(10);
 			Taps.Click("ExpPanel/ExpPack");
-			Assert.True(GameServers.RunUntil(() => Icon(Bag + "cell14") == "105030001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Bag + "cell14") == "105030001"));
 			Taps.Click(Bag + "cell14");
 			Forge.Press("itemDetail/onFlauntBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("FlauntMountEquip/itemNameText") != null));

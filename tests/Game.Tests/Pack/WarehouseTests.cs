@@ -27,12 +27,6 @@ namespace Game.Tests.Pack
 
 		public void Dispose() { servers.Dispose(); }
 
-		static string Icon(string path)
-		{
-			GameObject icon = Taps.Find(path + "/icon");
-			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
-		}
-
 		static void Detail(string cell, string button)
 		{
 			Taps.Click(cell);
@@ -44,10 +38,10 @@ namespace Game.Tests.Pack
 		[Fact]
 		public void PutInMovesTheItemFromTheBagIntoTheWarehouse()
 		{
-			Assert.Equal("110020001", Icon("Warehouse/content/cell1"));
+			Assert.Equal("110020001", Taps.Icon("Warehouse/content/cell1"));
 			Detail(Bag + "cell0", "onPutIn");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("Warehouse/content/cell2/count") == "7"));
-			Assert.Equal("110010001", Icon("Warehouse/content/cell2"));
+			Assert.Equal("110010001", Taps.Icon("Warehouse/content/cell2"));
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Bag + "cell0/count") == "5"));
 		}
 
@@ -55,7 +49,7 @@ namespace Game.Tests.Pack
 		public void TakeOutMovesTheItemBackIntoTheBag()
 		{
 			Detail("Warehouse/content/cell0", "onTakeOut");
-			Assert.True(GameServers.RunUntil(() => Icon("Warehouse/content/cell0") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon("Warehouse/content/cell0") == null));
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Bag + "cell5/count") == "20"));
 			Assert.Equal("110010002", WarehouseUtil.takeOutItemId);
 		}
@@ -64,7 +58,7 @@ namespace Game.Tests.Pack
 		public void SortAndOpeningALockedCellShowWhatTheServerSays()
 		{
 			Taps.Click("Warehouse/content/sortBtn");
-			Assert.True(GameServers.RunUntil(() => Icon("Warehouse/content/cell0") == "110020001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon("Warehouse/content/cell0") == "110020001"));
 			Assert.NotNull(Taps.Find("Warehouse/content/cell10/mask"));
 			Taps.Click("Warehouse/content/cell10");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("Warehouse/content/cell10/mask") == null));
@@ -78,7 +72,7 @@ namespace Game.Tests.Pack
 			Detail(Bag + "cell0", "onPutIn");
 			GameServers.RunFrames(30);
 			Assert.Equal("7", Taps.Text(Bag + "cell0/count"));
-			Assert.Null(Icon("Warehouse/content/cell2"));
+			Assert.Null(Taps.Icon("Warehouse/content/cell2"));
 		}
 	}
 }

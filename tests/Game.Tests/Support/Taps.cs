@@ -18,6 +18,13 @@ namespace Game.Tests.Support
 			return go == null ? null : go.GetComponent<UILabel>().text;
 		}
 
+		// The sprite of the icon under the object of the path (null while there is none).
+		public static string Icon(string path)
+		{
+			GameObject icon = Find(path + "/icon");
+			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
+		}
+
 		public static void Click(string path)
 		{
 			Click(Find(path));

@@ -32,7 +32,7 @@ namespace Game.Tests.VipPayShop
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("playerInfo"));
 			GameServers.RunFrames(3);
 			Taps.Click("ButtonList/content/fashion");
-			Assert.True(GameServers.RunUntil(() => Icon(Tabs + "cloth/fashion1") == "103010002"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Tabs + "cloth/fashion1") == "103010002"));
 			GameServers.RunFrames(2);
 		}
 
@@ -43,16 +43,10 @@ namespace Game.Tests.VipPayShop
 			servers.Dispose();
 		}
 
-		static string Icon(string path)
-		{
-			GameObject icon = Taps.Find(path + "/icon");
-			return icon == null ? null : icon.GetComponent<UISprite>().spriteName;
-		}
-
 		[Fact]
 		public void ClothesWeaponsAndTheirProperties()
 		{
-			Assert.Equal("103010001", Icon(Tabs + "cloth/fashion0"));
+			Assert.Equal("103010001", Taps.Icon(Tabs + "cloth/fashion0"));
 			Taps.Click("FashionPanel/containFashion/saveBtn");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("FashionProPanel") != null));
 			string pro = string.Join("|", Array.ConvertAll(Taps.Find("FashionProPanel").GetComponentsInChildren<UILabel>(), l => l.text));
@@ -61,7 +55,7 @@ namespace Game.Tests.VipPayShop
 			Assert.Contains("500", pro);
 
 			Taps.ClickText("武器");
-			Assert.True(GameServers.RunUntil(() => Icon(Tabs + "weapon/fashion0") == "103020001"));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Tabs + "weapon/fashion0") == "103020001"));
 		}
 
 		[Fact]
@@ -77,7 +71,7 @@ namespace Game.Tests.VipPayShop
 			GameServers.RunFrames(2);
 			servers.Reply(10101101, "[{\"id\": 50101101, \"body\": {\"1\": 2, \"2\": [{\"1\": 103010002, \"2\": 1}]}}]");
 			Taps.Click("myAlert/content/mybutton");
-			Assert.True(GameServers.RunUntil(() => Icon(Tabs + "cloth/fashion0") == "103010002" && Taps.Find(Tabs + "cloth/fashion1") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Tabs + "cloth/fashion0") == "103010002" && Taps.Find(Tabs + "cloth/fashion1") == null));
 		}
 
 		[Fact]
@@ -104,7 +98,7 @@ namespace Game.Tests.VipPayShop
 			GameServers.RunFrames(3);
 			servers.Reply(10101101, "[{\"id\": 50101101, \"body\": {\"1\": 2, \"2\": [{\"1\": 103010001, \"2\": 1}]}}]");
 			Taps.Click("tipsWindow/content/btnConfirm");
-			Assert.True(GameServers.RunUntil(() => Icon(Tabs + "cloth/fashion0") == "103010001" && Taps.Find(Tabs + "cloth/fashion1") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Icon(Tabs + "cloth/fashion0") == "103010001" && Taps.Find(Tabs + "cloth/fashion1") == null));
 		}
 
 		void OpenTitles()
