@@ -53,6 +53,21 @@ namespace Game.Tests.Core
 			Taps.Click("writeMail/schemeBtn3");
 		}
 
+		// The friend icon lists the friends (10100160); a tap on one makes him the receiver and the list goes.
+		[Fact]
+		public void ChosenFriendIsTheReceiver()
+		{
+			servers.Connect();
+			AppFacade.getInstance().RegisterProxy(new FriendProxy());
+			PlayerData.getInstance().data.friendList = new FriendListVO();
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("writeMail"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("writeMail/content/titleInput/UILabel") == "无标题"));
+			Taps.Click("writeMail/content/chatFriend");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("FriendPopup/content/dragList/panel/list/item0/playerNameLabel") == "李逍遥"));
+			Taps.Click("FriendPopup/content/dragList/panel/list/item0");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("FriendPopup") == null && Taps.Text("writeMail/content/sendNameInput/UILabel") == "李逍遥"));
+		}
+
 		[Fact]
 		public void EmptyReceiverSendsNothing()
 		{

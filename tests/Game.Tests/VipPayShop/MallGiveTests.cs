@@ -10,7 +10,7 @@ namespace Game.Tests.VipPayShop
 	[Collection("Engine")]
 	public class MallGiveTests : IDisposable
 	{
-		const string Win = "MallGivePresentWindow/content/";
+		const string Win = "MallGivePresentWindow/content/", Friends = "FriendPopup/content/dragList/panel/list/";
 		readonly GameServers servers = new GameServers();
 
 		public MallGiveTests()
@@ -18,6 +18,8 @@ namespace Game.Tests.VipPayShop
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new MallProxy());
 			AppFacade.getInstance().RegisterProxy(new PlayerInfoProxy());
+			AppFacade.getInstance().RegisterProxy(new FriendProxy());
+			PlayerData.getInstance().data.friendList = new FriendListVO();
 			PlayerData.getInstance().data.moneyData.gold = 100;
 			MallWindow.selectIndex = MallConfig.LIMIT;
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("Mall"));
@@ -48,6 +50,28 @@ namespace Game.Tests.VipPayShop
 			Taps.Click("myAlert/content/mybutton");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("MallGivePresentWindow") == null));
 			Assert.True(GameServers.RunUntil(() => Taps.Text("Mall/content/goldText") == "90"));	// the money pushed after it
+		}
+
+		// 查找好友 lists the friends, asked (10100160) when not yet had; a tap on one gives his name and the list goes.
+		[Fact]
+		public void ChosenFriendGivesTheName()
+		{
+			Taps.Click(Win + "friendBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Friends + "item1/playerNameLabel") == "赵灵儿"));
+			Taps.Click(Friends + "item1");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("FriendPopup") == null && Taps.Find(Win + "nameInput").GetComponent<TextInput>().getText() == "赵灵儿"));
+		}
+
+		[Fact]
+		public void NoFriendsShowsAnEmptyList()
+		{
+			bool answered = false;
+			MsgUtil.addEventListener("50100160", evt => answered = true);
+			servers.Reply(10100160, "[{\"id\": 50100160}]");
+			Taps.Click(Win + "friendBtn");
+			Assert.True(GameServers.RunUntil(() => answered && Taps.Find(Friends.TrimEnd('/')) != null));
+			GameServers.RunFrames(5);
+			Assert.Null(Taps.Find(Friends + "item0"));
 		}
 
 		[Fact]

@@ -36,7 +36,11 @@ namespace AssemblyCSharp
 				view.setTotalPrice();
 				break;
 			case "sClickFriendItem":
-				view.setTargetName(data);
+				if (FriendPopup.WhichOneOpenMe == "mallGive")
+				{
+					FriendPopup.friendPopUp.destroy();
+					view.setTargetName(data);
+				}
 				break;
             case "rFindFriendInfo":
 				view.setTargetName(data);

@@ -112,6 +112,8 @@ public class FriendProxy : Proxy
 		Proto50100160 msg = MsgUtil.unSerialize(((ByteCode)evt).getBody(), typeof(Proto50100160)) as Proto50100160;
 		PlayerData.getInstance().data.friendList.friendList = toVoList(msg.friend_list, 1);
 		SendNotification("rGoodFriendInfo", PlayerData.getInstance().data.friendList.friendList);
+		if (FriendPopup.friendPopUp != null)
+			FriendPopup.friendPopUp.setData();
 	}
 
 	private void rBlackInfo(object evt)

@@ -20,6 +20,7 @@ namespace AssemblyCSharp
 		public const int TYPE_FOES_WINDOW = 3;
 		public const int TYPE_FRIEND_MANAGE_WINDOW = 4;
 		public const int TYPE_NEAR_WINDOW = 5;
+		public const int TYPE_FRIEND_POPUP = 6;		//选好友的弹窗(赠送、写邮件)
 
 		public static int currentWinIndex = TYPE_GOODFRIEND_WINDOW;	//当前显示的页
 		public static int friendMenuDepth = 0;						//操作菜单的层级

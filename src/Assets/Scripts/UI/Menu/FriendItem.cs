@@ -151,6 +151,10 @@ namespace AssemblyCSharp
 					this.Selected = !this.Selected;
 					SetSelected(false);
 				}
+				else if (FriendUtil.currentWinIndex == FriendUtil.TYPE_FRIEND_POPUP)
+				{
+					AppFacade.getInstance().SendNotification("sClickFriendItem", data);
+				}
 				else
 				{
 					if (FriendUtil.currentWinIndex == FriendUtil.TYPE_FIND_FRIEND_WINDOW)
