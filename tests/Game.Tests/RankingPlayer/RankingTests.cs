@@ -45,15 +45,20 @@ namespace Game.Tests.RankingPlayer
 			return Taps.Find(List + item + "/SelectSprite") != null;
 		}
 
-		// The window's tab list holds the ranking (the switch is on in this build) and the achievements, which its tab opens.
+		// The window's tab list holds the ranking (the switch is on in this build) and the achievements: a tab opens its
+		// window, with its title, in place of the one it came from.
 		[Fact]
-		public void TabListHoldsTheRankingAndTheAchievements()
+		public void TabsSwitchBetweenTheRankingAndTheAchievements()
 		{
 			Open();
-			Assert.NotNull(Taps.Find("ranking/Model/ButtonList/content/ranking"));
+			Assert.Equal("排行榜", Taps.Text("rankingPanel/frameGo/titleLabel"));
 			GameServers.RunUntil(() => false, 600);	// the tab list takes a click half a second after the last one
 			Taps.Click("ranking/Model/ButtonList/content/achievement");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("achievement/content/ButtonList/content/ranking") != null));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("achievement/content/ButtonList") != null && Taps.Find("ranking") == null));
+			Assert.Equal("成就", Taps.Text("achievementPanel/frameGo/titleLabel"));
+			GameServers.RunUntil(() => false, 600);
+			Taps.Click("achievement/content/ButtonList/content/ranking");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("ranking/Model/ButtonList") != null && Taps.Find("achievement") == null));
 		}
 
 		// The first place is chosen and its model shown; the list shows places, names and values under the list's title.
