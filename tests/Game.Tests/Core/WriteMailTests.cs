@@ -59,6 +59,7 @@ namespace Game.Tests.Core
 		{
 			servers.Connect();
 			AppFacade.getInstance().RegisterProxy(new FriendProxy());
+			AppFacade.getInstance().RemoveMediator(FriendMediator.NAME);	// an earlier test's friend window left it, on no view
 			PlayerData.getInstance().data.friendList = new FriendListVO();
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("writeMail"));
 			Assert.True(GameServers.RunUntil(() => Taps.Text("writeMail/content/titleInput/UILabel") == "无标题"));

@@ -19,6 +19,7 @@ namespace Game.Tests.VipPayShop
 			AppFacade.getInstance().RegisterProxy(new MallProxy());
 			AppFacade.getInstance().RegisterProxy(new PlayerInfoProxy());
 			AppFacade.getInstance().RegisterProxy(new FriendProxy());
+			AppFacade.getInstance().RemoveMediator(FriendMediator.NAME);	// an earlier test's friend window left it, on no view
 			PlayerData.getInstance().data.friendList = new FriendListVO();
 			PlayerData.getInstance().data.moneyData.gold = 100;
 			MallWindow.selectIndex = MallConfig.LIMIT;
