@@ -9,6 +9,7 @@ public class FriendPopup : Window
     public static FriendPopup friendPopUp;
     public static string WhichOneOpenMe = "";
     private DragList dragList;
+    private int preWinIndex;   //打开前好友名单的页(关时还原)
 
     public static void show(string whichOne)
     {
@@ -26,6 +27,7 @@ public class FriendPopup : Window
     {
         setSize(480, 440);
         FriendItem.showSendFlowerButton = false;
+        preWinIndex = FriendUtil.currentWinIndex;
         FriendUtil.currentWinIndex = FriendUtil.TYPE_FRIEND_POPUP;
         dragList = new DragList(content, new Vector4(182, -140, 440, 330), DragList.Horizontal, "dragList");
         dragList.setCell<FriendItem>(105, 438, 1, 1, 183, 0);
@@ -43,5 +45,11 @@ public class FriendPopup : Window
     {
         if (dragList != null)
             dragList.setListData(PlayerData.getInstance().data.friendList.friendList);
+    }
+
+    public override void destroy()
+    {
+        FriendUtil.currentWinIndex = preWinIndex;
+        base.destroy();
     }
 }
