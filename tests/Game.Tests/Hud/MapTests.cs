@@ -25,10 +25,13 @@ namespace Game.Tests.Hud
 		}
 
 		// The HUD's map icon opens the map on the current scene: its name and NPCs (scene config); a tap on an NPC offers
-		// walking there, which sets the role walking to it.
+		// walking there, which ends in his talk (his tasks asked: 11400350).
 		[Fact]
 		public void MapIconShowsTheCurrentSceneAndWalksToAnNpc()
 		{
+			AppFacade.getInstance().RegisterProxy(new TaskProxy());
+			servers.Reply(11400350, "[{\"id\": 51400350}]");
+			GlobalVar.player.setTitlePoint(2400, 3000);
 			Taps.Click("funcIconPanel/map");
 			Assert.True(GameServers.RunUntil(() => Taps.Find(Current + "gameObject/npc") != null));
 			Assert.Equal("地图", Taps.Text("mapWorldPanel/frameGo/titleLabel"));
@@ -37,6 +40,8 @@ namespace Game.Tests.Hud
 			Taps.Click(Current + "gameObject/npc");
 			Taps.Click(Current + "gameObject/walkBtn");
 			Assert.Equal(new Vector2(2600, 3000), GlobalVar.player.targetPoint);
+			Assert.True(GameServers.RunUntil(() => Taps.Find("npcTalk") != null));
+			Assert.Equal(801010006, NpcTalkConfig.selectNpcId);
 		}
 
 		// In the faction express's scene the map shows the car where the server puts it (10400323), asked each second.

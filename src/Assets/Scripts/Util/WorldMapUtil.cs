@@ -42,12 +42,13 @@ public class WorldMapUtil
 	}
 
 	/// <summary>
-	/// 走向场景里的点（出口点时走到后出场景）
+	/// 走向场景里的点（出口点时走到后出场景；场景配置里的 NPC 走到后和它对话，同任务追踪）
 	/// </summary>
 	public static void move(BaseVo vo)
 	{
 		AutoRouteVO route = new AutoRouteVO();
-		route.action = RolePlayer.SCENE;
+		route.thingId = vo.srcId != null && JsonUtil.getMiniObject(MapUtil.getNpcs(vo.sceneId), vo.srcId) != null ? int.Parse(vo.srcId) : 0;
+		route.action = route.thingId != 0 ? RolePlayer.NPC_TALK : RolePlayer.SCENE;
 		route.sceneId = vo.sceneId;
 		route.absolute = new Vector2(vo.posX, vo.posY);
 		moveTo(route, vo.isExit);

@@ -156,8 +156,7 @@ public class SmallMapItem :MonoBehaviour
 
         AssemblyCSharp.HookControl.Instance.Stop();
         GameWorld.isMapClick = false;
-        WorldMapUtil.endPoint = new AutoRouteVO() { absolute = new Vector2(vo.posX, vo.posY), sceneId = vo.sceneId };
-        WorldMapUtil.moveTo(WorldMapUtil.endPoint, vo.isExit); 
+        WorldMapUtil.move(vo); 
         gameObject.SetActive(false);
         AssemblyCSharp.HookControl.Instance.Stop();
     }

@@ -55,8 +55,7 @@ public class MapListCell : DragListCell
         
 
         AssemblyCSharp.HookControl.Instance.Stop();
-        WorldMapUtil.endPoint = new AutoRouteVO() { absolute = new Vector2(infovo.posX, infovo.posY), sceneId = infovo.sceneId, action =AssemblyCSharp.  RolePlayer.SCENE };
-        WorldMapUtil.moveTo(WorldMapUtil.endPoint, false);
+        WorldMapUtil.move(infovo);
 	}
 	
 	protected override void setData (System.Object v)
