@@ -81,6 +81,7 @@ namespace AssemblyCSharp
 		}
 		private void playOver(){
 			GlobalVar.player.avatar.gameObject.SetActive(true);
+			GlobalVar.player.checkVisibile();
 			if(GlobalVar.player.usData.mountsData!=null)	{
 				if(GlobalVar.player.usData.mountsData.srcCid=="600000102")				
 					GlobalVar.player.animationControl.SetAction(WorldMapUtil.endPoint==null?10:11,5);			

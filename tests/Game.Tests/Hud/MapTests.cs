@@ -97,7 +97,8 @@ namespace Game.Tests.Hud
 		}
 
 		// Walking to the map's exit plays it: the server is asked for its scene (10400120), whose push sets the role at the
-		// exit back, among the new scene's things; the HUD leaves its icons in the newbie village, the map follows.
+		// exit back, among the new scene's things; the HUD leaves its icons in the newbie village, the map follows; the hero
+		// shows again with his name.
 		[Fact]
 		public void WalkingIntoAnExitChangesTheScene()
 		{
@@ -114,6 +115,7 @@ namespace Game.Tests.Hud
 			Assert.Null(Taps.Find("funcIconPanel"));
 			Assert.Equal("新手村", Taps.Text(Current + "TitleLabel"));
 			Assert.True(GameServers.RunUntil(() => GlobalVar.player.avatar.activeSelf));
+			Assert.NotNull(Taps.Find("Thing/100001/name/Label"));
 		}
 
 		// A pet sent to fight (11400503) stands behind the hero and follows its walk; resting takes it away.
