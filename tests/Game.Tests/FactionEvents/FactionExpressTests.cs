@@ -122,6 +122,26 @@ namespace Game.Tests.FactionEvents
 			Assert.NotNull(Taps.Find("factionExpressCarWindow"));
 		}
 
+		// In the faction express scene the map lists the escort NPC: a tap walks the hero to him, his talk offers the cars
+		// and the car window shows the times left (10100646).
+		[Fact]
+		public void MapsEscortNpcOffersTheCars()
+		{
+			AppFacade.getInstance().RegisterProxy(new TaskProxy());
+			servers.Reply(11400350, "[{\"id\": 51400350}]");
+			PlayerData.getInstance().data.sceneId = 10600;
+			PlayerData.getInstance().data.career = 1;
+			GlobalVar.gameWorld = new GameObject("GameWorld").AddComponent<GameWorld>();
+			Assert.True(GameServers.RunUntil(() => GlobalVar.player.avatar != null));
+			GlobalVar.player.setTitlePoint(1700, 2400);
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("mapWorld"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("CurrentMapPanel/dragList/panel/list/item0/nameLabel") == "护镖使者"));
+			Taps.Click("CurrentMapPanel/dragList/panel/list/item0");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("npcTalk/TalkContent/gameObject") == "选一辆商车，护送它为仙盟运回资源。"));
+			Taps.ClickText("护送商车", "FECarChooseView");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Cars + "TipLabel") != null && Taps.Text(Cars + "TipLabel").EndsWith("\n今日剩余次数：3")));
+		}
+
 		// The find button walks the player to the own faction's car, at the position the server gives.
 		[Fact]
 		public void FindWalksToTheOwnFactionsCar()
