@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
 using UnityEngine;
@@ -64,7 +65,8 @@ namespace Game.Tests.ActivityEvents
 		}
 
 		// From the HUD's icon: joining (10401002) is answered by entering and the player's state push (80401202), which put the
-		// dungeon's exit on the top right and the task bar on its dungeon tab; the exit in its scene takes the attackers' panel off.
+		// dungeon's exit on the top right and the task bar on its dungeon tab; the exit in its scene takes the attackers' panel off,
+		// and leaving (10400901: the scene push of 10100) brings the task bar back to its first page (任务, 队伍, 活动).
 		[Fact]
 		public void HudIconJoinsAndTheExitTakesTheAttackersOff()
 		{
@@ -85,8 +87,11 @@ namespace Game.Tests.ActivityEvents
 			Taps.Click("pauseAndExit/btnExit");
 			Assert.True(GameServers.RunUntil(() => Taps.Find("myAlert/content/mybutton") != null));
 			GameServers.RunFrames(1);
+			AppFacade.getInstance().RegisterProxy(new FuBenProxy());
 			Taps.ClickText("确定", "myAlert");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("TowardsWelkinInfoPanel") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("TowardsWelkinInfoPanel") == null && PlayerData.getInstance().data.sceneId == 10100));
+			Assert.Null(Taps.Find("taskAndTeam/gameObject/fubenPanel"));
+			Assert.NotNull(Taps.Find("taskAndTeam").GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.text == "活动" && l.gameObject.activeInHierarchy));
 		}
 
 		// Not qualified, the button watches: the vote window shows the attacker, the defenders and the stakes;

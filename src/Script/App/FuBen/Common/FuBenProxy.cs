@@ -143,7 +143,7 @@ public class FuBenProxy : Proxy
 		SendNotification("rSceneChanged", msg.scene_id);
 	}
 
-	// 副本的状态（0 不在副本 1 暂停 2 进行中）：右上的暂停、退出按钮，暂停时信息面板的倒计时停下
+	// 副本的状态（0 不在副本 1 暂停 2 进行中）：右上的暂停、退出按钮，暂停时信息面板的倒计时停下；不在副本时任务栏回到第一页
 	private static void fubenState(int state)
 	{
 		if (TopRightPanel.instance == null)
@@ -151,6 +151,8 @@ public class FuBenProxy : Proxy
 		FubenTypeVo vo = new FubenTypeVo();
 		vo.fubenExitState = state;
 		TopRightPanel.instance.fubenExitState(vo);
+		if (state == 0 && TaskAndTeamPanel.instance != null)
+			TaskAndTeamPanel.instance.switchToFuben(vo);
 	}
 
 	public void sFubenPause()
