@@ -78,7 +78,8 @@ namespace Game.Tests.Social
 		}
 
 		// The friend list shows the strength (switched on in this build) and what may be given and taken; taking it all
-		// (10100165) shows the strength the server answers and leaves nothing to take; its line opens the dungeon list.
+		// (10100165) shows the strength the server answers and leaves nothing to take; its line opens the dungeon list on 夜袭之战
+		// (22000), marked; in a dungeon the line opens nothing.
 		[Fact]
 		public void StrengthIsShownAndTakenAtOnce()
 		{
@@ -91,9 +92,15 @@ namespace Game.Tests.Social
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:45/100"));
 			Assert.False(Taps.Find(Pages + "FriendPanel/btnAutoGet").GetComponent<Button>().enable);
 			Assert.Null(Taps.Find(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
+			PlayerData.getInstance().data.sceneId = 20301;
+			Taps.Click(Pages + "FriendPanel/lblDes");
+			GameServers.RunFrames(2);
+			Assert.Null(Taps.Find("fuBenList"));
 			PlayerData.getInstance().data.sceneId = 10100;
 			Taps.Click(Pages + "FriendPanel/lblDes");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("fuBenList") != null));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("fuBenList/content/22000/lblName") == "夜袭之战"));
+			Assert.NotNull(Taps.Find("fuBenList/content/22000/itemSelect"));
+			Assert.Null(Taps.Find("fuBenList/content/20100/itemSelect"));
 		}
 
 		// Taking a player off the blacklist asks for the list again; an empty list shows its tip.

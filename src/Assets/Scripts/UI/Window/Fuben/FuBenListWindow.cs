@@ -4,7 +4,7 @@ using UnityEngine;
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// 副本列表窗口：副本配置里有次数（left）的副本，各显示剩余次数，可买次数、进入（斩妖副本进它的章节窗口，组队副本进队伍窗口）
+	/// 副本列表窗口：副本配置里有次数（left）的副本，各显示剩余次数（打开时要选中的副本标出），可买次数、进入（斩妖副本进它的章节窗口，组队副本进队伍窗口）
 	/// </summary>
 	public class FuBenListWindow : Window
 	{
@@ -33,6 +33,8 @@ namespace AssemblyCSharp
 				fuben["id"] = pair.Key;
 				GameObject row = UICreate.createGameObject(content, 30, y);
 				row.name = pair.Key;
+				if (pair.Key == SelectFuBenId.ToString())
+					UICreate.createUISprite(row, "itemSelect", 270, -10).SetDimensions(560, 60);
 				UICreate.createLabel(row, JsonUtil.getString(fuben, "name"), 0, 0, 100, 30, 22).name = "lblName";
 				leftLabels[pair.Key] = UICreate.createLabel(row, "", 160, 0, 100, 30, 20);
 				leftLabels[pair.Key].name = "lblLeft";
@@ -86,6 +88,7 @@ namespace AssemblyCSharp
 
 		public override void destroy()
 		{
+			SelectFuBenId = 0;
 			base.destroy();
 			AppFacade.getInstance().RemoveMediator(FuBenListMediator.NAME);
 		}
