@@ -39,7 +39,8 @@ namespace Game.Tests.Fuben
 		}
 
 		// The drama task's dungeon (its fuben_id in the task config), entered from the task bar: it walks the player to the
-		// first talk and tells the server the first step; the server's next wave sends the player on and tells it the second.
+		// first talk (newbie.json 5), whose lines go on by tap, and tells the server the first step; the server's next wave sends
+		// the player on to the second talk (6) and tells it the second step.
 		[Fact]
 		public void DramaDungeonWalksToItsTalksWaveByWave()
 		{
@@ -49,12 +50,18 @@ namespace Game.Tests.Fuben
 			Taps.Click("content/100100050");
 			Assert.True(GameServers.RunUntil(() => DramaExeFuben2.instance != null && steps == 1));
 			Assert.Equal(new Vector2(1285, 2235), GlobalVar.player.targetPoint);
-			Assert.True(GameServers.RunUntil(() => DramaPopup.instance != null && DramaPopup.instance.dramaID == "5"));
+			Assert.True(GameServers.RunUntil(() => Taps.Text("npcTalk/TalkContent/gameObject") == "山谷里妖物出没，少侠一路多加小心。"));
+			Assert.Equal("村长", Taps.Text("npcTalk/gameObject"));
+			Taps.Click("npcTalkPanel");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("npcTalk/TalkContent/gameObject") == "村长放心，我这就去把它们清理干净。"));
+			Taps.Click("npcTalkPanel");
+			Assert.True(GameServers.RunUntil(() => Taps.Find("npcTalk") == null && !GlobalVar.isDramaing));
 			servers.Reply(10400903, "[{\"id\": 80400914, \"body\": {\"1\": 1}}]");
 			ConnectionManager.getManager().getMainConnection().sendMsg(new BaseCmd(10400903));
 			Assert.True(GameServers.RunUntil(() => steps >= 2));
 			Assert.Equal(new Vector2(970, 1515), GlobalVar.player.targetPoint);
 			Assert.Contains(DataUtils.getMainUIGo.GetComponentsInChildren<UILabel>(), l => l.text == "击败前方的敌人");
+			Assert.True(GameServers.RunUntil(() => Taps.Text("npcTalk/TalkContent/gameObject") == "前方有妖物拦路，先击败它们！"));
 		}
 	
 
