@@ -79,7 +79,7 @@ namespace Game.Tests.Social
 
 		// The friend list shows the strength (switched on in this build) and what may be given and taken; taking it all
 		// (10100165) shows the strength the server answers and leaves nothing to take; its line opens the dungeon list on 夜袭之战
-		// (22000), marked; in a dungeon the line opens nothing.
+		// (22000), marked; below the dungeon's level (30) the line opens nothing.
 		[Fact]
 		public void StrengthIsShownAndTakenAtOnce()
 		{
@@ -92,11 +92,12 @@ namespace Game.Tests.Social
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Pages + "FriendPanel/lblCurrent") == "当前体力:45/100"));
 			Assert.False(Taps.Find(Pages + "FriendPanel/btnAutoGet").GetComponent<Button>().enable);
 			Assert.Null(Taps.Find(Pages + "FriendPanel/btnAutoGet/btnGetNum"));
-			PlayerData.getInstance().data.sceneId = 20301;
+			PlayerData.getInstance().data.sceneId = 10100;
+			PlayerData.getInstance().data.lvl = 29;
 			Taps.Click(Pages + "FriendPanel/lblDes");
 			GameServers.RunFrames(2);
 			Assert.Null(Taps.Find("fuBenList"));
-			PlayerData.getInstance().data.sceneId = 10100;
+			PlayerData.getInstance().data.lvl = 30;
 			Taps.Click(Pages + "FriendPanel/lblDes");
 			Assert.True(GameServers.RunUntil(() => Taps.Text("fuBenList/content/22000/lblName") == "夜袭之战"));
 			Assert.NotNull(Taps.Find("fuBenList/content/22000/itemSelect"));
