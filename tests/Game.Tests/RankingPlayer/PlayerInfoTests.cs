@@ -57,6 +57,7 @@ namespace Game.Tests.RankingPlayer
 		public void RoleIconShowsTheHerosAttributes()
 		{
 			OpenPlayerInfo();
+			Assert.Equal("角色", Taps.Text("playerInfoPanel/frameGo/titleLabel"));
 			Assert.Equal("[FFFFFF]Hero01[-]", Taps.Text(Info + "nameText"));
 			Assert.Equal("攻击：120-180", Taps.Text(Info + "attackText"));
 			Assert.Equal("防御：50-70", Taps.Text(Info + "defenceText"));
@@ -67,12 +68,14 @@ namespace Game.Tests.RankingPlayer
 			Assert.Equal(7, PlayerData.getInstance().data.killValue);
 		}
 
-		// The change-life tab shows the rounds, the needs (met: green) and the attributes before and after; without a
-		// change-life skill there is none to show.
+		// The change-life tab opens its window, with its title, in place of the player window; it shows the rounds, the
+		// needs (met: green) and the attributes before and after; without a change-life skill there is none to show.
 		[Fact]
 		public void ChangeLifeTabShowsRoundsNeedsAndAttributes()
 		{
 			OpenChangeLife();
+			Assert.True(GameServers.RunUntil(() => Taps.Find("playerInfoPanel") == null));
+			Assert.Equal("渡劫", Taps.Text("ChangeLifeWindowPanel/frameGo/titleLabel"));
 			Assert.Equal("[00ff00]需要等级：60级[-]", Taps.Text(Life + "need_level"));
 			Assert.Equal("[00ff00]需要修为：1000（当前1200）[-]", Taps.Text(Life + "need_behaviour"));
 			Assert.StartsWith("攻击：+(10-15)\n防御：+(5-8)", Taps.Text(Life + "next_info"));
