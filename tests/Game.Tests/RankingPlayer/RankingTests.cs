@@ -54,11 +54,11 @@ namespace Game.Tests.RankingPlayer
 			Assert.Equal("排行榜", Taps.Text("rankingPanel/frameGo/titleLabel"));
 			GameServers.RunUntil(() => false, 600);	// the tab list takes a click half a second after the last one
 			Taps.Click("ranking/Model/ButtonList/content/achievement");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("achievement/content/ButtonList") != null && Taps.Find("ranking") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("achievement/content/ButtonList") != null && Taps.Find("rankingPanel") == null));
 			Assert.Equal("成就", Taps.Text("achievementPanel/frameGo/titleLabel"));
 			GameServers.RunUntil(() => false, 600);
 			Taps.Click("achievement/content/ButtonList/content/ranking");
-			Assert.True(GameServers.RunUntil(() => Taps.Find("ranking/Model/ButtonList") != null && Taps.Find("achievement") == null));
+			Assert.True(GameServers.RunUntil(() => Taps.Find("ranking/Model/ButtonList") != null && Taps.Find("achievementPanel") == null));
 		}
 
 		// The first place is chosen and its model shown; the list shows places, names and values under the list's title.
