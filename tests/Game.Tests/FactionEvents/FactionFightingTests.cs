@@ -21,6 +21,7 @@ namespace Game.Tests.FactionEvents
 			AppFacade.getInstance().RegisterProxy(new FactionFightingProxy());
 			new GameObject("MainPanel").AddComponent<MainPanel>().transform.parent = DataUtils.getMainUIGo.transform;
 			new TaskAndTeamPanel(MainPanel.topLeft);
+			new TopRightPanel(MainPanel.topRight);
 			PlayerData.getInstance().data.sceneId = 30101;
 			FactionFightingUtil.resultList.Clear();
 		}
