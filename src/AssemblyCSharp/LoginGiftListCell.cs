@@ -72,6 +72,11 @@ public class LoginGiftListCell : DragListCell
         vo = data as LoginGiftListVO;
         lblDay.text = string.Format(LanUtil.getValue(14), vo.day);
         vipType = 100;
+        btnGet.enable = true;
+        btnGet.onClick = go => {
+            AudioUtil.playClickBtnSound();
+            AppFacade.getInstance().SendNotification("sGetLoginGift", vo.day);
+        };
         for (int i = 0; i < THING_NUM; i++)
         {
             TipsItem info = vo.giftsData[i];
