@@ -395,7 +395,7 @@ public class CompoundWindow : Window
 					needList[i].setLocation(posArray2[i,0],posArray2[i,1],0);
 					needList[i].Value=v;
 					needList[i].SetNeedCount(v.counts,clickData.needItem[i].obj_value);
-					needList[i].gameObject.SetActive(false);
+					needList[i].gameObject.SetActive(true);
 				}
 				else if(l==4)
 				{
