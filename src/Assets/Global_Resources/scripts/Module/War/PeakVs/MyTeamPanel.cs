@@ -164,6 +164,7 @@ public class MyTeamPanel : MonoBehaviour
 	{
 		lblLeftTimes.text = string.Format ("报名剩余时间：{0}", TimeTransform.getInstance ().transSeconds6 (count));
 		if (count < 1) {
+			btnEntry.enable = true;
 			btnEntry.setText ("进入场景");
 			CancelInvoke ();
 		}
