@@ -208,8 +208,17 @@ public class UserPlayer : AnimalPlayer {
     /// <param name="request"></param>
     private void loadWingError(LoadRequest request)
     {
+        if (usData.wingId == 1)
+        {
+            if (wingId > 0)
+            {
+                usData.wingId = wingId;
+                wingId = -1;
+            }
+            return;
+        }
         wingId = usData.wingId;
-        if (usData.wingId != 1) usData.wingId = 1;
+        usData.wingId = 1;
 
         InitWing(this.loadParam);
     }
@@ -282,20 +291,20 @@ public class UserPlayer : AnimalPlayer {
             {
                 for (int i = 0, n = ebMaps.Count; i < n; i++)
                 {
-                    var go = wingObj.transform.Find(ebMaps[i].ToString()).gameObject;
-                    if (go == null) return;//避免翅膀锁定等级之外的资源
-                    go.SetActive(false);
+                    var go = wingObj.transform.Find(ebMaps[i].ToString());
+                    if (go == null) continue;//避免翅膀锁定等级之外的资源
+                    go.gameObject.SetActive(false);
                 }
             }
         }
         else 
         {
-            var go = wingObj.transform.Find(("CB_01")).gameObject;
-            var animator = go.gameObject.GetComponent<Animator>();
+            var go = wingObj.transform.Find(("CB_01"));
+            var animator = go != null ? go.gameObject.GetComponent<Animator>() : null;
             if (go != null && animator != null)
                 go.gameObject.GetComponent<Animator>().enabled = true;//播放翅羽特效
-            go = wingObj.transform.Find(("CB_02")).gameObject;
-            animator = go.gameObject.GetComponent<Animator>();
+            go = wingObj.transform.Find(("CB_02"));
+            animator = go != null ? go.gameObject.GetComponent<Animator>() : null;
             if (go != null && animator != null)
                 go.gameObject.GetComponent<Animator>().enabled = true;
         }
