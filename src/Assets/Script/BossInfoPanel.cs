@@ -55,6 +55,7 @@ public class BossInfoPanel : MonoBehaviour
 			}
 		}
 		private void OnSecondTimer(){//倒计时
+			if(dragList==null)return;
 			for(int i=0;i<dragList.getTileList.cellList.Count;i++){
 					TaskItem item=dragList.getTileList.cellList[i] as TaskItem;
 					int time=item.time;
@@ -334,15 +335,23 @@ public class BossInfoPanel : MonoBehaviour
         }
         //检测BOSS数据是否有更新
     	public bool Judge(){
+    		if(updateList.Count!=cacheList.Count){
+    			return true;
+    		}
     		for(int i=0;i<updateList.Count;i++){
+    			bool found=false;
     			for(int j=0;j<cacheList.Count;j++){
 					ProtoBossVO updateTmp=updateList[i];
 					ProtoBossVO cacheTmp=cacheList[j];
 						if(cacheTmp.BossSort==updateTmp.BossSort){
+							found=true;
 							if(updateTmp.BossId!=cacheTmp.BossId){
 								return true;
 							}
 						}
+				}
+				if(!found){
+					return true;
 				}
 			}
 			return false;
