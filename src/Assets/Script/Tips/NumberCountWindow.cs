@@ -51,8 +51,12 @@ public class NumberCountWindow : Window {
 
     private void onBtnClick(GameObject gameObject) {
         string num = input.getText();
+        int parsed;
+        if (!int.TryParse(num, out parsed)) {
+            return;
+        }
         if (callback != null) {
-            callback(int.Parse(num));
+            callback(parsed);
         }
         destroy();
     }
