@@ -215,6 +215,7 @@ public class HunterPanel : MonoBehaviour {
 		}
 
 	void OnDestroy(){
+		FrameTimerManager.getTimer("default").remove(CountDown);
 		instance = null;
 	}
 	
