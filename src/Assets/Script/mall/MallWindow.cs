@@ -208,6 +208,7 @@ public class MallWindow: Window {
     /// 设置倒计时
     /// </summary>
     public void setCountDown(int time) {
+        CancelInvoke("countdown");
         if (time > 0)
             setText(TimeTransform.getInstance().transSeconds6(time));
         if (time > 0) {
@@ -220,6 +221,8 @@ public class MallWindow: Window {
             MallConfig.activity_time--;
         else
             stopCountDown();
+        if (mallData != null)
+            mallData["activity_time"] = MallConfig.activity_time;
         setText(TimeTransform.getInstance().transSeconds6(MallConfig.activity_time));
     }
 
