@@ -435,7 +435,7 @@ public class ExpPanel : MonoBehaviour {
 		int nums = 0;
 		for(int i = 0; i< count; i++){
 			if(iconList[i].gameObject.activeSelf){
-				if(i > index){
+				if(i > iconList.IndexOf(newbieIcon)){
 					nums ++;
 					iTween.MoveTo(iconList[i].gameObject, iTween.Hash("position", new Vector3(getPosXByIndex(index+nums), 60, -10), "time", MainWinUtil.newIconShowTime, "islocal", true));
 				}
