@@ -237,6 +237,7 @@ public class HookPanel : BasePanel
 		{
 			autoUseDruagCheckBox[_index].Selected = true;
 			autoUseDruagCheckBox[3 - _index].Selected = false;
+			index = _index;
 			HookUtil.autoUseDrug = _index;
 		}
 	}
