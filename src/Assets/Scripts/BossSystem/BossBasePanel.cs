@@ -594,6 +594,10 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 		{
 			dragList.dragable(false);
 		}    
+		else
+		{
+			dragList.dragable(true);
+		}
 		SelectBoss(temp_vo.BossSort);
 		
 		List<object> reward_info=JsonUtil.getMiniObject(dic,String.Format("{0}.award",temp_vo.BossSort)) as List<object>;
@@ -620,7 +624,8 @@ public class BossBasePanel : MonoBehaviour, ITabbed
 				
 				
 				
-				toolimage[temp_num] = UICreate.create<ToolImage>(gameObject,0,0,0);
+				if (toolimage[temp_num] == null)
+					toolimage[temp_num] = UICreate.create<ToolImage>(gameObject,0,0,0);
 				toolimage[temp_num].Value = tool_vo;
         		toolimage[temp_num].cellType = 12;
 				toolimage[temp_num].setSize(PackUtil.packImageWidth,PackUtil.packImageHeight);
