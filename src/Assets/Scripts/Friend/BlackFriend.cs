@@ -71,6 +71,7 @@ public class BlackFriend : MonoBehaviour, ITabbed
         {
             dragList.dispose();
             dragList = null;
+            IsCreated = false;
         }
         if (bgSprite != null)
         {
