@@ -177,7 +177,7 @@ public class TypeWord : MonoBehaviour {
     }
 
 	private void word3() {
-        if (drama.speak != "" && !CreateFace())
+        if (drama.speak != "" && offset < drama.speak.Length && !CreateFace())
         {
             NGUIText.ParseSymbol(drama.speak, ref offset);
             label.text = drama.speak.Substring(0, ++offset);
