@@ -392,6 +392,7 @@ public class LoadingScreen : MonoBehaviour
         isForBidden = false;
 		CancelInvoke("canHideFunc");
 		CancelInvoke("hide");
+		CancelInvoke("downAlpla");
 		if (type != 0 && type != 2)
 		{
 			Invoke("hide", MAXDELAY_TIME);
