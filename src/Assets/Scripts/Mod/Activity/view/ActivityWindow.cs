@@ -381,6 +381,7 @@ public class ActivityWindow : Window
 
 	public void CreateDratList(GameObject parent,int lineGap,int detailY){
 		packDragList = new DragList(parent, new Vector4(150f, 0f, 400f, 100f), DragList.Vertical, "dragList");
+		packDragListArr.Add(packDragList);
 		packDragList.setCell<ActivityItem>(100, 100, 1, 1, 0f, 0);
 		
 		packDragList.setLocation(16, detailY - 40 - lineGap + 16, 0);
@@ -564,8 +565,11 @@ public class ActivityWindow : Window
 	}
 
 	private void removeDetail() {
-		if (packDragList != null)
-			packDragList.dispose ();
+		for (int i = 0; i < packDragListArr.Count; i++) {
+			if (packDragListArr[i] != null)
+				packDragListArr[i].dispose ();
+		}
+		packDragListArr.Clear();
 		packDragList = null;
 		DestoryUtil.disposeMonoBehaviour (awardImageArr);
 	}
@@ -642,6 +646,7 @@ public class ActivityWindow : Window
     private Button rankBtn;
 	public static ActivityWindow instance;
 	private DragList packDragList;
+	private List<DragList> packDragListArr = new List<DragList>();
 	
 	private Dictionary<string, object> tempConfig;
 	private float detailY = 0;
