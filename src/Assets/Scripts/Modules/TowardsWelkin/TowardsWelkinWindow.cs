@@ -14,6 +14,7 @@ public class TowardsWelkinWindow : Window
     List<object> dataList;
     GameObject MailPagePrb;
     List<GameObject> pageList;
+    GameObject pagesGo;
     public int pageCount;
     public int pageIndex;
     public static TowardsWelkinWindow instance;
@@ -121,6 +122,7 @@ public class TowardsWelkinWindow : Window
     void CreatePage()
     {
         var go = UICreate.createGameObject(content, 487, -468, 0);
+        pagesGo = go;
         go.name = "pages";
         var ga = go.AddComponent<UIGrid>();
         ga.cellWidth = 30;
@@ -172,8 +174,13 @@ public class TowardsWelkinWindow : Window
         pageCount = TowardsWelkinVO.data.attackIdList.Count;
         leftBtn.gameObject.SetActive(pageCount > 0);
         rightBtn.gameObject.SetActive(pageCount > 0);
-        CreatePage();
-        if(TowardsWelkinVO.data.state ==1 && !isClick && pageIndex != 2)
+        if (pageList.Count != pageCount)
+        {
+            if (pagesGo != null) UnityEngine.Object.Destroy(pagesGo);
+            pageList.Clear();
+            CreatePage();
+        }
+        if(TowardsWelkinVO.data.state ==1 && !isClick && pageIndex < 2 && pageIndex < pageCount - 1)
         {           
             SetPage(pageIndex += 1);
         }
