@@ -118,7 +118,8 @@ public class SDKPlatform
                 if (config.Length > 2)
                 {
                     ServerConfig.channel = config[2];
-                    ServerConfig.market = int.Parse(config[3]);
+                    if (config.Length > 3)
+                        ServerConfig.market = int.Parse(config[3]);
                 }
             }
             
