@@ -215,6 +215,7 @@ public class MyAlert : Window {
     }
 
     private void onBtnClick(GameObject gameObject) {
+        closeBack = null;
         if (callback != null) {
             callback();
         }
