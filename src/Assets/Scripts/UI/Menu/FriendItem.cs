@@ -203,6 +203,8 @@ namespace AssemblyCSharp
 				intimacylvl.text = friend.intimacy.ToString();
 			SetBgGray(!friend.isOnline);
 
+				if (this.powerBtn != null)
+					this.powerBtn.gameObject.SetActive(true);
 				if(FriendUtil.currentWinIndex != FriendUtil.TYPE_GOODFRIEND_WINDOW)
 				{
 					if (this.powerBtn != null)
