@@ -540,7 +540,7 @@ namespace AssemblyCSharp
 					this.picStageSelect.gameObject.SetActive(false);
 				}
 				
-				if(this.picStation != null)
+				if(this.picStation != null && this.type >= 0)
 				{
 					this.picStation.gameObject.SetActive(true);
 				}
