@@ -143,6 +143,7 @@ public class SkillListCell : MonoBehaviour
         if (SkillDataCenter.skillData.TryGetValue(skillItem.skillID, out vo))
         {
             this.Equip(SkillDataCenter.HasEquipped(skillItem.skillID));
+            lblSkillInfo.text = "";
 			lblSkillTag.text = JsonUtil.getString(SkillConfig.getConfig(), skillItem.skillID + ".name") +
 				"(" + "Lv." + vo.skillLvl + ")";
 
