@@ -332,7 +332,7 @@ using AssemblyCSharp;
 			if (NewBieUtil.newToolId.Contains (curId))
 				NewBieUtil.newToolId.Remove (curId);
 			
-			NewBieUtil.instanceList.Remove (instance);
+			NewBieUtil.instanceList.Remove (this);
 			
 			NewBieUtil.curDirectUseThingID = "";
 			
@@ -341,7 +341,7 @@ using AssemblyCSharp;
 		}
 		
 		public static void disposeAll(){
-			for(int i=0;i<NewBieUtil.instanceList.Count;i++){
+			for(int i=NewBieUtil.instanceList.Count-1;i>=0;i--){
 				NewBieUtil.instanceList[i].dispose();
 			}
 			NewBieUtil.instanceList.Clear();
