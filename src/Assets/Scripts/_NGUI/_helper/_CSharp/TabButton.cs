@@ -283,7 +283,8 @@ public class TabButton : NewBieButton
 
 	private void changeSize()
 	{
-		label.text = text;
+		if (label != null)
+			label.text = text;
 
 		if (!_enable)
 		{
