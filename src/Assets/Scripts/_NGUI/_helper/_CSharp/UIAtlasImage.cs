@@ -40,7 +40,10 @@ public class UIAtlasImage : UIAtlasSimpleBg
 	public void setBoxColliderPro(Vector3 center, Vector3 size)
 	{
 		if (box == null)
+		{
 			box = gameObject.AddComponent<BoxCollider>();
+			UIEventListener.Get(gameObject).onClick += onImageClick;
+		}
 		box.center = center;
 		box.size = size;
 	}
