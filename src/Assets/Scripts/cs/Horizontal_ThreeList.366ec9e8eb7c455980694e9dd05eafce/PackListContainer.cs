@@ -943,9 +943,9 @@ public class PackListContainer : MonoBehaviour
 			NewBieUtil.GuideOver();
 			DebugManager.LogError(LanUtil.getValue(100320));
 		}
-		else if (++voInBag.index > perPageNum)
+		else if (voInBag.index + 1 > perPageNum)
 		{
-			PackUtil.getInstance().openPackPage = voInBag.index / perPageNum + ((voInBag.index % perPageNum > 0) ? 1 : 0);
+			PackUtil.getInstance().openPackPage = (voInBag.index + 1) / perPageNum + (((voInBag.index + 1) % perPageNum > 0) ? 1 : 0);
 			Invoke("showNewBie", 1.4f);
 		}
 		else
