@@ -67,7 +67,7 @@ public class LuckySpinWindow : Window
     private void OnCloseClick(GameObject go)
     {
         AppFacade.getInstance().SendNotification("sCloseSpinWindow");
-        base.destroy();
+        destroy();
     }
 	
 	protected override void OnLaterStart()
