@@ -240,6 +240,7 @@ public class NpcTalkPopup : Popup
         {
             FrameTimerManager.getTimer().remove(PlayNextTalking);
             FrameTimerManager.getTimer().remove(check);
+            CancelInvoke("check");
             PlayNextTalking();            
         }
         else
