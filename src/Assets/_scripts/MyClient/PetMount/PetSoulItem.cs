@@ -524,7 +524,7 @@ public class PetSoulItem:BasePanel
 		//星星飞行特效加载完成
 	 private	void loadFlyEffectComplete(LoadParam param)
 		{
-				if(coverBg==null)
+				if(soulSprite==null)
 				return;
 				int lvl=(int)param.customParam;
 				destroyFlyEffectGo();
@@ -545,7 +545,7 @@ public class PetSoulItem:BasePanel
 		//星星闪烁特效加载完成
 	 private	void loadStarEffectComplete(LoadParam param)
 		{
-				if(coverBg==null)
+				if(soulSprite==null)
 				return;
 				int lvl=(int)param.customParam;
 				if(starEffectGo!=null)
