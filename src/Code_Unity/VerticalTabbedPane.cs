@@ -79,7 +79,10 @@ public class VerticalTabbedPane : MonoBehaviour
             list.Add(typeof(T));
         }
         else
+        {
+            list.Add(typeof(T));
             appendTab(typeof(T));
+        }
     }
     /** 添加标签页 */
     public void appendTab(System.Type type)
