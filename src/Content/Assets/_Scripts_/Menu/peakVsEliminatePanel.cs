@@ -61,9 +61,8 @@ public class PeakVsEliminatePanel : MonoBehaviour
         UICreate.createNormalLabel(sp.gameObject, "我的战绩", -40, 9, 100, 30, 20);
         if (data != null) setData(data);
 
-        if (PeakVSData.isEnroll)
-            InvokeRepeating("check", 1, 1);
-        else
+        InvokeRepeating("check", 1, 1);
+        if (!PeakVSData.isEnroll)
             lblAlert.text = "您的战队未报名";
     }
 
