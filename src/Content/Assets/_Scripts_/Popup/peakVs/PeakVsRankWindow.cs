@@ -49,7 +49,7 @@ public class PeakVsRankWindow : Window {
         for (int i = 0; i < data.Count; i++) list.Add(data[i]);
         if (lstRank.list.items.Count == 0) lstRank.setListData(list);
         else lstRank.addNewData(list);
-        lstRank.dragable(list.Count > 9);
+        lstRank.dragable(lstRank.list.items.Count > 9);
     }
 
     public void refreshCallBack() {
