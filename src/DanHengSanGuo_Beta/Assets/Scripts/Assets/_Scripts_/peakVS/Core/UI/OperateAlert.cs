@@ -206,6 +206,7 @@ public class OperateAlert
         {
             msgQueen.Clear();
         }
+        FrameTimerManager.getInstance().remove(this.OnTimerAddMsg);
         FrameTimerManager.getInstance().remove(onMove);
         instance = null;
     }
