@@ -97,7 +97,7 @@ public class ExpOtherPanel
         int i = 0;
         int j = 0;
         Vector2 pos;
-        int iconWidthLength = iconList.Count > 4 ? 4 : iconList.Count;
+        int iconWidthLength = iconList.Count;
         for (int k = 0; k < iconList.Count; k++)
         {
             if (!iconList[k].gameObject.activeSelf)
@@ -105,11 +105,13 @@ public class ExpOtherPanel
                 iconWidthLength--;
             }
         }
+        if (iconWidthLength > 4)
+            iconWidthLength = 4;
         for (int k = 0; k < iconList.Count; k++)
         {
             if (iconList[k].gameObject.activeSelf)
             {
-                pos = new Vector2((0 - (iconWidthLength - 1) * ((IconWidth + IconPadding) / 2) + i * (IconWidth + IconPadding)), (40 - (i / 4) * (80)));
+                pos = new Vector2((0 - (iconWidthLength - 1) * ((IconWidth + IconPadding) / 2) + (i % 4) * (IconWidth + IconPadding)), (40 - (i / 4) * (80)));
                 iconList[k].setLocation(pos.x, pos.y,-10);
                 i++;
             }
