@@ -59,7 +59,7 @@ public class MountEquipListItem : DragListCell
 
     protected override void setData(object obj)
     {
-        base.setData(data);
+        base.setData(obj);
         data = obj as EquipVO;
         if (lblName != null)
         {
