@@ -47,15 +47,10 @@ public class LoginGiftDataCenter
     /// <returns></returns>
     public static List<TipsItem> GetNextDayGifts()
     {
-        //为了方便测试,现在先暂时多添加一点数据
         int count = loginDays;
-        setd(200000000, 2);
-        setd(100031001);
-        setd(100031001);
         List<TipsItem> gifts = new List<TipsItem>();
         int size = 5;//每天5个物品
         int start = count * size;
-        start = 0;
         for (int i = start; i < start + size; i++)
         {
             gifts.Add(giftList[i]);
