@@ -250,11 +250,11 @@ public class FeedBackPanel : MonoBehaviour,ITabbed {
 			SetCheckSelect (0);
 		else
 			SetCheckSelect (Convert.ToInt32 (data ["type"]) - 1);
-		titleInput.Value = data ["title"].ToString ();
-		contentInput.Value = data ["content"].ToString ();
+		titleInput.Value = data == null ? "" : data ["title"].ToString ();
+		contentInput.Value = data == null ? "" : data ["content"].ToString ();
 		titleInput.color1 = new Color (0.3529412f, 0.27450982f, 0.2784314f);
 		contentInput.color1 = new Color (0.3529412f, 0.27450982f, 0.2784314f);
-		if (data["contact"].ToString () != "") 
+		if (data != null && data["contact"].ToString () != "") 
 			contactLabel.text = data["contact"].ToString ();
 		else{
 			if(contactConfig.Keys.Contains(ServerConfig.channel)){
