@@ -142,7 +142,7 @@ public class EquipVolumeWashWindow : Window
 			checkBox.groupName = "EquipVolumeWashWindowselectBox";
 			selectArr.Add(checkBox);
 			washProArr = new List<UILabel>();
-			for (int j = 0; j < EquipWashConfig.washNum; j++)
+			for (int j = 0; j < lockArr.Count; j++)
 			{
 				UILabel uILabel = UICreate.createLabel(content, "");
 				uILabel.name = LanUtil.StringProfile("washProText", text, "-", (j + 1).ToString());
@@ -311,6 +311,7 @@ public class EquipVolumeWashWindow : Window
 			for (int j = 0; j < list.Count; j++)
 			{
 				list[j].text = "";
+				list[j].gameObject.SetActive(j < EquipWashConfig.washNum);
 			}
 		}
 		List<Proto.ProtoEquipPolishStruct> list2 = currData["washPro"] as List<Proto.ProtoEquipPolishStruct>;
@@ -398,7 +399,6 @@ public class EquipVolumeWashWindow : Window
 			num += lockList.Count * 8;
 			if (dragInfoVO2.counts >= num)
 			{
-				isEnough = true;
 				itemRest = 0;
 			}
 			else
