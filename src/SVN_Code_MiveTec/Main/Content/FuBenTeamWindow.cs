@@ -224,7 +224,8 @@ namespace AssemblyCSharp
 				Dictionary<string,object> data = draglist.getSelectedValue () as Dictionary<string, object>;
 				lblName.text = data["name"].ToString();
 			} 
-			lblName.text = myData["name"].ToString();
+			else if (myData != null)
+				lblName.text = myData["name"].ToString();
 
 			this.onClick (null);
 		}
@@ -475,7 +476,7 @@ namespace AssemblyCSharp
 			btnStart.gameObject.SetActive (PlayerData.getInstance().data.teamVo.isLeager);
 			btnPrepare.gameObject.SetActive (!PlayerData.getInstance().data.teamVo.isLeager);
 			btnExit.gameObject.SetActive (!PlayerData.getInstance().data.teamVo.isLeager);
-			List<TeamMemVo> arr = PlayerData.getInstance().data.teamVo.mems;
+			List<TeamMemVo> arr = new List<TeamMemVo> (PlayerData.getInstance().data.teamVo.mems);
 			canRecruitNum = 3 - arr.Count;
 			for (int i = arr.Count; i < 3; i++)
 				arr.Add ((TeamMemVo)null);
