@@ -250,7 +250,7 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	 */
 	private void newDataCallBack()
 	{
-		if (currPage > totalPage)
+		if (currPage >= totalPage)
 		{
 			OperateAlert.getInstance().show(LanUtil.getValue("100382"));
 		}
@@ -307,7 +307,6 @@ public class AuctionPanel : MonoBehaviour, ITabbed
 	{
 		if (arr != null && arr.Count > 0)
 		{
-			currPage++;
 			dragList.addNewData(arr);
 		}
 	}
