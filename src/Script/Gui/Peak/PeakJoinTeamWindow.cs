@@ -60,7 +60,10 @@ public class PeakJoinTeamWindow : Window
 
     public void setData(List<ProtoTravelTeam> data)
     {
-        this.data = data;
+        if (this.data == null)
+            this.data = new List<ProtoTravelTeam>(data);
+        else if (data != this.data)
+            this.data.AddRange(data);
 
         List<object> disData = new List<object>();
 
@@ -94,6 +97,8 @@ public class PeakJoinTeamWindow : Window
 
     void onSelect(CheckBox box, bool state)
     {
+        if (data == null)
+            return;
         lstTeam.list.items.Clear();
         setData(data);
     }
