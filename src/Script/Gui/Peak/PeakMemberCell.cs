@@ -33,7 +33,8 @@ public class PeakMemberCell : MonoBehaviour
 
     public void setData(ProtoTeamer data)
     {
-        initUI();
+        if (lblName == null)
+            initUI();
         if(headIcon == null)
             headIcon = UICreate.createUIAtlasSimpleBg(this.gameObject, UrlManager.ModuleAtlasPath("peakVS", "career_f_" + data.role_career, "uiatlas"), 0, 0, 1, 1);
         lblName.text = "名称:" + data.role_name;
