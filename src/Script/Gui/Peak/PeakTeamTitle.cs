@@ -15,6 +15,7 @@ public class PeakTeamTitle : MonoBehaviour
     /// </summary>
     private void initUI()
     {
+        if (grid != null) return;
         grid = UICreate.createUISprite(this.gameObject, "single_grid", 0, 0);
         
         grid.SetDimensions(76, 76);
