@@ -97,7 +97,10 @@ public class SANoLinePanel : BasePanel {
         ServingActivityUtil.tickTimeLabel(lblActivityInfo, LanUtil.getValue(108200), data, LanUtil.getValue(108201) + data.content, "");
 
         if (data.reward_info[0].draw_flag == 2)
+        {
             btnOperate.setText(LanUtil.getValue(110059));
+            btnOperate.enable = true;
+        }
         else 
         {
             btnOperate.setText(LanUtil.getValue(110060 + data.reward_info[0].draw_flag));
