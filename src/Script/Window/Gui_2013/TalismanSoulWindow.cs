@@ -452,7 +452,7 @@ public class TalismanSoulWindow : Window
         activityBtn.gameObject.SetActive(data.rankLvl >= 10);
         skillIcon.setGray(data.rankLvl < 10);
         cantActivity.gameObject.SetActive(data.rankLvl < 10);
-        promoteBtn.gameObject.SetActive(data.rankLvl >= 10 && data.qualityLvl < maxLevel);
+        promoteBtn.gameObject.SetActive(data.activityState == 1 && data.rankLvl >= 10 && data.qualityLvl < maxLevel);
         if (data.qualityLvl >= maxLevel)
         {
             topLvlLabel.gameObject.SetActive(true);
