@@ -279,7 +279,7 @@ public class FashionPanel : MonoBehaviour
         if (avatar != null)
             avatar.destroy();
         tabbed.selectedIndex = 0;
-        GameObject panel = tabbed.getPanelByIndex(0);
+        GameObject panel = tabbed.getPanelByIndex(2);
         if (panel != null)
         {
             TitlePanel tp = panel.GetComponent<TitlePanel>();
