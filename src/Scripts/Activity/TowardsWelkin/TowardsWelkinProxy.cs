@@ -205,7 +205,7 @@ public class TowardsWelkinProxy : Proxy
                 attackInfo.state = proto.attackers[i].status;
                 if (attackInfo.id == PlayerData.getInstance().data.roleId)
                     PlayerData.getInstance().data.flag = 1;
-                else
+                else if (i == 0)
                     PlayerData.getInstance().data.flag = 2;
                 TowardsWelkinVO.attackInfoList.Add(attackInfo);
             }
