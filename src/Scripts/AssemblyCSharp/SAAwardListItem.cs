@@ -363,7 +363,7 @@ namespace AssemblyCSharp
 				var str = "";
 				int blankSpaceNum = 0;//转换为空格所需要的空格数
 
-				if (type == 6 && !string.IsNullOrEmpty(data.role_id_name[0].league))
+				if (type == 6 && data.role_id_name.Count > 0 && !string.IsNullOrEmpty(data.role_id_name[0].league))
 				{
 					str += string.Format(LanUtil.getValue(110069),data.role_id_name[0].league);
 					blankSpaceNum = Encoding.Default.GetBytes(data.role_id_name[0].data_string).Length + 5;
