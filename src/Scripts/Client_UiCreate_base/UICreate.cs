@@ -405,7 +405,7 @@ public class UICreate
                 atlas = MyUISettings.atlas3;
         }
 
-        if (atlas == null)
+        if (atlas == null || atlas.GetSprite(spriteName) == null)
         {
             Debug.LogError("不存在图标:"+spriteName);
             spriteName = "black_bg";
@@ -792,6 +792,11 @@ public class UICreate
         else
         {
             PoolManager.removeOne<FightNumberEffect>(img);
+            img.gameObject.layer = go.layer;
+            img.transform.parent = go.transform;
+            img.transform.localScale = Vector3.one;
+            img.transform.localPosition = new Vector3(x, y, 0);
+            img.gameObject.SetActive(true);
         }
         return img;
     }
