@@ -330,6 +330,11 @@ public class ReplyPanel : BasePanel, ITabbed
             }
 
         }
+        else
+        {
+            replyLabel.text = "";
+            commitBtn.gameObject.SetActive(false);
+        }
 
         contentBc.size = new Vector3(contentLabel.width, contentLabel.height);
         contentBc.center = new Vector3(contentLabel.width / 2, -contentLabel.height / 2);
@@ -448,7 +453,7 @@ public class ReplyPanel : BasePanel, ITabbed
     {
         data.record_id = 0;
         data.record_type = 0;
-        data.record_status = 1;
+        data.record_status = -1;
         data.replay_content = "";
         data.content = "";
         ReadData(data);
