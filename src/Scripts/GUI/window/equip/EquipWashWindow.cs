@@ -372,7 +372,7 @@ public class EquipWashWindow : Window
 
         washPro = new ProtoEquipPolishStruct();
         i = 0;
-        for (; i < currentVo.washInfo.singleWashInfo.Count; i++)
+        for (; currentVo.washInfo != null && i < currentVo.washInfo.singleWashInfo.Count; i++)
         {
             EquipWashGroupVO groupVO = currentVo.washInfo.singleWashInfo[i];
             ProtoEquipPolishAttrInfo attrInfo = new ProtoEquipPolishAttrInfo();
@@ -466,6 +466,11 @@ public class EquipWashWindow : Window
                 NoMoreTipsWindow.boxShow = false;
                 NoMoreTipsWindow.showPopup("washEquip", tempStr, SendWashMsg, null, LanUtil.getValue("100522"));  
             }
+            else
+            {
+                isClickNoMore = true;
+                SendWashMsg();
+            }
         }
         else
         {
@@ -513,7 +518,6 @@ public class EquipWashWindow : Window
             materialId2 = needMaterialId;
             if (vo.counts >= num)
             {
-                isEnough = true;
                 itemRest = 0;
             }
             else
