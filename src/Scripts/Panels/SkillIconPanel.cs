@@ -277,14 +277,12 @@ namespace AssemblyCSharp
 
         public void ShowSkillEffect(SkillItem item, string effectName)
         {
-            if (this.skillEffect == null)
+            if (this.skillEffect != null)
             {
-                this.skillEffect = UICreate.createEffect(item.gameObject, UrlManager.ModelPath(effectName, "effects/newbie"), (float) 0f, (float) 0f, (float) 0f, null);
+                UnityEngine.Object.Destroy(this.skillEffect.gameObject);
+                this.skillEffect = null;
             }
-            else
-            {
-                this.skillEffect.gameObject.SetActive(true);
-            }
+            this.skillEffect = UICreate.createEffect(item.gameObject, UrlManager.ModelPath(effectName, "effects/newbie"), (float) 0f, (float) 0f, (float) 0f, null);
         }
 
         private void NewbieOver(GameObject go)
