@@ -224,7 +224,7 @@ namespace AssemblyCSharp
                     break;
 
                 case Btn.BtnNull:
-                    gameObject = this.btnNull.gameObject;
+                    gameObject = this.btnTask2.gameObject;
                     break;
             }
             return gameObject;
