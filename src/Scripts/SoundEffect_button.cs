@@ -37,7 +37,7 @@ public class SoundEffect_button:MonoBehaviour
 		BoxCollider box = this.gameObject.AddComponent<BoxCollider>();
 		box.center = Vector3.zero;
 		box.size = new Vector3(60,60);
-		box.transform.localPosition = Vector3.one;
+		box.center = spriteBG.transform.localPosition;
 		this.gameObject.AddComponent<UIEventListener>().onClick = OnAllClick;
 		
 		UIButtonScale buttonScale = this.gameObject.AddComponent<UIButtonScale>();
@@ -54,6 +54,7 @@ public class SoundEffect_button:MonoBehaviour
 		spriteIndex +=1;
 		if(spriteIndex>2)
 			spriteIndex = 0;
+		SetSpriteName(spriteIndex);
 		SettingData.getInstance().VoData.gameExpress = spriteIndex+1;
 		SettingUtil.rSetting();
 		AppFacade.getInstance().SendNotification("sEditSetting",SettingData.getInstance().VoData);
