@@ -124,6 +124,13 @@ public class StartPanel : MonoBehaviour {
 	{
 		WWW	atlasBundle = new WWW(UrlManager.ModuleAtlasPath("loginAntlas","","uiatlas").Replace("?",""));
 		yield return atlasBundle;
+		while (atlasBundle.assetBundle == null)
+		{
+			atlasBundle.Dispose();
+			yield return new WaitForSeconds(1f);
+			atlasBundle = new WWW(UrlManager.ModuleAtlasPath("loginAntlas","","uiatlas").Replace("?",""));
+			yield return atlasBundle;
+		}
 		GameObject atlasBundleGo = atlasBundle.assetBundle.Load("loginAntlas", typeof(GameObject)) as GameObject;
 		this.atlas = atlasBundleGo.GetComponent<UIAtlas>();
 		atlasBundle.assetBundle.Unload(false);
