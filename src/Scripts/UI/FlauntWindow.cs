@@ -9,6 +9,7 @@ public class FlauntWindow : Window
 {
 	private const int WIDTH = 350;
 	private FlauntVO data;
+	private GameObject panel;
 
 	private void Awake()
 	{
@@ -61,7 +62,9 @@ public class FlauntWindow : Window
 
 	private T addPanel<T>() where T : Component
 	{
+		if (panel != null) Destroy(panel);
 		GameObject go = new GameObject(typeof(T).Name);
+		panel = go;
 		go.transform.parent = transform;
 		go.transform.localPosition = new Vector3(0, 0, -0.1f);
 		go.transform.localScale = Vector3.one;
