@@ -430,6 +430,7 @@ public class MountIllusionWindow : Window
         }
 
 
+        data.curr_lvl = msg.curr_lvl;
         lblMountLvl.text = "LV:" + msg.curr_lvl;
 
         List<object> exp = JsonUtil.getMiniObject(config, "illusionLevel") as List<object>;
