@@ -35,6 +35,8 @@ public class XPagePointView : MonoBehaviour
     
     private void CleanPointList()
     {
+        if (pointList == null)
+            pointList = new List<UISprite>();
         for (int i = pointList.Count, j = 0; j < i; j++)
         {
             Destroy(pointList[j]);
