@@ -163,7 +163,7 @@ namespace AssemblyCSharp{
 			}
 
 			sceneId = PlayerData.getInstance().data.sceneId;
-			if(sceneId == 70201 && sceneId == 70101){
+			if(sceneId == 70201 || sceneId == 70101){
 				MenuListVO vo = new MenuListVO();
 				vo.roleID = data.role_id;
 				vo.type = 1;
