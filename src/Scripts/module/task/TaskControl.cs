@@ -132,10 +132,10 @@ public class TaskControl : EventDispatcher
 		if(acceptList.Remove(tmp))
 		{
 			dispatchEvent(new UIEvent(ITEM_DEL,new TaskUpdateVO(tmp.id,2,0)));
-			tmp = getTaskVO(id);
-			while(tmp!=null && acceptList.Remove(tmp))
+			TaskVO dup = getTaskVO(id);
+			while(dup!=null && acceptList.Remove(dup))
 			{
-				tmp = getTaskVO(id);
+				dup = getTaskVO(id);
 			}
 		}
 		else
