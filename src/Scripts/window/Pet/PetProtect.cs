@@ -241,6 +241,11 @@ public class PetProtect : MonoBehaviour,ITabbed
     }
     private void SetText()
     {
+        this.lblBeastAbility.gameObject.SetActive(true);
+        this.lblChange.gameObject.SetActive(true);
+        this.lblActtack.gameObject.SetActive(true);
+        this.lblNextAttack.gameObject.SetActive(true);
+        this.lblPetName.gameObject.SetActive(true);
         int transform = 0;
         for (int i = 0; i < currentPetVO.skillList.Count; i++)
         {
@@ -277,6 +282,7 @@ public class PetProtect : MonoBehaviour,ITabbed
         this.lblNextAttack.gameObject.SetActive(false);
         this.lblPetName.gameObject.SetActive(false);
         GameObject.Destroy(petModel);
+        currentName = "";
     }
 
     /// <summary>
@@ -354,6 +360,7 @@ public class PetProtect : MonoBehaviour,ITabbed
         Dictionary<string, object> config = MountEvolutionConfig.getPetConfig();
         if (config == null) return;
         List<object> effectArr = JsonUtil.getMiniObject(config, petModelName + ".petPoint") as List<object>;
+        if (effectArr == null) return;
         for (int i = 0; i < effectArr.Count; i++)
         {
             EffectVO vo = new EffectVO();
