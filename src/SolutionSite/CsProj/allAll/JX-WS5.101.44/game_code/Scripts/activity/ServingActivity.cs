@@ -63,6 +63,7 @@ public class ServingActivityUtil
         serverTick = Convert.ToInt64(data.times);
         activityStartEndTime = LanUtil.getValue(104702) + "：[00ff00]" + TimeTransform.getInstance().transSeconds13(data.start_tick, "MM月dd日HH:mm") + "-" + TimeTransform.getInstance().transSeconds13(data.stop_tick, "MM月dd日HH:mm") + "[-]  ";
 
+        FrameTimerManager.getInstance("default").remove(setleftTick);
         ServingActivityUtil.setleftTick();
         FrameTimerManager.getInstance("default").add(30, int.MaxValue, setleftTick, null, 1);
     }
@@ -82,6 +83,11 @@ public class ServingActivityUtil
 
     private static void setleftTick()
     {
+        if (label == null)
+        {
+            FrameTimerManager.getInstance("default").remove(setleftTick);
+            return;
+        }
         label.text = activityStartEndTime;
 
         string time = "[ff0000]";
