@@ -158,6 +158,7 @@ public class ModelPlayer
 		}
 	}
 	public void onFrame(){
+		FrameTimerManager.getInstance().remove(onFrame);
 		setActive (true);
 	}
 	private void onDelayToAttack(){
@@ -175,6 +176,8 @@ public class ModelPlayer
 	
 	public void dispose()
 	{
+		FrameTimerManager.getInstance().remove(onFrame);
+		FrameTimerManager.getInstance().remove(checkCanPlayWeapon);
 		if (playerModel != null) {
 			playerModel.dispose();
 		}
