@@ -48,6 +48,7 @@ public class LeftItem : DragListCell
 		if (myVO.ID.Equals("0"))
 		{
 			thingImage.Value=null;
+			toolVO = null;
 			lblName.text = "";
 		}
 		else
@@ -65,6 +66,8 @@ public class LeftItem : DragListCell
 
 	private void ClickBtn (GameObject go)
 	{
+		if (toolVO == null)
+			return;
 		MixDataCenter.Instance.TakeOut(toolVO.id);
 	}
 }
