@@ -983,8 +983,9 @@ public class PackListContainerClone : MonoBehaviour
             DebugManager.LogError(LanUtil.getValue(100320));
             return;
         }
-        if ((tvo.index = tvo.index + 1) > perPageNum) {
-            PackUtil.getInstance().openPackPage = (tvo.index) / perPageNum + ((tvo.index) % perPageNum > 0 ? 1 : 0);
+        int slot = tvo.index + 1;
+        if (slot > perPageNum) {
+            PackUtil.getInstance().openPackPage = (slot) / perPageNum + ((slot) % perPageNum > 0 ? 1 : 0);
             Invoke("showNewBie" , 1.4f );
         }else {
             showNewBie();
