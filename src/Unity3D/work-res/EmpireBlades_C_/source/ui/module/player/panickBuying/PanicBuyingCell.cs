@@ -80,12 +80,13 @@ public class PanicBuyingCell : DragListCell
 		lblPrice2.text = LanUtil.getValue ("101919") + vo.price;
 		lblNum.text = LanUtil.getValue ("101920") + vo.left_buy_times;
 		
-		if (img != null )
-			return;
+		if (img == null )
+		{
 		
-		img = UICreate.create <ToolImage>(gameObject, 0, 34);
-		img.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
-		img.cellType = 12;
+			img = UICreate.create <ToolImage>(gameObject, 0, 34);
+			img.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
+			img.cellType = 12;
+		}
 		ToolVO vo1 = new ToolVO ();
 		
 		vo1 = MoreUtil.PackVo(vo.item_id.ToString());
