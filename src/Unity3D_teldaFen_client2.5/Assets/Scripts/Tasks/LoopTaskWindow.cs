@@ -231,10 +231,11 @@ public class LoopTaskWindow : Window {
 		container1.SetActive (!imgFinish.gameObject.activeSelf);
 		container2.SetActive (imgFinish.gameObject.activeSelf);
 
-		if (container3.transform.childCount == 0) {
-			showAward1(msg);
-			showAward2(msg);
+		for (int i = container3.transform.childCount - 1; i >= 0; i --) {
+			UnityEngine.Object.Destroy (container3.transform.GetChild (i).gameObject);
 		}
+		showAward1(msg);
+		showAward2(msg);
 
 		if (msg.routine_task.task_star == 5 || msg.routine_task.status == 3)
 			btnFresh.enable = false;
