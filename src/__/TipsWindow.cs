@@ -104,7 +104,7 @@ namespace AssemblyCSharp
                 int diffCounts = materialVo.counts - PackListUtil.getInstance().getVoInBag(materialVo.id).counts;
 
                 MallItemVO mallItemVo = new MallItemVO();
-				mallItemVo.id = System.Convert.ToInt32(vo.id);
+				mallItemVo.id = System.Convert.ToInt32(materialVo.id);
                 materialVo = MoreUtil.PackVo(materialVo.id);
                 mallItemVo.curr_price = JsonUtil.getInt(PackConfig.getConfig(), materialVo.id + ".goldPrice");
                 mallItemVo.money_type = 3;
