@@ -38,7 +38,9 @@ public class TitlePanel :MonoBehaviour,ITabbed
 	{
 		if (instance == null)
 		{
-			instance = new TitlePanel();
+			GameObject go = new GameObject("TitlePanel");
+			go.SetActive(false);
+			instance = go.AddComponent<TitlePanel>();
 		}
 
 		return instance;
@@ -196,6 +198,7 @@ public class TitlePanel :MonoBehaviour,ITabbed
 
 	public void clearCheckStatus()
 	{
+		if (dragList == null) return;
 		int count = dragList.list.cellList.Count;
 		TitleListItem cell = null;
 		List<System.Object> arr = new List<System.Object>();
