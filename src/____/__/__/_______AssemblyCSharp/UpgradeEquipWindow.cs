@@ -455,7 +455,7 @@ public class UpgradeEquipWindow:Window
 				{
 					if(!ToolUtil.isEnoughMaterial(itemId, JsonUtil.getInt(list[j], "1")))isEnough = false;
                     if (ToolUtil.IsHasUnBindMaterial(itemId)) resultBind = (int)BIND_KIND.CAN_BIND;
-					else resultBind = currEquip.bind;
+					else if (resultBind != (int)BIND_KIND.CAN_BIND) resultBind = currEquip.bind;
 				}
 				if(list.Count > 1 )
 				{
@@ -466,7 +466,7 @@ public class UpgradeEquipWindow:Window
 					{
 						if(!ToolUtil.isEnoughMaterial(itemId, JsonUtil.getInt(list[j], "1")))isEnough = false;
                         if (ToolUtil.IsHasUnBindMaterial(itemId)) resultBind = (int)BIND_KIND.CAN_BIND;
-						else resultBind = currEquip.bind;
+						else if (resultBind != (int)BIND_KIND.CAN_BIND) resultBind = currEquip.bind;
 					}
 				}
 				cost = JsonUtil.getInt(tempData, i + ".cost_money."+(color-4)+"."+ (currEquip.part-1));
