@@ -704,8 +704,7 @@ public class WingPanel : MonoBehaviour,ITabbed
                     int pocket = PlayerData.getInstance().data.moneyData.bind_coppper +
                         PlayerData.getInstance().data.moneyData.copper;
                     int gold = needmoney > pocket ? Mathf.CeilToInt((needmoney - pocket) / 1000f) : 0;
-                    var haveItem = PackListUtil.getInstance().getVoInBag(itemKey).counts;
-                    var buyCount = itemCount > haveItem ? itemCount - haveItem : 0;
+                    var buyCount = IsMaterialEnough ? 0 : itemCount;
                     this.moneyLabel2.setText("[00ff00]" + MoneyConfig.makeMoneyString(buyCount * itemVo.goldPrice + gold, 3, false) + "[-]");
                     bar.setValue(data.wingProcess);
                     bar.setText(data.wingProcess + "/" + process);
@@ -1100,6 +1099,14 @@ public class WingPanel : MonoBehaviour,ITabbed
             rotationPlayer = null;
         }
         FrameTimerManager.getInstance().remove(removeEffect);
+        this.CancelInvoke("UpdateModel");
+        if (playerModel != null)
+        {
+            UnityEngine.GameObject.Destroy(playerModel.Avatar);
+            playerModel = null;
+        }
+        if (uiAnchor != null)
+            uiAnchor.localPosition = Vector3.zero;
 
         LoadManager.getInstance().removeResource(UrlManager.ModelPath("wing", "uiatlas"));
         LoadManager.getInstance().removeResource(UrlManager.ModelPath("daoju6", "uiatlas"));
