@@ -536,7 +536,7 @@ public class ServerList : MonoBehaviour {
         serverContainer.content.clipRange = new Vector4(62f, -80, serverContainer.w, serverContainer.h);
         serverContainer.dragPanel.transform.localPosition = new Vector3(-5, 21, 0);
         serverContainer.content.GetComponent<BoxCollider>().enabled = false;
-		serverContainer.enabled = lstServer.items.Count > 10;
+		serverContainer.enabled = zoneDic[id].Count > 10;
 
 		AudioUtil.playBeginClickBtnSound ("btn_1");
         if (serverPanel != null) GameObject.Destroy(serverPanel);
