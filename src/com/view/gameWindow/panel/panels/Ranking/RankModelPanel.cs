@@ -280,6 +280,8 @@ public class RankModelPanel : MonoBehaviour
         if (config == null)
             return;
         List<object> list = JsonUtil.getMiniObject(config, petModelName + ".petPoint") as List<object>;
+        if (list == null)
+            return;
         for (int i = 0; i < list.Count; i++)
         {
             List<object> temp;
