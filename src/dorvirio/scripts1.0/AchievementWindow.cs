@@ -619,7 +619,7 @@ public class AchievementListBall : MonoBehaviour
 		
 		selectImage=UICreate.createUISprite(gameObject,"hangBtnClick",0,0);
 		selectImage.depth = 1;
-		selectImage.gameObject.SetActive(false);
+		selectImage.gameObject.SetActive(selected);
 		
 		iconImage=UICreate.createUIAtlasSimpleBg(gameObject,UrlManager.ModuleAtlasPath("achievement","101000","uiatlas"),0,0);
 		iconImage.setDepth(2);
