@@ -430,12 +430,12 @@ public class PetInfomations : MonoBehaviour, ITabbed
         int page = Mathf.CeilToInt(MountAndPetDataCenter.currentVO.skillList.Count / 5f);
 
         switch (go.name) {
-            case "leftArrow":
+            case "left_arrow":
                 if (pageIndex > 0) {
                     pageIndex--;
                 }
                 break;
-            case "rightArrow":
+            case "right_arrow":
                 if (pageIndex < page - 1) {
                     pageIndex++;
                 }
@@ -662,7 +662,7 @@ public class PetInfomations : MonoBehaviour, ITabbed
 
         petModelName = JsonUtil.getString(petData, petinfo.petTypeID + ".modelID");
 
-        if (oldModelName != petModelName)
+        if (oldModelName != petModelName || petModel == null)
         {
             if (petModel != null)
             {
