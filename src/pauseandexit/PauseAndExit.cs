@@ -312,6 +312,9 @@ namespace AssemblyCSharp
 						if(FubenStarPanel.instance != null) FubenStarPanel.instance.start();
 						if(AIFubenInfoPanel.instance != null) AIFubenInfoPanel.instance.startTimer();
 						if(SpiritBeastInfoPanel.instance != null) SpiritBeastInfoPanel.instance.startTimer();
+						if(FourXiangInfoPanel.instance != null) FourXiangInfoPanel.instance.startTimer();
+						if(CoupleInfoPanel.instance != null) CoupleInfoPanel.instance.startTimer();
+						if(DragonDenInfoPanel.instance != null) DragonDenInfoPanel.instance.startTimer();
 
                         bg.gameObject.SetActive(false);
 						btnStart.depth = 0;
