@@ -272,7 +272,7 @@ namespace AssemblyCSharp
 				Ray ray=UICamera.mainCamera.ScreenPointToRay (Input.mousePosition);
 				if (Physics.Raycast(ray,out hit, 100f))
 				{
-					if(hit.collider!=null&&(hit.transform.parent!=null&&hit.transform.name=="FriendMenu"
+					if(hit.collider!=null&&(hit.transform.parent!=null&&hit.transform.parent.name=="FriendMenu"
                         ||hit.collider.name == "FriendMenu"))
                     {
 
