@@ -216,6 +216,7 @@ public class FriendPanel : MonoBehaviour,ITabbed {
 	    {
 	        bgSprite = null;
 	    }
+		IsCreated = false;
 	}
 	
 	public bool isCreated()
