@@ -222,6 +222,7 @@ public class FactionFightingWindow : Window {
 		personCurrentPage++;
 		if(personCurrentPage>personTotalPage)
 		{
+			personCurrentPage--;
 			OperateAlert.getInstance().show(LanUtil.getValue(100715));
 		}
 		else
