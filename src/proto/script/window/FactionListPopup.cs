@@ -12,13 +12,15 @@ public class FactionListPopup: Window
 	}
 
 	private DragList lstFaction;
+	private FactionListMediator mediator;
 
 	protected override void OnStart ()
 	{
 		this.gameObject.name = "factionListPopup";
 		this.setSize (1038,598);
 
-		AppFacade.getInstance ().RegisterMediator (new FactionListMediator (this));
+		mediator = new FactionListMediator (this);
+		AppFacade.getInstance ().RegisterMediator (mediator);
 
 		initUI ();
 	}
@@ -88,6 +90,10 @@ public class FactionListPopup: Window
 	}
 
 	public override void destroy(){
+		if (mediator != null) {
+			AppFacade.getInstance ().RemoveMediator (mediator.MediatorName);
+			mediator = null;
+		}
 		base.destroy ();
 	}
 
