@@ -20,6 +20,7 @@ public class UpdateResourceBackground : MonoBehaviour
 	private static string versionText;
 	private static string versionFile;
 	private static UpdateResourceBackground instance;
+	private static bool isDownloading;
 
 	public static void start(List<string> list, string serverVersionText, string localVersionFile)
 	{
@@ -65,6 +66,8 @@ public class UpdateResourceBackground : MonoBehaviour
 		if (!SDKInfo.isWifi() && !AutoUpdateUtil.isClickLoad)
 			return;
 		AutoUpdateUtil.isUpdatingBg = true;
+		if (isDownloading)
+			return;
 		if (instance == null)
 		{
 			GameObject go = new GameObject("UpdateResourceBackground");
@@ -76,6 +79,7 @@ public class UpdateResourceBackground : MonoBehaviour
 
 	private IEnumerator download()
 	{
+		isDownloading = true;
 		while (files.Count > 0 && AutoUpdateUtil.isUpdatingBg)
 		{
 			string file = "/" + files[0].TrimStart('/');
@@ -94,6 +98,7 @@ public class UpdateResourceBackground : MonoBehaviour
 			files.RemoveAt(0);
 			currentProgress = (total - files.Count) * 100f / total;
 		}
+		isDownloading = false;
 		if (files.Count == 0)
 			over();
 		else
