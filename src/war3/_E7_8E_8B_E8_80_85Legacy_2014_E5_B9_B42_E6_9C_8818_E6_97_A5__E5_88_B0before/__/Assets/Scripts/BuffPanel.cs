@@ -137,6 +137,10 @@ namespace AssemblyCSharp
                 if (this.allImage.TryGetValue(buffVo.buffId, out image))
                 {
                     image.Url = url;
+                    if (buffVo.isOverPic && FuBenUtil.isKillPeople() && !allLabel.ContainsKey(buffVo.buffId))
+                    {
+                        allLabel.Add(buffVo.buffId, AddLabel(image.gameObject));
+                    }
                 }
                 else
                 {
