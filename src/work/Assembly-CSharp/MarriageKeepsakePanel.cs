@@ -530,7 +530,7 @@ public class MarriageKeepsakePanel : MonoBehaviour, ITabbed
 			mendMarriageButton.enable = true;
 		else
 			mendMarriageButton.enable = false;
-        if (keepsakeLevel <= 10)
+        if (keepsakeLevel < 10)
 		{
 			if (needNumber > packInfoVo.counts)
 			{
