@@ -48,7 +48,7 @@ public class FECarRootView : MonoBehaviour
 	private void OnCarViewSelect(FactionExpressCarType type ,bool state){
 		selectType = type;
 		foreach (FECarDetailView view in carList) {
-			view.selectBox.Selected = view.CarType == type ? state : !state;
+			view.selectBox.Selected = view.CarType == type && state;
 		}
 	}
 
