@@ -314,6 +314,10 @@ namespace AssemblyCSharp
 				menuPanel.transform.localScale = new Vector3(1, 1, 1);
 				menuPanel.setDepth(FactionUtil.dragListDepth+5);
 			}
+			if(menuPanel==null)
+			{
+				return;
+			}
 			menuPanel.gameObject.SetActive(true);
 			menuPanel.setData(vo);
 		}
