@@ -112,6 +112,7 @@ public class MyAuctionPanel : MonoBehaviour,ITabbed
 		{
 			dragList.dispose();
 			dragList = null;
+			IsCreated = false;
 		}
 	}
 
