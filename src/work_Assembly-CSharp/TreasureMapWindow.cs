@@ -115,6 +115,7 @@ public class TreasureMapWindow : Window
 		if (state == 1)
 		{
 			isBeigin = true;
+			isDone = false;
 		}
 		else
 		{
@@ -157,6 +158,14 @@ public class TreasureMapWindow : Window
 		}
 
 
+
+		foreach (Image old in imageList)
+		{
+			if (old != null)
+				UnityEngine.Object.Destroy(old.gameObject);
+		}
+		imageList.Clear();
+		clear();
 
 		for (int i = 1; i <= counts; i++)
 		{
