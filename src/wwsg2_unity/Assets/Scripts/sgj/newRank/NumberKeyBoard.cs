@@ -31,6 +31,7 @@ public class NumberKeyBoard : MonoBehaviour
 
     void Start()
     {
+        inputWindow = gameObject;
         GameObject parantPanel = GameObject.Find("Anchor/PopUp");
         inputWindow.transform.parent = parantPanel.transform;
         inputWindow.layer = parantPanel.layer;
