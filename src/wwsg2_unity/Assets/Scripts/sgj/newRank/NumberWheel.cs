@@ -274,6 +274,10 @@ public class NumberWheel : Window
         {
             selectValue = maxNumber;
         }
+        if (currentValue < minNumber)
+        {
+            selectValue = minNumber;
+        }
     }
 
     public void showWindow(int max, int min, ConfirmCallback _callback = null, ConfirmCallback _closeBack = null)
