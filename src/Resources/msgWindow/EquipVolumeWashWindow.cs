@@ -416,11 +416,6 @@ public class EquipVolumeWashWindow : Window
 	{
 		if (!autoUseBox.Selected && !isEnough)
 		{
-			bool flag = true;
-			if (NoMoreTipsWindow.tipsDic2.TryGetValue("volumeWashEquip", out flag) && flag)
-			{
-				return;
-			}
 			isClickNoMore = true;
 			NoMoreTipsWindow.boxShow = true;
 			string message = string.Format(LanUtil.getValue("100521"), itemCost, MoneyConfig.MONEY_TYPE_ARR[3]);
