@@ -1686,7 +1686,7 @@ namespace AssemblyCSharp
 				{
 					continue;
 				}
-				if(i > FuncBtnIndex)
+				if(i > this.functionIconList.IndexOf(this.newbieIcon))
 				{
 					_index++;
 					_pos = this.getIconPos(FuncBtnIndex + _index, 1);
