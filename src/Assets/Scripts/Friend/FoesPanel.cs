@@ -74,6 +74,7 @@ public class FoesPanel : MonoBehaviour, ITabbed
         {
             dragList.dispose();
             dragList = null;
+            IsCreated = false;
         }
         if (bgSprite != null)
         {
