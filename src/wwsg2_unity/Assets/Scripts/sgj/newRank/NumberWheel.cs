@@ -108,6 +108,7 @@ public class NumberWheel : Window
 
     void onClickHandler(GameObject go)
     {
+        closeBack = null;
         if (callback != null)
         {
             callback();
