@@ -82,6 +82,7 @@ public class PetTabPanel : MonoBehaviour
             list.Add(typeof(T));
             return;
         }
+        list.Add(typeof(T));
         appendTab(typeof(T), index);
     }
 

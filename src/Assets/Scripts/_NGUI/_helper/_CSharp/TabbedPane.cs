@@ -108,6 +108,7 @@ public class TabbedPane : MonoBehaviour
 			list.Add(typeof(T));
 			return;
 		}
+		list.Add(typeof(T));
 		appendTab(typeof(T));
 	}
 
