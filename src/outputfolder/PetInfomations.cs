@@ -927,6 +927,7 @@ public class PetInfomations : MonoBehaviour, ITabbed
         }
 
         List<object> petPointList = JsonUtil.getMiniObject(petData, petModelName + ".petPoint") as List<object>;
+        if (petPointList == null) return;
 
         EffectVO effect;
         List<object> templist;

@@ -790,6 +790,7 @@ public class OtherCutePanel : MonoBehaviour, ITabbed
 		Dictionary<string, object> petData = MountEvolutionConfig.getPetConfig();
 		if( petData == null ) return;
 		List<object> effectArrayList = AssemblyCSharp.JsonUtil.getMiniObject(petData, petModelName + ".petPoint") as List<object>;
+		if( effectArrayList == null ) return;
 		for( int i = 0 ; i < effectArrayList.Count ; i++ )
 		{
 			EffectVO effectVo = new EffectVO();
