@@ -169,7 +169,7 @@ public class FactionMenu:BasePanel
 	       
 		 	if(Physics.Raycast(n_ray, out hit, 100f))
 	        {		
-				if(hit.collider != null && hit.transform.parent != null && hit.transform.name == "FactionMenu")
+				if(hit.collider != null && hit.transform.parent != null && hit.transform.parent.name == "FactionMenu")
 				{
 					return;
 				}
