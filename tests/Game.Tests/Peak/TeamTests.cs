@@ -50,6 +50,19 @@ namespace Game.Tests.Peak
 			Assert.DoesNotContain(Taps.Find(MyTeam).GetComponentsInChildren<UISprite>(), s => s.spriteName == "+");
 		}
 
+		// signed up, the signing up runs out while the window is open: its 进入场景 enters the scene
+		[Fact]
+		public void WhenTheSigningUpRunsOutTheSignedUpTeamsButtonEntersTheScene()
+		{
+			TeamAsMember(1, 2);
+			Heard heard = Hear("sPeakEnter");
+			OpenFromHud();
+			Assert.True(Shows(MyTeam, "已报名"));
+			Assert.True(Shows(MyTeam, "进入场景"));
+			Tap("进入场景", MyTeam);
+			Assert.Equal("sPeakEnter", Assert.Single(heard.list).Name);
+		}
+
 		[Theory]
 		[InlineData("报 名", "sPeakEnroll")]
 		[InlineData("战队解散", "sPeakDissolutionTeam")]
