@@ -139,6 +139,19 @@ namespace Game.Tests.ActivityEvents
 			Assert.True(GameServers.RunUntil(() => Taps.Find("TWEndWindow") == null, 12000));
 		}
 
+		// While the activity runs (state 1) with two attackers, the vote window turns to the second once and stays: two page markers.
+		[Fact]
+		public void RunningVoteWindowWithTwoAttackersStopsAtTheSecond()
+		{
+			int replies = 0;
+			MsgUtil.addEventListener("50401204", evt => replies++);
+			servers.Reply(10401204, "[{\"id\": 50401204, \"body\": {\"1\": 9001, \"5\": {\"1\": 9001, \"2\": \"云天河\", \"3\": 50}, \"10\": 1, \"11\": [9001, 9002]}}]");
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("TowardsWelkinWindow"));
+			Assert.True(GameServers.RunUntil(() => replies >= 2));
+			Assert.False(GameServers.RunUntil(() => replies > 2, 2000));
+			Assert.Equal(2, Taps.Find("TowardsWelkinWindow").GetComponentsInChildren<MailPagePrb>().Length);
+		}
+
 		// A closed activity only alerts; a refused vote-info request closes the vote window.
 		[Fact]
 		public void ClosedActivityAlertsAndARefusedVoteInfoClosesTheWindow()
