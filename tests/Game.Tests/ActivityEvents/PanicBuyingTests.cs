@@ -52,5 +52,27 @@ namespace Game.Tests.ActivityEvents
 			Assert.True(GameServers.RunUntil(() => Texts(Cell).Contains("剩余4件")));
 			Assert.Contains("可购买次数：1", Texts(Cell));
 		}
+
+		// after a buy the refreshed list has another item in the first cell: the cell shows its name and buys it
+		[Fact]
+		public void ACellGivenAnotherItemShowsAndBuysThatItem()
+		{
+			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying"));
+			Assert.True(GameServers.RunUntil(() => Taps.Find(Cell) != null && Texts(Cell).Contains("强化石")));
+
+			servers.Reply(10101301, "[{\"id\": 50101301, \"body\": {\"1\": 3500, \"2\": [{\"1\": 110020001, \"3\": 2, \"4\": 100, \"5\": 40, \"6\": 1}]}}]");
+			GameServers.RunFrames(2);
+			Taps.ClickText("抢购", Cell);
+			Assert.True(GameServers.RunUntil(() => Taps.Text("MallBuyWindow/content/priceText") == "8"));
+			Taps.Click("MallBuyWindow/content/mybutton");
+			GameServers.RunFrames(3);
+			Taps.ClickText("确定", "myAlert");
+			Assert.True(GameServers.RunUntil(() => Texts(Cell).Contains("剩余2件")));
+			Assert.Contains("仙盟礼包", Texts(Cell));
+
+			Taps.ClickText("抢购", Cell);
+			Assert.True(GameServers.RunUntil(() => Taps.Text("MallBuyWindow/content/priceText") == "40"));
+			Assert.Contains("仙盟礼包", Taps.Text("MallBuyWindow/content/itemNameText"));
+		}
 	}
 }
