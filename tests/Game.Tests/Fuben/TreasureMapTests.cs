@@ -85,6 +85,21 @@ namespace Game.Tests.Fuben
 			Assert.True(GameServers.RunUntil(() => finished));
 		}
 
+		// A new map handed after a finished one shows just its own four pieces, and they swap as on a first map.
+		[Fact]
+		public void NewMapAfterAFinishedOneCanBePutTogether()
+		{
+			Receive(2);
+			Receive(1);
+			Assert.True(GameServers.RunUntil(() => Pieces().Any(i => (Vector2)i.transform.localPosition != Home(i.name[2] - '0'))));
+			GameServers.RunFrames(2);
+			Assert.Equal(4, Pieces().Count);
+			int a = At(Home(1)), b = At(Home(2));
+			Swap(a, b);
+			Assert.Equal(Home(2), (Vector2)Pieces()[a].transform.localPosition);
+			Assert.Equal(Home(1), (Vector2)Pieces()[b].transform.localPosition);
+		}
+
 		// A map already put together shows where the treasure lies.
 		[Fact]
 		public void FinishedMapShowsTheTreasuresPlace()
