@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
@@ -13,6 +14,7 @@ namespace Game.Tests.Equip
 	{
 		const string Win = "equipwash/content/";
 		const string Volume = "EquipVolumeWashWindow/content/";
+		const string List = "PlayerequipPanel/equipList/panel/list/";
 		readonly GameServers servers = Forge.Start();
 
 		public WashTests()
@@ -56,6 +58,23 @@ namespace Game.Tests.Equip
 			Forge.Press(Volume + "saveBtn");
 			Forge.Confirm("有紫色以上的属性没有锁定，保存后会被替换，确定保存吗？");
 			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "currProObj/currProText1") == "攻击: +45"));
+		}
+
+		// The volume wash opened on the blue clothes (two rows) then shows the purple weapon's third row.
+		[Fact]
+		public void VolumeWashOnTheClothesThenTheWeaponShowsTheWeaponsThirdRow()
+		{
+			string weapon = File.ReadAllText(Path.Combine(servers.Data, "game", "11400607.json"));
+			servers.Reply(11400607, "[{\"id\": 51400607, \"error\": 0, \"body\": {\"1\": 101230010, \"2\": {\"1\": 10, \"2\": {\"1\": ["
+				+ "{\"1\": 2, \"2\": 3, \"3\": 15, \"4\": 1, \"5\": 50}, {\"1\": 3, \"2\": 2, \"3\": 40, \"4\": 2, \"5\": 200}]}}}}]");
+			Forge.Press(List + "item1");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Win + "currProObj/currProText1") == "防御: +15"));
+			Forge.Press(Win + "volumeWashBtn");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Volume + "currProText1") == "防御: +15"));
+			servers.Reply(11400607, weapon);
+			Forge.Press(List + "item0");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Volume + "washProText1-3") == "暴击: +5"));
+			Assert.Equal("攻击: +20", Taps.Text(Volume + "washProText1-1"));
 		}
 
 		// With three attributes at most two are locked; a refused wash shows no result.
