@@ -131,6 +131,27 @@ namespace Game.Tests.Core
 			Assert.Null(Taps.Find("packView/content/listContainer/saleBtn"));
 		}
 
+		// Dragging the market to its end asks the next page each time: page 2, then page 3 of 3.
+		[Fact]
+		public void DraggingToTheEndAsksEachNextPageInTurn()
+		{
+			var asked = new System.Collections.Generic.List<int>();
+			DebugConfig.isDebug = true;
+			DebugConfig.msgFun = (msg, type, body) => { if (msg is Proto.Proto10100501) asked.Add(((Proto.Proto10100501)msg).page_index); };
+			const string Item = "{\"1\": 1001, \"2\": 110010001, \"3\": 10, \"4\": 1, \"5\": 500, \"6\": 86400}";
+			servers.Reply(10100501, "[{\"id\": 50100501, \"body\": {\"4\": 1, \"5\": 3, \"6\": [" + Item + ", " + Item + ", " + Item + ", " + Item + "]}}]");
+			Open();
+			servers.Reply(10100501, "[{\"id\": 50100501, \"body\": {\"4\": 2, \"5\": 3, \"6\": [{\"1\": 1003, \"2\": 110020001, \"3\": 1, \"4\": 3, \"5\": 60, \"6\": 3600}]}}]");
+			Player.Program.Run("drag " + Market + "item3 0 300");
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Market + "item4/itemNameText") == "[ff00ff]仙盟礼包[-]"));
+
+			servers.Reply(10100501, "[{\"id\": 50100501, \"body\": {\"4\": 3, \"5\": 3, \"6\": [{\"1\": 1009, \"2\": 110010002, \"3\": 2, \"4\": 3, \"5\": 30, \"6\": 600}]}}]");
+			Player.Program.Run("drag " + Market + "item4 0 300");
+			// the list's last item is the third page's
+			Assert.True(GameServers.RunUntil(() => Taps.Text(Market + "item" + (Count(Market) - 1) + "/itemNameText") == "[00b4ff]洗练石[-]"));
+			Assert.Equal(new[] { 1, 2, 3 }, asked);
+		}
+
 		// A bag item's 出售物品 opens OnSaleWindow: the last price and the tax (10100507); it is put on sale in gold with a
 		// broadcast (10100502), and the bag's push takes it out.
 		[Fact]
