@@ -108,6 +108,7 @@ public class NumberWheel : Window
 
     void onClickHandler(GameObject go)
     {
+        closeBack = null;
         if (callback != null)
         {
             callback();
@@ -273,6 +274,10 @@ public class NumberWheel : Window
         if (currentValue > maxNumber)
         {
             selectValue = maxNumber;
+        }
+        if (currentValue < minNumber)
+        {
+            selectValue = minNumber;
         }
     }
 
