@@ -32,6 +32,18 @@ namespace Game.Tests.ActivityEvents
 			return Taps.Find(path).GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
 		}
 
+		// buys one of the first cell's item (price 8) through the mall's buy window; the list asked again answers shopList
+		void BuyFromTheFirstCell(string shopList)
+		{
+			servers.Reply(10101301, "[{\"id\": 50101301, \"body\": {\"1\": 3500, \"2\": " + shopList + "}}]");
+			GameServers.RunFrames(2);
+			Taps.ClickText("抢购", Cell);
+			Assert.True(GameServers.RunUntil(() => Taps.Text("MallBuyWindow/content/priceText") == "8"));
+			Taps.Click("MallBuyWindow/content/mybutton");
+			GameServers.RunFrames(3);
+			Taps.ClickText("确定", "myAlert");
+		}
+
 		[Fact]
 		public void ItemsOnSaleShowAndABuyAsksTheListAgain()
 		{
@@ -42,13 +54,7 @@ namespace Game.Tests.ActivityEvents
 			Assert.Contains("剩余3件", Texts(Cell.Replace("item0", "item1")));
 			Assert.True(GameServers.RunUntil(() => Texts("panicBuying/content").Contains("元宝100")));
 
-			servers.Reply(10101301, "[{\"id\": 50101301, \"body\": {\"1\": 3500, \"2\": [{\"1\": 110010001, \"3\": 4, \"4\": 20, \"5\": 8, \"6\": 1}]}}]");
-			GameServers.RunFrames(2);
-			Taps.ClickText("抢购", Cell);
-			Assert.True(GameServers.RunUntil(() => Taps.Text("MallBuyWindow/content/priceText") == "8"));
-			Taps.Click("MallBuyWindow/content/mybutton");
-			GameServers.RunFrames(3);
-			Taps.ClickText("确定", "myAlert");
+			BuyFromTheFirstCell("[{\"1\": 110010001, \"3\": 4, \"4\": 20, \"5\": 8, \"6\": 1}]");
 			Assert.True(GameServers.RunUntil(() => Texts(Cell).Contains("剩余4件")));
 			Assert.Contains("可购买次数：1", Texts(Cell));
 		}
@@ -60,13 +66,7 @@ namespace Game.Tests.ActivityEvents
 			AppFacade.getInstance().SendNotification("menuOpen", new ModuleParam("panicBuying"));
 			Assert.True(GameServers.RunUntil(() => Taps.Find(Cell) != null && Texts(Cell).Contains("强化石")));
 
-			servers.Reply(10101301, "[{\"id\": 50101301, \"body\": {\"1\": 3500, \"2\": [{\"1\": 110020001, \"3\": 2, \"4\": 100, \"5\": 40, \"6\": 1}]}}]");
-			GameServers.RunFrames(2);
-			Taps.ClickText("抢购", Cell);
-			Assert.True(GameServers.RunUntil(() => Taps.Text("MallBuyWindow/content/priceText") == "8"));
-			Taps.Click("MallBuyWindow/content/mybutton");
-			GameServers.RunFrames(3);
-			Taps.ClickText("确定", "myAlert");
+			BuyFromTheFirstCell("[{\"1\": 110020001, \"3\": 2, \"4\": 100, \"5\": 40, \"6\": 1}]");
 			Assert.True(GameServers.RunUntil(() => Texts(Cell).Contains("剩余2件")));
 			Assert.Contains("仙盟礼包", Texts(Cell));
 
