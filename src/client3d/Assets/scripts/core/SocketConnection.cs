@@ -16,6 +16,7 @@ namespace AssemblyCSharp
 		private TcpClient client;
 		private NetworkStream stream;
 		private ConcurrentQueue<KeyValuePair<int, ByteCode>> received = new ConcurrentQueue<KeyValuePair<int, ByteCode>>();	//收到时的帧号,整包
+		private volatile int frame;	//帧循环线程最近一次连接、发送或派发时的帧号(后台线程不能读Time.frameCount)
 
 		public bool connect(string ip, int port)
 		{
@@ -34,6 +35,7 @@ namespace AssemblyCSharp
 			}
 			client = c;
 			stream = c.GetStream();
+			frame = Time.frameCount;
 			ConnectionManager.getManager().startUpdate();
 			Thread reader = new Thread(read);
 			reader.IsBackground = true;
@@ -50,6 +52,7 @@ namespace AssemblyCSharp
 			}
 			ByteCode bc = new ByteCode(0);
 			BitConverter.GetBytes(MsgUtil.getTypeId(msg)).CopyTo(bc.getHead(), 0);
+			frame = Time.frameCount;
 			bc.setBody(MsgUtil.serialize(msg));
 			DebugConfig.output(msg, "send", bc.getBody());
 			byte[] packet = new byte[4 + bc.getLength()];
@@ -79,12 +82,13 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// 帧循环线程:派发这一帧开始时已收到的整包(派发中发出的请求,回包下一帧再派发);切换场景时停下,余下的包到新场景里再派发
+		/// 帧循环线程:派发这一帧发出请求、开始派发之前已收到的整包(这一帧发出的请求,回包下一帧再派发);切换场景时停下,余下的包到新场景里再派发
 		/// </summary>
 		internal void dispatch()
 		{
 			KeyValuePair<int, ByteCode> p;
-			while (!Application.isLoadingLevel && received.TryPeek(out p) && p.Key < Time.frameCount && received.TryDequeue(out p))
+			frame = Time.frameCount;
+			while (!Application.isLoadingLevel && received.TryPeek(out p) && p.Key < frame && received.TryDequeue(out p))
 			{
 				DebugConfig.output(p.Value, "recv", p.Value.getBody());
 				MsgUtil.dispatch(p.Value);
@@ -116,7 +120,7 @@ namespace AssemblyCSharp
 						Array.Copy(p, 0, bc.getHead(), 0, 8);
 						Array.Copy(p, 8, bc.getBody(), 0, p.Length - 8);
 						if (c == client)
-							received.Enqueue(new KeyValuePair<int, ByteCode>(Time.frameCount, bc));
+							received.Enqueue(new KeyValuePair<int, ByteCode>(frame, bc));
 					}
 				}
 			}
