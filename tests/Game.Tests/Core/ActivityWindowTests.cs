@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using AssemblyCSharp;
 using Game.Tests.Support;
 using Xunit;
@@ -45,6 +47,28 @@ namespace Game.Tests.Core
 
 			Taps.ClickText("参加", "activity/content");
 			Assert.True(GameServers.RunUntil(() => joined));
+		}
+
+		[Fact]
+		public void ASecondAwardGroupIsLaidOutBelowTheFirst()
+		{
+			var config = (Dictionary<string, object>)ActivityConfig.getConfig()["100000001"];
+			var awards = (List<object>)config["award_list"];
+			var descs = (List<object>)config["award_Desc"];
+			awards.Add(awards[0]);
+			descs.Add("排名前十额外获得");
+			try
+			{
+				OpenAndSelectWorldBoss();
+				UILabel[] labels = Taps.Find("activity/content/container/content").GetComponentsInChildren<UILabel>().Where(l => l.name == "awardLabel").ToArray();
+				Assert.Equal(new[] { "参与即可获得", "排名前十额外获得" }, labels.Select(l => l.text));
+				Assert.True(labels[1].transform.localPosition.y < labels[0].transform.localPosition.y - labels[0].height);
+			}
+			finally
+			{
+				awards.RemoveAt(1);
+				descs.RemoveAt(1);
+			}
 		}
 
 		[Fact]

@@ -339,7 +339,7 @@ public class ActivityWindow : Window
 					break;
 				}
 				tempLabel.pivot = UIWidget.Pivot.Top;
-				tempLabel.transform.localPosition = new Vector3(182, -90);
+				tempLabel.transform.localPosition = new Vector3(182, i == 0 ? -90 : detailY);
 				detailY = detailY - tempLabel.height * tempLabel.transform.localScale.y - lineGap;
 				awardImageArr.Add(tempLabel);
 				
