@@ -20,6 +20,7 @@ public class TestWindow : Window
     {
         this.setSize(500, 300);
         Style.init();
+        container = UICreate.createScrollContainer(this.content);
         tabbed = UICreate.createVerTabbedPane(this.content);
         tabbed.setLocation(0, 0);
         tabbed.setSize(500, 300);
