@@ -837,6 +837,12 @@ public class UICreate
             else if (MyUISettings.atlas3.GetSprite(spriteName) != null)
                 atlas = MyUISettings.atlas3;
         }
+        if (atlas == null)
+        {
+            Debug.LogError("不存在图标:"+spriteName);
+            spriteName = "black_bg";
+            atlas = MyUISettings.atlas;
+        }
         UISpriteData spriteData = atlas.GetSprite(spriteName);
         GameObject go = createGameObject(p, x, y);
         UIFilledSprite sp = go.AddComponent<UIFilledSprite>();
